@@ -1,0 +1,11 @@
+using UnityEngine;
+using Games.BloodWars.GameMsgStruct;
+
+public class Active : MonoBehaviour
+{
+    void OnClick()
+    {
+        Game.NextScene = "BattleMultipleUI";
+        Singleton<Game>.Instance.LoadSceneLevelAsync_bw(Game.NextScene, GameClientStatus_bw.GC_PveMulity);
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using ItemApplication;
+
+/// <summary>
+/// 装备打造测试界面
+/// </summary>
+public class EquipCraftTestUI : MonoBehaviour 
+{
+
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+using ItemApplication;
+
+public class SystemCDGroupUITest : MonoBehaviour 
+{
+
+	// Use this for initialization
+	void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AngelMoveEffectMgr_bw : MonoBehaviour
+{
+	void OnMoveFinished_bw()
+	{
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using GCGame;
+using GCGame.Table;
+using GCGame_Table;
+using socket_StructPlayer_0018;
+
+public class LeagueLogItem : MonoBehaviour 
+{
+
+    public UILabel m_LogInfo;
+
+	public void InitData(string log)
+    {
+        m_LogInfo.text = log;
+    }
+
+}

@@ -1,0 +1,4 @@
+public class GCTrapTrigger_bw
+{
+    public const int GC_ChangJing = 1;
+}

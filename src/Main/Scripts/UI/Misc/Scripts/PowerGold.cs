@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class PowerGold : MonoBehaviour {
+
+	void Start () {
+	  
+        DontDestroyOnLoad(gameObject);
+	}
+	
+	void Update () {
+	
+	}
+}

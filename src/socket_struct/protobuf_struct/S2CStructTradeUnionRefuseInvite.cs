@@ -1,0 +1,21 @@
+using System;
+using ProtoBuf;
+
+namespace socket_struct
+{
+	[global::System.Serializable, ProtoContract(Name = @"S2CStructTradeUnionRefuseInvite")]
+  public partial class S2CStructTradeUnionRefuseInvite : IExtensible
+  {
+		
+		private string _roleName;
+		[ProtoMember(1, IsRequired = true, Name = @"roleName", DataFormat = DataFormat.Default)]
+		public string roleName
+		{
+			get { return _roleName; }
+			set { _roleName = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}
