@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using GCGame.Table;
 
 public class ItemApplication
 {

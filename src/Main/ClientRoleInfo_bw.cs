@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using socket_struct;
-using ClientMsg;
 using System.Collections;
 
 public class GuideTriggerObject : System.IComparable

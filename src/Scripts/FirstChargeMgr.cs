@@ -1,4 +1,3 @@
-using socket_game;
 using socket_struct;
 using UnityEngine;
 

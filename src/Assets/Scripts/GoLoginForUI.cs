@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Belvovel.BraneNor;
-using Belvovel.Network;
 
 public class GoLoginForUI : MonoBehaviour
 {

@@ -4,12 +4,6 @@ using System.Net.Sockets;
 using System.Text;
 using UnityEngine;
 using socket_struct;
-using client_data;
-using engine_helper;
-using LuaFramework;
-using LuaInterface;
-using player_data;
-using AssemblyCSharp;
 public class PayControl : MonoBehaviour
 {
     public GameObject PayPanel;

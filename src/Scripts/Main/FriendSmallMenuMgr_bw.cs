@@ -1,5 +1,4 @@
 using UnityEngine;
-using protocol_game_enum_bw = proto_game_enum;
 using socket_struct;
 public class SmallMenuMgr_bw : MonoBehaviour 
 {

@@ -1,10 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using socket_game_proto_bw = socket_proto.GameProtoBw;
-using protocol_game_enum_bw = proto_game_enum;
-using socket_common_proto = socket_proto.CommonPro;
-using socket_game_proto = socket_proto.GameProto;
-using socket_protocol_enums= proto_game_enum;
 using socket_struct;
 
 public class FriendUIMgr_bw : MonoBehaviour {

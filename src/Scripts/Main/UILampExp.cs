@@ -1,9 +1,4 @@
 using System;
-using socket_common_proto = socket_proto.CommonPro;
-using protocol_game_enum_bw = proto_game_enum;
-using socket_game_proto = socket_proto.GameProto;
-using protocol_character = proto_character;
-using socket_game_proto_bw = socket_proto.GameProtoBw;
 using UnityEngine;
 using socket_struct;
 public class UILampExp : MonoBehaviour

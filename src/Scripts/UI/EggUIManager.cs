@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using socket_struct;
-using Module.Log;
 
 public class EggUIManager : MonoBehaviour {
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Module.Log;
 using socket_struct;
-using GameFramework;
 
 public class MagiceggUI : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using socket_struct;
-using Game;
+using static Game;
 
 
 public class BattleProperties_bw

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using socket_struct;
-using Game;
+using static Game;
 using System;
 
 public class BattleSystemManager

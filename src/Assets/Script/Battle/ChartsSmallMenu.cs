@@ -1,5 +1,5 @@
 using UnityEngine;
-using Game;
+using static Game;
 
 public class ChartsSmallMenu : MonoBehaviour
 {

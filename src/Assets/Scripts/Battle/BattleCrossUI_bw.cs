@@ -1,6 +1,4 @@
 using UnityEngine;
-using util;
-using sdata;
 using socket_struct;
 using EasyMotion2D;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using sdata;
 using socket_struct;
 
 //地图标志点窗口

@@ -1,5 +1,5 @@
 using UnityEngine;
-using ItemApplication;
+using static ItemApplication;
 
 /// <summary>
 /// 装备打造测试界面

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using ItemApplication;
+using static ItemApplication;
 
 public class SystemCDGroupUITest : MonoBehaviour 
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using socket_struct;
-using socket_enum;
-using game_enum;
 
 public class GardenUI : MonoBehaviour {
     public GameObject garden_leixing;

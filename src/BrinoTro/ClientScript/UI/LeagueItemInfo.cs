@@ -1,8 +1,5 @@
 using UnityEngine;
 using socket_struct;
-using GCGame;
-using GCGame.Table;
-using GCGame_Table;
 using socket_StructPlayer_0018;
 
 public class LeagueItemInfo : MonoBehaviour {

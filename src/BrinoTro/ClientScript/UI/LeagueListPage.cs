@@ -1,7 +1,4 @@
 using UnityEngine;
-using GCGame;
-using GCGame.Table;
-using GCGame_Table;
 using socket_StructPlayer_0018;
 
 public class LeagueListPage : MonoBehaviour 

@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using GCGame;
-using GCGame.Table;
-using GCGame_Table;
 using socket_StructPlayer_0018;
 using socket_struct;
 

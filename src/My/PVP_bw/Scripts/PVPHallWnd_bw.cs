@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using socket_define;
 using socket_struct;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using socket_struct;
-using socket_define;
 
 public class PVPMainWnd_bw : MonoBehaviour
 {

@@ -1,12 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using AccumulateExp_bw;
 using UnityEngine;
 using socket_struct;
 using Random = UnityEngine.Random;
-using GameStateLoading_bw;
-using YunvaIM;
 
 public class BeginnerGuideMgr
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using EasyMotion2D;
 
-using RPGCommon;
 
 public class CityHallObj_bw : MonoBehaviour
 {

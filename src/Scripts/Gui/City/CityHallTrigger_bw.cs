@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using ClientServerCommon;
 
-using RPGCommon;
 
 public class CityHallTrigger_bw : CityHallObj_bw
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
-using ClientServerCommon;
 
-using RPGCommon;
 
 public class DiscussCenter_bw : MonoBehaviour
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
-using ClientServerCommon;
 
 
-using RPGCommon;
 using System;
 
 public class NPCDialogInfo_bw : MonoBehaviour

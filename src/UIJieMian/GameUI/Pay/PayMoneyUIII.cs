@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using player_data;
-using AssemblyCSharp;
 
 
 public class PayMoneyUIII : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Timers;
-using SimpleFramework;
 
 public class GB_GameBulletin : MonoBehaviour
 {

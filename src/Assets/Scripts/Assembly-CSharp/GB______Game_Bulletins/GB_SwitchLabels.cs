@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleFramework;
 
 
 public class GB_SwitchLabels : MonoBehaviour {

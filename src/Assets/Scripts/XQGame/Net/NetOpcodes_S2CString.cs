@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Network;
+using NetOpcodes_S2C = NetOpcodes_S2CEnum; // the opcode table of NetOpcodes.proto (GameScripts/NetOpcodes/NetOpcodes.cs)
 
 
 // Generated from NetOpcodes.proto, DO NOT edit!!

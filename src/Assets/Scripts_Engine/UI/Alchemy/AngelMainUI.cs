@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 
-using socket_handler;
 using socket_struct;
 
 using UnityEngine;

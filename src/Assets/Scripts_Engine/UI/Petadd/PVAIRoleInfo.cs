@@ -1,4 +1,3 @@
-using socket_handler;
 using socket_struct;
 
 using UnityEngine;

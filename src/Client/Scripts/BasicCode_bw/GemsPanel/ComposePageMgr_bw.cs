@@ -1,4 +1,3 @@
-using Valnetor.Game.Net;
 using UnityEngine;
 
 

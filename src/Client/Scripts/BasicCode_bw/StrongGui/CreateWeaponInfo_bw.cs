@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DarkxPlusClient;
 
 public class CreateWeaponInfo_bw : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using DarkxPlusClient;
 using System;
 using System.Collections;
 using UnityEngine;

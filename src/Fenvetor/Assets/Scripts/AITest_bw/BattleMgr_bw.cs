@@ -2,15 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using socket_app;
-using socket_msg;
-using protocol.game;
-using protocol;
-using protocol.external;
-using protocol.model.data;
-using protocol.struct_118;
 using socket_struct;
-using protocol.model.social;
 
 public partial class BattleMgr_bw : MonoBehaviour {
 	public bool RmPlayerInfoUI_bw(long id,UIPlayerDataPanel_bw panel)

@@ -1,10 +1,5 @@
 using UnityEngine;
-using socket_game_proto;
 using System.Collections.Generic;
-using Protocol;
-using Module.Protocol.Define;
-using Mogo.GameData;
-using Mogo.Util;
 
 public class BattleVSPlayerSummary_bw : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mogo.GameData;
 
 public class ChallengeUI_bw : MonoBehaviour 
 {

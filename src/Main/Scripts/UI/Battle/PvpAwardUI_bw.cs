@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 
 // 死亡界面
 public class PvpAwardUI_bw : MonoBehaviour 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Net;
-using net.httproto;
 using socket_struct;
 
 public class BattleSummaryMgr_bw : MonoBehaviour {

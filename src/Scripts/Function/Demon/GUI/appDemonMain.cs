@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using ClientServerCommon;
 public class appDemonMain : MonoBehaviour {
 
     public UIImageButton					m_btnChallenge;

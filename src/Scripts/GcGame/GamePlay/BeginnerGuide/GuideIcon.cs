@@ -1,5 +1,4 @@
 using UnityEngine;
-using GCGame.Table;
 
 // 对话框
 public class GuideIcon_bw : MonoBehaviour 

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using GCGame.Table;
-using GCGame;
-using GCGame.Manager;
 
 // Npc引导对话框
 public class GuideNpcDialog_bw : MonoBehaviour 

@@ -1,8 +1,6 @@
 using System;
-using Games.GlobeDefine;
 using UnityEngine;
 using socket_struct;
-using player_data;
 
 public class PromotionItemInfo : MonoBehaviour
 {

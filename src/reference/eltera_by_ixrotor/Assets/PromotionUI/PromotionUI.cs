@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using client_data;
 using UnityEngine;
-using socket_define;
 using socket_struct;
-using Games.GlobeDefine;
-using player_data;
 
 public class PromotionUI : MonoBehaviour {
 

@@ -2,10 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using socket_pb;
-using Module.Pattern;
-using Module.Log;
-using Engine;
 using EasyMotion2D;
 
 public partial class BattleMgr_bw : MonoBehaviour

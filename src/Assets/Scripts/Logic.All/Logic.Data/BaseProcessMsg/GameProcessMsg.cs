@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using MulSocket_Message;
 using socket_struct;
 using UnityEngine;
-using UnitySocket;
 
 public partial class GameProcessMsg : IGameProcess_bw
 {
 	//handles for every msg	
-	GameProcessHandler[] _MsgHandles;
 	
     /// <summary>
     /// 7028

@@ -2,10 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System;
 using EasyMotion2D;
-using SimpleFramework;
 using System.Collections.Generic;
-using com.ralvimex.proto;
-using com.ralvimex.common;
 public class ActionMgr_bw : MonoBehaviour
 {
     //角色动作状态

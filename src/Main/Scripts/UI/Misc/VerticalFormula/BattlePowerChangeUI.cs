@@ -1,13 +1,5 @@
-using Module.Log;
 using UnityEngine;
-using Module.Protocol.Define;
-using Mogo.Util;
 using System.Timers;
-using Assets.Scripts.Common.ObjectPool;
-using Common.Effect;
-using Common.Base;
-using Common.ExtendComponent;
-using Mogo.GameData;
 
 public class BattlePowerChangeUI : MonoBehaviour {
 

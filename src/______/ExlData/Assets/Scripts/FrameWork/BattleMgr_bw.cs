@@ -2,11 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using LitJson;
 
-using socket_common;
 using socket_struct;
-using socket_enum;
 
 /**
  * 战斗逻辑处理

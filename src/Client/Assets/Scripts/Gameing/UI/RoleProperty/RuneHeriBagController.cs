@@ -1,11 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Games.GlobeDefine;
-using Games.LogicObj;
-using GCGame.Table;
-using GCGame;
-using Games.Rune;
-using Games.Item;
 using socket_struct;
 
 public class RuneHeriBagController : MonoBehaviour 

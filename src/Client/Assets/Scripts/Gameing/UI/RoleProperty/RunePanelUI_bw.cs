@@ -1,10 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Games.GlobeDefine;
-using GCGame;
-using GCGame.Table;
-using Games.LogicObj;
-using Games.Rune;
 using socket_struct;
 
 /// <summary>

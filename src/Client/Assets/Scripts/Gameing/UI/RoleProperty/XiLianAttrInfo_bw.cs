@@ -1,8 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
-using Games.LogicObj;
-using GCGame.Table;
-using GCGame;
 using socket_struct;
 
 public class XiLianLockBtn : MonoBehaviour

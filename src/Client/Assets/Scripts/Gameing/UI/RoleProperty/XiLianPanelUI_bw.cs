@@ -1,9 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
-using Games.LogicObj;
-using GCGame.Table;
-using GCGame;
-using Games.Item;
 using socket_struct;
 
 /// <summary>

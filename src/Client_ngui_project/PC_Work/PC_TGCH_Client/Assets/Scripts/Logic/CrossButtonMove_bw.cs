@@ -1,5 +1,5 @@
 using UnityEngine;
-using ItemApplication;
+using static ItemApplication;
 
 public class CrossButtonMove_bw : MonoBehaviour
 {

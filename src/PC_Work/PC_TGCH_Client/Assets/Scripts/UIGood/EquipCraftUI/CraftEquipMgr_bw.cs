@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using ItemApplication;
+using static ItemApplication;
 
 /// <summary>
 /// 装备打造管理类

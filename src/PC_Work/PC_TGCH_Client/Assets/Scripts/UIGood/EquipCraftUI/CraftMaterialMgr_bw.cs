@@ -1,5 +1,5 @@
 using UnityEngine;
-using ItemApplication;
+using static ItemApplication;
 
 /// <summary>
 /// 材料数据

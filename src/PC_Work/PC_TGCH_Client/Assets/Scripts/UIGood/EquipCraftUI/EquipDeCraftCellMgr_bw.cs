@@ -1,5 +1,5 @@
 using UnityEngine;
-using ItemApplication;
+using static ItemApplication;
 
 /// <summary>
 /// 拆解装备界面的拆解功能
