@@ -3,7 +3,7 @@ using System.Collections;
 using UnityEngine;
 using socket_struct;
 
-public class PlayerPojo_bw : BasePojo_bw
+public partial class PlayerPojo_bw : BasePojo_bw
 {
     #region fields
 

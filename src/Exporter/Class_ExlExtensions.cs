@@ -565,6 +565,9 @@ public class ExlField_Text
   static readonly public int m_nText;
 	static readonly public int m_nPriority;
 	static readonly public int m_nColor;
+	public const int Chat_Tab_Current = (int)GCGameText_bw.GC_Text_33;	// 聊天页签: 当前
+	public const int Chat_Tab_Cur_Copy = (int)GCGameText_bw.GC_Text_34;	// 聊天页签: 副本
+	public const int Chat_Tab_Person = (int)GCGameText_bw.GC_Text_35;	// 聊天页签: 私聊
 
 static ExlField_Text() 
 {

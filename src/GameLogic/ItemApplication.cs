@@ -68,12 +68,12 @@ public class ItemApplication
                     Game.MonitorSelectJewelEquip_bw(item);
                     return true;
                 case Enum_Item_OperateCode.Operate_Code_RuneLayIn:
-                    GameSendMsg.GlyphsEmbed_bw(Game.RuneMgr.CurEqipID, item._ItemID);
+                    GameSendMsg.GlyphsEmbed_bw(Game.RuneMgr.CurEqipID, item._ItemID, -1);
                     return true;
                 case Enum_Item_OperateCode.Operate_Code_RuneUnload:
                     if (item._RuneSlotList.Count > 0)
                     {
-                        GameSendMsg.GlyphsUnEmbed_bw(Game.RuneMgr.CurEqipID, item._RuneSlotList[0].hole);
+                        GameSendMsg.GlyphsUnEmbed_bw(Game.RuneMgr.CurEqipID, item._RuneSlotList[0].hole, -1);
                     }
                     return true;
                 case Enum_Item_OperateCode.Operate_Code_RuneXilianEquip:
@@ -372,7 +372,7 @@ public class ItemApplication
                     _MaterialList[i] = null;
                 }
                 _CreatedEquip = new ClientItemInfo();
-                _ContainerID = (int)GameBagType_bw.E_GBT_Bag1;
+                _ContainerID = (int)Enum_Container_Style.Container_Style_Bag;
             }
             public int GetMatCount(int matIndex)
             {

@@ -213,7 +213,7 @@ public class HighActive : MonoBehaviour {
         int count = 0;
         int times = 0;
         foreach (StructDayCount item in Game.Instance._DayCountInfoList) {
-            if (item.type == (int)EnumDayCountType.High_Instance) {
+            if (item.type == (int)GC_PlayerDayCount_bw.GC_HighInstance) {
                 times = item.count;
                 break;
             }
@@ -247,7 +247,7 @@ public class HighActive : MonoBehaviour {
 		}
         int times = 0;
         foreach (StructDayCount item in Game.Instance._DayCountInfoList) {
-            if (item.type == (int)EnumDayCountType.High_Instance) {
+            if (item.type == (int)GC_PlayerDayCount_bw.GC_HighInstance) {
                 times = item.count;
                 break;
             }
@@ -271,7 +271,7 @@ public class HighActive : MonoBehaviour {
         if (BuyTiliBtn != null) {
             int times = 0;
             foreach (StructDayCount item in Game.Instance._DayCountInfoList) {
-                if (item.type == (int)EnumDayCountType.High_Instance) {
+                if (item.type == (int)GC_PlayerDayCount_bw.GC_HighInstance) {
                     times = item.count;
                     break;
                 }

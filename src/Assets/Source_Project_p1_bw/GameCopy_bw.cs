@@ -7,7 +7,8 @@ public class GameCopy_bw
         Easy = 1,
         Normal,
         Different,
-        Hero
+        Hero,
+        Activity
     }
     private int[] _openCopyList;
     private string _copyDesc;

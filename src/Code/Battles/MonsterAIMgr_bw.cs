@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using EasyMotion2D;
 
-public class MonsterAIMgr_bw : BaseBattleMgr_bw
+public partial class MonsterAIMgr_bw : BaseBattleMgr_bw
 {
 	/// <summary>
 	/// 必杀技攻击默认动作名

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using EasyMotion2D;
 
-public class BufferMgr_bw : BaseBattleMgr_bw
+public partial class BufferMgr_bw : BaseBattleMgr_bw
 {
     private int _maxBufferCount = 20;
     

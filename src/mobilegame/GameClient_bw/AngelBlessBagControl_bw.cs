@@ -4,7 +4,7 @@ public class AngelBlessBagControl_bw : MonoBehaviour {
 	
 	public static readonly int _PerPageSize = 16;
 	
-	public static readonly int _UIBagEnum = (int) MAX_CONTAINER_ENUM._UIBag;
+	public static readonly int _UIBagEnum = (int) Enum_Container_Style.Container_Style_GodPower;
 	
 	public int _Page = 0;
 	

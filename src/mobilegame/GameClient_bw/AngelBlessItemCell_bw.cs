@@ -45,7 +45,7 @@ public class AngelBlessItemCell_bw : MonoBehaviour {
 		{
 			foreach (socket_struct.StructCount item in Singleton<Game>.Instance._DataCountList)
 			{
-				if(item.id == (int)MAX_CONTAINER_ENUM._UIBag )
+				if(item.id == (int)Enum_Container_Style.Container_Style_GodPower )
 				{
 					currCount = item.count;
 					break;

@@ -87,13 +87,13 @@ public class BattleProperties_bw
         _battleType = 1;
         _sceneId = sid;
         _roomId = rid;
-        Singleton<Game.Game>.Instance.LoadSceneLevelAsync_bw("BattleScene", GameClientStatus_bw.GC_PveMulity);
+        Singleton<Game>.Instance.LoadSceneLevelAsync_bw("BattleScene", GameClientStatus_bw.GC_PveMulity);
     }
 
     public void Enter()
     {
         _battleType = 0;
-        Singleton<Game.Game>.Instance.LoadSceneLevelAsync_bw("BattleScene", GameClientStatus_bw.GC_Pve1);
+        Singleton<Game>.Instance.LoadSceneLevelAsync_bw("BattleScene", GameClientStatus_bw.GC_Pve1);
     }
 	
 

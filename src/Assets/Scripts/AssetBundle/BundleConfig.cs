@@ -14,7 +14,7 @@ public class BundleConfig
 
     public BundleConfig()
     {
-        GameConfig_bw config = new GameConfig_bw("ClientConfig/BundleConfig");
+        GameConfig_bw config = new GameConfig_bw("ClientConfig/BundleConfig", true);
         LOCAL_RESOURCE_PATH =	config.GetString("android_cache_path");    //android
         STEAMASSET_PATH = "jar:file://" + UnityEngine.Application.dataPath + config.GetString("android_bundle_url");   
         ServerVersionUrl = config.GetString("android_update_server");   

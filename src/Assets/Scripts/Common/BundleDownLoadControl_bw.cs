@@ -28,7 +28,7 @@ public class BundleDownLoadControl : MonoBehaviour
     /// <param name="resName"></param>
     /// <param name="bMainAsset"></param>
     /// <returns></returns>
-    public UnityEngine.Object LoadBundleResource(string assetName, string resName, bool bMainAsset, Type type , bool isUI = false)
+    public UnityEngine.Object LoadBundleResource(string assetName, string resName = "", bool bMainAsset = true, Type type = null, bool isUI = false)
     {
         if (GameDataLoaderConfig_bw.ResLoaderFlag == 1 || isUI)
         {
@@ -218,7 +218,7 @@ public class BundleDownLoadControl : MonoBehaviour
     }
 
 
-    public void DownLoad(List<string> assets, DownLoadCallbackDel callbackDel, object userData, bool isMp3 , bool useLocal = true)
+    public void DownLoad(List<string> assets, DownLoadCallbackDel callbackDel, object userData = null, bool isMp3 = false, bool useLocal = true)
     {
         if (assets == null || assets.Count == 0)
         {

@@ -36,7 +36,7 @@ public class GameConfig_bw
 	private GameConfig_bw()
 	{
 	}
-	public string GetString(string key, string defaultValue)
+	public string GetString(string key, string defaultValue = null)
 	{
 		string result;
 		if (this._dataList.TryGetValue(key, out result))
@@ -98,7 +98,7 @@ public class GameConfig_bw
 		result = null;
 		return result;
 	}
-	public int GetInteger(string key, int defaultValue)
+	public int GetInteger(string key, int defaultValue = 0)
 	{
 		string value;
 		int result;

@@ -119,7 +119,7 @@ public class UIBossData_bw : UIPlayerData_bw
         InitLife = life;
         CurrentLife = InitLife;
         PerSliderLife = Mathf.Ceil(CurrentLife / TotalSliderCount);
-        if (_bossInfoDisplayModel == BattlePlayerInfoDisplayModel_bw.AlwaysModel)
+        if (_bossInfoDisplayModel == BattlePlayerInfoDisplayModel_bw.DisplayModel)
         {
             SetLife(0);
         }

@@ -414,7 +414,7 @@ public class BeginnerGuideMgr
         {
             int touchoff = (int)ExlDataMgr.Guide.GetFieldByRowAndNum(i, ExlField_Guide.TouchOff);
             int MA_Need = (int)ExlDataMgr.Guide.GetFieldByRowAndNum(i, ExlField_Guide.TOP_1);
-            if (touchoff == (int)ENum_Guide_Trigger.GuideTrigger_AcceptQuest && Game.QuestMgr.HasAcceptQuestList.Contains(MA_Need))
+            if (touchoff == (int)ENum_Guide_Trigger.GuideTrigger_QuestAccepted && Game.QuestMgr.HasAcceptQuestList.Contains(MA_Need))
             {
                 int popupinfo = (int)ExlDataMgr.Guide.GetFieldByRowAndNum(i, ExlField_Guide.InTurn);
                 SkipPopUp = (int)ExlDataMgr.Guide.GetFieldByRowAndNum(i, ExlField_Guide.Skip);
@@ -466,7 +466,7 @@ public class BeginnerGuideMgr
             int touchoff = (int)ExlDataMgr.Guide.GetFieldByRowAndNum(i, ExlField_Guide.TouchOff);
             int MA_Need = (int)ExlDataMgr.Guide.GetFieldByRowAndNum(i, ExlField_Guide.TOP_1);
             int MA_NeedId = (int)ExlDataMgr.Guide.GetFieldByRowAndNum(i, ExlField_Guide.TOP_2);
-            if (touchoff == (int)ENum_Guide_Trigger.GuideTrigger_FinishQuest && MA_Need == questId)
+            if (touchoff == (int)ENum_Guide_Trigger.GuideTrigger_QuestFinished && MA_Need == questId)
             {
                 if (MA_NeedId == -1 || Game.QuestMgr.CanFinishQuestList.Contains(MA_NeedId))
                 {
@@ -490,7 +490,7 @@ public class BeginnerGuideMgr
             int touchoff = (int)ExlDataMgr.Guide.GetFieldByRowAndNum(i, ExlField_Guide.TouchOff);
             int MA_Need = (int)ExlDataMgr.Guide.GetFieldByRowAndNum(i, ExlField_Guide.TOP_1);
             int MA_NeedId = (int)ExlDataMgr.Guide.GetFieldByRowAndNum(i, ExlField_Guide.TOP_2);
-            if (touchoff == (int)ENum_Guide_Trigger.GuideTrigger_AcceptQuest && MA_Need == questId)
+            if (touchoff == (int)ENum_Guide_Trigger.GuideTrigger_QuestAccepted && MA_Need == questId)
             {
                 if (MA_NeedId == -1 || Game.QuestMgr.CanFinishQuestList.Contains(MA_NeedId))
                 {

@@ -73,7 +73,7 @@ public class CityHallTrigger_bw : CityHallObj_bw
                         else
                         {
                             string lvl_text = string.Format(ExlDataMgr.GetText(GCGameText_bw.GC_Text_1005), lvlLock);
-                            Game.MonitorPromptCenter_bw(0,string.Format("{0}[ff0000]{1}[-]",ExlDataMgr.GetText(GCGameText_bw.GC_Text_8017),lvl_text),(int)ChatChannelType.GC_SYSTEM);
+                            Game.MonitorPromptCenter_bw(0,string.Format("{0}[ff0000]{1}[-]",ExlDataMgr.GetText(GCGameText_bw.GC_Text_8017),lvl_text),(int)CHAT_ChannelType.SYSTEM);
                         }
                     }
                 }

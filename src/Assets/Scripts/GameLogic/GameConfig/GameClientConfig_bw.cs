@@ -1,4 +1,3 @@
-using GameConfigEx;
 
 public class GameClientConfig_bw : Singleton<GameClientConfig_bw>
 {

@@ -1,4 +1,3 @@
-using GameConfigEx;
 
 public class GameIpConfig_bw : Singleton<GameIpConfig_bw>
 {

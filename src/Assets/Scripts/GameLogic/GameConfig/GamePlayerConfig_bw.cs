@@ -1,4 +1,3 @@
-using GameConfigEx;
 using UnityEngine;
 
 public class GamePlayerConfig_bw : Singleton<GamePlayerConfig_bw>

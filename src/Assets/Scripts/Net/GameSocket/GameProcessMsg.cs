@@ -593,7 +593,7 @@ public partial class GameProcessMsg : IGameProcess_bw
         ms.Read(data, 0, 4);
 
         Message_bw msg = new Message_bw(message.MessageId, null);
-        msg.MessageId = BitConverter.ToInt32(data, 0);
+        msg.MessageId = System.Net.IPAddress.NetworkToHostOrder(BitConverter.ToInt32(data, 0)); // 内层消息号与帧头一样为大端
         MemoryStream ms_content = new MemoryStream();
         data = new byte[ms.Length - 4];
         ms.Read(data, 0, data.Length);

@@ -344,7 +344,7 @@ public class PanelController_bw : MonoBehaviour
 
             if (_BeginTime > _WaitTime)
             {
-                if (_EnterScene == EEnterScene.EPosition)
+                if (_EnterScene == EEnterScene.EMove)
                 {
                     if (_UITweenPosition != null)
                     {

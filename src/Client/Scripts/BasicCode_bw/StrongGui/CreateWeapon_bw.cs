@@ -257,7 +257,7 @@ public class CreateWeapon_bw : MonoBehaviour
             string dataStr = this.GetNextWeaponInfo_bw(equipItem);
 			ClientItem clientItem = new ClientItem();
 			clientItem.InitData_bw(itemId);
-			clientItem.InitData(dataStr);
+			clientItem.UpdateItemData_bw(dataStr);
 			clientItem.GetCraftLvStr_bw();
 			texture.material = Singleton<MaterialRenderMgr_bw>.Instance.ObtainTextureMaterial_bw(clientItem.GetItemIconStr_bw(), texture, false);
 			texture.depth = this._WeaponDepth;

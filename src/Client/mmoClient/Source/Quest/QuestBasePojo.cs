@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public class QuestBasePojo
+public class QuestBasePojo_bw
 {
     protected string _monsterKillNum;
     protected string _normal;
@@ -15,30 +15,30 @@ public class QuestBasePojo
     protected string _npcNameAccept;
     protected int _npcAccept;
     protected int _frontQuestId;
-    protected QuestType _type;
+    protected QuestType_bw _type;
     protected string _name;
     protected int _level;
     protected int _id;
-    protected QuestFactor[] _finishFactorArrs = new QuestFactor[3];
-    protected QuestFactor[] _acceptFactorArrs = new QuestFactor[3];
+    protected QuestFactor_bw[] _finishFactorArrs = new QuestFactor_bw[3];
+    protected QuestFactor_bw[] _acceptFactorArrs = new QuestFactor_bw[3];
     protected QuestAward[] _questAwardArrs = new QuestAward[3];
     protected string _currentAwardStr;
     private static string[] _paragraphSplit = new string[] { "#Paragraph" };
     private static char[] _dialogSplit = new char[] { '{', '}' };
     private string[] _currentDialogList;
-    private List<QuestDialogData> _acceptDialogList;
-    private List<QuestDialogData> _unFinishDialogList;
-    private List<QuestDialogData> _finishedDialogList;
+    private List<QuestDialogData_bw> _acceptDialogList;
+    private List<QuestDialogData_bw> _unFinishDialogList;
+    private List<QuestDialogData_bw> _finishedDialogList;
 
     /// <param name="dialogStr">Dialog字符串</param>
     /// <returns>对话列表</returns>
-    public static List<QuestDialogData> ParseDialogList(string dialogStr)
+    public static List<QuestDialogData_bw> ParseDialogList_bw(string dialogStr)
     {
-        List<QuestDialogData> dialogList = new List<QuestDialogData>();
+        List<QuestDialogData_bw> dialogList = new List<QuestDialogData_bw>();
         string[] splitStrArr = dialogStr.Split(_dialogSplit, System.StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < splitStrArr.Length; i = i + 2)
         {
-            QuestDialogData data = new QuestDialogData();
+            QuestDialogData_bw data = new QuestDialogData_bw();
             data.Mark = int.Parse(splitStrArr[i]);
             data.DialogStr = splitStrArr[i + 1];
             if (Game.ClientRoleInfo != null)
@@ -64,14 +64,14 @@ public class QuestBasePojo
 
     protected void Init(int id)
     {
-        ExlRow row = ExlDataMgr.Task.GetRowByIndex(id);
+        ExlRow_bw row = ExlDataMgr.Task.GetRowByIndex(id);
         if (row == null)
         {
             return;
         }
         _id = id;
         _frontQuestId = (int)row.GetRowField(ExlField_Task.TaskLock);
-        _type = (QuestType)(int)row.GetRowField(ExlField_Task.TaskType);
+        _type = (QuestType_bw)(int)row.GetRowField(ExlField_Task.TaskType);
         _name = (string)row.GetRowField(ExlField_Task.TaskName);
         _npcFinish = (int)row.GetRowField(ExlField_Task.TaskEnd);
         _npcNameFinish = (string)ExlDataMgr.NPC.GetField(_npcFinish, ExlField_Npc.NpcName);
@@ -85,8 +85,8 @@ public class QuestBasePojo
         for (int i = 2; i >= 0; i--)
         {
             int jump = (2 - i) * 4;
-            _acceptFactorArrs[i] = new QuestFactor();
-            _acceptFactorArrs[i]._factorType = (QuestFactorType)(int)row.GetRowField(ExlField_Task.Start_3 + jump);
+            _acceptFactorArrs[i] = new QuestFactor_bw();
+            _acceptFactorArrs[i]._factorType = (QuestFactorType_bw)(int)row.GetRowField(ExlField_Task.Start_3 + jump);
             _acceptFactorArrs[i].QuestFactorParem1 = (int)row.GetRowField(ExlField_Task.Sta_3_1 + jump);
             _acceptFactorArrs[i].QuestFactorParem2 = (int)row.GetRowField(ExlField_Task.Sta_3_2 + jump);
             _acceptFactorArrs[i].QuestFactorParem3 = (int)row.GetRowField(ExlField_Task.Sta_3_3 + jump);
@@ -95,8 +95,8 @@ public class QuestBasePojo
         for (int i = 2; i >= 0; i--)
         {
             int jump = (2 - i) * 4;
-            _finishFactorArrs[i] = new QuestFactor();
-            _finishFactorArrs[i]._factorType = (QuestFactorType)(int)row.GetRowField(ExlField_Task.Finish_3 + jump);
+            _finishFactorArrs[i] = new QuestFactor_bw();
+            _finishFactorArrs[i]._factorType = (QuestFactorType_bw)(int)row.GetRowField(ExlField_Task.Finish_3 + jump);
             _finishFactorArrs[i].QuestFactorParem1 = (int)row.GetRowField(ExlField_Task.Fin_3_1 + jump);
             _finishFactorArrs[i].QuestFactorParem2 = (int)row.GetRowField(ExlField_Task.Fin_3_2 + jump);
             _finishFactorArrs[i].QuestFactorParem3 = (int)row.GetRowField(ExlField_Task.Fin_3_3 + jump);
@@ -106,7 +106,7 @@ public class QuestBasePojo
         {
             int jump = (2 - i) * 3;
             _questAwardArrs[i] = new QuestAward();
-            _questAwardArrs[i].QuestAwardType = (Encourage)(int)row.GetRowField(ExlField_Task.RewardType_3 + jump);
+            _questAwardArrs[i].QuestAwardType = (Encourage_bw)(int)row.GetRowField(ExlField_Task.RewardType_3 + jump);
             _questAwardArrs[i].QuestAwardParem1 = (string)row.GetRowField(ExlField_Task.Reward_3_1 + jump);
             _questAwardArrs[i].QuestAwardParem2 = (int)row.GetRowField(ExlField_Task.Reward_3_2 + jump);
         }
@@ -120,8 +120,8 @@ public class QuestBasePojo
 
         if (_level <= 5 && _level > 1)
         {
-            string[] doubleAwardCoinStr = GamePlayerConfig.DailyQuestRewardCoinTimes.Split(',');
-            string[] doubleAwardExpStr = GamePlayerConfig.DailyQuestRewardExpTimes.Split(',');
+            string[] doubleAwardCoinStr = GamePlayerConfig_bw.DailyQuestRewardCoinTimes.Split(',');
+            string[] doubleAwardExpStr = GamePlayerConfig_bw.DailyQuestRewardExpTimes.Split(',');
         }
 
         _currentAwardStr = string.Empty;
@@ -130,13 +130,13 @@ public class QuestBasePojo
             string[] itemIdArr;
             switch (award.QuestAwardType)
             {
-                case Encourage.Experience:
-                    _currentAwardStr += ExlDataMgr.GetText(GCGameText.GC_Text_3003) + "[6fff20]" + ExlField_Login.GetBasisExp(Game.ClientRoleInfo.role_level) + "[-][ffd200]" + doubleInGameCoinStr + "[-]" + "               ";
+                case Encourage_bw.Experience:
+                    _currentAwardStr += ExlDataMgr.GetText(GCGameText_bw.GC_Text_3003) + "[6fff20]" + ExlField_Login.GetBasisExp(Game.ClientRoleInfo.role_level) + "[-][ffd200]" + doubleInGameCoinStr + "[-]" + "               ";
                     break;
-                case Encourage.Gold:
-                    _currentAwardStr += ExlDataMgr.GetText(GCGameText.GC_Text_3004) + "[6fff20]" + ExlField_Login.GetBasisMoney(Game.ClientRoleInfo.role_level) + "[-][ffd200]" + doubleExpStr + "[-]";
+                case Encourage_bw.Gold:
+                    _currentAwardStr += ExlDataMgr.GetText(GCGameText_bw.GC_Text_3004) + "[6fff20]" + ExlField_Login.GetBasisMoney(Game.ClientRoleInfo.role_level) + "[-][ffd200]" + doubleExpStr + "[-]";
                     break;
-                case Encourage.Item:
+                case Encourage_bw.Item:
                     itemIdArr = award.QuestAwardParem1.Split(',');
                     foreach (string itemIdStr in itemIdArr)
                     {
@@ -152,11 +152,11 @@ public class QuestBasePojo
                         }
                     }
                     break;
-                case Encourage.RongYu:
-                    _currentAwardStr += ExlDataMgr.GetText(GCGameText.GC_Text_3005) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
+                case Encourage_bw.RongYu:
+                    _currentAwardStr += ExlDataMgr.GetText(GCGameText_bw.GC_Text_3005) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
                     break;
-                case Encourage.Stone:
-                    _currentAwardStr += ExlDataMgr.GetText(GCGameText.GC_Text_3006) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
+                case Encourage_bw.Stone:
+                    _currentAwardStr += ExlDataMgr.GetText(GCGameText_bw.GC_Text_3006) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
                     break;
             }
 
@@ -172,13 +172,13 @@ public class QuestBasePojo
             string[] itemIdArr;
             switch (award.QuestAwardType)
             {
-                case Encourage.Experience:
-                    _currentAwardStr += ExlDataMgr.GetText(GCGameText.GC_Text_3003) + "[6fff20]" + ExlField_Login.GetBasisExp(Game.ClientRoleInfo.role_level) + "[-]" + "               ";
+                case Encourage_bw.Experience:
+                    _currentAwardStr += ExlDataMgr.GetText(GCGameText_bw.GC_Text_3003) + "[6fff20]" + ExlField_Login.GetBasisExp(Game.ClientRoleInfo.role_level) + "[-]" + "               ";
                     break;
-                case Encourage.Gold:
-                    _currentAwardStr += ExlDataMgr.GetText(GCGameText.GC_Text_3004) + "[6fff20]" + ExlField_Login.GetBasisMoney(Game.ClientRoleInfo.role_level) + "[-]";
+                case Encourage_bw.Gold:
+                    _currentAwardStr += ExlDataMgr.GetText(GCGameText_bw.GC_Text_3004) + "[6fff20]" + ExlField_Login.GetBasisMoney(Game.ClientRoleInfo.role_level) + "[-]";
                     break;
-                case Encourage.Item:
+                case Encourage_bw.Item:
                     itemIdArr = award.QuestAwardParem1.Split(',');
                     foreach (string itemIdStr in itemIdArr)
                     {
@@ -194,11 +194,11 @@ public class QuestBasePojo
                         }
                     }
                     break;
-                case Encourage.RongYu:
-                    _currentAwardStr += ExlDataMgr.GetText(GCGameText.GC_Text_3005) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
+                case Encourage_bw.RongYu:
+                    _currentAwardStr += ExlDataMgr.GetText(GCGameText_bw.GC_Text_3005) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
                     break;
-                case Encourage.Stone:
-                    _currentAwardStr += ExlDataMgr.GetText(GCGameText.GC_Text_3006) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
+                case Encourage_bw.Stone:
+                    _currentAwardStr += ExlDataMgr.GetText(GCGameText_bw.GC_Text_3006) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
                     break;
             }
 
@@ -216,13 +216,13 @@ public class QuestBasePojo
                 string[] itemIdArr;
                 switch (award.QuestAwardType)
                 {
-                    case Encourage.Experience:
-                        _currentAwardStr += ExlDataMgr.GetText(GCGameText.GC_Text_3003) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
+                    case Encourage_bw.Experience:
+                        _currentAwardStr += ExlDataMgr.GetText(GCGameText_bw.GC_Text_3003) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
                         break;
-                    case Encourage.Gold:
-                        _currentAwardStr += ExlDataMgr.GetText(GCGameText.GC_Text_3004) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
+                    case Encourage_bw.Gold:
+                        _currentAwardStr += ExlDataMgr.GetText(GCGameText_bw.GC_Text_3004) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
                         break;
-                    case Encourage.Item:
+                    case Encourage_bw.Item:
                         itemIdArr = award.QuestAwardParem1.Split(',');
                         foreach (string itemIdStr in itemIdArr)
                         {
@@ -238,11 +238,11 @@ public class QuestBasePojo
                             }
                         }
                         break;
-                    case Encourage.RongYu:
-                        _currentAwardStr += ExlDataMgr.GetText(GCGameText.GC_Text_3005) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
+                    case Encourage_bw.RongYu:
+                        _currentAwardStr += ExlDataMgr.GetText(GCGameText_bw.GC_Text_3005) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
                         break;
-                    case Encourage.Stone:
-                        _currentAwardStr += ExlDataMgr.GetText(GCGameText.GC_Text_3006) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
+                    case Encourage_bw.Stone:
+                        _currentAwardStr += ExlDataMgr.GetText(GCGameText_bw.GC_Text_3006) + "[6fff20]" + award.QuestAwardParem1 + "[-]  ";
                         break;
                 }
 
@@ -255,7 +255,7 @@ public class QuestBasePojo
     /// 有解析
     /// </summary>
     /// <returns></returns>
-    public List<QuestDialogData> GetFinishDialogList()
+    public List<QuestDialogData_bw> GetFinishDialogList()
     {
         if (_finishedDialogList == null)
         {
@@ -263,7 +263,7 @@ public class QuestBasePojo
             {
                 ParseCurrentDialogStr();
             }
-            _finishedDialogList = ParseDialogList(_currentDialogList[2]);
+            _finishedDialogList = ParseDialogList_bw(_currentDialogList[2]);
         }
         return _finishedDialogList;
     }
@@ -272,7 +272,7 @@ public class QuestBasePojo
     /// 有解析
     /// </summary>
     /// <returns></returns>
-    public List<QuestDialogData> GetUnFinishDialogList()
+    public List<QuestDialogData_bw> GetUnFinishDialogList()
     {
         if (_unFinishDialogList == null)
         {
@@ -280,13 +280,13 @@ public class QuestBasePojo
             {
                 ParseCurrentDialogStr();
             }
-            _unFinishDialogList = ParseDialogList(_currentDialogList[1]);
+            _unFinishDialogList = ParseDialogList_bw(_currentDialogList[1]);
         }
         return _unFinishDialogList;
     }
 
 
-    public List<QuestDialogData> GetAcceptDialogList()
+    public List<QuestDialogData_bw> GetAcceptDialogList()
     {
         if (_acceptDialogList == null)
         {
@@ -294,30 +294,30 @@ public class QuestBasePojo
             {
                 ParseCurrentDialogStr();
             }
-            _acceptDialogList = ParseDialogList(_currentDialogList[0]);
+            _acceptDialogList = ParseDialogList_bw(_currentDialogList[0]);
             if (_acceptDialogList.Count >= 2)
             {
                 if (_acceptDialogList[_acceptDialogList.Count - 2].Mark != 0)
                 {
-                    QuestDialogData tempData = _acceptDialogList[_acceptDialogList.Count - 2];
-                    tempData.DialogStr = tempData.DialogStr + "\n" + ExlDataMgr.GetText(GCGameText.GC_Text_3016) + GetAwardStr();
+                    QuestDialogData_bw tempData = _acceptDialogList[_acceptDialogList.Count - 2];
+                    tempData.DialogStr = tempData.DialogStr + "\n" + ExlDataMgr.GetText(GCGameText_bw.GC_Text_3016) + GetAwardStr();
                 }
                 else if (_acceptDialogList[_acceptDialogList.Count - 1].Mark != 0)
                 {
-                    QuestDialogData tempData = _acceptDialogList[_acceptDialogList.Count - 1];
-                    tempData.DialogStr = tempData.DialogStr + "\n" + ExlDataMgr.GetText(GCGameText.GC_Text_3016) + GetAwardStr();
+                    QuestDialogData_bw tempData = _acceptDialogList[_acceptDialogList.Count - 1];
+                    tempData.DialogStr = tempData.DialogStr + "\n" + ExlDataMgr.GetText(GCGameText_bw.GC_Text_3016) + GetAwardStr();
                 }
             }
         }
         return _acceptDialogList;
     }
 
-    public QuestFactor[] FininshConditions
+    public QuestFactor_bw[] FininshConditions
     {
         get { return _finishFactorArrs; }
     }
 
-    public QuestFactor[] AcceptConditions
+    public QuestFactor_bw[] AcceptConditions
     {
         get { return _acceptFactorArrs; }
     }
@@ -412,7 +412,7 @@ public class QuestBasePojo
         }
     }
 
-    public QuestType Type
+    public QuestType_bw Type
     {
         get
         {
@@ -449,15 +449,15 @@ public class QuestBasePojo
     }
 }
 
-public class QuestDialogData
+public class QuestDialogData_bw
 {
     public int Mark; //枚举：QuestDialogMark
     public string DialogStr;
 }
 
-public class QuestFactor
+public class QuestFactor_bw
 {
-    public QuestFactorType _factorType;
+    public QuestFactorType_bw _factorType;
     public int QuestFactorParem1;
     public int QuestFactorParem2;
     public int QuestFactorParem3;
@@ -465,7 +465,7 @@ public class QuestFactor
 
 public class QuestAward
 {
-    public Encourage QuestAwardType;
+    public Encourage_bw QuestAwardType;
     public string QuestAwardParem1;
     public int QuestAwardParem2;
 }

@@ -28,13 +28,13 @@ public class TeamBattleMainUI : MonoBehaviour
         switch (Land.state)
         {
             case 3: //战前
-                MainTitle.text = "[ffffff]" + ExlDataMgr.GetText(GCGameText_WallowPage.GC_Text_20048) + "[-]";
+                MainTitle.text = "[ffffff]" + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20048) + "[-]";
                 break;
             case 4://占领准备
-                MainTitle.text = "[00ff00]" + ExlDataMgr.GetText(GCGameText_WallowPage.GC_Text_20049) + "[-]";//占领进行中
+                MainTitle.text = "[00ff00]" + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20049) + "[-]";//占领进行中
                 break;
             case 5://占领结束                  
-                MainTitle.text = "[e10ed0]" + ExlDataMgr.GetText(GCGameText_WallowPage.GC_Text_20050) + ":" + Game.TradeUnionMgr.GetUnionNameById(Land.occupierUnion) + "[-]";//占领方
+                MainTitle.text = "[e10ed0]" + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20050) + ":" + Game.TradeUnionMgr.GetUnionNameById(Land.occupierUnion) + "[-]";//占领方
                 break;
         }
 
@@ -54,7 +54,7 @@ public class TeamBattleMainUI : MonoBehaviour
             union2Name = string.Empty;
         UnionRight.text = union2Name;
 
-        lastLiveText = "[00ff00]" + ExlDataMgr.GetText(GCGameText_WallowPage.GC_Text_20053) + ":[-]";//剩余存活
+        lastLiveText = "[00ff00]" + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20053) + ":[-]";//剩余存活
         if (Game.TradeUnionMgr.Id == union1Id)
         {
             LastLiveL.text = lastLiveText;
@@ -68,24 +68,24 @@ public class TeamBattleMainUI : MonoBehaviour
 
     public void BattleBegin()
     {
-        MainTitle.text = "[00ff00]" + ExlDataMgr.GetText(GCGameText_WallowPage.GC_Text_20049) + "[-]";//占领进行中
+        MainTitle.text = "[00ff00]" + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20049) + "[-]";//占领进行中
     }
 
     public void UnionWin(long unionid)
     {
-        MainTitle.text = "[e10ed0]" + ExlDataMgr.GetText(GCGameText_WallowPage.GC_Text_20050) + ":" + Game.TradeUnionMgr.GetUnionNameById(unionid) + "[-]";//占领方
+        MainTitle.text = "[e10ed0]" + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20050) + ":" + Game.TradeUnionMgr.GetUnionNameById(unionid) + "[-]";//占领方
     }
 
     public void UpdateNum(int num1, int num2)
     {
         if (num1 > 0 || !string.IsNullOrEmpty(union1Name))
         {
-            UnionLeft.text = union1Name + "[F86800]" + num1.ToString() + ExlDataMgr.GetText(GCGameText_WallowPage.GC_Text_20051) + "[-]";
+            UnionLeft.text = union1Name + "[F86800]" + num1.ToString() + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20051) + "[-]";
         }
 
         if (num2 > 0 || !string.IsNullOrEmpty(union2Name))
         {
-            UnionRight.text = union2Name + "[F86800]" + num2.ToString() + ExlDataMgr.GetText(GCGameText_WallowPage.GC_Text_20051) + "[-]";
+            UnionRight.text = union2Name + "[F86800]" + num2.ToString() + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20051) + "[-]";
         }
     }
 

@@ -31,7 +31,7 @@ public struct TradeUnionDuty
 
 
 
-public class TradeUnion
+public class TradeUnion_bw
 {
     public delegate void OnInitTradeUnion();
     public event OnInitTradeUnion InitTradeUnion;
@@ -186,16 +186,16 @@ public class TradeUnion
         switch (officalType)
         {
             case TradeUnionDuty.duty_unionLeader:
-                officalStr = ExlDataMgr.GetText(GCGameText_PackagePage.GC_Text_3236);
+                officalStr = ExlDataMgr.GetText(GCGameText_bw.GC_Text_3236);
                 break;
             case TradeUnionDuty.duty_unionViceLeader:
-                officalStr = ExlDataMgr.GetText(GCGameText_PackagePage.GC_Text_3237);
+                officalStr = ExlDataMgr.GetText(GCGameText_bw.GC_Text_3237);
                 break;
             case TradeUnionDuty.duty_unionOffical:
-                officalStr = ExlDataMgr.GetText(GCGameText_PackagePage.GC_Text_3238);
+                officalStr = ExlDataMgr.GetText(GCGameText_bw.GC_Text_3238);
                 break;
             case TradeUnionDuty.duty_unionMember:
-                officalStr = ExlDataMgr.GetText(GCGameText_PackagePage.GC_Text_3239);
+                officalStr = ExlDataMgr.GetText(GCGameText_bw.GC_Text_3239);
                 break;
         }
 
@@ -509,7 +509,7 @@ public class TradeUnion
         m_SelfLeftContribution = GetTradeUnionMemById(Game.ClientRoleInfo.role_id).left_contribution;
         m_IsApplied = data.isApplied;
 
-        ExlRow row = ExlDataMgr.TradeUnionBase.GetRowByIndex(m_Level);
+        ExlRow_bw row = ExlDataMgr.TradeUnionBase.GetRowByIndex(m_Level);
 
         m_MaxViceNum = (int)row.GetRowField(ExlField_TradeUnionBase.Vicechairman);
         m_MaxOfficalNum = (int)row.GetRowField(ExlField_TradeUnionBase.Offical);
@@ -540,7 +540,7 @@ public class TradeUnion
 
         m_IsApplied = data.isApplied;
 
-        ExlRow row = ExlDataMgr.TradeUnionBase.GetRowByIndex(m_Level);
+        ExlRow_bw row = ExlDataMgr.TradeUnionBase.GetRowByIndex(m_Level);
 
         m_MaxViceNum = (int)row.GetRowField(ExlField_TradeUnionBase.Vicechairman);
         m_MaxOfficalNum = (int)row.GetRowField(ExlField_TradeUnionBase.Offical);
@@ -625,7 +625,7 @@ public class TradeUnion
         GameObject mainUIPanel = GameObject.Find("MainUIPanel");
 
         MessageBox messageBox = new MessageBox();
-        messageBox.Show(string.Format(ExlDataMgr.GetText(GCGameText_PackagePage.GC_Text_3234), roleName, tradeName), mainUIPanel, () =>
+        messageBox.Show(string.Format(ExlDataMgr.GetText(GCGameText_bw.GC_Text_3234), roleName, tradeName), mainUIPanel, () =>
         {
             GameSendMsg.SendAcceptJoinTradeUnion(tradeId, roleName, 1);
         },

@@ -7,6 +7,7 @@ using UnityEngine;
 /// 3、更换UI样式
 /// </summary>
 public class UIPlayerData_bw : MonoBehaviour {
+    public const int PlayerUITypeMonster = 1;   // 右侧面板上怪物的血条(_playerUIType)
     public int _playerUIType = 0;
     public float _lifeLimite = 0.05f;       // 不能为0，否则看不到左右单位头像的精灵
     public UILabel _nameLab = null;         // 姓名

@@ -94,7 +94,7 @@ public class LeagueInfoUI : MonoBehaviour
 
         if (Game.TradeUnionMgr.Id > 0)
         {
-            ExlRow_bw row = ExlDataMgr.TradeUnionBase.GetRowByIndex((long)Game.TradeUnionMgr.level);
+            ExlRow_bw row = ExlDataMgr.TradeUnionBase.GetRowByIndex((int)Game.TradeUnionMgr.level);
             if (null == row)
             {
                 return;
@@ -158,7 +158,7 @@ public class LeagueInfoUI : MonoBehaviour
 
     void RefreshExp()
     {
-        ExlRow_bw row = ExlDataMgr.TradeUnionBase.GetRowByIndex((long)Game.TradeUnionMgr.level);
+        ExlRow_bw row = ExlDataMgr.TradeUnionBase.GetRowByIndex((int)Game.TradeUnionMgr.level);
         if (Game.TradeUnionMgr.level >= this.m_MaxTradeUnionLevel) //达到最大等级
         {
             this.m_LeagueExp.text = string.Format("{0}  [00ff00]--[-] / [b48215]--[-]", ExlDataMgr.GetText(GCGameText_bw.GC_Text_3003));
@@ -171,7 +171,7 @@ public class LeagueInfoUI : MonoBehaviour
 
     void RefreshLevel()
     {
-        ExlRow_bw row = ExlDataMgr.TradeUnionBase.GetRowByIndex((long)Game.TradeUnionMgr.level);
+        ExlRow_bw row = ExlDataMgr.TradeUnionBase.GetRowByIndex((int)Game.TradeUnionMgr.level);
         if (Game.TradeUnionMgr.level >= this.m_MaxTradeUnionLevel) //达到最大等级
         {
             this.m_LeagueExp.text = string.Format("{0}  [00ff00]--[-] / [b48215]--[-]", ExlDataMgr.GetText(GCGameText_bw.GC_Text_3003));
@@ -187,7 +187,7 @@ public class LeagueInfoUI : MonoBehaviour
 
     void RefreshButtonState()
     {
-        ExlRow_bw unionRow = ExlDataMgr.TradeUnionBase.GetRowByIndex((long)Game.TradeUnionMgr.level);
+        ExlRow_bw unionRow = ExlDataMgr.TradeUnionBase.GetRowByIndex((int)Game.TradeUnionMgr.level);
         int storeLevel = (int)unionRow.GetRowField(ExlField_TradeUnionBase.Mall);
         if (storeLevel > 0)//商城等级
         {
@@ -212,7 +212,7 @@ public class LeagueInfoUI : MonoBehaviour
 
         bool canOpManage = true;
         int noticeManage = 0;
-        ExlRow_bw dutyRow = ExlDataMgr.TradeUnionDuty.GetRowByIndex((long)4);
+        ExlRow_bw dutyRow = ExlDataMgr.TradeUnionDuty.GetRowByIndex((int)4);
         if (3 == Game.TradeUnionMgr.Duty)//盟主
         {
             noticeManage = int.Parse(dutyRow.GetRowField(ExlField_TradeUnionDuty.ChairmanRight).ToString());
@@ -291,7 +291,7 @@ public class LeagueInfoUI : MonoBehaviour
 
     void UpdateTradeUnionMemNum()
     {
-        ExlRow_bw row = ExlDataMgr.TradeUnionBase.GetRowByIndex((long)Game.TradeUnionMgr.level);
+        ExlRow_bw row = ExlDataMgr.TradeUnionBase.GetRowByIndex((int)Game.TradeUnionMgr.level);
         this.m_LeagueMem.text = string.Format("{0}  [00ff00]{1:d}[-] / [b48215]{2:d}[-]", ExlDataMgr.GetText(GCGameText_bw.GC_Text_3245), Game.TradeUnionMgr.memNum, row.GetRowField(ExlField_TradeUnionBase.memberSnum));
     }
 
@@ -319,7 +319,7 @@ public class LeagueInfoUI : MonoBehaviour
     {
         if (roleId != Game.ClientRoleInfo.role_id)
         {
-            ExlRow_bw row = ExlDataMgr.TradeUnionBase.GetRowByIndex((long)Game.TradeUnionMgr.level);
+            ExlRow_bw row = ExlDataMgr.TradeUnionBase.GetRowByIndex((int)Game.TradeUnionMgr.level);
             this.m_LeagueMem.text = string.Format("{0}  [00ff00]{1:d}[-] / [b48215]{2:d}[-]", ExlDataMgr.GetText(GCGameText_bw.GC_Text_3245), Game.TradeUnionMgr.memNum, row.GetRowField(ExlField_TradeUnionBase.memberSnum));
         }
         this.FillItem();

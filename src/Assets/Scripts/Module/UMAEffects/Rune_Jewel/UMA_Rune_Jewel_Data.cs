@@ -5,6 +5,7 @@ public enum Enum_Jewel_ToolTip
     Enum_JewelTT_None = 0,
     Enum_JewelTT_FormMat,
     Enum_JewelTT_FormJewel,
+    Enum_JewelTT_Package,
 }
 
 public enum Enum_Rune_ToolTip

@@ -3,7 +3,7 @@ using System.Collections;
 using System;
 using EasyMotion2D;
 using System.Collections.Generic;
-public class ActionMgr_bw : MonoBehaviour
+public partial class ActionMgr_bw : MonoBehaviour
 {
     //角色动作状态
     const int STATE_STANDING = 1;

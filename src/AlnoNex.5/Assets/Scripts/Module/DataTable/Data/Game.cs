@@ -2999,7 +2999,7 @@ public class Game : Singleton<Game>
     }
 
     //系统公共提示文字 
-    public static void ShowSystemText(GCGameText_bw txtID, params Object[] args)
+    public static void ShowSystemText(GCGameText_bw txtID, params object[] args)
     {
         ShowComplexTxt_bw(0, txtID, args);
     }
@@ -3083,7 +3083,7 @@ public class Game : Singleton<Game>
     }
 
     public event OpenUIPanelDelegate OpenUIPanelEvt;
-    public static void MonitorOpenUIPanel_bw(Object attr, String name)
+    public static void MonitorOpenUIPanel_bw(object attr, String name)
     {
         if (Singleton<Game>.Instance.OpenUIPanelEvt != null)
         {

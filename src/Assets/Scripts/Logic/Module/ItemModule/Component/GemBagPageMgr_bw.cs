@@ -111,7 +111,7 @@ public class GemBagPageMgr_bw : MonoBehaviour
 	int GetValidSlot_bw(int slot)
 	{
 		int bag = StockTakeRule_bw.GetContainerBySlotId_bw(slot);
-		if (bag == (int)eContainerID_bw.GemBag)
+		if (bag == (int)Enum_Container_Style.Container_Style_Jewel)
 		{
 			int newSlot = StockTakeRule_bw.GetSlotInContainer_bw(slot);
 			if (newSlot >= GetStartSlotId_bw() && newSlot <= GetEndSlotId_bw())

@@ -435,7 +435,7 @@ public class PVEMoreMgr_bw : MonoBehaviour
 
         foreach (StructDayCount dayCountInfo in Game.Instance._DayCountInfoList)
         {
-            if (dayCountInfo.type == (int)EDayCountType.E_DAY_COUNT_BUY_SINEW)
+            if (dayCountInfo.type == (int)GC_PlayerDayCount_bw.GC_BuyTili)
             {
                 count = dayCountInfo.count;
                 break;
@@ -483,7 +483,7 @@ public class PVEMoreMgr_bw : MonoBehaviour
         int count = 0;
         foreach (StructDayCount dayCountInfo in Game.Instance._DayCountInfoList)
         {
-            if (dayCountInfo.type == (int)EDayCountType.E_DAY_COUNT_BUY_SINEW)
+            if (dayCountInfo.type == (int)GC_PlayerDayCount_bw.GC_BuyTili)
             {
                 count = dayCountInfo.count;
                 break;

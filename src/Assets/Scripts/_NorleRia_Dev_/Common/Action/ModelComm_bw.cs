@@ -1,0 +1,4 @@
+using System.Collections.Generic;
+public class ModelComm_bw : Dictionary<string, object>
+{
+}

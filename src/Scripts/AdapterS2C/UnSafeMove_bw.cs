@@ -1,0 +1,14 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// 行走转发 (战斗房间广播的内存结构, 经UnSafeStructConverter收发)
+/// </summary>
+[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 4)]
+public struct UnSafeMove_bw
+{
+    public long role_id;
+    public UnSafeVector_bw pos;
+    public UnSafeVector_bw dir;
+    public float move_speed;
+    public UnSafeVector_bw stop;
+}

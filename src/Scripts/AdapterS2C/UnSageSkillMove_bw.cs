@@ -1,0 +1,13 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// 技能位移转发 (战斗房间广播的内存结构, 经UnSafeStructConverter收发)
+/// </summary>
+[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 4)]
+public struct UnSageSkillMove_bw
+{
+    public long role_id;
+    public UnSafeVector_bw pos;
+    public UnSafeVector_bw dir;
+    public float move_speed;
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace socket_struct
+{
+	// 好友申请列表
+	[global::System.Serializable, ProtoContract(Name = @"S2CStructFriendApplyList")]
+  public partial class S2CStructFriendApplyList : IExtensible
+  {
+		private readonly List<StructFriend> _friends = new List<StructFriend>();
+		[ProtoMember(1, Name = @"friends", DataFormat = DataFormat.Default)]
+		public List<StructFriend> friends
+		{
+			get { return _friends; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+namespace socket_struct
+{
+	// 奖励列表
+	[global::System.Serializable, ProtoContract(Name = @"StructRewardList")]
+  public partial class StructRewardList : IExtensible
+  {
+		private readonly List<StructReward> _rewards = new List<StructReward>();
+		[ProtoMember(1, Name = @"rewards", DataFormat = DataFormat.Default)]
+		public List<StructReward> rewards
+		{
+			get { return _rewards; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}
