@@ -68,7 +68,7 @@ public class ActorObjectPojo_bw {
         }
     }
 
-    public void Init_bw(PlayerPojo_bw pojo, string bName, string wName, bool ifDefaultClip, params string[] parames)
+    public void Init_bw(PlayerPojo_bw pojo, string bName, string wName, bool ifDefaultClip = false, params string[] parames)
     {
         if (null == _gameObject || null == pojo) return;
 

@@ -316,8 +316,6 @@ public partial class BattleMgr_bw : MonoBehaviour
         {
             _mainPlayerObject = GetFriendActorObject_bw(Game.ClientRoleInfo.role_id);
         }
-        _autoFight = false;
-
         BulletListInit_bw();
         AttackNumInit_bw(_attackNumInitCount);
         BattleSceneInitCoroutine_bw();
@@ -413,7 +411,7 @@ public partial class BattleMgr_bw : MonoBehaviour
         }
         if (mapName != null && mapName != string.Empty)
         {
-            GameMapMgr_bw.CloseGameMap();
+            GameMapMgr_bw.CloseImmediateGameMap();
             _mapTotalLength = 0;
             _battleMoveRange = null;
             InitMap(mapName);
@@ -550,10 +548,11 @@ public partial class BattleMgr_bw : MonoBehaviour
         {
             if (ai == null)
             {
+                PlayerPojo_bw data = _mainPlayerObject._beAttackMgr.Data;
                 ai = go.AddComponent<PlayerAIMgr_bw>();
                 ai.BattleMgr = this;
-                ai.Data = _mainPlayerObject._beAttackMgr.Data;
-                ai.LoadPlayerAIConfig_bw(ai.Data.B_AI);
+                ai.Data = data;
+                ai.LoadPlayerAIConfig_bw(data.B_AI);
             }
             if (operatorMgr != null)
             {
@@ -695,7 +694,18 @@ public partial class BattleMgr_bw : MonoBehaviour
         }
         if (BattleType == BattleTypeEnum.Environment || BattleType == BattleTypeEnum.TeamBattlePVEpart)
         {
-            AllMonsterDeath_bw(0, _mainPlayerObject._gameObject.transform.position, _mainPlayerObject.SessionId);
+            Vector3 position = _mainPlayerObject._gameObject.transform.position;
+            if (_enemyList != null)
+            {
+                foreach (ActorObjectPojo_bw enemy in new List<ActorObjectPojo_bw>(_enemyList.Values))
+                {
+                    if (enemy != null && enemy.Valid && enemy._beAttackMgr.Data != null)
+                    {
+                        enemy._beAttackMgr.DeathDirect_bw(enemy._beAttackMgr.Data.Dead, position, _mainPlayerObject.SessionId);
+                    }
+                }
+            }
+            AllMonsterDeath_bw(0, position, _mainPlayerObject.SessionId);
             _deadMonsters = Math.Max(_deadMonsters, _battleTotalMonster);
             _currentBattleSceneOrder = _battleMapTotalOrder + 1;
             BattleResultCheckWin_bw();

@@ -115,7 +115,7 @@ public class BeAttackedMgr_bw : BaseBattleMgr_bw
             _normalAttackMgr.ClearStopPoints_bw();
         }
         _actionMgr.ClearCommands();
-        _actionMgr.FlyUnderAttack(FlyName, (float)time, width, height, _beAttackedDirection,changeDir, stopPoint, null);
+        _actionMgr.FlyUnderAttack(FlyName, time, width, height, _beAttackedDirection,changeDir, stopPoint, null);
         _ifAlreadyPlayEffectBeAttacked = true;
         if (_eventMgr != null)
         {
@@ -1494,7 +1494,7 @@ public class BeAttackedMgr_bw : BaseBattleMgr_bw
             changeDir = false;
         }
 
-        _actionMgr.FlyUnderAttack(FlyName, (float)time, width, height, _beAttackedDirection, changeDir, stopVector, null);
+        _actionMgr.FlyUnderAttack(FlyName, time, width, height, _beAttackedDirection, changeDir, stopVector, null);
         _ifAlreadyPlayEffectBeAttacked = true;
         if (_eventMgr != null)
         {

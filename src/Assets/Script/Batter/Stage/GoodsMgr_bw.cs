@@ -108,7 +108,6 @@ public class GoodsMgr_bw : BaseBattleMgr_bw
 
         if (_initMgr != null)
         {
-            Point vPoint = new Point();
             enterTarget.x = vTarget.x - dir * dis;
             _initMgr.EnterSceneMove_bw(this._goodsPo.Move, enterTarget, _speed);
         }

@@ -11,6 +11,7 @@ public class BattleScreenShake_bw : MonoBehaviour
     private float _nextShakeTime;
     private bool _shaking;
     private Vector3 _offset = Vector3.zero;
+    private Vector3 _lastShake = Vector3.zero;
 
     /// <summary>
     /// 读取震屏资源
@@ -64,6 +65,4 @@ public class BattleScreenShake_bw : MonoBehaviour
         _lastShake = _offset;
         transform.position = pos + _offset;
     }
-
-    private Vector3 _lastShake = Vector3.zero;
 }

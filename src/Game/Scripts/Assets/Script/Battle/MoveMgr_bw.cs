@@ -386,7 +386,7 @@ public class MoveMgr_bw : BaseBattleMgr_bw
             }
 		}
 	}
-    public void BeginMove_bw(int id, Vector3 stop, Vector3 vdir, MoveEndCallback callback)
+    public void BeginMove_bw(int id, Vector3 stop, Vector3 vdir, MoveEndCallback callback = null)
     {
         if (!Working)
         {
