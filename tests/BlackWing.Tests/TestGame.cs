@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using ProtoBuf;
+using UnityEngine;
+
+// The tests share the engine stand-in's one scene and the game's singletons: they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The game as the host starts it: GameMain_bw in the first level, the player loop running.
+/// </summary>
+static class TestGame
+{
+    static bool _started;
+
+    public static void Start()
+    {
+        if (_started) return;
+        _started = true;
+        new GameObject("GameMain").AddComponent<GameMain_bw>();
+        PlayerLoop.Run(3);
+    }
+
+    /// <summary>Runs frames until the condition holds (the socket threads get a moment between frames).</summary>
+    public static bool RunUntil(Func<bool> condition, int maxFrames = 300)
+    {
+        for (int i = 0; i < maxFrames; i++)
+        {
+            if (condition()) return true;
+            PlayerLoop.RunFrame();
+            Thread.Sleep(5);
+        }
+        return condition();
+    }
+}
+
+/// <summary>
+/// The test's end of a loopback connection: reads and writes the frames of the README's format.
+/// </summary>
+sealed class LoopbackServer : IDisposable
+{
+    readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
+    TcpClient _client;
+    NetworkStream _stream;
+
+    public LoopbackServer() { _listener.Start(); }
+
+    public ushort Port => (ushort)((IPEndPoint)_listener.LocalEndpoint).Port;
+
+    NetworkStream Stream
+    {
+        get
+        {
+            if (_stream == null)
+            {
+                TestGame.RunUntil(() => _listener.Pending());
+                _client = _listener.AcceptTcpClient();
+                _client.ReceiveTimeout = 5000;
+                _stream = _client.GetStream();
+            }
+            return _stream;
+        }
+    }
+
+    /// <summary>Reads one frame: its action id and the rest of it (the game runs until the frame comes).</summary>
+    public (int action, byte[] body) Read()
+    {
+        TestGame.RunUntil(() => Stream.DataAvailable);
+        int length = ReadInt(Stream);
+        int action = ReadInt(Stream);
+        byte[] body = new byte[length - 4];
+        for (int read = 0; read < body.Length;)
+            read += Stream.Read(body, read, body.Length - read);
+        return (action, body);
+    }
+
+    public T Read<T>(int expectedAction)
+    {
+        var (action, body) = Read();
+        if (action != expectedAction) throw new InvalidDataException("action " + action + ", not " + expectedAction);
+        return Serializer.Deserialize<T>(new MemoryStream(body));
+    }
+
+    public void Send<T>(int action, T message)
+    {
+        var body = new MemoryStream();
+        Serializer.Serialize(body, message);
+        Send(action, body.ToArray());
+    }
+
+    public void Send(int action, byte[] body)
+    {
+        var frame = new byte[8 + body.Length];
+        WriteInt(frame, 0, 4 + body.Length);
+        WriteInt(frame, 4, action);
+        body.CopyTo(frame, 8);
+        Stream.Write(frame, 0, frame.Length);
+    }
+
+    static int ReadInt(Stream s)
+    {
+        var b = new byte[4];
+        for (int read = 0; read < 4;)
+        {
+            int n = s.Read(b, read, 4 - read);
+            if (n <= 0) throw new EndOfStreamException();
+            read += n;
+        }
+        return (b[0] << 24) | (b[1] << 16) | (b[2] << 8) | b[3];
+    }
+
+    static void WriteInt(byte[] b, int at, int v)
+    {
+        b[at] = (byte)(v >> 24); b[at + 1] = (byte)(v >> 16); b[at + 2] = (byte)(v >> 8); b[at + 3] = (byte)v;
+    }
+
+    public void Dispose()
+    {
+        _client?.Dispose();
+        _listener.Stop();
+    }
+}
