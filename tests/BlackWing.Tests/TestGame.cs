@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using ProtoBuf;
 using UnityEngine;
@@ -21,8 +22,38 @@ static class TestGame
     {
         if (_started) return;
         _started = true;
+        Resources.RootPath = ResourcesFolder();
         new GameObject("GameMain").AddComponent<GameMain_bw>();
         PlayerLoop.Run(3);
+    }
+
+    /// <summary>
+    /// Puts rows into one of the loaded data tables (as its asset would hold them): each row gives
+    /// column name, value pairs (a column the table lacks is added at its end); the first column (the ID) indexes the row. Returns the table.
+    /// </summary>
+    public static ExlData_bw SetRows(ExlData_bw table, params object[][] rows)
+    {
+        foreach (var pairs in rows)
+            for (int i = 0; i + 1 < pairs.Length; i += 2)
+                if (!table.FieldNameList.ContainsKey((string)pairs[i])) table.FieldNameList[(string)pairs[i]] = table.FieldNameList.Count;
+        var list = new List<ExlRow_bw>();
+        foreach (var pairs in rows)
+        {
+            var fields = new object[table.GetFieldCount()];
+            for (int i = 0; i + 1 < pairs.Length; i += 2)
+                fields[table.FieldNameList[(string)pairs[i]]] = pairs[i + 1];
+            list.Add(new ExlRow_bw { FieldList = fields });
+        }
+        table.RowList = list.ToArray();
+        typeof(ExlData_bw).GetField("_indexList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(table, null);
+        table.Init();
+        return table;
+    }
+
+    /// <summary>The game's src/Resources, wherever the tests were built to.</summary>
+    static string ResourcesFolder([CallerFilePath] string thisFile = "")
+    {
+        return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", "src", "Resources"));
     }
 
     /// <summary>Runs frames until the condition holds (the socket threads get a moment between frames).</summary>
