@@ -20,7 +20,15 @@ static class TestGame
 
     public static void Start()
     {
-        if (_started) return;
+        if (_started)
+        {
+            // Each test begins in a fresh login level: what the last one left in the scene goes, its socket closes.
+            Game.ClientNetWork.SocketClose();
+            Application.LoadLevel("LoginUI");
+            PlayerLoop.RunFrame();
+            typeof(PlayerLoop).GetProperty("LastException").SetValue(null, null);
+            return;
+        }
         _started = true;
         Resources.RootPath = ResourcesFolder();
         new GameObject("GameMain").AddComponent<GameMain_bw>();
