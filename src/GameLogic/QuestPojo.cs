@@ -101,7 +101,7 @@ public class QuestPojo_bw : QuestBasePojo_bw
             QuestFactor_bw factor = _finishFactorArrs[n - 1];
             if (Status.GetHashCode() == QuestStatus_bw.Acceptable.GetHashCode())
             {
-                if (factor._factorType == QuestFactorType_bw.ScenePass)
+                if (factor._factorType == QuestFactorType_bw.ScenePass || factor._factorType == QuestFactorType_bw.MonsterKillNum)
                 {
                     string strRst = string.Format("({0}/{1})", 0, factor.QuestFactorParem2);
                     strResult = strResult.Replace(s, strRst);

@@ -72,6 +72,12 @@ public class UIRadioButton : MonoBehaviour
         }
     }
 
+    //代码选中(如选服界面选中上次的区): 同点击
+    void OnChooseButton()
+    {
+        OnClick();
+    }
+
     void ShowState(bool selected)
     {
         _Selected = selected;

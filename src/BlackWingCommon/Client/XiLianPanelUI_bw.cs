@@ -117,8 +117,10 @@ public class XiLianPanelUI_bw : MonoBehaviour
             return;
         }
 
+        RefreshItemInfo_bw(holeInfo.glyphsId);
         RefreshAttr_bw(holeInfo.glyphs_infos);
         RefreshMindInfo_bw(holeInfo.glyphs_infos);
+        RefreshEffect_bw();
 		RefreshBtn_bw();
     }
     

@@ -11,6 +11,7 @@ public class GameMain_bw : MonoBehaviour
     {
         DontDestroyOnLoad(gameObject);
         Singleton<GameClientConfig_bw>.Instance.Init();
+        Singleton<PluginMgr>.Instance.Init();
         Singleton<Game>.Instance.InitGame_bw();
         Debug.Log("GameMain_bw: Game inited");
     }

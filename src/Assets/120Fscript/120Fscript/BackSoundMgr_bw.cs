@@ -90,6 +90,7 @@ public class BackSoundMgr_bw : MonoBehaviour {
         _SoundRes = gameObject.AddComponent<AudioSource>();
 		_SoundRes.volume=_SoundVolume;
 		gameObject.AddComponent<AudioListener>();
+		Game.Instance.BGMusicEvt += SoundStateChanged_bw;
 
     }
 

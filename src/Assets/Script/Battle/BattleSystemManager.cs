@@ -220,6 +220,7 @@ public class BattleSystemManager
     /// <param name=""></param>
     public void CopyPassedHandler(StructPassCopyInfo copyInfo)
     {
+        InitCopyList_bw();
         //通关信息
         GameCopy_bw copy = GetCopy_bw(copyInfo.copy_id);
         if (copy == null)

@@ -594,7 +594,7 @@ public partial class GameProcessMsg : IGameProcess_bw
     private void LiftStoneProcessMsg_bw(Message_bw message)
     {
         socket_struct.S2CStructlifeStoneFurnaces resp = message.DeSerializeProtocol<socket_struct.S2CStructlifeStoneFurnaces>();
-        Game.AngelMgr.InitData_bw(resp.furnaces, resp.temp_stones);
+        Game.AngelMgr.Init(resp.furnaces, resp.temp_stones);
         Game.MonitorUpdateGodGold_bw(null, ENUM_ANGEL_OPERATE.ENUM_ANGEL_OPEARTE_NONE);
     }
 

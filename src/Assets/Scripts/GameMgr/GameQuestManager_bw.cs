@@ -847,7 +847,7 @@ public class GameQuestManager_bw
 					{
 						_dialogList.Add((int)key1, new Dictionary<int, int>());
 					}
-					_dialogList[(int)key1].Add(each.arg2, each.arg3);
+					_dialogList[(int)key1][each.arg2] = each.arg3;
 					break;
 				}
 				case QuestFactorType_bw.Strengthen:

@@ -232,15 +232,9 @@ public class PlayerSkillMgr_bw
             }
         }
 
-		for (int i = 0; i < _tradeUnionSkillList.Count; i++)
-		{
-			_tradeUnionSkillList[i] = null;
-		}
+		_tradeUnionSkillList.Clear();
 
-		for (int i = 0; i < _skillUitimateList.Count; i++)
-		{
-			_skillUitimateList[i] = null;
-		}
+		_skillUitimateList.Clear();
     }
 
     private bool ContainsContactSkillId(string contact, int id)

@@ -6,7 +6,7 @@ namespace ExlEnum
     /// <summary>团战领地状态</summary>
     public enum GCUnionState_bw
     {
-        GC_Start = 0,   //报名
+        GC_Start = 3,   //战前 (TeamBattleMainUI: 3 战前, 4 占领进行中, 5 占领结束)
         GC_Battling,    //战斗中
         GC_End,         //结束
     }

@@ -295,6 +295,8 @@ public partial class GameProcessMsg : IGameProcess_bw
     {
         S2CStructVip data = message.DeSerializeProtocol<S2CStructVip>();
 
+        Game.VipMgr.Clear();
+        Game.VipMgr.Init();
         Game.MonitorUpdateVIPLv_bw(data.vipLevel);
         Game.VipMgr.CurCost = data.totalAccount;
 

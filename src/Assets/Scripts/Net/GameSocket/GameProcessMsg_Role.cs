@@ -19,8 +19,10 @@ public partial class GameProcessMsg : IGameProcess_bw
         Game.StockTake.SetPlayerJewelBagSize_bw(data.gem_bag_size);
         Game.StockTake.SetPlayerGodPowerBagSize_bw(data.lifestone_bag_size);
         LittleLoading.Close();
+        Game.QuestMgr.Init(new System.Collections.Generic.List<StructMissionRequire>(), new System.Collections.Generic.List<StructMissionState>());
         Game.MonitorEnterProcess_bw();
         Game.MonitorLoginGameSuccess_bw();
+        Game.GuideMgr.InitData_bw();
     }
 
     void UpdateRoleExpProcessMsg_bw(Message_bw message)

@@ -84,7 +84,7 @@ public class QuestBasePojo_bw
         _dialongId = (int)row.GetRowField(ExlField_Task.TaskPlot);
         for (int i = 2; i >= 0; i--)
         {
-            int jump = (2 - i) * 4;
+            int jump = (i - 2) * 4;
             _acceptFactorArrs[i] = new QuestFactor_bw();
             _acceptFactorArrs[i]._factorType = (QuestFactorType_bw)(int)row.GetRowField(ExlField_Task.Start_3 + jump);
             _acceptFactorArrs[i].QuestFactorParem1 = (int)row.GetRowField(ExlField_Task.Sta_3_1 + jump);
@@ -94,7 +94,7 @@ public class QuestBasePojo_bw
 
         for (int i = 2; i >= 0; i--)
         {
-            int jump = (2 - i) * 4;
+            int jump = (i - 2) * 4;
             _finishFactorArrs[i] = new QuestFactor_bw();
             _finishFactorArrs[i]._factorType = (QuestFactorType_bw)(int)row.GetRowField(ExlField_Task.Finish_3 + jump);
             _finishFactorArrs[i].QuestFactorParem1 = (int)row.GetRowField(ExlField_Task.Fin_3_1 + jump);
@@ -104,7 +104,7 @@ public class QuestBasePojo_bw
 
         for (int i = 2; i >= 0; i--)
         {
-            int jump = (2 - i) * 3;
+            int jump = (i - 2) * 3;
             _questAwardArrs[i] = new QuestAward();
             _questAwardArrs[i].QuestAwardType = (Encourage_bw)(int)row.GetRowField(ExlField_Task.RewardType_3 + jump);
             _questAwardArrs[i].QuestAwardParem1 = (string)row.GetRowField(ExlField_Task.Reward_3_1 + jump);

@@ -144,6 +144,7 @@ public class MallUI : MonoBehaviour
     private void commod(GameObject BtnGouMai)
     {
         MallTex mt = BtnGouMai.transform.parent.GetComponent<MallTex>();
+        this.malltex = mt;
         this.textTip = mt.Tip;
     }
 

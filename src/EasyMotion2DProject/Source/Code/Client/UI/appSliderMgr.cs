@@ -176,6 +176,7 @@ public class appSliderMgr : MonoBehaviour
         m_closeMusic = check ? 1 : 0;
         PlayerPrefs.SetInt("closeMusic", m_closeMusic);
         EnableMusicSlider(!check);
+        Game.MonitorBGMusic_bw(check ? "Off" : "On");
     }
       
     public void OnCheckSoundEffect(bool check)

@@ -63,11 +63,13 @@ public class GemsInlay_bw : MonoBehaviour
 	void OnEnable()
 	{
         Singleton<Game>.Instance.ItemTipsEvt += ItemTipsDelegate;
+		InitPage_bw();
 	}
 
 	void Start()
 	{
 		InitData_bw();
+		InitPage_bw();
 	}
 
 }

@@ -1,0 +1,353 @@
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using socket_struct;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+    // The battle scene's objects a fighter needs: the 2D camera, the battle manager and its panel of life bars.
+    // The manager stays inactive (its Start builds the whole level from prefabs that don't exist here), so it is
+    // made Instance as its Awake would and handed to the actors as it hands itself to the monsters it makes.
+    sealed class Arena : System.IDisposable
+    {
+        public readonly GameObject Camera = new GameObject("Camera2D");
+        public readonly BattleMgr_bw Mgr;
+        public readonly List<GameObject> Made = new List<GameObject>();
+
+        readonly socket_struct.StructRoleInfo _oldRole = Game.ClientRoleInfo;
+        const string RoleTree = "CartoonTree/Role";
+        readonly Dictionary<string, CartoonTree_bw> _trees;
+
+        public Arena()
+        {
+            Game.ClientRoleInfo = new socket_struct.StructRoleInfo { role_id = 7 };
+            // The fighters' animation tree (CartoonTree/Role) is an asset src/Resources doesn't ship: an empty one.
+            _trees = (Dictionary<string, CartoonTree_bw>)typeof(CartoonTreeMgr_bw).GetField("_TreeList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Singleton<CartoonTreeMgr_bw>.Instance);
+            _trees.TryAdd(RoleTree, new CartoonTree_bw());
+            Camera.AddComponent<EasyMotion2D.Camera2D>();
+            Camera.AddComponent<BattleScreenShake_bw>();
+            var mgrGo = new GameObject("BattleMgr");
+            mgrGo.SetActive(false);
+            Mgr = mgrGo.AddComponent<BattleMgr_bw>();
+            BattleMgr_bw.Instance = Mgr;
+            Mgr._enemyList = new Dictionary<long, ActorObjectPojo_bw>();
+            Made.Add(mgrGo);
+
+            // The right-hand panel of life bars, with the small bar it copies for a monster.
+            var bar = new GameObject("SmallPlayerInfo");
+            Made.Add(bar);
+            bar.AddComponent<UISlider>();
+            var info = bar.AddComponent<UIPlayerData_bw>();
+            info._playerUIType = UIPlayerData_bw.PlayerUITypeMonster;
+            info._lifeSlider = bar.AddComponent<UISliderAnimation>();
+            info._deadTx2D = new GameObject("Dead").AddComponent<UISprite>();
+            info._deadTx2D.transform.parent = bar.transform;
+            Mgr._rightPlayerInfoPanel = new GameObject("RightPlayerInfo").AddComponent<UIPlayerDataPanel_bw>();
+            Mgr._rightPlayerInfoPanel._smallPlayerInfoPrefab = bar;
+            Made.Add(Mgr._rightPlayerInfoPanel.gameObject);
+        }
+
+        public BeAttackedMgr_bw Monster(int blood)
+        {
+            var go = new GameObject("Monster1");
+            Made.Add(go);
+            go.AddComponent<EasyMotion2D.SpriteRenderer>();
+            go.AddComponent<EasyMotion2D.SpriteAnimation>();
+            go.AddComponent<ActionMgr_bw>();
+            go.AddComponent<BufferMgr_bw>()._battleMgr = Mgr;
+            var hit = go.AddComponent<BeAttackedMgr_bw>();
+            hit._battleMgr = Mgr;
+            hit.SessionId = 1001;
+            hit.Data = new PlayerPojo_bw { Blood = blood };
+            Mgr._enemyList[hit.SessionId] = new ActorObjectPojo_bw { SessionId = hit.SessionId, _gameObject = go, _beAttackMgr = hit };
+            PlayerLoop.RunFrame();
+            return hit;
+        }
+
+        readonly List<ExlData_bw> _tables = new List<ExlData_bw>();
+
+        // Rows for this test only: the table is emptied again at the end (the tables ship empty).
+        public void Rows(ExlData_bw table, params object[][] rows)
+        {
+            TestGame.SetRows(table, rows);
+            _tables.Add(table);
+        }
+
+        public void Dispose()
+        {
+            foreach (var t in _tables) TestGame.SetRows(t);
+            BattleMgr_bw.Instance = null;
+            foreach (var go in Made) Object.DestroyImmediate(go);
+            Object.DestroyImmediate(Camera);
+            Game.ClientRoleInfo = _oldRole;
+            _trees.Remove(RoleTree);
+        }
+    }
+
+    [Fact]
+    public void AHitLowersTheMonstersHpAndAHitToZeroKillsIt()
+    {
+        TestGame.Start();
+        using var arena = new Arena();
+        arena.Rows(ExlDataMgr.Dead, new object[] { "ID", 1, "DeadTime", 500, "DWidth", 40, "DHeight", 30 });
+        var monster = arena.Monster(100);
+
+        monster.BeAttacked_bw(7, 0, 30, 1, 1, 1, 0, 0, 1, true, null, false);
+        Assert.Equal(70, monster.Life);
+
+        monster.BeAttacked_bw(7, 0, 500, 1, 1, 1, 0, 0, 1, true, null, false);
+        Assert.Equal(0, monster.Life);
+        Assert.Equal(ActionMgr_bw.AMDeath, monster._actionMgr.CurrentActionStatus);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void AHitsDefenceBuffSoftensTheNextHitsUntilItRunsOut()
+    {
+        TestGame.Start();
+        using var arena = new Arena();
+        arena.Rows(ExlDataMgr.Sk_Buff, new object[] { "ID", 5, "Buff_1", 60, "Buff_1_1", 20, "Level", 1, "Type_Time", 0.2f });
+        var monster = arena.Monster(200);
+        var defenceUp = new[] { new BufferParamsPo_bw { _effectid = 5 } };
+
+        monster.BeAttacked_bw(7, PlayerPojo_bw.TypeLongpressAtt, 50, 1, 1, 1, 0, 0, 1, true, defenceUp, false);
+        Assert.Equal(150, monster.Life);
+        monster.BeAttacked_bw(7, PlayerPojo_bw.TypeLongpressAtt, 50, 1, 1, 1, 0, 0, 1, true, null, false);
+        Assert.Equal(120, monster.Life);
+
+        var buffs = monster.GetComponent<BufferMgr_bw>();
+        Assert.True(TestGame.RunUntil(() => buffs._bufferPojoList.Count == 0));
+        monster.BeAttacked_bw(7, PlayerPojo_bw.TypeLongpressAtt, 50, 1, 1, 1, 0, 0, 1, true, null, false);
+        Assert.Equal(70, monster.Life);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    // The game's data bundle holding the given text files, read as with "dataLoader=0" in the settings
+    // (GameDataLoader_bw reads the bundle instead of Resources); the setting goes back at Dispose.
+    sealed class DataBundle : System.IDisposable
+    {
+        static readonly System.Reflection.FieldInfo Flag = typeof(GameDataLoaderConfig_bw).GetField("_dataLoader", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        readonly int _oldFlag = GameDataLoaderConfig_bw.DataLoaderFlag;
+
+        public DataBundle(params (string path, string text)[] files)
+        {
+            var zip = new MemoryStream();
+            using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+                foreach (var (path, text) in files)
+                    using (var w = new StreamWriter(archive.CreateEntry(path).Open(), Encoding.UTF8)) w.Write(text);
+            GameDataLoader_bw.Instance.SetDataAB(AssetBundle.CreateFromMemoryImmediate(zip.ToArray()));
+            Flag.SetValue(GameDataLoaderConfig_bw.Instance, 0);
+        }
+
+        public void Dispose()
+        {
+            Flag.SetValue(GameDataLoaderConfig_bw.Instance, _oldFlag);
+            GameDataLoader_bw.Instance.SetDataAB(null);
+        }
+    }
+
+    static GameObject Button(string name, List<GameObject> made)
+    {
+        var go = new GameObject(name);
+        made.Add(go);
+        go.AddComponent<BoxCollider>();
+        foreach (var part in new[] { "Background", "Sprite" })
+        {
+            var sprite = new GameObject(part);
+            sprite.transform.parent = go.transform;
+            sprite.AddComponent<UISlicedSprite>();
+        }
+        return go;
+    }
+
+    // The copy window as the map's flag opens it (SceneFlag: the window prefab, then Init) for an ordinary copy.
+    static BattleMapFlagWindow CopyWindow(int copyId, List<GameObject> made)
+    {
+        var window = new GameObject("BattleMapFlagWindow").AddComponent<BattleMapFlagWindow>();
+        made.Add(window.gameObject);
+        window.mBattleName = window.gameObject.AddComponent<UILabel>();
+        window.m_Count = new GameObject("Count").AddComponent<UILabel>();
+        window.mAutoFight = new GameObject("AutoFight").AddComponent<UILabel>();
+        made.Add(window.m_Count.gameObject); made.Add(window.mAutoFight.gameObject);
+        window.mEasyBtn = Button("Easy", made);
+        window.mNormalBtn = Button("Normal", made);
+        window.mDiffcultBtn = Button("Diffcult", made);
+        window.AutoFightBtn = Button("AutoFightBtn", made);
+        window.ItemResout = Button("ItemResout", made);
+        window.JiangLiLab = new GameObject[0];
+        window.ActivityLab = new GameObject[0];
+        window.mUITextures = new UITexture[0];
+        window.Init(copyId, "Cave");
+        return window;
+    }
+
+    // Copy 101 of the GameCopy table: an easy copy of town 1 opening at the given level, no award items (-1),
+    // its monsters in Data/Scenes/cave.
+    static object[] Cave(int lvLock = 1) =>
+        new object[] { "ID", 101, "CopyID", 101, "CopyName", "Cave", "LvLock", lvLock, "Father", 0, "Strength_1", 1, "TownsType", 1, "Text", "", "Boss_Tex", "", "UseCopy", "cave",
+            "Out_1", -1, "Out_2", -1, "Out_3", -1, "Out_4", -1, "Out_5", -1 };
+
+    [Fact]
+    public void EnteringACopyAsksTheServerAndItsAnswerLoadsTheBattleScene()
+    {
+        TestGame.Start();
+        using var server = new LoopbackServer();
+        Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
+        using var arena = new Arena();
+        arena.Rows(ExlDataMgr.GameCopy, Cave());
+        using var data = new DataBundle(("Data/Scenes/cave.txt", "{\"CopyTask\":0}"));
+        Game.ClientRoleInfo.role_level = 3;
+
+        var made = new List<GameObject>();
+        var window = CopyWindow(101, made);
+
+        window.SendMessage("EnterScene");
+        Assert.Equal(101, server.Read<StructInt>(C2S_ActionEnumEnum.C2S_COPY_ENTER).value);
+        server.Send(S2C_ActionEnumEnum.S2C_COPY_ENTER_RESP, new StructInt { value = 101 });
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal(101, Game.CurSceneAttrInfo.ID);
+        Assert.Equal("BattleScene", Game.NextScene);
+        Assert.Equal(GameClientStatus_bw.GC_Pve1, Game.Instance.CurStatus);
+        Assert.Null(PlayerLoop.LastException);
+        foreach (var go in made) Object.DestroyImmediate(go);
+    }
+
+    [Fact]
+    public void InARoomBattleAHitGoesToTheRoomAndTheRoomsHitsLandHere()
+    {
+        TestGame.Start();
+        using var server = new LoopbackServer();
+        Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
+        using var arena = new Arena();
+        var monster = arena.Monster(100);
+        monster.IfSendMessage = true;
+
+        monster.BeAttacked_bw(7, 0, 30, 1, 1, 1, 0, 0, 1, true, null, false);
+        var (action, relay) = server.Read();
+        Assert.Equal(C2S_ActionEnumEnum.C2S_BATTLEROOM_BROADCAST, action);
+        Assert.Equal(S2C_ActionEnumEnum.C2C_BE_ATTACKED_TRANSMIT, System.Net.IPAddress.NetworkToHostOrder(System.BitConverter.ToInt32(relay, 0)));
+
+        // The room hands the hit on to the other players; this client stands in for one of them.
+        server.Send(S2C_ActionEnumEnum.S2C_BATTLEROOM_BROADCAST, relay);
+        Assert.True(TestGame.RunUntil(() => monster.Life == 40));
+        var bar = Assert.Single(arena.Mgr._rightPlayerInfoPanel.PlayerInfos.Values);
+        Assert.Equal(0.4f, bar.GetComponent<UISlider>().sliderValue, 3);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void WinningACopySendsTheResultAndKeepsTheRewardsTheServerAnswers()
+    {
+        TestGame.Start();
+        using var server = new LoopbackServer();
+        Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
+        using var arena = new Arena();
+        arena.Rows(ExlDataMgr.GameCopy, Cave());
+        Game.CurSceneAttrInfo.ID = 101;
+        Game.CurSceneAttrInfo.BattleType = arena.Mgr.BattleType = (int)BattleMgrStatus.BATTLE_COMMON;
+        arena.Mgr._mainPlayerObject = new ActorObjectPojo_bw { SessionId = 7, _anyMoney = 25 };
+        arena.Mgr._autoFightGo = new GameObject("AutoFight");
+        arena.Made.Add(arena.Mgr._autoFightGo);
+
+        arena.Mgr.BattleResultCheckWin_bw();
+        var result = server.Read<C2SStructCopyOut>(C2S_ActionEnumEnum.C2S_COPY_OUT);
+        Assert.Equal((101, 1, 25), (result.copy_id, result.is_pass, result.gold));
+        Assert.True(arena.Mgr._gameEnd);
+        Assert.False(arena.Mgr._autoFightGo.activeSelf);
+
+        var passed = new S2CStructCopyPassed { pass_copy_info = new StructPassCopyInfo { copy_id = 101, star_type = 3 }, is_reward = 1 };
+        passed.copyRewards.Add(new StructReward { type = 1, arg1 = 500 });
+        server.Send(S2C_ActionEnumEnum.S2C_COPY_OUT_RESP, passed);
+        Assert.True(TestGame.RunUntil(() => Game.CurSceneAttrInfo.AwardList != null && Game.CurSceneAttrInfo.AwardList.Count == 1));
+        Assert.Equal(500, Game.CurSceneAttrInfo.AwardList[0].arg1);
+        Assert.True(Game.BattleSysMgr.IfCopyPassed_bw(101));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void ACopyAboveTheRolesLevelIsNotEntered()
+    {
+        TestGame.Start();
+        using var arena = new Arena();
+        arena.Rows(ExlDataMgr.GameCopy, Cave(lvLock: 10));
+        Game.ClientRoleInfo.role_level = 3;
+        Game.CurSceneAttrInfo.ID = 0;
+        var made = new List<GameObject>();
+
+        CopyWindow(101, made).SendMessage("EnterScene");
+        Assert.Equal(0, Game.CurSceneAttrInfo.ID);
+        foreach (var go in made) Object.DestroyImmediate(go);
+    }
+
+    [Fact]
+    public void ACopyEnteredFromTheHighActiveScreenRunsAsAHighActiveBattle()
+    {
+        TestGame.Start();
+        using var server = new LoopbackServer();
+        Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
+        Game.IsFromHighActiveUI = true;
+
+        server.Send(S2C_ActionEnumEnum.S2C_COPY_ENTER_RESP, new StructInt { value = 102 });
+        bool entered = TestGame.RunUntil(() => Game.CurSceneAttrInfo.ID == 102);
+        Game.IsFromHighActiveUI = false;
+        Assert.True(entered);
+        Assert.Equal(GameClientStatus_bw.GC_HighActive, Game.Instance.CurStatus);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    // The defence a hit meets is the one for its kind of attack; a hit below it still does the least damage.
+    [Theory]
+    [InlineData(PlayerPojo_bw.TypeLongpressAtt, 50, 55)]
+    [InlineData(PlayerPojo_bw.TypeSkillAtt, 50, 60)]
+    [InlineData(PlayerPojo_bw.TypeNormalAtt, 50, 70)]
+    [InlineData(PlayerPojo_bw.TypeNormalAtt, 10, 98)]
+    public void AHitMeetsTheDefenceForItsKindOfAttack(int type, int damage, int lifeLeft)
+    {
+        TestGame.Start();
+        using var arena = new Arena();
+        var monster = arena.Monster(100);
+        monster.Data.Basis_5 = 5;
+        monster.Data.Basis_7 = 10;
+        monster.Data.Basis_9 = 20;
+
+        monster.BeAttacked_bw(7, type, damage, 1, 2, 1, 0, 0, 1, true, null, false);
+        Assert.Equal(lifeLeft, monster.Life);
+    }
+
+    [Fact]
+    public void AutoFightHandsThePlayerToTheAiAndBackToTheControls()
+    {
+        TestGame.Start();
+        using var arena = new Arena();
+        var joystick = new GameObject("Joystick").AddComponent<Joystick_bw>();
+        var attack = new GameObject("NormalAttack").AddComponent<AttackBtn_bw>();
+        arena.Made.Add(joystick.gameObject); arena.Made.Add(attack.gameObject);
+        var player = arena.Monster(100);
+        player.gameObject.AddComponent<MoveMgr_bw>();
+        var controls = player.gameObject.AddComponent<PlayerOperatorMgr_bw>();
+        arena.Mgr._mainPlayerObject = new ActorObjectPojo_bw { SessionId = 7, _gameObject = player.gameObject, _beAttackMgr = player, _moveMgr = player.GetComponent<MoveMgr_bw>(), _valid = true };
+        var button = new GameObject("AutoFightBtn").AddComponent<BattleAutoFightMgr>();
+        arena.Made.Add(button.gameObject);
+        button.battleMgr = arena.Mgr;
+        button.bg = button.gameObject.AddComponent<UISprite>();
+        button.lab = new GameObject("Label").AddComponent<UISprite>();
+        button.lab.transform.parent = button.transform;
+        PlayerLoop.RunFrame();
+
+        button.SendMessage("OnAutoFightBtnClick");
+        var ai = player.GetComponent<PlayerAIMgr_bw>();
+        Assert.True(ai != null && ai._autoFightWorking);
+        Assert.False(controls.OperateEnable_bw);
+        Assert.False(joystick.gameObject.activeSelf);
+        PlayerLoop.Run(5);
+
+        button.SendMessage("OnAutoFightBtnClick");
+        Assert.False(ai._autoFightWorking);
+        Assert.True(controls.OperateEnable_bw && controls.Role);
+        Assert.True(joystick.gameObject.activeSelf);
+        Assert.Null(PlayerLoop.LastException);
+    }
+}

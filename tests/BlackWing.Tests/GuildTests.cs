@@ -1,0 +1,691 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using socket_struct;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// The guild (TradeUnion_bw and its League* screens), the union war city (TeamBattle*) and the rankings:
+/// a loopback server stands in for the game server.
+/// </summary>
+public class GuildTests : IDisposable
+{
+    const long Self = 501, Other = 502;
+    readonly LoopbackServer _server = new LoopbackServer();
+    readonly StructRoleInfo _oldRole;
+    readonly StructNewLand _oldLand;
+    readonly int _oldSceneId;
+    readonly GameObject _root;
+
+    public GuildTests()
+    {
+        TestGame.Start();
+        _root = new GameObject("GuildTestsRoot");
+        _oldRole = Game.ClientRoleInfo;
+        _oldLand = Singleton<Game>.Instance._TeamBattleLand;
+        _oldSceneId = Game.CurSceneAttrInfo.ID;
+        Game.ClientRoleInfo = new StructRoleInfo { role_id = Self, role_name = "me" };
+        Game.TradeUnionMgr.Clear();
+        TestGame.SetRows(ExlDataMgr.TradeUnionBase,
+            new object[] { "ID", 1, "lv", 1, "experience", 100, "membersnum", 20, "Vicechairman", 1, "Official", 2, "Mall", 1, "Mall_Refresh", 10, "Skill_Lv", 0 });
+        TestGame.SetRows(ExlDataMgr.TradeUnionDuty,
+            new object[] { "ID", 1, "Chairman", 1, "Vicechairman", 1, "Official", 1, "Member", 0 },
+            new object[] { "ID", 4, "Chairman", 1, "Vicechairman", 1, "Official", 0, "Member", 0 });
+        TestGame.SetRows(ExlDataMgr.Text, new[] { 3234, 4048, 3250, 3251, 3252, 3253, 9712, 9734 }.Select(id => new object[] { "ID", id, "Text", "t{0}" }).ToArray());
+        Game.ClientNetWork.SocketConnect("127.0.0.1", _server.Port, null);
+    }
+
+    public void Dispose()
+    {
+        Game.ClientNetWork.SocketClose();
+        _server.Dispose();
+        Object.DestroyImmediate(_root);
+        Game.TradeUnionMgr.Clear();
+        Game.ClientRoleInfo = _oldRole;
+        Singleton<Game>.Instance._TeamBattleLand = _oldLand;
+        Game.CurSceneAttrInfo.ID = _oldSceneId;
+        TeamBattleCityMgr.Instance = null;
+    }
+
+    // ---- the scene the screens would have: the script's object, a child for each widget it names ----
+
+    /// <summary>An inactive object under the test root with T, each unset GameObject/widget field given its own child.</summary>
+    T Build<T>(string name = null, GameObject parent = null) where T : MonoBehaviour
+    {
+        var go = new GameObject(name ?? typeof(T).Name);
+        go.SetActive(false);
+        go.transform.parent = (parent ?? _root).transform;
+        var c = go.AddComponent<T>();
+        foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            if (f.GetValue(c) != null) continue;
+            if (f.FieldType == typeof(GameObject))
+                f.SetValue(c, Child(go, f.Name));
+            else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract && f.FieldType != typeof(Transform))
+                f.SetValue(c, Child(go, f.Name).AddComponent(f.FieldType));
+        }
+        return c;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        var go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    /// <summary>A list row "prefab" as the asset would be: the row script and a drag handle, kept out of the scene.</summary>
+    T RowPrefab<T>() where T : MonoBehaviour
+    {
+        var row = Prefab<T>();
+        row.gameObject.AddComponent<UIDragObject>();
+        return row;
+    }
+
+    /// <summary>A dialog "prefab": active itself, kept under an inactive holder.</summary>
+    T Prefab<T>() where T : MonoBehaviour
+    {
+        var holder = Child(_root, "Prefabs");
+        holder.SetActive(false);
+        var prefab = Build<T>(typeof(T).Name + "Prefab", holder);
+        prefab.gameObject.SetActive(true);
+        return prefab;
+    }
+
+    static GameObject Grid(GameObject go)
+    {
+        go.AddComponent<UIGrid>();
+        return go;
+    }
+
+    void JoinGuild(int duty)
+    {
+        var union = new StructTradeUnion { id = 9, name = "Wings", notice = "old", roleId = Self, roleName = "me", level = 1, currentCount = 2, createTime = "" };
+        union.tradeUnionMember.Add(new StructTradeUnionMember { roleId = Self, name = "me", officialType = duty, isOnline = 1 });
+        union.tradeUnionMember.Add(new StructTradeUnionMember { roleId = Other, name = "bob", officialType = 0, isOnline = 1 });
+        Game.TradeUnionMgr.DoInitTradeUnion(union);
+    }
+
+    LeagueInfoUI InfoUI()
+    {
+        var ui = Build<LeagueInfoUI>();
+        Grid(ui.m_LeagueMemList);
+        ui.m_LeagueMemItemPrefab = RowPrefab<LeagueMemberItemInfo>().gameObject;
+        ui.m_NoticePrefab = Prefab<LeagueModifyNotice>().gameObject;
+        ui.gameObject.SetActive(true);
+        return ui;
+    }
+
+    static string[] Names(GameObject list) =>
+        list.GetComponentsInChildren<LeagueMemberItemInfo>().Select(i => i.m_NameLabel.text).ToArray();
+
+    /// <summary>The guild list screen opened: it asks for the list, the server answers with these guilds.</summary>
+    LeagueList GuildList(params StructTradeUnion[] unions)
+    {
+        var list = Build<LeagueList>();
+        Grid(list.m_ListGrid);
+        list.m_LeagueItemInfoPrefab = RowPrefab<LeagueItemInfo>().gameObject;
+        list.gameObject.SetActive(true);
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_INIT, _server.Read().action);
+        var reply = new S2CStructTradeUnionList();
+        reply.tradeUnions.AddRange(unions);
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_INIT_RESP, reply);
+        Assert.True(TestGame.RunUntil(() => Rows(list).Length == Math.Min(unions.Length, 20)));
+        return list;
+    }
+
+    static LeagueItemInfo[] Rows(LeagueList list) => list.m_ListGrid.GetComponentsInChildren<LeagueItemInfo>();
+
+    static StructTradeUnion Union(long id, string name, int applied = 0) =>
+        new StructTradeUnion { id = id, name = name, roleName = "", notice = "", createTime = "", level = 3, isApplied = applied };
+
+    // ---- jobs ----
+
+    [Fact]
+    public void GuildListAsksTheServerAndShowsTheGuilds()
+    {
+        var list = GuildList(Union(1, "Alpha"), Union(2, "Beta", applied: 1));
+        var rows = Rows(list);
+        Assert.Equal(new[] { "Alpha", "Beta" }, rows.Select(r => r.m_LeagueName.text));
+        Assert.Equal("3", rows[0].m_LeagueLevel.text);
+        Assert.True(rows[1].Select);
+        Assert.Equal("1/1", list.m_PageLbl.text);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void TheGuildListPagesTwentyAtATime()
+    {
+        var list = GuildList(Enumerable.Range(1, 25).Select(i => Union(i, "U" + i)).ToArray());
+        Func<string[]> ranks = () => Rows(list).Select(r => r.m_LeagueRank.text).ToArray();
+        Assert.Equal("1/2", list.m_PageLbl.text);
+
+        list.SendMessage("OnClickNextPage");
+        Assert.Equal(new[] { "21", "22", "23", "24", "25" }, ranks());
+        Assert.Equal("2/2", list.m_PageLbl.text);
+        Assert.False(list.m_NextPageBtn.enable);
+
+        list.SendMessage("OnClickPrePage");
+        Assert.Equal(Enumerable.Range(1, 20).Select(i => i.ToString()), ranks());
+        Assert.Equal("1/2", list.m_PageLbl.text);
+        Assert.False(list.m_PrePageBtn.enable);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Theory]
+    [InlineData(0, 1)]   // not applied yet: applies
+    [InlineData(1, 0)]   // applied: takes the application back
+    public void ClickingAGuildAppliesOrWithdrawsAndMarksTheRow(int applied, int flag)
+    {
+        var row = Rows(GuildList(Union(7, "Gamma", applied)))[0];
+
+        row.SendMessage("OnClickSelect");
+        var apply = _server.Read<C2SStructApplyTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_APPLY);
+        Assert.Equal(7, apply.tradeId);
+        Assert.Equal(flag, apply.flag);
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_APPLY_SUCCESS_RESP, new S2CStructTradeUnionApplySuccess { tradeId = 7, flag = flag });
+
+        Assert.True(TestGame.RunUntil(() => row.Select == (flag > 0)));
+        Assert.Equal(flag > 0, row.m_Choose.activeSelf);
+        Assert.Equal(flag, Game.TradeUnionMgr.tradeUnionList[0].isApplied);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void AGuildMemberCannotApplyToAnotherGuild()
+    {
+        var list = GuildList(Union(7, "Gamma"));
+        Game.TradeUnionMgr.Id = 9;
+        Rows(list)[0].SendMessage("OnClickSelect");
+        GameSendMsg.SendRequireTradeUnionList();   // the next frame the server gets is this one
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_INIT, _server.Read().action);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void CreatingAGuildMakesThePlayerItsLeader()
+    {
+        var ui = Build<LeagueCreateUI>();
+        ui.gameObject.SetActive(true);
+        ui.m_NameInput.text = "Wings";
+        ui.SendMessage("OnClickCreate");
+
+        Assert.Equal("Wings", _server.Read<StructString>(C2S_ActionEnumEnum.C2S_TRADEUNION_CREATE).value);
+        var union = new StructTradeUnion { id = 9, name = "Wings", notice = "", roleId = Self, roleName = "me", level = 1, currentCount = 1, createTime = "" };
+        union.tradeUnionMember.Add(new StructTradeUnionMember { roleId = Self, name = "me", officialType = 3, contribution = 5 });
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_CREATE_RESP, new S2CStructCreateTradeUnionResp { tradeUnion = union });
+
+        Assert.True(TestGame.RunUntil(() => Game.TradeUnionMgr.Id == 9));
+        Assert.Equal("Wings", Game.TradeUnionMgr.name);
+        Assert.Equal(TradeUnionDuty.duty_unionLeader, Game.TradeUnionMgr.Duty);
+        Assert.Equal(5, Game.TradeUnionMgr.SelfContribution);
+        Assert.Equal(1, Game.TradeUnionMgr.GetSpecailDutyMemberLeftNum(TradeUnionDuty.duty_unionViceLeader));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Theory]
+    [InlineData("")]
+    [InlineData("bad name!")]
+    public void ABadGuildNameIsNotSent(string name)
+    {
+        var ui = Build<LeagueCreateUI>();
+        ui.gameObject.SetActive(true);
+        ui.m_NameInput.text = name;
+        ui.SendMessage("OnClickCreate");
+        GameSendMsg.SendRequireTradeUnionList();   // the next frame the server gets is this one
+
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_INIT, _server.Read().action);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    LeagueAffirmUI AffirmUIWithApplicants()
+    {
+        var ui = Build<LeagueAffirmUI>();
+        Grid(ui.m_ApplicationList);
+        ui.m_ApplicationItemInfoPrefab = RowPrefab<TradeUnionApplicationItemInfo>().gameObject;
+        ui.gameObject.SetActive(true);
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_APPLY_LIST, _server.Read().action);
+        var reply = new S2CStructTradeUnionApplyList();
+        reply.applies.Add(new StructTradeUnionApply { roleId = 601, roleName = "ann", level = 10 });
+        reply.applies.Add(new StructTradeUnionApply { roleId = 602, roleName = "ben", level = 12 });
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_APPLY_LIST, reply);
+        Assert.True(TestGame.RunUntil(() => Applicants(ui).Length == 2));
+        return ui;
+    }
+
+    static string[] Applicants(LeagueAffirmUI ui) =>
+        ui.m_ApplicationList.GetComponentsInChildren<TradeUnionApplicationItemInfo>().Select(i => i.m_NameLabel.text).ToArray();
+
+    [Fact]
+    public void AcceptingAnApplicantMakesThemAMember()
+    {
+        JoinGuild(TradeUnionDuty.duty_unionLeader);
+        var ui = AffirmUIWithApplicants();
+        ui.m_ApplicationList.GetComponentsInChildren<TradeUnionApplicationItemInfo>()[1].SendMessage("OnClick");
+        ui.SendMessage("OnClickAffirm");
+
+        var op = _server.Read<C2SStructOperateTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_OPERATE);
+        Assert.Equal((1, 602L, "1"), (op.optType, op.roleId, op.content));
+        var reply = new S2CStructTradeUnionExamineResp();
+        reply.member.Add(new StructTradeUnionMember { roleId = 602, name = "ben", isOnline = 1 });
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_EXAMINE_APPLY_SUCCESS_RESP, reply);
+
+        Assert.True(TestGame.RunUntil(() => Applicants(ui).Length == 1));
+        Assert.Equal(new[] { "ann" }, Applicants(ui));
+        Assert.Equal(3, Game.TradeUnionMgr.memNum);
+        Assert.NotNull(Game.TradeUnionMgr.GetTradeUnionMemById(602));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Theory]
+    [InlineData(false, new[] { "ben" })]   // refuse the selected (first) applicant
+    [InlineData(true, new string[0])]      // refuse all, after the confirm box
+    public void RefusingRemovesTheApplicants(bool all, string[] left)
+    {
+        JoinGuild(TradeUnionDuty.duty_unionLeader);
+        var ui = AffirmUIWithApplicants();
+        if (all)
+        {
+            ui.SendMessage("OnClickClearAllApplies");
+            ui.GetComponentInChildren<UIMessageBoxController>().SendMessage("OnClickOK");
+        }
+        else
+            ui.SendMessage("OnClickRefuse");
+
+        var op = _server.Read<C2SStructOperateTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_OPERATE);
+        Assert.Equal((1, all ? 0L : 601L, "0"), (op.optType, op.roleId, op.content));
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_APPLY_REFUSE_RESP, new S2CStructTradeUnionDelApplyResp { roleId = op.roleId });
+
+        Assert.True(TestGame.RunUntil(() => Applicants(ui).Length == left.Length));
+        Assert.Equal(left, Applicants(ui));
+        Assert.Equal(2, Game.TradeUnionMgr.memNum);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void GuildInfoFromTheServerShowsTheGuildAndItsMembers()
+    {
+        Game.TradeUnionMgr.Id = 9;          // a member: the guild screen asks for the guild's info
+        var load = Build<LeagueLoadPrefab>();
+        bool inited = false;
+        TradeUnion_bw.OnInitTradeUnion onInit = () => inited = true;
+        Game.TradeUnionMgr.InitTradeUnion += onInit;
+        load.gameObject.SetActive(true);
+        PlayerLoop.RunFrame();
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_INFO, _server.Read().action);
+
+        var union = new StructTradeUnion { id = 9, name = "Wings", notice = "hello", roleId = Other, roleName = "bob", level = 1, currentCount = 2, createTime = "" };
+        union.tradeUnionMember.Add(new StructTradeUnionMember { roleId = Self, name = "me", officialType = 1, isOnline = 1, left_contribution = 4 });
+        union.tradeUnionMember.Add(new StructTradeUnionMember { roleId = Other, name = "bob", officialType = 3, isOnline = 1 });
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_INFO_RESP, union);
+        Assert.True(TestGame.RunUntil(() => inited));
+        Game.TradeUnionMgr.InitTradeUnion -= onInit;
+        Object.DestroyImmediate(load.gameObject);   // its prefabs are asset bundles the tests don't have
+
+        var ui = InfoUI();
+        Assert.Equal(new[] { "bob", "me" }, Names(ui.m_LeagueMemList));   // by duty
+        Assert.Equal(TradeUnionDuty.duty_unionOffical, Game.TradeUnionMgr.Duty);
+        Assert.Equal("hello", ui.m_LeagueNotice.text);
+        Assert.Contains("Wings", ui.m_LeagueName.text);
+        Assert.Contains("4", ui.m_SelfLeftDevote.text);
+        Assert.True(ui.m_LeagueOpBtn.gameObject.activeSelf);   // an officer may manage
+        Assert.False(ui.m_NoticeBtn.gameObject.activeSelf);    // but not write the notice
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void TheGuildsGrowthFromTheServerShowsOnTheGuildScreen()
+    {
+        JoinGuild(TradeUnionDuty.duty_unionMember);
+        TestGame.SetRows(ExlDataMgr.TradeUnionBase,
+            new object[] { "ID", 1, "lv", 1, "experience", 100, "membersnum", 20, "Vicechairman", 1, "Official", 2, "Mall", 0, "Mall_Refresh", 10, "Skill_Lv", 0 },
+            new object[] { "ID", 2, "lv", 2, "experience", 300, "membersnum", 30, "Vicechairman", 1, "Official", 2, "Mall", 1, "Mall_Refresh", 10, "Skill_Lv", 0 });
+        var ui = InfoUI();
+        Assert.False(ui.m_StoreButton.activeSelf);
+
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_EXP_RESP, new StructLong { value = 120 });
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_LEVEL_RESP, new StructLong { value = 2 });
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_CONTRIBUTION_RESP, new StructLong { value = 777 });
+        Assert.True(TestGame.RunUntil(() => ui.m_LeagueValue.text.Contains("777")));
+        Assert.Contains("120[-] / [b48215]300", ui.m_LeagueExp.text);
+        Assert.Contains("2[-] / [b48215]30", ui.m_LeagueMem.text);
+        Assert.True(ui.m_StoreButton.activeSelf);   // the store opens at level 2
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void ChangingTheNoticeSendsItAndShowsTheNewOne()
+    {
+        JoinGuild(TradeUnionDuty.duty_unionLeader);
+        var ui = InfoUI();
+        ui.SendMessage("OnClickNoticeBtn");
+        var dlg = ui.GetComponentInChildren<LeagueModifyNotice>();
+        Assert.Equal("old", dlg.m_Input.text);
+        dlg.m_Input.text = "war at nine";
+        dlg.SendMessage("OnClickOK");
+
+        var op = _server.Read<C2SStructOperateTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_OPERATE);
+        Assert.Equal((4, "war at nine"), (op.optType, op.notice));
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_UPDATE_NOTICE_SUCCESS_RESP, new S2CStructTradeUnionUpdateNotice { notice = "war at nine", roleName = "me" });
+
+        Assert.True(TestGame.RunUntil(() => ui.m_LeagueNotice.text == "war at nine"));
+        Assert.Equal("war at nine", Game.TradeUnionMgr.notice);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void AppointingADutyChangesTheMembersDuty()
+    {
+        JoinGuild(TradeUnionDuty.duty_unionLeader);
+        var ui = InfoUI();
+        var dlg = Build<LeagueModifyDuty>(parent: ui.gameObject);
+        var duties = Child(dlg.gameObject, "Duties");
+        dlg.m_DutyBtns = Enumerable.Range(0, 4).Select(i => Child(duties, "Duty" + i).AddComponent<UIRadioButton>()).ToArray();
+        dlg.gameObject.SetActive(true);
+        dlg.InitData(Other, "bob", 0);
+        PlayerLoop.RunFrame();
+        dlg.m_DutyBtns[2].SendMessage("OnClick");
+        dlg.SendMessage("OnClickOK");
+
+        var op = _server.Read<C2SStructOperateTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_OPERATE);
+        Assert.Equal((5, Other, "bob", "2"), (op.optType, op.roleId, op.roleName, op.content));
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_CHANGE_DUTY_RESP, new StructKeyValue { key = Other, value = 2 });
+
+        Assert.True(TestGame.RunUntil(() => Game.TradeUnionMgr.GetTradeUnionMemById(Other).officialType == 2));
+        Assert.Equal(0, Game.TradeUnionMgr.GetSpecailDutyMemberLeftNum(TradeUnionDuty.duty_unionViceLeader));
+        Assert.Equal(TradeUnionDuty.duty_unionLeader, Game.TradeUnionMgr.Duty);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void LeavingTheGuildAfterConfirmingClearsIt()
+    {
+        JoinGuild(TradeUnionDuty.duty_unionMember);
+        var ui = InfoUI();
+        ui.SendMessage("OnQuitTradeUnion");
+        ui.GetComponentInChildren<UIMessageBoxController>().SendMessage("OnClickOK");
+
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_QUIT, _server.Read().action);
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_QUIT_SUCCESS_RESP, new S2CStructQuitTradeUnion { roleId = Self });
+
+        Assert.True(TestGame.RunUntil(() => Game.TradeUnionMgr.Id == 0));
+        Assert.Empty(Names(ui.m_LeagueMemList));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Theory]
+    [InlineData(true)]    // another member kicked: gone from the list
+    [InlineData(false)]   // another member quit
+    public void AMemberLeavingIsTakenOffTheList(bool kicked)
+    {
+        JoinGuild(TradeUnionDuty.duty_unionLeader);
+        var ui = InfoUI();
+        if (kicked)
+            _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_KICK_SUCCESS_RESP, new S2CStructTradeUnionKickRole { roleId = Self, kickedRoleId = Other });
+        else
+            _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_QUIT_SUCCESS_RESP, new S2CStructQuitTradeUnion { roleId = Other });
+
+        Assert.True(TestGame.RunUntil(() => Names(ui.m_LeagueMemList).Length == 1));
+        Assert.Equal(new[] { "me" }, Names(ui.m_LeagueMemList));
+        Assert.Equal(1, Game.TradeUnionMgr.memNum);
+        Assert.Equal(9, Game.TradeUnionMgr.Id);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void AnInvitationAcceptedInTheBoxIsSentBack()
+    {
+        var mainPanel = Child(_root, "MainUIPanel");
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_INVITE_RESP, new S2CStructInviteTradeUnion { roleName = "bob", tradeId = 9, tradeName = "Wings" });
+        Assert.True(TestGame.RunUntil(() => mainPanel.GetComponentInChildren<UIMessageBoxController>() != null));
+        Assert.Equal("bob", Game.TradeUnionMgr.inviteRoleName);
+
+        mainPanel.GetComponentInChildren<UIMessageBoxController>().SendMessage("OnClickOK");
+        var accept = _server.Read<C2SStructAcceptJoinTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_INVITE_ACCEPT);
+        Assert.Equal((9L, "bob", 1), (accept.tradeId, accept.roleName, accept.flag));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    /// <summary>The VIP level the server sends on entering the game (the shop shows it).</summary>
+    void EnterGameVip()
+    {
+        var row = new System.Collections.Generic.List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0" };
+        foreach (var c in new[] { "Charge", "Buy_1", "Buy_2", "Buy_3", "Buy_4", "Buy_5", "Buy_6", "Buy_7", "Buy_10", "Function_1", "Function_2",
+                     "Function_3", "Function_4", "Function_5", "Function_13", "WaitCD_1", "WaitCD_2", "WaitCD_3" })
+        { row.Add(c); row.Add(0); }
+        TestGame.SetRows(ExlDataMgr.Vip, row.ToArray());
+        _server.Send(S2C_ActionEnumEnum.S2C_VIP_RESP, new S2CStructVip { vipLevel = 0 });
+        Assert.True(TestGame.RunUntil(() => Game.VipMgr.Vip != null));
+    }
+
+    [Fact]
+    public void TheGuildStoreListsItsGoodsAndMarksABoughtOne()
+    {
+        JoinGuild(TradeUnionDuty.duty_unionMember);
+        EnterGameVip();
+        var store = Build<MallTradeUnion>();
+        store.timeLabel.AddComponent<UILabel>();
+        Grid(store.grid);
+        var cellPrefab = RowPrefab<TradeUnionStoreItemInfo>();
+        Child(cellPrefab.m_Item.gameObject, "Icon").AddComponent<ItemImageInfoData_bw>();
+        Child(cellPrefab.m_Item.gameObject, "Count").AddComponent<UILabel>();
+        store.tradecellPrefab = cellPrefab.gameObject;
+        Object.DestroyImmediate(store.mallUI.gameObject);
+        store.mallUI = Build<MallUI>();     // the shop screen around it, left closed (only its money labels are used here)
+        store.gameObject.SetActive(true);
+
+        var goods = new StructItemCountList();
+        goods.itemList.Add(new StructItemCount { item_id = 3001, count = 2 });
+        goods.itemList.Add(new StructItemCount { item_id = 3002, count = 1 });
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_MALL_LIST, goods);
+        Assert.True(TestGame.RunUntil(() => store.grid.GetComponentsInChildren<TradeUnionStoreItemInfo>().Length == 2));
+
+        var cell = store.grid.GetComponentsInChildren<TradeUnionStoreItemInfo>()[1];
+        cell.SendMessage("OnClickBuy");
+        var buy = _server.Read<StructItemCount>(C2S_ActionEnumEnum.C2S_TRADEUNION_BUY_MALL);
+        Assert.Equal((3002, 1), (buy.item_id, buy.count));
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_MALL_ITEM_STATE_RESP, new StructItemCount { item_id = 3002, count = 1, state = 1 });
+
+        Assert.True(TestGame.RunUntil(() => cell.m_SoldOutMark.activeSelf));
+        Assert.False(cell.m_BuyBtn.enable);
+        Assert.Equal(new[] { 0, 1 }, Game.TradeUnionMgr.mallItemList.Select(i => i.state));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    // ---- team battle / union war ----
+
+    TeamBattleMainUI BattleMainUI(StructNewLand land)
+    {
+        var ui = Build<TeamBattleMainUI>();
+        ui.TeamBattleContent.m_Content = Child(ui.TeamBattleContent.gameObject, "Content").AddComponent<UILabel>();
+        ui.TeamBattleContent.gameObject.SetActive(false);
+        ui.gameObject.SetActive(true);
+        ui.Init(land, 9, 8);
+        return ui;
+    }
+
+    [Theory]
+    [InlineData(5, true)]    // a record of this land is added and shown
+    [InlineData(6, false)]   // another land's record is not
+    public void ABattleRecordFromTheServerShowsInTheBattleReport(int recordLand, bool shown)
+    {
+        TestGame.SetRows(ExlDataMgr.Text, new object[] { "ID", 20053, "Text", "alive" });
+        var land = new StructNewLand { landId = 5, state = 4 };
+        land.records.Add("first");
+        var ui = BattleMainUI(land);
+        ui.SendMessage("OnTeamBattleContentBtnClick");
+        Assert.Equal("first", ui.TeamBattleContent.m_Content.text);
+
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_RECORD, new S2CUnionWarRecord { landID = recordLand, record = "Wings won" });
+        Assert.Equal(shown, TestGame.RunUntil(() => land.records.Count == 2, 60));
+        Assert.Equal(shown ? "first\nWings won" : "first", ui.TeamBattleContent.m_Content.text);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    /// <summary>The union war city (level TeamBattleCity) as the server's enter reply leaves it: land 5, unions 9 (ours) and 8.</summary>
+    TeamBattleCityMgr BattleCity(StructNewLand land)
+    {
+        Game.TradeUnionMgr.Id = 9;
+        var unions = new System.Collections.Generic.List<StructTradeUnion>
+        {
+            new StructTradeUnion { id = 9, name = "Wings" }, new StructTradeUnion { id = 8, name = "Claws" },
+        };
+        Game.TradeUnionMgr.tradeUnionList = unions;
+        Singleton<Game>.Instance._TeamBattleLand = land;
+        Child(_root, "NearMap").AddComponent<MoveArea_bw>();
+        var city = Build<TeamBattleCityMgr>();
+        city._fazhenEffectLeft.gameObject.AddComponent<EasyMotion2D.SpriteRenderer>();
+        city._fazhenEffectRight.gameObject.AddComponent<EasyMotion2D.SpriteRenderer>();
+        Object.DestroyImmediate(city.MainUI.gameObject);
+        city.MainUI = BattleMainUI(land);
+        city.MemMgrUI.m_Grid = Grid(Child(city.MemMgrUI.gameObject, "Grid")).GetComponent<UIGrid>();
+        city.MemMgrUI.m_ItemPrefab = Prefab<UILabel>().gameObject;
+        city.MemMgrUI.gameObject.SetActive(false);
+        city.gameObject.SetActive(true);
+        PlayerLoop.RunFrame();
+        return city;
+    }
+
+    static StructUnionWarPlayer WarPlayer(long roleId, long unionId, int lifes) =>
+        new StructUnionWarPlayer { roleId = roleId, unionId = unionId, lifes = lifes, attr = new StructPlayerInfo { role_id = roleId, role_name = "p" + roleId } };
+
+    [Fact]
+    public void EnteringTheWarCityListsBothSidesAndFollowsTheBattle()
+    {
+        TestGame.SetRows(ExlDataMgr.Text, new[] { 20049, 20050, 20051, 20053 }.Select(id => new object[] { "ID", id, "Text", "T" + id }).ToArray());
+        var land = new StructNewLand { landId = 5, state = 3, leftSecond = 60 };   // before the battle
+        land.unionWars.Add(9);
+        land.unionWars.Add(8);
+        var city = BattleCity(land);
+        Assert.Equal(5, _server.Read<StructInt>(C2S_ActionEnumEnum.C2S_TBCITY_INIT).value);
+
+        var players = new S2CUnionWarPlayers();
+        players.unionWarPlayers.Add(WarPlayer(Self, 9, 3));
+        players.unionWarPlayers.Add(WarPlayer(701, 9, 2));
+        players.unionWarPlayers.Add(WarPlayer(801, 8, 3));
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_PLAYERS, players);
+        Assert.True(TestGame.RunUntil(() => city.MainUI.UnionRight.text.Contains("1T20051")));
+        Assert.Contains("2T20051", city.MainUI.UnionLeft.text);
+        Assert.Contains("3", city.MainUI.LastLiveL.text);
+
+        city.SendMessage("ViewMemMgrUI");
+        Assert.Equal(new[] { "p501  x3", "p701  x2" }, city.MemMgrUI.m_Grid.GetComponentsInChildren<UILabel>().Select(l => l.text).OrderBy(t => t));
+
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_PLAYER_OUTER, new S2COuterUnionWar { roleId = 801 });
+        Assert.True(TestGame.RunUntil(() => city.MainUI.UnionRight.text.Contains("0T20051")));
+
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_TEAMBATTLE_BEGIN, new StructLong { value = 30 });
+        Assert.True(TestGame.RunUntil(() => city.MainUI.MainTitle.text.Contains("T20049")));
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_TEAMBATTLE_OVER, new S2CUnionWarResult { winUnion = 9 });
+        Assert.True(TestGame.RunUntil(() => city.MainUI.MainTitle.text.Contains("T20050:Wings")));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Theory]
+    [InlineData(5, true)]    // entered after the battle: a member without lives shows as out
+    [InlineData(4, false)]   // entered during the battle: not yet
+    public void TheWarCityTakesTheLandsStateFromTheEnterReply(int landState, bool outShown)
+    {
+        var land = new StructNewLand { landId = 5, state = landState };
+        land.unionWars.Add(9);
+        land.unionWars.Add(8);
+        var city = BattleCity(land);
+        var players = new S2CUnionWarPlayers();
+        players.unionWarPlayers.Add(WarPlayer(Self, 9, 3));
+        players.unionWarPlayers.Add(WarPlayer(701, 9, 0));
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_PLAYERS, players);
+        Assert.True(TestGame.RunUntil(() => city.MainUI.UnionLeft.text.Contains("2")));
+
+        city.SendMessage("ViewMemMgrUI");
+        var member = city.MemMgrUI.m_Grid.GetComponentsInChildren<UILabel>().Single(l => l.text.StartsWith("p701"));
+        Assert.Equal(outShown, member.color == city.MemMgrUI.m_DeadColor);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void WinningAWarDuelTakesThePlayerBackIntoTheCity()
+    {
+        Singleton<Game>.Instance._TeamBattleLand = new StructNewLand { landId = 5 };
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_TEAMPVP_RESUTL, new StructInt { value = 1 });
+        Assert.Equal(5, _server.Read<StructInt>(C2S_ActionEnumEnum.C2S_TBCITY_PK_BACK_ENTER).value);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    // ---- rankings ----
+
+    static S2CRankingList Ranking(int tab, string date, string name)
+    {
+        var list = new S2CRankingList { tab = tab, rankingDate = date };
+        var ranking = new StructRanking { rankingName = name };
+        ranking.columns.Add("level");
+        list.list.Add(ranking);
+        return list;
+    }
+
+    [Fact]
+    public void AskingForARankingTabStoresTheServersLists()
+    {
+        Game.ChartsInfoMgr.Clear();
+        int gotTab = -1;
+        ChartsMgr_bw.OnChartsInfoList onList = tab => gotTab = tab;
+        Game.ChartsInfoMgr.GetChartsInfoList += onList;
+        try
+        {
+            GameSendMsg.RequestChartsList(2);
+            Assert.Equal(2, _server.Read<StructInt>(C2S_ActionEnumEnum.C2S_RANKING).value);
+            _server.Send(S2C_ActionEnumEnum.S2C_RANKING, Ranking(2, "d1", "power"));
+
+            Assert.True(TestGame.RunUntil(() => gotTab == 2));
+            Assert.Equal(new[] { "power" }, Game.ChartsInfoMgr.TabBtnNameList[2]);
+            Assert.Equal(new[] { "level" }, Game.ChartsInfoMgr.ColumnNameList["power"]);
+            Assert.Null(PlayerLoop.LastException);
+        }
+        finally { Game.ChartsInfoMgr.GetChartsInfoList -= onList; Game.ChartsInfoMgr.Clear(); }
+    }
+
+    [Theory]
+    [InlineData("d1", 2)]   // same day: the other tab's list is kept
+    [InlineData("d2", 1)]   // a new day: the old lists are dropped
+    public void ARankingOfANewDayDropsTheOldLists(string date, int tabs)
+    {
+        Game.ChartsInfoMgr.Clear();
+        Game.ChartsInfoMgr.UpdateChartsInfoList(Ranking(1, "d1", "level"));
+        Game.ChartsInfoMgr.UpdateChartsInfoList(Ranking(2, date, "power"));
+        Assert.Equal(tabs, Game.ChartsInfoMgr.TabBtnNameList.Count);
+        Assert.Equal(date, Game.ChartsInfoMgr.DateInfo);
+        Game.ChartsInfoMgr.Clear();
+    }
+
+    [Theory]
+    [InlineData(Other, true)]    // another player's equipment is asked for
+    [InlineData(Self, false)]    // not one's own
+    public void TheRankingMenuAsksForAPlayersEquipment(long playerId, bool sent)
+    {
+        var menu = Build<ChartsSmallMenu>();
+        menu.gameObject.SetActive(true);
+        menu.SetPlayer("bob", playerId);
+        menu.ShowEquip();
+        GameSendMsg.RequestChartsList(1);   // the next frame the server gets after the menu's
+
+        var (action, body) = _server.Read();
+        Assert.Equal(sent ? C2S_ActionEnumEnum.C2S_RANKING_SHOW_PLAYER : C2S_ActionEnumEnum.C2S_RANKING, action);
+        if (sent) Assert.Equal(Other, ProtoBuf.Serializer.Deserialize<StructLong>(new System.IO.MemoryStream(body)).value);
+        Assert.False(menu.gameObject.activeSelf);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void TheRankingMenuAddsAFriendAndChallenges()
+    {
+        var menu = Build<ChartsSmallMenu>();
+        menu.gameObject.SetActive(true);
+        menu.SetPlayer("bob", Other);
+        menu.AddFriendEvt();
+        Assert.Equal("bob", _server.Read<StructString>(C2S_ActionEnumEnum.C2S_FRIEND_ADD_NAME).value);
+        menu.OnChallenge();
+        Assert.Equal(Other, _server.Read<StructLong>(C2S_ActionEnumEnum.C2S_CHALLENGE_RANK).value);
+        Assert.Null(PlayerLoop.LastException);
+    }
+}
