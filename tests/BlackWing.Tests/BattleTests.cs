@@ -18,15 +18,10 @@ public class BattleTests
         public readonly List<GameObject> Made = new List<GameObject>();
 
         readonly socket_struct.StructRoleInfo _oldRole = Game.ClientRoleInfo;
-        const string RoleTree = "CartoonTree/Role";
-        readonly Dictionary<string, CartoonTree_bw> _trees;
 
         public Arena()
         {
             Game.ClientRoleInfo = new socket_struct.StructRoleInfo { role_id = 7 };
-            // The fighters' animation tree (CartoonTree/Role) is an asset src/Resources doesn't ship: an empty one.
-            _trees = (Dictionary<string, CartoonTree_bw>)typeof(CartoonTreeMgr_bw).GetField("_TreeList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Singleton<CartoonTreeMgr_bw>.Instance);
-            _trees.TryAdd(RoleTree, new CartoonTree_bw());
             Camera.AddComponent<EasyMotion2D.Camera2D>();
             Camera.AddComponent<BattleScreenShake_bw>();
             var mgrGo = new GameObject("BattleMgr");
@@ -83,7 +78,6 @@ public class BattleTests
             foreach (var go in Made) Object.DestroyImmediate(go);
             Object.DestroyImmediate(Camera);
             Game.ClientRoleInfo = _oldRole;
-            _trees.Remove(RoleTree);
         }
     }
 
