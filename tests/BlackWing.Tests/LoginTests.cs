@@ -16,7 +16,9 @@ public class LoginTests
         Game.Instance.GetGateListEvt += () => gotGates = true;
 
         var ui = new GameObject("LoginUI").AddComponent<LoginUI_bw>();
-        Assert.Equal(C2S_ActionEnumEnum.C2S_GET_LOGIN_SERVER, ipServer.Read().action);
+        var (action, body) = ipServer.Read();
+        Assert.Equal(C2S_ActionEnumEnum.C2S_GET_LOGIN_SERVER, action);
+        Assert.Empty(body);
         ipServer.Send(S2C_ActionEnumEnum.S2C_GET_LOGIN_SERVER_RESP, new StructString { value = "127.0.0.1|127.0.0.2:" + loginServer.Port });
         Assert.True(TestGame.RunUntil(() => GameIpConfig_bw.LoginServerPort == loginServer.Port));
         Assert.Equal("127.0.0.1", GameIpConfig_bw.LoginServerIp);
