@@ -142,11 +142,11 @@ using socket_struct;
                 {
                     this._RecordInfo.RemoveRange(4, count);
                 }
-                this._Present = over.rewards;
-                if (this.OverOfArena != null)
-                {
-                    this.OverOfArena(over);
-                }
+            }
+            this._Present = over.rewards;
+            if (this.OverOfArena != null)
+            {
+                this.OverOfArena(over);
             }
         }
 

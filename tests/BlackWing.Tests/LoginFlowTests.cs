@@ -190,7 +190,7 @@ public class LoginFlowTests
         global.BattleGameStart_bw();   // back from a game: no heartbeat pending
         Game.Instance.CurStatus = GameClientStatus_bw.GC_GameCity;
 
-        var ping = logicServer.Read();
+        var ping = logicServer.Read(skipPing: false);
         Assert.Equal((C2S_ActionEnumEnum.C2S_PING, 0), (ping.action, ping.body.Length));
         PlayerLoop.Run(3);
         logicServer.Send(S2C_ActionEnumEnum.S2C_PING_RESP, new byte[0]);

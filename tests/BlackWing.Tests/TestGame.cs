@@ -71,7 +71,7 @@ static class TestGame
         {
             if (condition()) return true;
             PlayerLoop.RunFrame();
-            Thread.Sleep(5);
+            Thread.Sleep(i < 100 ? 5 : 20);
         }
         return condition();
     }
@@ -105,16 +105,22 @@ sealed class LoopbackServer : IDisposable
         }
     }
 
-    /// <summary>Reads one frame: its action id and the rest of it (the game runs until the frame comes).</summary>
-    public (int action, byte[] body) Read()
+    /// <summary>
+    /// Reads one frame: its action id and the rest of it (the game runs until the frame comes). The
+    /// heartbeat that Global sends every 30 s of a game is passed over unless asked for.
+    /// </summary>
+    public (int action, byte[] body) Read(bool skipPing = true)
     {
-        TestGame.RunUntil(() => Stream.DataAvailable);
-        int length = ReadInt(Stream);
-        int action = ReadInt(Stream);
-        byte[] body = new byte[length - 4];
-        for (int read = 0; read < body.Length;)
-            read += Stream.Read(body, read, body.Length - read);
-        return (action, body);
+        while (true)
+        {
+            TestGame.RunUntil(() => Stream.DataAvailable);
+            int length = ReadInt(Stream);
+            int action = ReadInt(Stream);
+            byte[] body = new byte[length - 4];
+            for (int read = 0; read < body.Length;)
+                read += Stream.Read(body, read, body.Length - read);
+            if (!skipPing || action != C2S_ActionEnumEnum.C2S_PING) return (action, body);
+        }
     }
 
     public T Read<T>(int expectedAction)

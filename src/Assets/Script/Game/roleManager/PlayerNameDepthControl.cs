@@ -22,10 +22,10 @@ public static class PlayerNameDepthControl
     }
 
     /// <summary>
-    /// 释放层级
+    /// 释放层级(名字上的层级是取到的层级取负, 调用方传哪个都释放同一层级)
     /// </summary>
     public static void RemoveDepth(int depth)
     {
-        _UsedDepths.Remove(depth);
+        _UsedDepths.Remove(System.Math.Abs(depth));
     }
 }

@@ -1046,6 +1046,7 @@ public class Game : Singleton<Game>
                 break;
             }
         }
+        if (!_DataCountList.Exists(c => c.id == dataInfo.id)) _DataCountList.Add(dataInfo);
 
         if (UpdateDataCountEvt != null)
         {
@@ -3757,6 +3758,7 @@ public class Game : Singleton<Game>
     {
         _mallFriendMgr.clear();
         _FundLevel.Clear();
+        _DataCountList.Clear();
         _RoleDataList = null;
         _ClientInfo.clear();
         _ItemDataList = new ClientItemPublican();
@@ -3832,6 +3834,10 @@ public class Game : Singleton<Game>
             {
                 _CoolDownMgr.Update();
             }
+        }
+        if (_OnlineHangLastTime > 0f)
+        {
+            _OnlineHangLastTime -= Time.deltaTime;
         }
     }
 

@@ -1,0 +1,487 @@
+using System;
+using System.Collections.Generic;
+using socket_struct;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Activities, each job from the screen's button to the message sent, the server's reply and the screen:
+/// the GM command box and the report to a GM, the growth fund (claim, buy, the glowing button), the daily
+/// counts and the online hang reward, the online hang panel, the copy hang that went on while the player
+/// was offline, the copy activity's rewards, the activity button to the team copies and honour titles.
+/// </summary>
+public class ActivityTests : IDisposable
+{
+    const int HangRewardCount = (int)GC_PlayerDayCount_bw.GC_GainOnlineHangReward;
+    const int FundState = (int)GCPlayerCount_bw.GC_Buy_Fund_State;
+    readonly LoopbackServer _server;
+    readonly List<GameObject> _objects = new List<GameObject>();
+    readonly List<int> _prompts = new List<int>();
+
+    public ActivityTests()
+    {
+        TestGame.Start();
+        TestGame.SetRows(ExlDataMgr.Text,
+            Text(GCGameText_bw.GC_Text_2, "no such command", 2), Text(GCGameText_bw.GC_Text_102, "no such item", 2),
+            Text(GCGameText_bw.GC_Text_9404, "give a title", 2), Text(GCGameText_bw.GC_Text_9144, "sent to the GM"),
+            Text((GCGameText_bw)9004, "OK"), Text(GCGameText_bw.GC_Text_9705, "Lv{0}"), Text(GCGameText_bw.GC_Text_3029, "Got"),
+            Text((GCGameText_bw)9440, "{0}You got {1}"), Text((GCGameText_bw)9618, "Fund"), Text(GCGameText_bw.GC_Text_9746, "Buy for {0}?"),
+            Text(GCGameText_bw.GC_Text_9132, "Bought"), Text(GCGameText_bw.GC_Text_3300, "Exp"), Text(GCGameText_bw.GC_Text_3301, "Time"),
+            Text(GCGameText_bw.GC_Text_3302, "Bonus"), Text(GCGameText_bw.GC_Text_3305, "Reward waiting"),
+            Text((GCGameText_bw)6014, "Start"), Text((GCGameText_bw)6016, "Hanging"));
+        TestGame.SetRows(ExlDataMgr.Item, new object[] { "ID", 5001, "Name", "Potion", "Class", 50, "Group", 2 });
+        TestGame.SetRows(ExlDataMgr.Fund,
+            new object[] { "ID", 20, "Id", 20, "Text", "100 gold" },
+            new object[] { "ID", 25, "Id", 25, "Text", "200 gold" },
+            new object[] { "ID", 30, "Id", 30, "Text", "300 gold" });
+        Game.Instance.DisplayPromptCenterEvt += OnPrompt;
+        _server = new LoopbackServer();
+        Game.ClientNetWork.SocketClose();
+        Game.Instance.ClearLocalData_bw();
+        Game.ClientNetWork.SocketConnect("127.0.0.1", _server.Port, null);
+        _server.Send(S2C_ActionEnumEnum.S2C_ENTER_GAME_RESP, new StructRoleInfo { role_id = 4711, role_name = "p", profession = 1, role_level = 27, main_bag_size = 20 });
+        Assert.True(TestGame.RunUntil(() => Game.ClientRoleInfo != null && Game.ClientRoleInfo.role_id == 4711));
+    }
+
+    public void Dispose()
+    {
+        Game.Instance.DisplayPromptCenterEvt -= OnPrompt;
+        Game.ClientNetWork.SocketClose();
+        _server.Dispose();
+        foreach (var go in _objects) if (go != null) UnityEngine.Object.DestroyImmediate(go);
+    }
+
+    // ---- helpers ----
+
+    static object[] Text(GCGameText_bw id, string text, int priority = 0) => new object[] { "ID", (int)id, "Text", text, "Priority", priority, "Color", 0 };
+
+    void OnPrompt(int id, string text, int color) => _prompts.Add(id);
+
+    GameObject Make(string name, GameObject parent = null)
+    {
+        var go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        else _objects.Add(go);
+        return go;
+    }
+
+    T Add<T>(string name, GameObject parent) where T : Component => Make(name, parent).AddComponent<T>();
+
+    /// <summary>The next frame the client sends with this action (the ping and other jobs' frames are skipped).</summary>
+    T Sent<T>(int action)
+    {
+        for (int i = 0; i < 20; i++)
+        {
+            var (a, body) = _server.Read();
+            if (a == action) return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(body));
+        }
+        throw new InvalidOperationException("no frame " + action);
+    }
+
+    /// <summary>Nothing more was sent: the next frame the server gets is a ping sent now.</summary>
+    void AssertNothingSent()
+    {
+        Game.ClientNetWork.SendNetEmptyMessage(C2S_ActionEnumEnum.C2S_PING_ALIVE);
+        Assert.Equal(C2S_ActionEnumEnum.C2S_PING_ALIVE, _server.Read().action);
+    }
+
+    static void ClickOk(GameObject parent) =>
+        parent.GetComponentInChildren<UIMessageBoxController>().m_OkBtn.SendMessage("OnClick");
+
+    // ---- the GM command box ----
+
+    [Fact]
+    public void AGmCommandTypedInTheChatBoxGoesToTheServer()
+    {
+        GMCommond_bw.Execute("addgold  500");   // what the chat box passes on after the "!"
+
+        var gm = Sent<C2SStructGM>(C2S_ActionEnumEnum.C2S_GM_COMMAND);
+        Assert.Equal("addgold", gm.command);
+        Assert.Equal(new[] { "500" }, gm.command_args);
+    }
+
+    [Theory]
+    [InlineData("nosuch 1", (int)GCGameText_bw.GC_Text_2)]
+    [InlineData("getitem 424242", (int)GCGameText_bw.GC_Text_102)]
+    public void AGmCommandThatCannotRunIsRefusedWithAPrompt(string command, int prompt)
+    {
+        GMCommond_bw.Execute(command);
+
+        Assert.Equal(new[] { prompt }, _prompts);
+        AssertNothingSent();
+    }
+
+    // ---- the report to a GM (settings screen) ----
+
+    appGMDialog OpenGmDialog(out GameObject center, out GameObject option)
+    {
+        var root = Make("Information");
+        root.SetActive(false);
+        var dialog = root.AddComponent<appGMDialog>();
+        center = Make("Set_center", root);
+        dialog.Set_center = center;
+        dialog.Email_xiangqing = Make("Email_xiangqing", root);
+        dialog.Number2 = Add<UILabel>("Number2", root);
+        dialog._NumCount = Add<UILabel>("NumCount", root);
+        dialog._ContextInput = Add<UILabel>("ContextInput", root);
+        dialog.m_titleInput = Add<UIInput>("Title", root);
+        dialog.m_contextInput = Add<UIInput>("Content", root);
+        dialog.m_checkList = new UICheckbox[0];
+        var opt = Add<SettingOptionControl>("Option2", root);
+        opt.SettingBtn = opt.gameObject;
+        opt.Information = root;
+        opt.OptionID = 2;
+        option = opt.gameObject;
+        root.SetActive(true);
+        PlayerLoop.RunFrame();
+        return dialog;
+    }
+
+    [Fact]
+    public void AReportToTheGmSendsTheChosenKindTitleAndText()
+    {
+        var dialog = OpenGmDialog(out var center, out var option);
+
+        option.SendMessage("OnClick");
+        dialog.m_titleInput.text = "Stuck";
+        dialog.m_contextInput.text = "in the wall";
+        dialog.SendMessage("OnSubmit");
+
+        var bug = Sent<C2SStructBug>(C2S_ActionEnumEnum.C2S_BUG);
+        Assert.Equal((2, "Stuck", "in the wall"), (bug.type, bug.title, bug.content));
+        Assert.Equal(string.Empty, dialog.m_titleInput.text);
+        Assert.Equal("sent to the GM", center.GetComponentInChildren<UIMessageBoxController>().Message);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void AReportWithoutATitleIsNotSent()
+    {
+        var dialog = OpenGmDialog(out var center, out _);
+
+        dialog.m_contextInput.text = "in the wall";
+        dialog.SendMessage("OnSubmit");
+
+        Assert.Equal(new[] { (int)GCGameText_bw.GC_Text_9404 }, _prompts);
+        Assert.Null(center.GetComponentInChildren<UIMessageBoxController>());
+        AssertNothingSent();
+    }
+
+    // ---- the growth fund ----
+
+    /// <summary>The fund screen as its prefab holds it: the buy button, the panel the reward buttons go in and the button prefab.</summary>
+    JiJinButtonManager OpenFundScreen()
+    {
+        var root = Make("JiJinPanel(Clone)");
+        root.SetActive(false);
+        Make("BuyButton", root).AddComponent<UILabel>();
+        var templates = Make("Templates", root);
+        templates.SetActive(false);
+        var button = Add<JiJinButtonCtrl>("FundButton", templates);
+        button.buttonLabel = Add<UILabel>("Label", button.gameObject);
+        button.titleLabel = Add<UILabel>("Title", button.gameObject);
+        button.button = button.gameObject.AddComponent<UIImageButton>();
+        var mgr = root.AddComponent<JiJinButtonManager>();
+        mgr.shortButtonPrefab = mgr.longButtonPrefab = button.gameObject;
+        mgr.ParentPanel = Make("Buttons", root);
+        mgr.TipBox = Make("TipBox", root);
+        return mgr;
+    }
+
+    static JiJinButtonCtrl FundButton(JiJinButtonManager mgr, int level)
+    {
+        foreach (var b in mgr.ParentPanel.GetComponentsInChildren<JiJinButtonCtrl>())
+            if (b._level == level && b.gameObject.activeSelf) return b;
+        return null;
+    }
+
+    [Fact]
+    public void ClaimingAFundRewardMarksItsLevelGotAndShowsTheReward()
+    {
+        _server.Send(S2C_ActionEnumEnum.S2C_DATA_COUNT_RESP, new StructCount { id = FundState, count = 1 });
+        Assert.True(TestGame.RunUntil(() => Game.Instance.GainDataCountByID_bw(GCPlayerCount_bw.GC_Buy_Fund_State) == 1));
+        var mgr = OpenFundScreen();
+        mgr.gameObject.SetActive(true);
+        Assert.False(mgr.transform.Find("BuyButton").gameObject.activeSelf);
+        Assert.Equal("100 gold", FundButton(mgr, 20).buttonLabel.text);
+
+        FundButton(mgr, 20).SendMessage("GetFundReward");
+        Assert.Equal(20, Sent<StructInt>(C2S_ActionEnumEnum.C2S_GET_FUND_REWARD).value);
+
+        _server.Send(S2C_ActionEnumEnum.S2C_GET_FUND_REWARD_RESP, new S2CStructGotFundReward { level = 20 });
+        Assert.True(TestGame.RunUntil(() => Game.Instance._FundLevel.Contains(20)));
+        PlayerLoop.RunFrame();
+        Assert.Equal("[ffffff]Got[-]", FundButton(mgr, 20).buttonLabel.text);
+        Assert.False(FundButton(mgr, 20).button.enable);
+        Assert.Equal("200 gold", FundButton(mgr, 25).buttonLabel.text);
+        Assert.Equal(1, Game.Instance.CurFundCount);   // 25 is still to claim; 30 is above the role's level
+        Assert.NotNull(mgr.GetComponentInChildren<UIMessageBoxController>());
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void BuyingTheFundAsksTheServerAndTheBuyButtonGoesOnceItIsBought()
+    {
+        _server.Send(S2C_ActionEnumEnum.S2C_DATA_COUNT_RESP, new StructCount { id = FundState, count = 0 });
+        Assert.True(TestGame.RunUntil(() => Game.Instance.GainDataCountByID_bw(GCPlayerCount_bw.GC_Buy_Fund_State) == 0));
+        var mgr = OpenFundScreen();
+        mgr.gameObject.SetActive(true);
+        var buy = mgr.transform.Find("BuyButton").gameObject;
+        Assert.True(buy.activeSelf);
+
+        mgr.BuyGrowFund();
+        ClickOk(mgr.gameObject);
+        Assert.Equal(C2S_ActionEnumEnum.C2S_BUY_GROW_UP_FUND, _server.Read().action);
+
+        _server.Send(S2C_ActionEnumEnum.S2C_DATA_COUNT_RESP, new StructCount { id = FundState, count = 1 });
+        _server.Send(S2C_ActionEnumEnum.S2C_BUY_GROW_UP_FUND_RESP, new byte[0]);
+        Assert.True(TestGame.RunUntil(() => !buy.activeSelf));
+        Assert.Equal(2, Game.Instance.CurFundCount);   // 20 and 25 are open to a level 27 role
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Theory]
+    [InlineData(0, new int[0], true)]          // not bought: the button calls to buy
+    [InlineData(1, new[] { 20 }, true)]        // bought, level 25 reached but not claimed
+    [InlineData(1, new[] { 20, 25 }, false)]   // bought, all reached levels claimed
+    public void TheFundButtonGlowsWhileThereIsSomethingToDo(int bought, int[] claimed, bool glows)
+    {
+        _server.Send(S2C_ActionEnumEnum.S2C_DATA_COUNT_RESP, new StructCount { id = FundState, count = bought });
+        Assert.True(TestGame.RunUntil(() => Game.Instance.GainDataCountByID_bw(GCPlayerCount_bw.GC_Buy_Fund_State) == bought));
+        Game.Instance._FundLevel.AddRange(claimed);
+        var button = Make("FundBtn");
+        button.SetActive(false);
+        var mgr = button.AddComponent<FundGHButtonMgr>();
+        mgr.Gbeffect = Make("Effect", button);
+        mgr.Gbeffect.SetActive(!glows);   // the button must turn it
+
+        button.SetActive(true);
+
+        Assert.Equal(glows, mgr.Gbeffect.activeSelf);
+    }
+
+    // ---- daily counts and the online hang reward ----
+
+    [Fact]
+    public void TheHangRewardScreenShowsTodaysClaimsAndClaimsTheChosenKind()
+    {
+        _server.Send(S2C_ActionEnumEnum.S2C_DAILY_DATA_RESET_RESP, new S2CStructResetDailyData
+        {
+            daily_reward = new S2CStructDailyReward(),
+            day_count = new StructDayCountList { day_count = { new StructDayCount { type = HangRewardCount, count = 0 } } },
+        });
+        _server.Send(S2C_ActionEnumEnum.S2C_DAILY_COUNT_RESP, new StructDayCount { type = HangRewardCount, count = 3 });
+        Assert.True(TestGame.RunUntil(() => Game.GainDayCountByType_bw(GC_PlayerDayCount_bw.GC_GainOnlineHangReward) == 3));
+        _server.Send(S2C_ActionEnumEnum.S2C_ONLINE_AFK_END_RESP, new StructLong { value = 1000 });
+        Assert.True(TestGame.RunUntil(() => Game.CanGainOnlineHangReward));
+
+        var root = Make("AFKAwardPrefab");
+        root.SetActive(false);
+        var screen = root.AddComponent<AFKAwardUIMgr>();
+        screen._DayCount = Add<UILabel>("DayCount", root);
+        screen._GetMoreCost = Add<UILabel>("MoreCost", root);
+        screen._GetMostCost = Add<UILabel>("MostCost", root);
+        screen._NormalExp = Add<Gold>("Normal", root);
+        screen._MoreExp = Add<Gold>("More", root);
+        screen._MostExp = Add<Gold>("Most", root);
+        root.SetActive(true);
+        PlayerLoop.RunFrame();
+        Assert.Equal("(3/5)", screen._DayCount.text);
+        Assert.Equal((1000L, 1300L, 2000L), (screen._NormalExp.Money, screen._MoreExp.Money, screen._MostExp.Money));
+
+        root.SendMessage("GetMoreReward");
+        Assert.Equal(2, Sent<StructInt>(C2S_ActionEnumEnum.C2S_ONLINE_AFK_REWARD).value);
+        Assert.True(TestGame.RunUntil(() => root == null));
+        _server.Send(S2C_ActionEnumEnum.S2C_ONLINE_AFK_REWARD, new StructLong { value = 1300 });
+        Assert.True(TestGame.RunUntil(() => !Game.CanGainOnlineHangReward));
+        Assert.Equal(0, Game.OnlineHangTotalExp);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    // ---- the online hang panel ----
+
+    [Fact]
+    public void TheHangPanelFollowsTheServersHangFromBeginToEnd()
+    {
+        var bar = Make("UI Root");
+        Make("GuaJi", bar);
+        bar.SetActive(false);
+        var info = bar.AddComponent<AFKInfoMgr_bw>();
+        info._InfoPanel = Add<UITweenPosition>("InfoPanel", bar);
+        foreach (var f in new[] { "_ExpLabel", "_TimeLabel", "_AddLabel", "_ExpInfo", "_TimeInfo", "_AddInfo", "_ExtendInfoLbl" })
+            typeof(AFKInfoMgr_bw).GetField(f).SetValue(info, Add<UILabel>(f, bar));
+        info._ExtendInfoBG = Make("ExtendBG", bar);
+        bar.SetActive(true);
+        PlayerLoop.RunFrame();
+        Assert.False(info._InfoPanel.gameObject.activeSelf);
+
+        _server.Send(S2C_ActionEnumEnum.S2C_ONLINE_AFK_BEGIN_RESP, new StructLong { value = 3600 });
+        Assert.True(TestGame.RunUntil(() => info._InfoPanel.gameObject.activeSelf));
+        Assert.Equal("01:00:00", info._TimeInfo.text);
+
+        _server.Send(S2C_ActionEnumEnum.S2C_ONLINE_AFK_EXP_RESP, new StructLong { value = 250 });
+        Assert.True(TestGame.RunUntil(() => info._ExpInfo.text == "250"));
+
+        _server.Send(S2C_ActionEnumEnum.S2C_ONLINE_AFK_END_RESP, new StructLong { value = 900 });
+        Assert.True(TestGame.RunUntil(() => !info._InfoPanel.gameObject.activeSelf));
+        Assert.Equal("Reward waiting", info._ExtendInfoLbl.text);
+        Assert.Equal(900, Game.OnlineHangTotalExp);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    // ---- the copy hang that went on offline ----
+
+    /// <summary>The battle map's offline hang holder and the auto-fight window prefab it puts up.</summary>
+    BattleAutoFightHangOffline OpenBattleMap()
+    {
+        var root = Make("BattleMap");
+        var templates = Make("Templates", root);
+        templates.SetActive(false);
+        var window = Add<AutoFightMgr_bw>("AutoFight", templates);
+        window._leftTime = Add<UILabel>("LeftTime", window.gameObject);
+        window._beginLab = Add<UILabel>("Begin", window.gameObject);
+        window._fightCountList = new GameObject[4];
+        for (int i = 0; i < 4; i++) window._fightCountList[i] = Add<UIRadioButton>("Count" + i, window.gameObject).gameObject;
+        var holder = root.AddComponent<BattleAutoFightHangOffline>();
+        holder.m_AutoFight = window.gameObject;
+        PlayerLoop.RunFrame();
+        return holder;
+    }
+
+    static AutoFightMgr_bw HangWindow(BattleAutoFightHangOffline holder)
+    {
+        foreach (var w in holder.GetComponentsInChildren<AutoFightMgr_bw>())
+            if (w.transform.parent == holder.transform) return w;
+        return null;
+    }
+
+    [Fact]
+    public void AnOfflineCopyHangGoesOnInTheAutoFightWindowUntilThePlayerStopsIt()
+    {
+        var holder = OpenBattleMap();
+
+        _server.Send(S2C_ActionEnumEnum.S2C_COPY_AFK_LAST_CHECK_RESP, new S2CStructCopyAfk { copy_id = 7, left_time = 125, interval = 3, total_count = 10 });
+        Assert.True(TestGame.RunUntil(() => HangWindow(holder) != null));
+        var window = HangWindow(holder);
+        Assert.Equal(7, window._currentBattleId);
+        Assert.Equal("Hanging", window._beginLab.text);
+
+        Assert.Equal(7, Sent<StructInt>(C2S_ActionEnumEnum.C2S_COPY_AFK_CALL_RESULT).value);
+        Assert.Equal("00:02:0", window._leftTime.text.Substring(0, 7));
+
+        window.SendMessage("AutoFightCloseHandle_bw");
+        Assert.Equal(7, Sent<StructInt>(C2S_ActionEnumEnum.C2S_COPY_AFK_CANCEL).value);
+        _server.Send(S2C_ActionEnumEnum.S2C_COPY_AFK_CANCEL_RESP, new S2CStructCopyAfk { copy_id = 7 });
+        Assert.True(TestGame.RunUntil(() => window._beginLab.text == "Start"));
+        Assert.Equal("00:00:00", window._leftTime.text);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void AFinishedOfflineHangPutsUpNoWindow()
+    {
+        var holder = OpenBattleMap();
+
+        _server.Send(S2C_ActionEnumEnum.S2C_COPY_AFK_LAST_CHECK_RESP, new S2CStructCopyAfk { copy_id = 7, left_time = 0, interval = 3 });
+        _server.Send(S2C_ActionEnumEnum.S2C_DATA_COUNT_RESP, new StructCount { id = FundState, count = 1 });   // a later reply: the check has been handled
+        Assert.True(TestGame.RunUntil(() => Game.Instance.GainDataCountByID_bw(GCPlayerCount_bw.GC_Buy_Fund_State) == 1));
+        Assert.Null(HangWindow(holder));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    // ---- the copy activity (the activities screen's boss copy) ----
+
+    /// <summary>One reward row of the activities screen: its claim button and reward icon, and the tip prefab the icon puts up.</summary>
+    GB_GameBulletin CopyActivityRewardRow(int id, int awardId, out BattleCopyActyReward icon, out GameObject tips)
+    {
+        var screen = Make("GBPanel");
+        tips = Make("AwardTips", screen);
+        var templates = Make("Templates", screen);
+        templates.SetActive(false);
+        var tip = Add<BattleCopyActyTip>("AwardTip", templates);
+        tip.labObj = Add<UILabel>("Line", templates).gameObject;
+        tip.bg = Add<UISprite>("Bg", tip.gameObject);
+        var row = Add<GB_GameBulletin>("Row", screen);
+        row.Id = id;
+        row.AwardId = awardId;
+        icon = Add<BattleCopyActyReward>("Icon", row.gameObject);
+        icon.AwardTipPrefab = tip.gameObject;
+        icon.GbawardTip = tips;
+        PlayerLoop.RunFrame();
+        return row;
+    }
+
+    static StructCopyActivityReward CopyReward(int id, int claimed, params StructReward[] rewards)
+    {
+        var r = new StructCopyActivityReward { reward_id = id, is_reward = claimed };
+        r.rewards.AddRange(rewards);
+        return r;
+    }
+
+    static List<string> TipLines(GameObject tips)
+    {
+        var lines = new List<string>();
+        foreach (var l in tips.GetComponentsInChildren<UILabel>()) lines.Add(l.text);
+        return lines;
+    }
+
+    [Fact]
+    public void ACopyActivityRewardShowsItsRewardsAndIsClaimedFromTheServer()
+    {
+        TestGame.SetRows(ExlDataMgr.Text, Text(GCGameText_bw.GC_Text_3004, "Gold"), Text(GCGameText_bw.GC_Text_3003, "Exp"));
+        var activity = new StructCopyActivity { activity_name = "Boss", cost = 8, end_time = long.MaxValue, reward_time = long.MaxValue };
+        activity.scoreRewards.Add(CopyReward(1, 0, new StructReward { type = 2, arg1 = 100 }));
+        _server.Send(S2C_ActionEnumEnum.S2C_COPY_ACTIVITY, new S2CStructCopyActivity { activity = activity, myRanking = new StructCopyActivityScore { score = 40, ranking = 3 } });
+        Assert.True(TestGame.RunUntil(() => Game.MagicalActivityMgr.BattleActyScore == 40));
+        Assert.Equal(8, Game.MagicalActivityMgr.BattleActyTili);
+        Assert.True(Game.MagicalActivityMgr.IntegralActivityState);
+        var row = CopyActivityRewardRow(888, 1, out var icon, out var tips);
+
+        icon.SendMessage("OnClick");
+        Assert.Equal(new[] { "Gold[ffd205]x100[-]" }, TipLines(tips));
+
+        row.SendMessage("CSendMsg");
+        var claim = Sent<C2SStructCopyActivityGetReward>(C2S_ActionEnumEnum.C2S_GET_COPY_ACTIVITY_REWARD);
+        Assert.Equal((1, 1), (claim.rewardType, claim.rewardId));
+
+        var refresh = new S2CStructCopyActivityReward { rewardType = (int)RANKINGREWARD.SCORE_REWARD };
+        refresh.rewards.Add(CopyReward(1, 1, new StructReward { type = 1, arg1 = 50 }));
+        _server.Send(S2C_ActionEnumEnum.S2C_COPY_ACTIVITY_REWARD_REFRESH, refresh);
+        Assert.True(TestGame.RunUntil(() => Game.MagicalActivityMgr.BattlecopyActivity.scoreRewards[0].is_reward == 1));
+        Assert.Single(Game.MagicalActivityMgr.BattlecopyActivity.scoreRewards);
+        icon.SendMessage("OnClick");
+        Assert.Equal(new[] { "Exp[ffd205]x50[-]" }, TipLines(tips));
+        Assert.Null(PlayerLoop.LastException);
+        Game.MagicalActivityMgr.BattlecopyActivity = null;  // the bulletin of a later test would list it
+    }
+
+    // ---- the activity button to the team copies ----
+
+    [Fact]
+    public void TheActivityButtonTakesThePlayerToTheTeamCopies()
+    {
+        var button = Make("ActiveBtn").AddComponent<Active>();
+
+        button.SendMessage("OnClick");
+
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal(("BattleMultipleUI", GameClientStatus_bw.GC_PveMulity), (Game.NextScene, Game.Instance.CurStatus));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    // ---- titles: the title a player's honour earns (the PVP hall and the name plates show it) ----
+
+    [Theory]
+    [InlineData(50, "Squire")]     // under the first step: the first title
+    [InlineData(250, "Knight")]    // between steps: the last one reached
+    [InlineData(900, "Lord")]      // past the last step: the last title
+    public void TheTitleIsTheLastHonourStepReached(int honour, string title)
+    {
+        TestGame.SetRows(ExlDataMgr.Title,
+            new object[] { "ID", 1, "Honor", 100, "Title", "Squire" },
+            new object[] { "ID", 2, "Honor", 200, "Title", "Knight" },
+            new object[] { "ID", 3, "Honor", 500, "Title", "Lord" });
+
+        Assert.Equal(title, ExlField_Title.GetTitle(honour));
+    }
+}
