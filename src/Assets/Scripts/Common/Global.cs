@@ -79,12 +79,15 @@ public class Global : MonoBehaviour
     }
 
     /// <summary>
-    /// 资源和数据初始化完成(过场结束)
+    /// 资源和数据初始化完成(过场结束): 读数据表, 初始化Game, 进入登录场景
     /// </summary>
     public void ScreenTweenEnd()
     {
         _isLoading = false;
         Debug.Log("Global: resources ready");
+        Singleton<Game>.Instance.InitGame_bw();
+        Debug.Log("Global: Game inited");
+        Application.LoadLevel(LoginLevel);
     }
 
     /// <summary>
