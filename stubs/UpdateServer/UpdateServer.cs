@@ -5,6 +5,7 @@
 //   <root>bundleDepend.ab    "bundle$depend..." lines: none, as each bundle here holds one whole file
 //   <root>data.ab            the data tables (Data/**)
 //   <root>Assets/Resources/<path without extensions>.ab   each resource's bundle (every file but Data/, ClientConfig/ and scripts)
+//   <root>Assets/Resources/<path>.mp3 (.ogg)   music, as it is
 // where <root> is http://127.0.0.1:<port>/source/. A bundle is a zip archive, as the engine stand-in's AssetBundle reads it.
 using System;
 using System.Collections.Concurrent;
@@ -53,7 +54,8 @@ public sealed class UpdateServer : IDisposable
             if (rel.StartsWith("ClientConfig/") || rel.EndsWith(".cs")) continue;   // settings stay local; scripts are not assets
             string asset = "Assets/Resources/" + rel;
             md5.Append(asset).Append('$').Append(Convert.ToHexString(MD5.HashData(bytes)).ToLowerInvariant()).Append('\n');
-            files[asset.Split('.')[0] + ".ab"] = Zip(new KeyValuePair<string, byte[]>(rel, bytes));
+            if (rel.EndsWith(".mp3") || rel.EndsWith(".ogg")) files[asset] = bytes;   // music is fetched as it is
+            else files[asset.Split('.')[0] + ".ab"] = Zip(new KeyValuePair<string, byte[]>(rel, bytes));
         }
         files["versionMD5.ab"] = Zip(new KeyValuePair<string, byte[]>("main.txt", Encoding.UTF8.GetBytes(md5.ToString())));
         files["bundleDepend.ab"] = Zip(new KeyValuePair<string, byte[]>("main.txt", new byte[0]));

@@ -345,3 +345,105 @@ public class BattleTests
         Assert.Null(PlayerLoop.LastException);
     }
 }
+
+// ---- The movie before a copy (issue 16). The game plays movies only when resources come from bundles, so the
+// ---- game starts against the stand-in update server (StartTests.UpdateStart), with the copy's scene and map there.
+public class MovieTests
+{
+    [Fact]
+    public void ACopyWithAMoviePlaysItsDialogLinesWholeThenGoesOnToTheBattle()
+    {
+        using var update = new StartTests.UpdateStart();
+        Directory.CreateDirectory(Path.Combine(update.ServerResources, "Data/Scenes"));
+        File.WriteAllText(Path.Combine(update.ServerResources, "Data/Scenes/cave.txt"), "{\"CopyTask\":0,\"CopyStructure\":[{\"Monster\":[]}]}");
+        Directory.CreateDirectory(Path.Combine(update.ServerResources, "Maps"));
+        File.WriteAllText(Path.Combine(update.ServerResources, "Maps/cave.prefab.json"), "{\"name\":\"cave\"}");
+        update.Server.Publish("1.0.1.1");
+        Assert.Equal("LoginUI", update.Start());
+        using var server = new LoopbackServer();
+        Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
+        Game.QuestMgr.Clear();
+        TestGame.SetRows(ExlDataMgr.Task, Quest(301));
+        server.Send(S2C_ActionEnumEnum.S2C_ENTER_GAME_RESP, new StructRoleInfo { role_id = 1, role_name = "Hero", role_level = 10, profession = 1 });
+        Assert.True(TestGame.RunUntil(() => Game.ClientRoleInfo != null && Game.ClientRoleInfo.role_id == 1));
+        var states = new S2CStructMissions();
+        states.missions.Add(new StructMissionState { mission_id = 301, state = (int)QuestStatus_bw.Accepted });
+        server.Send(S2C_ActionEnumEnum.S2C_MISSION_STATE, states);
+        Assert.True(TestGame.RunUntil(() => Game.QuestMgr.HaveQuest_bw(301)));
+        TestGame.SetRows(ExlDataMgr.GameCopy, new object[] { "ID", 101, "CopyID", 101, "CopyName", "Cave", "LvLock", 1, "Father", 0, "Strength_1", 1, "TownsType", 1,
+            "Text", "", "Boss_Tex", "", "UseCopy", "cave", "CopyMap", "Maps/cave", "Out_1", -1, "Out_2", -1, "Out_3", -1, "Out_4", -1, "Out_5", -1 });
+        TestGame.SetRows(ExlDataMgr.MovieStart, new object[] { "ID", 1, "Trigger", 1, "TriggerParam", 101, "QuestID", 301, "FinishableQuest", 0, "Movie", 11 });
+        TestGame.SetRows(ExlDataMgr.Movie, Line(11, 21, 12), Line(12, 22, -1));
+        TestGame.SetRows(ExlDataMgr.Plot, new object[] { "ID", 21, "Plot", "{0}(-1)The cave is dark." }, new object[] { "ID", 22, "Plot", "{0}(-1)Go in." });
+        TestGame.SetRows(ExlDataMgr.Waiting, new object[] { "ID", 1, "Text", "tip", "UesTex", "bg" }, new object[] { "ID", 2, "Text", "tip2", "UesTex", "bg" });
+        var levels = new List<string>();
+        var shown = new List<string>();
+        UILabel line = null;
+        Application.LevelBuilder = level =>
+        {
+            levels.Add(level);
+            if (level == "Loading") LoadingScreen();
+            if (level == "MovieScene") line = MovieScene();
+        };
+
+        server.Send(S2C_ActionEnumEnum.S2C_COPY_ENTER_RESP, new StructInt { value = 101 });
+        Assert.True(TestGame.RunUntil(() =>
+        {
+            if (line != null && (shown.Count == 0 || shown[^1] != line.text)) shown.Add(line.text);
+            return levels.Contains("BattleScene");
+        }, 2000));
+        Application.LevelBuilder = null;
+        Game.ClientNetWork.SocketClose();
+
+        Assert.Equal(new[] { "Loading", "MovieScene", "Loading", "BattleScene" }, levels);
+        Assert.Contains("The cave is dark.", shown);
+        Assert.Contains("Go in.", shown);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    // A movie row: a dialog (Event 2) of the given Plot row, written in 0.01 s (a letter a frame), shown for 1 s, then the next row.
+    static object[] Line(int id, int plot, int next) =>
+        new object[] { "ID", id, "Id", id, "Event", 2, "Event_1", plot.ToString(), "Event_2", "0.01", "Event_3", "0", "Event_4", "0", "Event_5", "", "Event_6", "1", "Next", next };
+
+    // A main quest with no start or finish conditions.
+    static object[] Quest(int id)
+    {
+        var row = new List<object> { "ID", id, "Name", "Into the cave", "TaskType", (int)QuestType_bw.Main, "TaskLock", -1, "TaskPlot", 0, "TaskStart", 0, "TaskEnd", 0,
+            "Guide", 0, "TaskText_1", "", "TaskText_2", "" };
+        foreach (var n in new[] { 1, 2, 3 })
+            row.AddRange(new object[] { "RewardType_" + n, 0, "Reward_" + n + "_1", "", "Reward_" + n + "_2", 0, "Start_" + n, 0, "Sta_" + n + "_1", 0, "Sta_" + n + "_2", 0,
+                "Sta_" + n + "_3", 0, "Finish_" + n, 0, "Fin_" + n + "_1", 0, "Fin_" + n + "_2", 0, "Fin_" + n + "_3", 0 });
+        return row.ToArray();
+    }
+
+    // The Loading level's objects: LoadingMgr_bw with its background, tip, progress bar and text.
+    static void LoadingScreen()
+    {
+        var go = new GameObject("Loading");
+        go.SetActive(false);
+        var mgr = go.AddComponent<LoadingMgr_bw>();
+        mgr._BGTex = go.AddComponent<UITexture>();
+        mgr._BGTex.material = new Material((Shader)null);
+        mgr._Introduce = NGUITools.AddChild(go).AddComponent<UILabel>();
+        mgr._UIJingDu = go.AddComponent<UISlider>();
+        mgr._LoadingText = NGUITools.AddChild(go).AddComponent<UILabel>();
+        go.SetActive(true);
+    }
+
+    // The MovieScene level's objects: MovieSceneCtrl with its dialog panel (an aside line) and the screen it fades,
+    // and the music selector. Returns the aside line's label.
+    static UILabel MovieScene()
+    {
+        new GameObject("BackMusicSelect").AddComponent<MusicChoose_bw>();
+        var go = new GameObject("MovieSceneCtrl");
+        go.SetActive(false);
+        var ctrl = go.AddComponent<MovieSceneCtrl>();
+        ctrl.uIDialogPanel = NGUITools.AddChild(go).AddComponent<UIDialogPanel_bw>();
+        ctrl.uIDialogPanel._asideDialogInfo = NGUITools.AddChild(ctrl.uIDialogPanel.gameObject).AddComponent<UIDialogInfo_bw>();
+        var label = ctrl.uIDialogPanel._asideDialogInfo._contentLab = NGUITools.AddChild(ctrl.uIDialogPanel._asideDialogInfo.gameObject).AddComponent<UILabel>();
+        ctrl.mMovieScreenOpenOrClose = NGUITools.AddChild(go).AddComponent<MovieScreenCtrl>();
+        ctrl.mMovieScreenOpenOrClose.mMidd = NGUITools.AddChild(ctrl.mMovieScreenOpenOrClose.gameObject).AddComponent<UISprite>();
+        go.SetActive(true);
+        return label;
+    }
+}

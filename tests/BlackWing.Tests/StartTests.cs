@@ -60,7 +60,7 @@ public class StartTests
     /// cache folder. Each Start is a fresh start of the program (a new Global and GameMain_bw, the cache
     /// kept); Dispose puts the game's own Resources and settings back.
     /// </summary>
-    sealed class UpdateStart : IDisposable
+    internal sealed class UpdateStart : IDisposable
     {
         readonly string _dir = Directory.CreateTempSubdirectory("bw-update").FullName;
         readonly string _resources, _gameResources = Resources.RootPath;
