@@ -471,6 +471,44 @@ public class QuestTests
         Assert.Null(PlayerLoop.LastException);
     }
 
+    // ---- the daily quest list and the achievements screen (issue 18) ----
+
+    [Fact]
+    public void TheDailyPanelAsksForTheListShowsEachQuestAndTakesOne()
+    {
+        using var game = EnterDaily();
+        var prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        var entry = NewDailyPanel();
+        entry.gameObject.SetActive(false);
+        entry.transform.parent = prefabs.transform;
+        entry.gameObject.SetActive(true);
+        var panel = new GameObject("DailyPanel");
+        panel.SetActive(false);
+        var list = panel.AddComponent<QuestDayList_bw>();
+        list._Grid = NGUITools.AddChild(panel).AddComponent<UIGrid>();
+        list._QuestDayPrefab = entry.gameObject;
+
+        panel.SetActive(true);
+        Assert.Equal(C2S_ActionEnumEnum.C2S_MISSION_DAILY_LIST, game.Net.Read().action);
+        var daily = new S2CStructDailyMission();
+        daily.mission.Add(new StructMissionState { mission_id = 201, state = (int)QuestStatus_bw.Acceptable, level = 1 });
+        daily.mission.Add(new StructMissionState { mission_id = 202, state = (int)QuestStatus_bw.Finishable, level = 1 });
+        game.Net.Send(S2C_ActionEnumEnum.S2C_MISSION_INIT_DAILY_RESP, daily);
+        Assert.True(TestGame.RunUntil(() => list._Grid.GetComponentsInChildren<QuestDay_bw>().Length == 2));
+        var entries = list._Grid.GetComponentsInChildren<QuestDay_bw>();
+        Assert.Equal(new[] { "[00ff00]Wolf hunt 201[-] (take)", "[00ff00]Wolf hunt 202[-] (hand in)" }, System.Array.ConvertAll(entries, e => e._QuestName.text));
+
+        entries[0].SendMessage("JieQuQuest");
+        Assert.Equal(201, game.Net.Read<StructInt>(C2S_ActionEnumEnum.C2S_MISSION_DAILY_GET).value);
+        game.Net.Send(S2C_ActionEnumEnum.S2C_MISSION_DAILY_GET_RESP, new StructInt { value = 201 });
+        Assert.True(TestGame.RunUntil(() => entries[0]._QuestBtn.activeSelf));
+        Assert.Equal("[00ff00]Wolf hunt 201[-] (doing)", entries[0]._QuestName.text);
+        Object.DestroyImmediate(panel);
+        Object.DestroyImmediate(prefabs);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
     // ---- helpers ----
 
     /// <summary>The city's guide layer: the guide NPC dialog and the guide click mask with its arrow icon (both hidden until a guide step shows them).</summary>
