@@ -509,6 +509,56 @@ public class QuestTests
         Assert.Null(PlayerLoop.LastException);
     }
 
+    [Fact]
+    public void TheAchievementScreenListsTheServersProgressAndTakesAReward()
+    {
+        using var game = ConnectWithAchievements();
+        var prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        var category = NGUITools.AddChild(prefabs).AddComponent<UILabel>();
+        var item = NGUITools.AddChild(prefabs).AddComponent<AchievementItem_bw>();
+        item._NameLbl = NGUITools.AddChild(item.gameObject).AddComponent<UILabel>();
+        item._ProgressLbl = NGUITools.AddChild(item.gameObject).AddComponent<UILabel>();
+        item._RewardBtn = NGUITools.AddChild(item.gameObject);
+        var screen = new GameObject("Achievement");
+        screen.SetActive(false);
+        var ui = screen.AddComponent<AchievementUI_bw>();
+        ui._PointLbl = NGUITools.AddChild(screen).AddComponent<UILabel>();
+        ui._Grid = NGUITools.AddChild(screen).AddComponent<UIGrid>();
+        ui._CategoryPrefab = category.gameObject;
+        ui._ItemPrefab = item.gameObject;
+        screen.SetActive(true);
+        System.Func<string[]> rows = () =>
+        {
+            var list = new List<string>();
+            foreach (Transform t in ui._Grid.transform)
+            {
+                var a = t.GetComponent<AchievementItem_bw>();
+                list.Add(a == null ? t.GetComponent<UILabel>().text : a._NameLbl.text + " " + a._ProgressLbl.text + (a._RewardBtn.activeSelf ? " take" : ""));
+            }
+            return list.ToArray();
+        };
+
+        SendAchievements(game, Achv(11, true, true), Achv(12, false, false, 5), Achv(13, true, false, 50), Achv(21, false, false));
+        Assert.Equal(new[] { "Battle", "Win 13 50/50 take", "Win 12 5/50", "Win 11 0/50", "Growth", "Win 21 0/50" }, rows());
+        Assert.Equal("0", ui._PointLbl.text);
+
+        ui._Grid.GetComponentInChildren<AchievementItem_bw>().SendMessage("OnClickReward");
+        Assert.Equal(13, game.Net.Read<StructInt>(C2S_ActionEnumEnum.C2S_ACHIEVE_GET_REWARD).value);
+        var reward = new S2CStructAchieveReward();
+        reward.reward.Add(new StructReward { type = (int)Encourage_bw.Gold, arg1 = 500 });
+        game.Net.Send(S2C_ActionEnumEnum.S2C_ACHV_REWARD, reward);
+        game.Net.Send(S2C_ActionEnumEnum.S2C_ACHIEVE_POINT_RESP, new StructLong { value = 30 });
+        game.Net.Send(S2C_ActionEnumEnum.S2C_ACHV_FINISH, Achv(13, true, true, 50));
+        Assert.True(TestGame.RunUntil(() => rows()[3] == "Win 13 50/50"));
+
+        Assert.Equal("30", ui._PointLbl.text);
+        Assert.Contains("500", screen.GetComponentInChildren<UIMessageBoxController>().m_LabelMessage.text);
+        Object.DestroyImmediate(screen);
+        Object.DestroyImmediate(prefabs);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
     // ---- helpers ----
 
     /// <summary>The city's guide layer: the guide NPC dialog and the guide click mask with its arrow icon (both hidden until a guide step shows them).</summary>
