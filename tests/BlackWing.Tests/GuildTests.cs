@@ -688,4 +688,52 @@ public class GuildTests : IDisposable
         Assert.Equal(Other, _server.Read<StructLong>(C2S_ActionEnumEnum.C2S_CHALLENGE_RANK).value);
         Assert.Null(PlayerLoop.LastException);
     }
+
+    // ---- the rankings screen and the union war's lands (issue 18) ----
+
+    static StructRankingInfo RankRow(long roleId, string name, string value)
+    {
+        var row = new StructRankingInfo { roleId = roleId, roleName = name };
+        row.datas.Add(value);
+        return row;
+    }
+
+    [Fact]
+    public void TheRankingScreenAsksForItsTabListsTheRowsAndARowsMenuWorksFromIt()
+    {
+        Game.ChartsInfoMgr.Clear();
+        var prefabs = Child(_root, "RankPrefabs");
+        prefabs.SetActive(false);
+        var title = Child(prefabs, "Title").AddComponent<UILabel>();
+        var item = Child(prefabs, "Item").AddComponent<ChartsItem_bw>();
+        item._InfoLbl = Child(item.gameObject, "Info").AddComponent<UILabel>();
+        var screen = Child(_root, "Charts");
+        screen.SetActive(false);
+        var ui = screen.AddComponent<ChartsUI_bw>();
+        ui._Grid = Child(screen, "Grid").AddComponent<UIGrid>();
+        ui._TitlePrefab = title.gameObject;
+        ui._ItemPrefab = item.gameObject;
+        ui._SmallMenu = Child(screen, "Menu").AddComponent<ChartsSmallMenu>();
+        ui._SmallMenu.gameObject.SetActive(false);
+
+        screen.SetActive(true);
+        Assert.Equal(1, _server.Read<StructInt>(C2S_ActionEnumEnum.C2S_RANKING).value);
+        var reply = new S2CRankingList { tab = 1, rankingDate = "d1" };
+        var ranking = new StructRanking { rankingName = "Level" };
+        ranking.columns.Add("level");
+        ranking.rankingDatas.Add(RankRow(Other, "bob", "30"));
+        ranking.rankingDatas.Add(RankRow(Self, "me", "20"));
+        reply.list.Add(ranking);
+        _server.Send(S2C_ActionEnumEnum.S2C_RANKING, reply);
+        Assert.True(TestGame.RunUntil(() => ui._Grid.GetComponentsInChildren<ChartsItem_bw>().Length == 2));
+        Assert.Equal(new[] { "Level  level", "1  bob  30", "2  me  20" }, ui._Grid.GetComponentsInChildren<UILabel>().Select(l => l.text));
+
+        ui._Grid.GetComponentInChildren<ChartsItem_bw>().SendMessage("OnClick");
+        Assert.True(ui._SmallMenu.gameObject.activeSelf);
+        ui._SmallMenu.SendMessage("ShowEquip");
+        Assert.Equal(Other, _server.Read<StructLong>(C2S_ActionEnumEnum.C2S_RANKING_SHOW_PLAYER).value);
+        Assert.False(ui._SmallMenu.gameObject.activeSelf);
+        Game.ChartsInfoMgr.Clear();
+        Assert.Null(PlayerLoop.LastException);
+    }
 }
