@@ -736,4 +736,37 @@ public class GuildTests : IDisposable
         Game.ChartsInfoMgr.Clear();
         Assert.Null(PlayerLoop.LastException);
     }
+
+    [Fact]
+    public void TheLandsScreenShowsTheHoldersAndEnteringALandLoadsTheWarCity()
+    {
+        Game.TradeUnionMgr.tradeUnionList = new System.Collections.Generic.List<StructTradeUnion> { new StructTradeUnion { id = 9, name = "Wings" } };
+        var prefabs = Child(_root, "LandPrefabs");
+        prefabs.SetActive(false);
+        var item = Child(prefabs, "Land").AddComponent<TeamBattleLandItem_bw>();
+        item._LandLbl = Child(item.gameObject, "Name").AddComponent<UILabel>();
+        item._OccupierLbl = Child(item.gameObject, "Occupier").AddComponent<UILabel>();
+        var screen = Child(_root, "TeamBattleUI");
+        screen.SetActive(false);
+        var ui = screen.AddComponent<TeamBattleUI_bw>();
+        ui._Grid = Child(screen, "Grid").AddComponent<UIGrid>();
+        ui._LandPrefab = item.gameObject;
+
+        screen.SetActive(true);
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TBUI_INIT, _server.Read().action);
+        var lands = new S2CNewLands();
+        lands.newLands.Add(new StructNewLand { landId = 5, occupierUnion = 9 });
+        lands.newLands.Add(new StructNewLand { landId = 6 });
+        _server.Send(S2C_ActionEnumEnum.S2C_TBUI_INIT, lands);
+        Assert.True(TestGame.RunUntil(() => ui._Grid.GetComponentsInChildren<TeamBattleLandItem_bw>().Length == 2));
+        var rows = ui._Grid.GetComponentsInChildren<TeamBattleLandItem_bw>();
+        Assert.Equal(new[] { "5 Wings", "6 " }, rows.Select(r => r._LandLbl.text + " " + r._OccupierLbl.text));
+
+        rows[0].SendMessage("OnClick");
+        Assert.Equal(5, _server.Read<StructInt>(C2S_ActionEnumEnum.C2S_TBCITY_ENTER).value);
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_ENTER_RESP, new StructNewLand { landId = 5, state = 3 });
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal(("TeamBattleCity", 5), (Game.NextScene, Singleton<Game>.Instance._TeamBattleLand.landId));
+        Assert.Null(PlayerLoop.LastException);
+    }
 }
