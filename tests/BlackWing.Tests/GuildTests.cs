@@ -741,6 +741,7 @@ public class GuildTests : IDisposable
     public void TheLandsScreenShowsTheHoldersAndEnteringALandLoadsTheWarCity()
     {
         Game.TradeUnionMgr.tradeUnionList = new System.Collections.Generic.List<StructTradeUnion> { new StructTradeUnion { id = 9, name = "Wings" } };
+        TestGame.SetRows(ExlDataMgr.TradeUnionLand, new object[] { "ID", 5, "Name", "North gate" }, new object[] { "ID", 6, "Name", "South gate" });
         var prefabs = Child(_root, "LandPrefabs");
         prefabs.SetActive(false);
         var item = Child(prefabs, "Land").AddComponent<TeamBattleLandItem_bw>();
@@ -760,13 +761,14 @@ public class GuildTests : IDisposable
         _server.Send(S2C_ActionEnumEnum.S2C_TBUI_INIT, lands);
         Assert.True(TestGame.RunUntil(() => ui._Grid.GetComponentsInChildren<TeamBattleLandItem_bw>().Length == 2));
         var rows = ui._Grid.GetComponentsInChildren<TeamBattleLandItem_bw>();
-        Assert.Equal(new[] { "5 Wings", "6 " }, rows.Select(r => r._LandLbl.text + " " + r._OccupierLbl.text));
+        Assert.Equal(new[] { "North gate Wings", "South gate " }, rows.Select(r => r._LandLbl.text + " " + r._OccupierLbl.text));
 
         rows[0].SendMessage("OnClick");
         Assert.Equal(5, _server.Read<StructInt>(C2S_ActionEnumEnum.C2S_TBCITY_ENTER).value);
         _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_ENTER_RESP, new StructNewLand { landId = 5, state = 3 });
         Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
         Assert.Equal(("TeamBattleCity", 5), (Game.NextScene, Singleton<Game>.Instance._TeamBattleLand.landId));
+        TestGame.SetRows(ExlDataMgr.TradeUnionLand);
         Assert.Null(PlayerLoop.LastException);
     }
 }

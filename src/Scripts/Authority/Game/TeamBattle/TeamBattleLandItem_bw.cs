@@ -14,7 +14,7 @@ public class TeamBattleLandItem_bw : MonoBehaviour
     public void Init(StructNewLand land)
     {
         _landId = land.landId;
-        _LandLbl.text = land.landId.ToString();
+        _LandLbl.text = (string)ExlDataMgr.TradeUnionLand.GetRowByIndex(land.landId).GetRowField(ExlField_TradeunionLand.Name);
         _OccupierLbl.text = Game.TradeUnionMgr.GetUnionNameById(land.occupierUnion);
     }
 
