@@ -688,4 +688,87 @@ public class GuildTests : IDisposable
         Assert.Equal(Other, _server.Read<StructLong>(C2S_ActionEnumEnum.C2S_CHALLENGE_RANK).value);
         Assert.Null(PlayerLoop.LastException);
     }
+
+    // ---- the rankings screen and the union war's lands (issue 18) ----
+
+    static StructRankingInfo RankRow(long roleId, string name, string value)
+    {
+        var row = new StructRankingInfo { roleId = roleId, roleName = name };
+        row.datas.Add(value);
+        return row;
+    }
+
+    [Fact]
+    public void TheRankingScreenAsksForItsTabListsTheRowsAndARowsMenuWorksFromIt()
+    {
+        Game.ChartsInfoMgr.Clear();
+        var prefabs = Child(_root, "RankPrefabs");
+        prefabs.SetActive(false);
+        var title = Child(prefabs, "Title").AddComponent<UILabel>();
+        var item = Child(prefabs, "Item").AddComponent<ChartsItem_bw>();
+        item._InfoLbl = Child(item.gameObject, "Info").AddComponent<UILabel>();
+        var screen = Child(_root, "Charts");
+        screen.SetActive(false);
+        var ui = screen.AddComponent<ChartsUI_bw>();
+        ui._Grid = Child(screen, "Grid").AddComponent<UIGrid>();
+        ui._TitlePrefab = title.gameObject;
+        ui._ItemPrefab = item.gameObject;
+        ui._SmallMenu = Child(screen, "Menu").AddComponent<ChartsSmallMenu>();
+        ui._SmallMenu.gameObject.SetActive(false);
+
+        screen.SetActive(true);
+        Assert.Equal(1, _server.Read<StructInt>(C2S_ActionEnumEnum.C2S_RANKING).value);
+        var reply = new S2CRankingList { tab = 1, rankingDate = "d1" };
+        var ranking = new StructRanking { rankingName = "Level" };
+        ranking.columns.Add("level");
+        ranking.rankingDatas.Add(RankRow(Other, "bob", "30"));
+        ranking.rankingDatas.Add(RankRow(Self, "me", "20"));
+        reply.list.Add(ranking);
+        _server.Send(S2C_ActionEnumEnum.S2C_RANKING, reply);
+        Assert.True(TestGame.RunUntil(() => ui._Grid.GetComponentsInChildren<ChartsItem_bw>().Length == 2));
+        Assert.Equal(new[] { "Level  level", "1  bob  30", "2  me  20" }, ui._Grid.GetComponentsInChildren<UILabel>().Select(l => l.text));
+
+        ui._Grid.GetComponentInChildren<ChartsItem_bw>().SendMessage("OnClick");
+        Assert.True(ui._SmallMenu.gameObject.activeSelf);
+        ui._SmallMenu.SendMessage("ShowEquip");
+        Assert.Equal(Other, _server.Read<StructLong>(C2S_ActionEnumEnum.C2S_RANKING_SHOW_PLAYER).value);
+        Assert.False(ui._SmallMenu.gameObject.activeSelf);
+        Game.ChartsInfoMgr.Clear();
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void TheLandsScreenShowsTheHoldersAndEnteringALandLoadsTheWarCity()
+    {
+        Game.TradeUnionMgr.tradeUnionList = new System.Collections.Generic.List<StructTradeUnion> { new StructTradeUnion { id = 9, name = "Wings" } };
+        TestGame.SetRows(ExlDataMgr.TradeUnionLand, new object[] { "ID", 5, "Name", "North gate" }, new object[] { "ID", 6, "Name", "South gate" });
+        var prefabs = Child(_root, "LandPrefabs");
+        prefabs.SetActive(false);
+        var item = Child(prefabs, "Land").AddComponent<TeamBattleLandItem_bw>();
+        item._LandLbl = Child(item.gameObject, "Name").AddComponent<UILabel>();
+        item._OccupierLbl = Child(item.gameObject, "Occupier").AddComponent<UILabel>();
+        var screen = Child(_root, "TeamBattleUI");
+        screen.SetActive(false);
+        var ui = screen.AddComponent<TeamBattleUI_bw>();
+        ui._Grid = Child(screen, "Grid").AddComponent<UIGrid>();
+        ui._LandPrefab = item.gameObject;
+
+        screen.SetActive(true);
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TBUI_INIT, _server.Read().action);
+        var lands = new S2CNewLands();
+        lands.newLands.Add(new StructNewLand { landId = 5, occupierUnion = 9 });
+        lands.newLands.Add(new StructNewLand { landId = 6 });
+        _server.Send(S2C_ActionEnumEnum.S2C_TBUI_INIT, lands);
+        Assert.True(TestGame.RunUntil(() => ui._Grid.GetComponentsInChildren<TeamBattleLandItem_bw>().Length == 2));
+        var rows = ui._Grid.GetComponentsInChildren<TeamBattleLandItem_bw>();
+        Assert.Equal(new[] { "North gate Wings", "South gate " }, rows.Select(r => r._LandLbl.text + " " + r._OccupierLbl.text));
+
+        rows[0].SendMessage("OnClick");
+        Assert.Equal(5, _server.Read<StructInt>(C2S_ActionEnumEnum.C2S_TBCITY_ENTER).value);
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_ENTER_RESP, new StructNewLand { landId = 5, state = 3 });
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal(("TeamBattleCity", 5), (Game.NextScene, Singleton<Game>.Instance._TeamBattleLand.landId));
+        TestGame.SetRows(ExlDataMgr.TradeUnionLand);
+        Assert.Null(PlayerLoop.LastException);
+    }
 }

@@ -471,6 +471,94 @@ public class QuestTests
         Assert.Null(PlayerLoop.LastException);
     }
 
+    // ---- the daily quest list and the achievements screen (issue 18) ----
+
+    [Fact]
+    public void TheDailyPanelAsksForTheListShowsEachQuestAndTakesOne()
+    {
+        using var game = EnterDaily();
+        var prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        var entry = NewDailyPanel();
+        entry.gameObject.SetActive(false);
+        entry.transform.parent = prefabs.transform;
+        entry.gameObject.SetActive(true);
+        var panel = new GameObject("DailyPanel");
+        panel.SetActive(false);
+        var list = panel.AddComponent<QuestDayList_bw>();
+        list._Grid = NGUITools.AddChild(panel).AddComponent<UIGrid>();
+        list._QuestDayPrefab = entry.gameObject;
+
+        panel.SetActive(true);
+        Assert.Equal(C2S_ActionEnumEnum.C2S_MISSION_DAILY_LIST, game.Net.Read().action);
+        var daily = new S2CStructDailyMission();
+        daily.mission.Add(new StructMissionState { mission_id = 201, state = (int)QuestStatus_bw.Acceptable, level = 1 });
+        daily.mission.Add(new StructMissionState { mission_id = 202, state = (int)QuestStatus_bw.Finishable, level = 1 });
+        game.Net.Send(S2C_ActionEnumEnum.S2C_MISSION_INIT_DAILY_RESP, daily);
+        Assert.True(TestGame.RunUntil(() => list._Grid.GetComponentsInChildren<QuestDay_bw>().Length == 2));
+        var entries = list._Grid.GetComponentsInChildren<QuestDay_bw>();
+        Assert.Equal(new[] { "[00ff00]Wolf hunt 201[-] (take)", "[00ff00]Wolf hunt 202[-] (hand in)" }, System.Array.ConvertAll(entries, e => e._QuestName.text));
+
+        entries[0].SendMessage("JieQuQuest");
+        Assert.Equal(201, game.Net.Read<StructInt>(C2S_ActionEnumEnum.C2S_MISSION_DAILY_GET).value);
+        game.Net.Send(S2C_ActionEnumEnum.S2C_MISSION_DAILY_GET_RESP, new StructInt { value = 201 });
+        Assert.True(TestGame.RunUntil(() => entries[0]._QuestBtn.activeSelf));
+        Assert.Equal("[00ff00]Wolf hunt 201[-] (doing)", entries[0]._QuestName.text);
+        Object.DestroyImmediate(panel);
+        Object.DestroyImmediate(prefabs);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void TheAchievementScreenListsTheServersProgressAndTakesAReward()
+    {
+        using var game = ConnectWithAchievements();
+        var prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        var category = NGUITools.AddChild(prefabs).AddComponent<UILabel>();
+        var item = NGUITools.AddChild(prefabs).AddComponent<AchievementItem_bw>();
+        item._NameLbl = NGUITools.AddChild(item.gameObject).AddComponent<UILabel>();
+        item._ProgressLbl = NGUITools.AddChild(item.gameObject).AddComponent<UILabel>();
+        item._RewardBtn = NGUITools.AddChild(item.gameObject);
+        var screen = new GameObject("Achievement");
+        screen.SetActive(false);
+        var ui = screen.AddComponent<AchievementUI_bw>();
+        ui._PointLbl = NGUITools.AddChild(screen).AddComponent<UILabel>();
+        ui._Grid = NGUITools.AddChild(screen).AddComponent<UIGrid>();
+        ui._CategoryPrefab = category.gameObject;
+        ui._ItemPrefab = item.gameObject;
+        screen.SetActive(true);
+        System.Func<string[]> rows = () =>
+        {
+            var list = new List<string>();
+            foreach (Transform t in ui._Grid.transform)
+            {
+                var a = t.GetComponent<AchievementItem_bw>();
+                list.Add(a == null ? t.GetComponent<UILabel>().text : a._NameLbl.text + " " + a._ProgressLbl.text + (a._RewardBtn.activeSelf ? " take" : ""));
+            }
+            return list.ToArray();
+        };
+
+        SendAchievements(game, Achv(11, true, true), Achv(12, false, false, 5), Achv(13, true, false, 50), Achv(21, false, false));
+        Assert.Equal(new[] { "Battle", "Win 13 50/50 take", "Win 12 5/50", "Win 11 0/50", "Growth", "Win 21 0/50" }, rows());
+        Assert.Equal("0", ui._PointLbl.text);
+
+        ui._Grid.GetComponentInChildren<AchievementItem_bw>().SendMessage("OnClickReward");
+        Assert.Equal(13, game.Net.Read<StructInt>(C2S_ActionEnumEnum.C2S_ACHIEVE_GET_REWARD).value);
+        var reward = new S2CStructAchieveReward();
+        reward.reward.Add(new StructReward { type = (int)Encourage_bw.Gold, arg1 = 500 });
+        game.Net.Send(S2C_ActionEnumEnum.S2C_ACHV_REWARD, reward);
+        game.Net.Send(S2C_ActionEnumEnum.S2C_ACHIEVE_POINT_RESP, new StructLong { value = 30 });
+        game.Net.Send(S2C_ActionEnumEnum.S2C_ACHV_FINISH, Achv(13, true, true, 50));
+        Assert.True(TestGame.RunUntil(() => rows()[3] == "Win 13 50/50"));
+
+        Assert.Equal("30", ui._PointLbl.text);
+        Assert.Contains("500", screen.GetComponentInChildren<UIMessageBoxController>().m_LabelMessage.text);
+        Object.DestroyImmediate(screen);
+        Object.DestroyImmediate(prefabs);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
     // ---- helpers ----
 
     /// <summary>The city's guide layer: the guide NPC dialog and the guide click mask with its arrow icon (both hidden until a guide step shows them).</summary>
