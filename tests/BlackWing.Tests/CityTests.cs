@@ -341,7 +341,7 @@ public class CityTests
 
     /// <summary>
     /// The GameCity level on a loopback game server: the hero (role 501, level 12) in town 1 with its data rows, the level's
-    /// objects, and the prefabs the town makes its players, doors and pets from (the game keeps them in its prefab cache).
+    /// objects, and the pet prefab (the game keeps it in its prefab cache); the players, NPCs and doors come from the shipped prefabs.
     /// </summary>
     sealed class Town : System.IDisposable
     {
@@ -399,9 +399,6 @@ public class CityTests
             hallUI._UICamera = hall.AddComponent<UICamera>();
             hall.SetActive(true);
 
-            _prefabs["PrefabN/GameCity/CityPlayer_bw"] = Prefab("CityPlayer_bw", typeof(EasyMotion2D.SpriteRenderer), typeof(EasyMotion2D.SpriteAnimation), typeof(ActionMgr_bw), typeof(MoveMgr_bw), typeof(GameCityPlayerMgr_bw));
-            _prefabs["PrefabN/GameCity/NPC"] = Prefab("NPC", typeof(EasyMotion2D.SpriteRenderer), typeof(EasyMotion2D.SpriteAnimation), typeof(Npc));
-            _prefabs["PrefabN/GameCity/Trigger_bw"] = Prefab("Trigger_bw", typeof(EasyMotion2D.SpriteRenderer), typeof(EasyMotion2D.SpriteAnimation), typeof(CityHallTrigger_bw));
             _prefabs["PrefabN/BattlePlayer/Beast"] = Prefab("Beast", typeof(EasyMotion2D.SpriteRenderer), typeof(EasyMotion2D.SpriteAnimation), typeof(ActionMgr_bw), typeof(BeastMgr_bw));
             var name = Prefab("PlayerName", typeof(PlayerNameDisplay_bw));
             name.tag = "PlayerNameDisplay";
@@ -517,7 +514,7 @@ public class CityTests
         /// <summary>A fighter of the swordsman row made from the player prefab, as the battle makes the other players of its room.</summary>
         public ActorObjectPojo_bw Fighter(long id, Vector3 at)
         {
-            var go = (GameObject)Object.Instantiate(_prefabs["PrefabN/GameCity/CityPlayer_bw"], at, Quaternion.identity);
+            var go = (GameObject)Object.Instantiate(Mgr.GetPrefab_bw("PrefabN/GameCity/CityPlayer_bw"), at, Quaternion.identity);
             _made.Add(go);
             var pojo = new PlayerPojo_bw();
             pojo.LoadConfig_bw(ExlDataMgr.Role, ExlDataMgr.Role.GetRowByIndex(1));
