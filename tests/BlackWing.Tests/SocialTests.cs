@@ -396,30 +396,32 @@ public class SocialTests
     }
 
     [Fact]
-    public void AFriendRequestFromTheServerIsQueuedAndItsPopupAnswersIt()
+    public void AFriendRequestFromTheServerPopsUpInTheHallAndItsPopupAnswersIt()
     {
         TestGame.Start();
         using var server = ConnectGame();
         Game.FriendInfoList = new S2CStructFriendList();
+        Game.GuideMgr.ClearAll_bw();   // nothing queued before
+        Game.GuideMgr.ResetGlobalMessageShow();
+        var hall = new GameObject("MainUIPanel");   // the hall, whose guide manager pops up the queued messages
+        hall.AddComponent<GuideGlobalMgr_bw>();
         var apply = new S2CStructFriendApplyList();
         apply.friends.Add(Friend(21, "Eve", 1, 2));
         server.Send(S2C_ActionEnumEnum.S2C_FRIEND_APPLY_FRIEND_RESP, apply);
         Assert.True(TestGame.RunUntil(() => Game.FriendInfoList.friends.Count == 1));
         Assert.Equal(2, Game.FriendInfoList.friends[0].state);
-        var queued = (List<GlobalMessageData>)typeof(BeginnerGuideMgr)
-            .GetField("_GlobalMsgList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Game.GuideMgr);
-        var popupMessage = queued[queued.Count - 1];
-        Assert.Equal((GlobalMessageType.AddFriend, "Eve"), (popupMessage.type, ((StructFriend)popupMessage.data).role_name));
-        queued.Remove(popupMessage);   // the pop-up's prefab is not here: the test plays its part
 
-        var popup = new GameObject("AddFriendsYoN(Clone)").AddComponent<AddFriendsYoN>();
-        popup.StructFriend(Game.FriendInfoList.friends[0]);
+        GameObject popup = null;
+        Assert.True(TestGame.RunUntil(() => (popup = GameObject.Find("AddFriendsYoN(Clone)")) != null));
+        Assert.Equal("Eve", popup.GetComponent<AddFriendsYoN>().roleName.text);
         popup.SendMessage("OnClickNoBtn");
         var answer = server.Read<C2SStructFriendApplyResult>(C2S_ActionEnumEnum.C2S_FRIEND_APPLY_RESULT);
         Assert.Equal(("Eve", 0), (answer.friend_name, answer.result));
         PlayerLoop.RunFrame();
         Assert.Null(GameObject.Find("AddFriendsYoN(Clone)"));
+        Assert.Null(PlayerLoop.LastException);
 
+        Object.DestroyImmediate(hall);
         Game.ClientNetWork.SocketClose();
         Game.FriendInfoList = new S2CStructFriendList();
     }
