@@ -322,7 +322,7 @@ public class GuildTests : IDisposable
         _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_INFO_RESP, union);
         Assert.True(TestGame.RunUntil(() => inited));
         Game.TradeUnionMgr.InitTradeUnion -= onInit;
-        Object.DestroyImmediate(load.gameObject);   // its prefabs are asset bundles the tests don't have
+        Assert.NotNull(load.transform.Find("TradeUnionInfo(Clone)"));   // the guild's screen opens
 
         var ui = InfoUI();
         Assert.Equal(new[] { "bob", "me" }, Names(ui.m_LeagueMemList));   // by duty
