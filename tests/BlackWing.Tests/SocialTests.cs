@@ -201,6 +201,9 @@ public class SocialTests
         using var server = ConnectGame();
         var role = UseRole();
         var chat = BuildChatUI(open: false);
+        var faces = chat._chatSmallUI.m_FacePrefab.GetComponent<UIAtlas>();   // the face atlas ships blank: its art is the input
+        faces.spriteList = new List<UIAtlas.Sprite> { new UIAtlas.Sprite { name = "smile" }, new UIAtlas.Sprite { name = "wink" } };
+        Singleton<ChatConfig_bw>.Instance.InitFaceKeyDictList(faces);
         foreach (var text in new[] { "hello", "hi/F001!" })
             server.Send(S2C_ActionEnumEnum.S2C_TALK_MESSAGE_RESP, new S2CStructTalkMessage
             { msg_type = S2CStructTalkMessage.TalkMessageEnum.WORLD, send_role_name = "Ann", message = text });
@@ -532,11 +535,10 @@ public class SocialTests
         Assert.True(TestGame.RunUntil(() => btn.activeSelf));
         Assert.True(Singleton<Game>.Instance.BillboardMgr.ShowNewBillBoard);
 
-        var board = Child(root, "Board");
-        board.SetActive(false);
-        board.AddComponent<BillboardUI>()._text = Label(board, "Text");
-        board.SetActive(true);
-        Assert.Equal("Maintenance at 5", board.GetComponent<BillboardUI>()._text.text);
+        var uiRoot = Child(root, "UI Root (2D)");   // the main screen, whose notice button opens the notice screen
+        uiRoot.AddComponent<UICommonCtrl>();
+        uiRoot.AddComponent<UIMainMgr_bw>().OnShowBillBoardUI();
+        Assert.Equal("Maintenance at 5", uiRoot.GetComponentInChildren<BillboardUI>()._text.text);
         Assert.False(Singleton<Game>.Instance.BillboardMgr.ShowNewBillBoard);
         Assert.Null(PlayerLoop.LastException);
 
@@ -766,36 +768,6 @@ public class SocialTests
         return menu;
     }
 
-    static ChatMsgMgr_bw BuildMsgItem(GameObject parent, string name, GameObject prefabs)
-    {
-        var go = Child(parent, name);
-        var item = go.AddComponent<ChatMsgMgr_bw>();
-        item.labelrole = Label(go, "Role");
-        item.channelLabel = Label(go, "Channel");
-        item._infoGrid = With<UIGrid>(go, "Grid");
-        item.m_MsgInfoPrefab = Child(prefabs, "MsgInfo");
-        Label(item.m_MsgInfoPrefab, "Text");
-        item.m_FacePrefab = Child(prefabs, "Face");
-        item.m_FacePrefab.AddComponent<UISprite>();
-        return item;
-    }
-
-    /// <summary>The small chat box of the main screen: two message lines, the face atlas.</summary>
-    static ChatSmallUI_bw BuildSmallChat(GameObject root)
-    {
-        var prefabs = Child(root, "Prefabs");
-        prefabs.SetActive(false);
-        var go = Child(root, "ChatSmallUI");
-        go.SetActive(false);
-        var small = go.AddComponent<ChatSmallUI_bw>();
-        small.ChatList = new[] { BuildMsgItem(go, "Line0", prefabs), BuildMsgItem(go, "Line1", prefabs) };
-        small.m_FacePrefab = Child(prefabs, "FaceAtlas");
-        small.m_FacePrefab.AddComponent<UIAtlas>().spriteList = new List<UIAtlas.Sprite>
-        { new UIAtlas.Sprite { name = "smile" }, new UIAtlas.Sprite { name = "wink" } };
-        go.SetActive(true);
-        return small;
-    }
-
     static InfoEffect BuildMailIcon()
     {
         var go = new GameObject("Email");
@@ -934,60 +906,17 @@ public class SocialTests
     }
 
     /// <summary>
-    /// The chat as the main screen holds it: under the UI root (with its tab control), the ChatManager with
-    /// the small chat box and the chat window (four page tabs), open or closed.
+    /// The chat as the main screen holds it: under the UI root (with its tab control), the loader that brings in the
+    /// chat system (the small chat box and the chat window, closed); its button opens the window.
     /// </summary>
     static ChatUI_bw BuildChatUI(bool open = true)
     {
         var uiRoot = new GameObject("UI Root (2D)");
         uiRoot.AddComponent<UICommonCtrl>();
-        var root = Child(uiRoot, "Chat");
-        root.SetActive(false);
-        var manager = root.AddComponent<ChatManager>();
-        var small = BuildSmallChat(root);
-        var go = Child(root, "ChatUI");
-        go.SetActive(false);
-        var ui = go.AddComponent<ChatUI_bw>();
-        ui._publicInputBox = Label(go, "PublicInput");
-        ui._objMsgContainer = Child(go, "Msgs");
-        ui._pMsgPage = Child(go, "Page").AddComponent<UIPanel>();
-        ui._objChatInputUI = Child(go, "Input");
-        var priv = Child(go, "Private").AddComponent<PrivateChatInputNameMgr_bw>();
-        priv._InputLabel = Label(priv.gameObject, "Text");
-        priv._ChatName = Label(priv.gameObject, "Name");
-        ui.PrivateChat = priv;
-        var select = Child(go, "Select").AddComponent<ChatSelectChannel_bw>();
-        select.chooseButton = new GameObject[0];
-        select.currentChannelText = Label(select.gameObject, "Current");
-        ui._ChannelBtnSelect = select;
-        var tabs = Child(go, "Tabs");
-        ui._channelPageBtnList = new ChatPageButton[4];
-        for (int i = 0; i < 4; i++)
-        {
-            var tab = Child(tabs, "channelTab" + (i + 1));
-            ui._channelPageBtnList[i] = tab.AddComponent<ChatPageButton>();
-            ui._channelPageBtnList[i].Button = tab.AddComponent<UIRadioLableButton>();
-            ui._channelPageBtnList[i].pageType = i;
-        }
-
-        var prefabs = Child(root, "Prefabs");
-        prefabs.SetActive(false);
-        var prefab = Child(prefabs, "ChatMsgItem");
-        var item = prefab.AddComponent<ChatMsgMgr_bw>();
-        item.labelrole = Label(prefab, "Role");
-        item.channelLabel = Label(prefab, "Channel");
-        item._infoGrid = Child(prefab, "Grid").AddComponent<UIGrid>();
-        item.m_MsgInfoPrefab = Child(prefabs, "MsgInfo");
-        Label(item.m_MsgInfoPrefab, "Text");
-        item.m_FacePrefab = Child(prefabs, "Face");
-        item.m_FacePrefab.AddComponent<UISprite>();
-        ui._objChatMsgItemPrefab = prefab;
-        ui._chatSmallUI = small;
-        manager.m_mainUI = ui;
-        manager.m_simpleUI = small;
-
-        go.SetActive(open);
-        root.SetActive(true);
+        Child(uiRoot, "Chat").AddComponent<ComLoadChatSystem>();
+        PlayerLoop.RunFrame();
+        var ui = uiRoot.GetComponentsInChildren<ChatUI_bw>(true)[0];
+        if (open) ui._chatSmallUI.GetComponentInChildren<ChatShowControl>().SendMessage("OnClick");
         PlayerLoop.RunFrame();
         return ui;
     }
