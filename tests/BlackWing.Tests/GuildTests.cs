@@ -121,13 +121,13 @@ public class GuildTests : IDisposable
     static string[] Names(GameObject list) =>
         list.GetComponentsInChildren<LeagueMemberItemInfo>().Select(i => i.m_NameLabel.text).ToArray();
 
-    /// <summary>The guild list screen opened: it asks for the list, the server answers with these guilds.</summary>
+    /// <summary>The guild screen opened without a guild: its list asks for the guilds, the server answers with these.</summary>
     LeagueList GuildList(params StructTradeUnion[] unions)
     {
-        var list = Build<LeagueList>();
-        Grid(list.m_ListGrid);
-        list.m_LeagueItemInfoPrefab = RowPrefab<LeagueItemInfo>().gameObject;
-        list.gameObject.SetActive(true);
+        var load = Build<LeagueLoadPrefab>();
+        load.gameObject.SetActive(true);
+        PlayerLoop.RunFrame();
+        var list = load.GetComponentInChildren<LeagueList>();
         Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_INIT, _server.Read().action);
         var reply = new S2CStructTradeUnionList();
         reply.tradeUnions.AddRange(unions);
@@ -207,8 +207,9 @@ public class GuildTests : IDisposable
     [Fact]
     public void CreatingAGuildMakesThePlayerItsLeader()
     {
-        var ui = Build<LeagueCreateUI>();
-        ui.gameObject.SetActive(true);
+        var list = GuildList();
+        list.SendMessage("onClickCreate");
+        var ui = list.GetComponentInChildren<LeagueCreateUI>();
         ui.m_NameInput.text = "Wings";
         ui.SendMessage("OnClickCreate");
 
@@ -230,8 +231,9 @@ public class GuildTests : IDisposable
     [InlineData("bad name!")]
     public void ABadGuildNameIsNotSent(string name)
     {
-        var ui = Build<LeagueCreateUI>();
-        ui.gameObject.SetActive(true);
+        var list = GuildList();
+        list.SendMessage("onClickCreate");
+        var ui = list.GetComponentInChildren<LeagueCreateUI>();
         ui.m_NameInput.text = name;
         ui.SendMessage("OnClickCreate");
         GameSendMsg.SendRequireTradeUnionList();   // the next frame the server gets is this one
