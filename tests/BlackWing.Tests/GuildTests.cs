@@ -100,21 +100,26 @@ public class GuildTests : IDisposable
         return go;
     }
 
+    StructTradeUnion _union;   // the guild the player is in, as the server tells it
+
     void JoinGuild(int duty)
     {
         var union = new StructTradeUnion { id = 9, name = "Wings", notice = "old", roleId = Self, roleName = "me", level = 1, currentCount = 2, createTime = "" };
         union.tradeUnionMember.Add(new StructTradeUnionMember { roleId = Self, name = "me", officialType = duty, isOnline = 1 });
         union.tradeUnionMember.Add(new StructTradeUnionMember { roleId = Other, name = "bob", officialType = 0, isOnline = 1 });
-        Game.TradeUnionMgr.DoInitTradeUnion(union);
+        Game.TradeUnionMgr.DoInitTradeUnion(_union = union);
     }
 
-    LeagueInfoUI InfoUI()
+    /// <summary>The guild screen of a member: its loader asks for the guild's info and opens the guild's screen when the server sends it.</summary>
+    LeagueInfoUI InfoUI(StructTradeUnion union = null)
     {
-        var ui = Build<LeagueInfoUI>();
-        Grid(ui.m_LeagueMemList);
-        ui.m_LeagueMemItemPrefab = RowPrefab<LeagueMemberItemInfo>().gameObject;
-        ui.m_NoticePrefab = Prefab<LeagueModifyNotice>().gameObject;
-        ui.gameObject.SetActive(true);
+        var load = Build<LeagueLoadPrefab>();
+        load.gameObject.SetActive(true);
+        PlayerLoop.RunFrame();
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_INFO, _server.Read().action);
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_INFO_RESP, union ?? _union);
+        LeagueInfoUI ui = null;
+        Assert.True(TestGame.RunUntil(() => (ui = load.GetComponentInChildren<LeagueInfoUI>()) != null));
         return ui;
     }
 
@@ -310,23 +315,10 @@ public class GuildTests : IDisposable
     public void GuildInfoFromTheServerShowsTheGuildAndItsMembers()
     {
         Game.TradeUnionMgr.Id = 9;          // a member: the guild screen asks for the guild's info
-        var load = Build<LeagueLoadPrefab>();
-        bool inited = false;
-        TradeUnion_bw.OnInitTradeUnion onInit = () => inited = true;
-        Game.TradeUnionMgr.InitTradeUnion += onInit;
-        load.gameObject.SetActive(true);
-        PlayerLoop.RunFrame();
-        Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_INFO, _server.Read().action);
-
         var union = new StructTradeUnion { id = 9, name = "Wings", notice = "hello", roleId = Other, roleName = "bob", level = 1, currentCount = 2, createTime = "" };
         union.tradeUnionMember.Add(new StructTradeUnionMember { roleId = Self, name = "me", officialType = 1, isOnline = 1, left_contribution = 4 });
         union.tradeUnionMember.Add(new StructTradeUnionMember { roleId = Other, name = "bob", officialType = 3, isOnline = 1 });
-        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_INFO_RESP, union);
-        Assert.True(TestGame.RunUntil(() => inited));
-        Game.TradeUnionMgr.InitTradeUnion -= onInit;
-        Assert.NotNull(load.transform.Find("TradeUnionInfo(Clone)"));   // the guild's screen opens
-
-        var ui = InfoUI();
+        var ui = InfoUI(union);
         Assert.Equal(new[] { "bob", "me" }, Names(ui.m_LeagueMemList));   // by duty
         Assert.Equal(TradeUnionDuty.duty_unionOffical, Game.TradeUnionMgr.Duty);
         Assert.Equal("hello", ui.m_LeagueNotice.text);
@@ -382,10 +374,7 @@ public class GuildTests : IDisposable
     {
         JoinGuild(TradeUnionDuty.duty_unionLeader);
         var ui = InfoUI();
-        var dlg = Build<LeagueModifyDuty>(parent: ui.gameObject);
-        var duties = Child(dlg.gameObject, "Duties");
-        dlg.m_DutyBtns = Enumerable.Range(0, 4).Select(i => Child(duties, "Duty" + i).AddComponent<UIRadioButton>()).ToArray();
-        dlg.gameObject.SetActive(true);
+        var dlg = NGUITools.AddChild(ui.gameObject, Resources.Load<GameObject>("PrefabN/UI/League/LeagueModifyDuty")).GetComponent<LeagueModifyDuty>();   // as the members' screen opens it
         dlg.InitData(Other, "bob", 0);
         PlayerLoop.RunFrame();
         dlg.m_DutyBtns[2].SendMessage("OnClick");
