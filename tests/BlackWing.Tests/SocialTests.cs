@@ -593,7 +593,6 @@ public class SocialTests
 
         Game.ClientNetWork.SocketClose();
         Object.DestroyImmediate(ui.transform.root.gameObject);
-        Object.DestroyImmediate(GameObject.Find("UI Root (2D)"));
     }
 
     // ---------- system texts ----------
@@ -844,34 +843,16 @@ public class SocialTests
         return lamp;
     }
 
-    /// <summary>The bulletin screen (gifts page) under the UI root with its tab control.</summary>
+    /// <summary>The bulletin screen (gifts page) opened by its button on the main screen, under the UI root with its tab control.</summary>
     static GameBulletinUI BuildBulletin()
     {
-        new GameObject("UI Root (2D)").AddComponent<UICommonCtrl>();
-        var root = new GameObject("BulletinRoot");
-        var prefabs = Child(root, "Prefabs");
-        prefabs.SetActive(false);
-        var go = Child(root, "GameBulletin");
-        go.SetActive(false);
-        var ui = go.AddComponent<GameBulletinUI>();
-        ui.GBVipRewardParent = Child(go, "VipParent");
-        ui.VipRewardChild = Child(prefabs, "Vip");
-        ui.GBPanel = new[] { Child(go, "Panel0") };
-        ui.GBGifts = Child(go, "Gifts");
-        ui._CityHall = Child(go, "CityHall");
-        ui.GB_AwardPrefab = Child(prefabs, "Award");
-        ui.GB_AwardPrefab.AddComponent<UIDragObject>();
-        var bull = ui.GB_AwardPrefab.AddComponent<GB_GameBulletin>();
-        var gift = ui.GB_AwardPrefab.AddComponent<GB_GiftPrefabUI>();
-        gift.Text_1 = Label(ui.GB_AwardPrefab, "T1");
-        gift.Text_2 = Label(ui.GB_AwardPrefab, "T2");
-        gift.Text_3 = Label(ui.GB_AwardPrefab, "T3");
-        gift.ReceiveBt = With<UIImageButton>(ui.GB_AwardPrefab, "Receive");
-        gift.ReceiveBt.gameObject.AddComponent<UIButtonMessage>();
-        gift.ReceiveBtnLab = Label(gift.ReceiveBt.gameObject, "Text");
-        go.SetActive(true);
+        var uiRoot = new GameObject("UI Root (2D)");
+        uiRoot.AddComponent<UICommonCtrl>();
+        var button = Child(uiRoot, "GBBtn").AddComponent<OpenNewPanel_bw>();
+        button._PanelPath = "PrefabN/UI/GameBulletin/GameBulletin";   // as the bulletin's effect sets it once the day's login reward is taken
+        button.SendMessage("OnClick");
         PlayerLoop.RunFrame();
-        return ui;
+        return uiRoot.GetComponentInChildren<GameBulletinUI>();
     }
 
     /// <summary>The chat texts the screens format names with (row ID = GCGameText_bw); VIP 0 has no name colour.</summary>
