@@ -101,9 +101,8 @@ public class BagTests
     /// <summary>The tips button of one operation on an item, as the tips panel makes it for a &lt;Btn&gt;.</summary>
     static void ClickTipsButton(ClientItem item, Enum_Item_OperateCode code)
     {
-        var btn = new GameObject("InfoTipsBtn_bw");
-        btn.AddComponent<UIImageButton>();
-        btn.AddComponent<ToolTipsRespBtnClick_bw>().InitData_bw(btn, item, (int)code);
+        var btn = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("PrefabN/UI/Tips/InfoTipsBtn_bw"));
+        btn.GetComponent<ToolTipsRespBtnClick_bw>().InitData_bw(btn, item, (int)code);
         btn.SendMessage("OnClick");
         UnityEngine.Object.DestroyImmediate(btn);
     }
@@ -177,6 +176,35 @@ public class BagTests
         Assert.Empty(doc.DocumentElement.SelectNodes("Btns/Btn"));
         Assert.Null(PlayerLoop.LastException);
         UnityEngine.Object.DestroyImmediate(page.transform.parent.gameObject);
+    }
+
+    [Fact]
+    public void TheBagsTipsPanelShowsTheItemAndItsButtonsWhichUseIt()
+    {
+        using var server = EnterGame();
+        var potion = SendNewItem(server, 100, Potion, 3, 0);
+        var uiRoot = new GameObject("UI Root (2D)");   // the town's main screen, which shows the tips
+        var hall = new GameObject("MainUI");
+        hall.transform.parent = uiRoot.transform;
+        hall.SetActive(false);
+        var hallUI = hall.AddComponent<UIMainMgr_bw>();
+        hallUI._UIRoot = uiRoot;
+        hallUI._MainCamera = hall.AddComponent<Camera>();
+        hallUI._UICamera = hall.AddComponent<UICamera>();
+        hall.SetActive(true);
+        var page = OpenBagScreen(out _);
+        PlayerLoop.RunFrame();
+
+        Cell(page, 0).SendMessage("OnClick");
+        var tips = Cell(page, 0).GetComponentInChildren<ToolTipsMgr_bw>();
+        Assert.Contains("Potion", tips.GetComponentsInChildren<UILabel>().Select(l => l.text));
+        var buttons = tips.GetComponentsInChildren<ToolTipsRespBtnClick_bw>();
+        Assert.Equal(potion.BuildItemToolTips_bw().Split("<Btn ").Length - 1, buttons.Length);
+        buttons.First(b => b.name == "InfoTipsBtn_bw" + (int)Enum_Item_OperateCode.Operate_Code_Use).SendMessage("OnClick");
+        Assert.Equal(100, ReadSent<C2SStructUseItem>(server, C2S_ActionEnumEnum.C2S_ITEM_USE).item_id);
+        Assert.Null(PlayerLoop.LastException);
+        UnityEngine.Object.DestroyImmediate(page.transform.parent.gameObject);
+        UnityEngine.Object.DestroyImmediate(uiRoot);
     }
 
     [Fact]
