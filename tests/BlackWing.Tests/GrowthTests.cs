@@ -373,27 +373,35 @@ public class GrowthTests : IDisposable
 
     // ---- crafting ----
 
-    /// <summary>The craft screen (EquipMake_bw prefab): the result cell, the material grid and its cell prefab.</summary>
-    CraftEquipMgr_bw CraftScreen()
+    /// <summary>The craft screen (the shipped EquipMake_bw prefab) as the main panel opens it.</summary>
+    CraftEquipMgr_bw CraftScreen(GameObject main = null)
     {
-        var root = Root("EquipMake_bw(Clone)");
-        root.SetActive(false);
-        var mgr = root.AddComponent<CraftEquipMgr_bw>();
-        mgr._ItemInfo = Cell<ItemInfoEx_bw>(root, "Result");
-        mgr._ItemName = Child<UILabel>(root, "Name");
-        mgr._ItemAttr = Child<UILabel>(root, "Attr");
-        mgr._Grid = Child<UIGrid>(root, "Grid").transform;
-        var mat = Root("MatPrefab");
-        var cell = mat.AddComponent<CraftMaterialMgr_bw>();
-        cell._DescLabel1 = Child<UILabel>(mat, "D1");
-        cell._DescLabel2 = Child<UILabel>(mat, "D2");
-        cell._DragObj = Child<UIDragObject>(mat, "Drag");
-        cell._ItemInfo = Cell<ItemInfoData_bw>(mat, "Cell");
-        cell._SeekBtn = Child<UILabel>(mat, "Seek").gameObject;
-        cell._attr = Child<UILabel>(mat, "MatAttr");
-        mgr._MatPrefab = mat;
-        root.SetActive(true);
-        return mgr;
+        main = main ?? Root("MainUIPanel");
+        main.AddComponent<UICommonCtrl>().OpenNewPanelPrefab_bw("PrefabN/UI/StrongUI/EquipMake_bw");
+        return main.GetComponentInChildren<CraftEquipMgr_bw>();
+    }
+
+    [Fact]
+    public void APlansOpenShowsTheCraftScreenAndTheDecraftCellOpensTheStrengthenPanel()
+    {
+        var gun = Give(7131, Gun, 1, "sl=3#", 8, 1);
+        var plan = Give(7132, Blueprint, 1, null, 0, 0);
+        Give(7133, Iron, 2, null, 0, 1);
+        var main = Root("MainUIPanel");
+        main.AddComponent<UICommonCtrl>();
+
+        Assert.True(ItemApplication.OnUseItem_bw(plan, (int)Enum_Item_OperateCode.Operate_Code_Open));
+        var screen = main.GetComponentInChildren<CraftEquipMgr_bw>();
+        Assert.Equal("gun2", Icon(screen._ItemInfo));
+        Assert.Equal("[00ff00]2/2", screen._Grid.GetComponentsInChildren<CraftMaterialMgr_bw>()[1]._DescLabel2.text);
+
+        var cell = Root("Craft1").AddComponent<EquipDeCraftCellMgr_bw>();
+        cell.SetData_bw(plan, 8, gun);   // as the role screen fills its craft cells
+        cell.SendMessage("OnClick");
+        PlayerLoop.RunFrame();
+        Assert.Null(main.GetComponentInChildren<CraftEquipMgr_bw>());
+        Assert.NotNull(main.transform.Find("StrongUIPanel_bw(Clone)"));
+        AssertNoNewException();
     }
 
     [Fact]
@@ -409,7 +417,7 @@ public class GrowthTests : IDisposable
         Assert.Equal(2, mats.Length);
         Assert.Equal("[00ff00]2/2", mats[1]._DescLabel2.text);
 
-        screen.SendMessage("OnClickCraft_bw");
+        screen._CraftBtn.SendMessage("OnClick");
         var use = Next<C2SStructUseItem>(C2S_ActionEnumEnum.C2S_ITEM_USE);
         Assert.Equal((7102L, 7101L), (use.item_id, use.target_id));
         Assert.False(screen.gameObject.activeSelf);
@@ -422,7 +430,7 @@ public class GrowthTests : IDisposable
         var recipe = Give(7121, Recipe, 1, null, 0, 0);
         Give(7122, Iron, 3, null, 0, 1);
         var main = Root("MainUIPanel");
-        var screen = CraftScreen();
+        var screen = CraftScreen(main);
         Game.MonitorOpenEquipCraftUI_bw(new OpenEquipCraftData(0, recipe));
         Assert.Equal("gun2", Icon(screen._ItemInfo));
         var mat = Assert.Single(screen._Grid.GetComponentsInChildren<CraftMaterialMgr_bw>());
