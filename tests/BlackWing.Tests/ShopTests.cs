@@ -384,7 +384,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void SmashingAnEggSendsItsIndexAndTheRewardMarksItSmashedAndShowsItsEffect()
+    public void SmashingAnEggSendsItsIndexTheRewardShowsOnTheEggWhichIsMarkedSmashedAndASecondClickSendsNothing()
     {
         using var shop = new Shop();
         var enter = new S2CStructEnterEgg { egg_type = 3, gold_cost = 20, sliver_cost = 10, bigRewards = new StructInts() };
@@ -409,6 +409,13 @@ public class ShopTests
         Assert.True(TestGame.RunUntil(() => main._animation.activeSelf));
         Assert.Equal(new[] { 1 }, Game.Instance.EggMgr.GetCurrentSmashedList());
         Assert.Equal(new Vector3(0, 50, 0), main.m_Effect.transform.localPosition);
+        Assert.True(TestGame.RunUntil(() => egg._bSmashed));
+        var reward = Assert.Single(main.GetComponentsInChildren<ItemInfoEx_bw>());   // the smashed egg's reward, shown where the egg is
+        Assert.Equal(Gem, reward.GetItemInfo_bw().GetItemID_bw());
+
+        egg.SendMessage("OnClick");
+        Game.ClientNetWork.SendNetEmptyMessage(C2S_ActionEnumEnum.C2S_PING_ALIVE);
+        Assert.Equal(C2S_ActionEnumEnum.C2S_PING_ALIVE, shop.Server.Read().action);
         shop.NoNewException();
     }
 
@@ -525,7 +532,7 @@ public class ShopTests
             Console.SetError(_log);
             if (!enter) return;
             TestGame.SetRows(ExlDataMgr.Item,
-                new object[] { "ID", Gem, "Name", "Gem", "Class", 1, "ItemLv", 1, "Spend", 1, "Buy_1", 30, "Buy_3", 30, "UseRole_1", -1 },
+                new object[] { "ID", Gem, "Name", "Gem", "Class", 1, "ItemLv", 1, "Spend", 1, "Buy_1", 30, "Buy_3", 30, "UseRole_1", -1, "P_1", 0 },
                 new object[] { "ID", Cloak, "Name", "Cloak", "Class", 1, "ItemLv", 1, "Spend", 1, "Buy_1", 40, "Buy_3", 40, "UseRole_1", -1 });
             Server = new LoopbackServer();
             Game.ClientNetWork.SocketClose();
@@ -687,13 +694,14 @@ public class ShopTests
         return mall;
     }
 
-    /// <summary>The egg screen with two eggs. The eggs' Start (EggButton.Init) needs the reward prefab
-    /// PrefabN/UI/GoldEgg/eggEncourageItem, which the game's Resources lack: the eggs stay disabled (their OnEnable is empty).</summary>
+    /// <summary>The egg screen with two eggs; the reward list's cell is the shipped eggEncourageItem prefab.</summary>
     static EggUIManager EggScreen(Shop shop)
     {
         var go = shop.Own(new GameObject("EggUI"));
         go.SetActive(false);
-        var main = shop.Fill(go.AddComponent<EggUIManager>());
+        var main = go.AddComponent<EggUIManager>();
+        main._eggEncourageItem = (GameObject)Resources.Load("PrefabN/UI/GoldEgg/eggEncourageItem");
+        shop.Fill(main);
         main._ButtonUI = Enumerable.Range(0, 5).Select(i => shop.Own(new GameObject("EggCostBtn" + i))).ToArray();
         main._EncourageGrid.AddComponent<UIGrid>();
         main._animation.AddComponent<UISpriteAnimation>();
@@ -704,7 +712,6 @@ public class ShopTests
             var egg = new GameObject("Egg" + (i + 1));
             egg.transform.parent = go.transform;
             main._EggArray[i] = shop.Fill(egg.AddComponent<EggButton>());
-            main._EggArray[i].enabled = false;
             main._EggArray[i]._index = i + 1;
             main._EggArray[i]._main = main;
         }
