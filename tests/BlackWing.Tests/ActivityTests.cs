@@ -342,6 +342,8 @@ public class ActivityTests : IDisposable
         window._beginLab = Add<UILabel>("Begin", window.gameObject);
         window._fightCountList = new GameObject[4];
         for (int i = 0; i < 4; i++) window._fightCountList[i] = Add<UIRadioButton>("Count" + i, window.gameObject).gameObject;
+        window._fightResultPanel = Make("Results", window.gameObject);
+        window._monsterListPanel = Make("Monsters", window.gameObject);
         var holder = root.AddComponent<BattleAutoFightHangOffline>();
         holder.m_AutoFight = window.gameObject;
         PlayerLoop.RunFrame();
@@ -374,6 +376,28 @@ public class ActivityTests : IDisposable
         _server.Send(S2C_ActionEnumEnum.S2C_COPY_AFK_CANCEL_RESP, new S2CStructCopyAfk { copy_id = 7 });
         Assert.True(TestGame.RunUntil(() => window._beginLab.text == "Start"));
         Assert.Equal("00:00:00", window._leftTime.text);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void TheOfflineHangsRoundsAreListedInTheAutoFightWindow()
+    {
+        TestGame.SetRows(ExlDataMgr.Text, Text((GCGameText_bw)6013, "Round {0}"), Text(GCGameText_bw.GC_Text_3003, "Exp"),
+            Text((GCGameText_bw)6309, "No items"), Text((GCGameText_bw)6014, "Start"), Text((GCGameText_bw)6016, "Hanging"));
+        var holder = OpenBattleMap();
+        _server.Send(S2C_ActionEnumEnum.S2C_COPY_AFK_LAST_CHECK_RESP, new S2CStructCopyAfk { copy_id = 7, left_time = 125, interval = 3, total_count = 10 });
+        Assert.True(TestGame.RunUntil(() => HangWindow(holder) != null));
+        var window = HangWindow(holder);
+        Assert.Equal(7, Sent<StructInt>(C2S_ActionEnumEnum.C2S_COPY_AFK_CALL_RESULT).value);
+
+        var result = new S2CStructCopyAfk { copy_id = 7, left_time = 122, interval = 3, total_count = 10, call_result_count = 2 };
+        result.rewards.Add(new StructAfkReward { afk_call_index = 1, rewards = { new StructReward { type = 1, arg1 = 40 } } });
+        result.rewards.Add(new StructAfkReward { afk_call_index = 2 });
+        _server.Send(S2C_ActionEnumEnum.S2C_COPY_AFK_CALL_RESULT_RESP, result);
+        Assert.True(TestGame.RunUntil(() => window._fightResultPanel.GetComponentsInChildren<AutoFightItem_bw>().Length == 2));
+        var rows = window._fightResultPanel.GetComponentsInChildren<AutoFightItem_bw>();
+        Assert.Equal(("Round 1", "Exp+40", "No items"), (rows[0]._orderLab.text, rows[0]._expLab.text, rows[0]._awardLab.text));
+        Assert.Equal("Round 2", rows[1]._orderLab.text);
         Assert.Null(PlayerLoop.LastException);
     }
 
