@@ -468,13 +468,13 @@ public class PvpTests
         using var s = new Session();
         var hall = new GameObject("GameHallUI(Clone)");
         s.Made.Add(hall);
-        var revenge = Add<RevengeUI>(hall, "RevengeUI(Clone)");   // the prompt's prefab, as the town holds it once loaded
-        revenge._NameLbl = Label(revenge.gameObject, "Name");
 
         s.Server.Send(S2C_ActionEnumEnum.S2C_PVAI_ATTACKER, new S2CStructPvaiAttacker { attacker_name = "Bob", attacker_id = 9 });
-        Assert.True(TestGame.RunUntil(() => { Game.PVAIRevengeMgr.Update(); return revenge._NameLbl.text == "Bob"; }));   // the town's guide manager updates it each frame
+        RevengeUI revenge = null;   // the town's guide manager updates it each frame; it loads the prompt's prefab into the hall
+        Assert.True(TestGame.RunUntil(() => { Game.PVAIRevengeMgr.Update(); return (revenge = hall.GetComponentInChildren<RevengeUI>()) != null; }));
+        Assert.Equal("Bob", revenge._NameLbl.text);
 
-        revenge.SendMessage("OnClickRevenge");
+        revenge.transform.Find("RevengeBtn").SendMessage("OnClick");
         var begin = ReadUntil<C2SPvaiBegin>(s.Server, C2S_ActionEnumEnum.C2S_PVAI_BEGIN);
         Assert.Equal((9L, RevengeUI.RevengeType), (begin.opponent, begin.type));
         Assert.Null(PlayerLoop.LastException);
@@ -484,10 +484,10 @@ public class PvpTests
     public void DecliningRevengeTellsTheServer()
     {
         using var s = new Session();
-        var revenge = Add<RevengeUI>(null, "RevengeUI(Clone)");
+        var revenge = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("PrefabN/UI/RevengeUI"))).GetComponent<RevengeUI>();
         s.Made.Add(revenge.gameObject);
         revenge.InitData("Bob", 9);
-        revenge.SendMessage("OnClickCancel");
+        revenge.transform.Find("CancelBtn").SendMessage("OnClick");
         ReadUntil(s.Server, C2S_ActionEnumEnum.C2S_PVAI_UNREVENGE);
         Assert.Null(PlayerLoop.LastException);
     }
