@@ -739,48 +739,32 @@ public class GrowthTests : IDisposable
 
     // ---- angel bless (god powers) ----
 
-    /// <summary>A god power cell: its animated sprite (drawn from an atlas), lock, name and icon.</summary>
-    static AngelBlessItemCell_bw PowerCell(GameObject parent, string name, AngelBlessUI_bw ui, UIAtlas atlas)
+    /// <summary>The alchemy scene's AlchemyMainUI: at its start it loads the alchemy screen and the god power panel (the shipped prefabs).</summary>
+    AngelMainUI_bw AlchemyScreen()
     {
-        var cell = Child<AngelBlessItemCell_bw>(parent, name);
-        cell._BlessUI = ui;
-        var anim = Child<UISprite>(cell.gameObject, "Anim");
-        anim.atlas = atlas;
-        cell._SpriteAnim = anim.gameObject.AddComponent<UISpriteAnimationEX_bw>();
-        cell._SpriteLock = Child<UISprite>(cell.gameObject, "Lock");
-        cell._LblName = Child<UILabel>(cell.gameObject, "Name");
-        cell._ShenLi = Child<UISprite>(cell.gameObject, "Icon");
-        return cell;
+        var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0" };   // the VIP level the server sends on entering
+        foreach (var c in new[] { "Charge", "Buy_1", "Buy_2", "Buy_3", "Buy_4", "Buy_5", "Buy_6", "Buy_7", "Buy_10", "Function_1", "Function_2", "Function_3",
+            "Function_4", "Function_5", "Function_13", "WaitCD_1", "WaitCD_2", "WaitCD_3" }) { vip.Add(c); vip.Add(0); }
+        TestGame.SetRows(ExlDataMgr.Vip, vip.ToArray());
+        Game.VipMgr.Clear();
+        _server.Send(S2C_ActionEnumEnum.S2C_VIP_RESP, new S2CStructVip { vipLevel = 0 });
+        Assert.True(TestGame.RunUntil(() => Game.VipMgr.Vip != null));
+        var root = Root("AlchemyMainUI");
+        root.AddComponent<AlchemyMainUI_bw>();
+        PlayerLoop.RunFrame();
+        return root.GetComponentInChildren<AngelMainUI_bw>();
     }
 
-    /// <summary>The angel bless screen: the role's god power cells, the god power bag page, the lock check box and the power labels.</summary>
+    /// <summary>The god power panel as the alchemy screen's button opens it: the role's god power cells and the bag page's.</summary>
     (AngelBlessUI_bw ui, AngelBlessItemCell_bw[] bag) AngelScreen()
     {
-        var root = Root("AngelBless");
-        root.SetActive(false);
-        var ui = root.AddComponent<AngelBlessUI_bw>();
-        var atlas = Child<UIAtlas>(root, "Atlas");
-        atlas.spriteMaterial = new Material(Shader.Find("Unlit/Transparent Colored")) { mainTexture = new Texture2D(4, 4) };
-        ui._RoleItemCells = new AngelBlessItemCell_bw[3];
-        for (int i = 0; i < 3; i++)
-        {
-            ui._RoleItemCells[i] = PowerCell(root, "Role" + i, ui, atlas);
-            ui._RoleItemCells[i].Index = i;
-        }
-        var bagPage = Child<AngelBlessBagControl_bw>(root, "Bag");
-        var bag = new AngelBlessItemCell_bw[AngelBlessBagControl_bw._PerPageSize];
-        for (int i = 0; i < bag.Length; i++)
-        {
-            bag[i] = PowerCell(bagPage.gameObject, "Power" + i.ToString("d2"), ui, atlas);
-            bag[i].Left = true;
-        }
-        ui._CheckBox = Child<UICheckBoxEx_bw>(root, "LockBox");
-        ui._CheckBox._OnSprite = Child<UISprite>(ui._CheckBox.gameObject, "On");
-        ui._CheckBox._DownSprite = Child<UISprite>(ui._CheckBox.gameObject, "Down");
-        ui._ToalPower = Child<UILabel>(root, "Power");
-        ui._chip = Child<UILabel>(root, "Chip");
-        root.SetActive(true);
-        return (ui, bag);
+        var furnaces = new S2CStructlifeStoneFurnaces();   // the furnaces as the server has them
+        furnaces.furnaces.AddRange(new[] { 0, 0 });
+        _server.Send(S2C_ActionEnumEnum.S2C_LIFESTONE_RESP, furnaces);
+        var main = AlchemyScreen();
+        main._AngelMainBlessBtn.SendMessage("OnClick");
+        var ui = main._AngelMainBlessBtn._BlessPanel.GetComponent<AngelBlessUI_bw>();
+        return (ui, ui.GetComponentInChildren<AngelBlessBagControl_bw>().GetComponentsInChildren<AngelBlessItemCell_bw>());
     }
 
     /// <summary>The server's god powers on the role (group 0): open size and (stone, pos) pairs.</summary>
@@ -872,24 +856,17 @@ public class GrowthTests : IDisposable
             Assert.Equal(Power, Game.AngelMgr.GetAlchemyItem_bw(0).GetItemID_bw());
             Assert.Null(Game.AngelMgr.GetAlchemyItem_bw(1));
 
-            var buttons = new AngelMainAngelBtn_bw[2];
-            for (int i = 0; i < 2; i++)   // the alchemy screen's furnace buttons, as it sets them up
-            {
-                var btn = buttons[i] = Child<AngelMainAngelBtn_bw>(Root("Furnaces"), "Furnace" + i);
-                btn._EffectSprite = Child<UISprite>(btn.gameObject, "Effect");
-                btn._Sprite = Child<UISprite>(btn.gameObject, "Sprite");
-                btn._Money = Child<Gold>(btn.gameObject, "Money");
-                btn._LblName = Child<UILabel>(btn.gameObject, "Name");
-                btn.Init_bw(Game.AngelMgr.GetAlchemy_bw(i), i);
-                btn.SetActive(Game.AngelMgr.GetAlchemy_bw(i).Active);
-            }
+            var main = AlchemyScreen();   // the alchemy screen opens on the furnaces
+            var buttons = main._Btns;
             Assert.Equal("Furnace1", buttons[0]._LblName.text);
             Assert.Equal("lit1", buttons[0]._Sprite.spriteName);
             Assert.Equal("dark2", buttons[1]._Sprite.spriteName);
+            Assert.False(main._AngelMainBlessBtn._BlessPanel.activeSelf);
 
-            buttons[1].OnClick();   // a closed furnace does nothing
-            buttons[0].OnClick();
+            buttons[1].SendMessage("OnClick");   // a closed furnace does nothing
+            buttons[0].SendMessage("OnClick");
             Assert.Equal(0, Next<StructInt>(C2S_ActionEnumEnum.C2S_LIFESTONE_REFINE).value);
+            AssertNoNewException();
         }
         finally { Game.Instance.UpdateGodPowerEvt -= onUpdate; }
     }
