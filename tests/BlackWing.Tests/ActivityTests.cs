@@ -275,21 +275,15 @@ public class ActivityTests : IDisposable
         _server.Send(S2C_ActionEnumEnum.S2C_ONLINE_AFK_END_RESP, new StructLong { value = 1000 });
         Assert.True(TestGame.RunUntil(() => Game.CanGainOnlineHangReward));
 
-        var root = Make("AFKAwardPrefab");
-        root.SetActive(false);
-        var screen = root.AddComponent<AFKAwardUIMgr>();
-        screen._DayCount = Add<UILabel>("DayCount", root);
-        screen._GetMoreCost = Add<UILabel>("MoreCost", root);
-        screen._GetMostCost = Add<UILabel>("MostCost", root);
-        screen._NormalExp = Add<Gold>("Normal", root);
-        screen._MoreExp = Add<Gold>("More", root);
-        screen._MostExp = Add<Gold>("Most", root);
-        root.SetActive(true);
+        var uiRoot = Make("UI Root (2D)");   // the hang bar's reward button opens the shipped screen there
+        uiRoot.AddComponent<UICommonCtrl>().OpenNewPanelPrefab_bw("PrefabN/UI/AFKAwardPrefab");
+        var screen = uiRoot.GetComponentInChildren<AFKAwardUIMgr>();
+        var root = screen.gameObject;
         PlayerLoop.RunFrame();
         Assert.Equal("(3/5)", screen._DayCount.text);
         Assert.Equal((1000L, 1300L, 2000L), (screen._NormalExp.Money, screen._MoreExp.Money, screen._MostExp.Money));
 
-        root.SendMessage("GetMoreReward");
+        root.transform.Find("MoreBtn").SendMessage("OnClick");
         Assert.Equal(2, Sent<StructInt>(C2S_ActionEnumEnum.C2S_ONLINE_AFK_REWARD).value);
         Assert.True(TestGame.RunUntil(() => root == null));
         _server.Send(S2C_ActionEnumEnum.S2C_ONLINE_AFK_REWARD, new StructLong { value = 1300 });
