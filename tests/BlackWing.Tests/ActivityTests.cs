@@ -325,21 +325,12 @@ public class ActivityTests : IDisposable
 
     // ---- the copy hang that went on offline ----
 
-    /// <summary>The battle map's offline hang holder and the auto-fight window prefab it puts up.</summary>
+    /// <summary>The battle map's offline hang holder and the auto-fight window prefab it puts up (the shipped AutoFight_bw).</summary>
     BattleAutoFightHangOffline OpenBattleMap()
     {
         var root = Make("BattleMap");
-        var templates = Make("Templates", root);
-        templates.SetActive(false);
-        var window = Add<AutoFightMgr_bw>("AutoFight", templates);
-        window._leftTime = Add<UILabel>("LeftTime", window.gameObject);
-        window._beginLab = Add<UILabel>("Begin", window.gameObject);
-        window._fightCountList = new GameObject[4];
-        for (int i = 0; i < 4; i++) window._fightCountList[i] = Add<UIRadioButton>("Count" + i, window.gameObject).gameObject;
-        window._fightResultPanel = Make("Results", window.gameObject);
-        window._monsterListPanel = Make("Monsters", window.gameObject);
         var holder = root.AddComponent<BattleAutoFightHangOffline>();
-        holder.m_AutoFight = window.gameObject;
+        holder.m_AutoFight = (GameObject)Resources.Load("PrefabN/UI/BattleMap/AutoFight_bw");
         PlayerLoop.RunFrame();
         return holder;
     }
@@ -365,7 +356,7 @@ public class ActivityTests : IDisposable
         Assert.Equal(7, Sent<StructInt>(C2S_ActionEnumEnum.C2S_COPY_AFK_CALL_RESULT).value);
         Assert.Equal("00:02:0", window._leftTime.text.Substring(0, 7));
 
-        window.SendMessage("AutoFightCloseHandle_bw");
+        window.transform.Find("CloseBtn").SendMessage("OnClick");
         Assert.Equal(7, Sent<StructInt>(C2S_ActionEnumEnum.C2S_COPY_AFK_CANCEL).value);
         _server.Send(S2C_ActionEnumEnum.S2C_COPY_AFK_CANCEL_RESP, new S2CStructCopyAfk { copy_id = 7 });
         Assert.True(TestGame.RunUntil(() => window._beginLab.text == "Start"));
