@@ -143,37 +143,11 @@ public class BattleTests
         }
     }
 
-    static GameObject Button(string name, List<GameObject> made)
-    {
-        var go = new GameObject(name);
-        made.Add(go);
-        go.AddComponent<BoxCollider>();
-        foreach (var part in new[] { "Background", "Sprite" })
-        {
-            var sprite = new GameObject(part);
-            sprite.transform.parent = go.transform;
-            sprite.AddComponent<UISlicedSprite>();
-        }
-        return go;
-    }
-
-    // The copy window as the map's flag opens it (SceneFlag: the window prefab, then Init) for an ordinary copy.
+    // The copy window as the map's flag opens it (SceneFlag: the shipped window prefab, then Init) for an ordinary copy.
     static BattleMapFlagWindow CopyWindow(int copyId, List<GameObject> made)
     {
-        var window = new GameObject("BattleMapFlagWindow").AddComponent<BattleMapFlagWindow>();
+        var window = ((GameObject)Object.Instantiate(Resources.Load("PrefabN/UI/BattleMap/BattleMapFlagWindow"))).GetComponent<BattleMapFlagWindow>();
         made.Add(window.gameObject);
-        window.mBattleName = window.gameObject.AddComponent<UILabel>();
-        window.m_Count = new GameObject("Count").AddComponent<UILabel>();
-        window.mAutoFight = new GameObject("AutoFight").AddComponent<UILabel>();
-        made.Add(window.m_Count.gameObject); made.Add(window.mAutoFight.gameObject);
-        window.mEasyBtn = Button("Easy", made);
-        window.mNormalBtn = Button("Normal", made);
-        window.mDiffcultBtn = Button("Diffcult", made);
-        window.AutoFightBtn = Button("AutoFightBtn", made);
-        window.ItemResout = Button("ItemResout", made);
-        window.JiangLiLab = new GameObject[0];
-        window.ActivityLab = new GameObject[0];
-        window.mUITextures = new UITexture[0];
         window.Init(copyId, "Cave");
         return window;
     }
