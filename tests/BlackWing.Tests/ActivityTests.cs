@@ -275,21 +275,15 @@ public class ActivityTests : IDisposable
         _server.Send(S2C_ActionEnumEnum.S2C_ONLINE_AFK_END_RESP, new StructLong { value = 1000 });
         Assert.True(TestGame.RunUntil(() => Game.CanGainOnlineHangReward));
 
-        var root = Make("AFKAwardPrefab");
-        root.SetActive(false);
-        var screen = root.AddComponent<AFKAwardUIMgr>();
-        screen._DayCount = Add<UILabel>("DayCount", root);
-        screen._GetMoreCost = Add<UILabel>("MoreCost", root);
-        screen._GetMostCost = Add<UILabel>("MostCost", root);
-        screen._NormalExp = Add<Gold>("Normal", root);
-        screen._MoreExp = Add<Gold>("More", root);
-        screen._MostExp = Add<Gold>("Most", root);
-        root.SetActive(true);
+        var uiRoot = Make("UI Root (2D)");   // the hang bar's reward button opens the shipped screen there
+        uiRoot.AddComponent<UICommonCtrl>().OpenNewPanelPrefab_bw("PrefabN/UI/AFKAwardPrefab");
+        var screen = uiRoot.GetComponentInChildren<AFKAwardUIMgr>();
+        var root = screen.gameObject;
         PlayerLoop.RunFrame();
         Assert.Equal("(3/5)", screen._DayCount.text);
         Assert.Equal((1000L, 1300L, 2000L), (screen._NormalExp.Money, screen._MoreExp.Money, screen._MostExp.Money));
 
-        root.SendMessage("GetMoreReward");
+        root.transform.Find("MoreBtn").SendMessage("OnClick");
         Assert.Equal(2, Sent<StructInt>(C2S_ActionEnumEnum.C2S_ONLINE_AFK_REWARD).value);
         Assert.True(TestGame.RunUntil(() => root == null));
         _server.Send(S2C_ActionEnumEnum.S2C_ONLINE_AFK_REWARD, new StructLong { value = 1300 });
@@ -331,19 +325,12 @@ public class ActivityTests : IDisposable
 
     // ---- the copy hang that went on offline ----
 
-    /// <summary>The battle map's offline hang holder and the auto-fight window prefab it puts up.</summary>
+    /// <summary>The battle map's offline hang holder and the auto-fight window prefab it puts up (the shipped AutoFight_bw).</summary>
     BattleAutoFightHangOffline OpenBattleMap()
     {
         var root = Make("BattleMap");
-        var templates = Make("Templates", root);
-        templates.SetActive(false);
-        var window = Add<AutoFightMgr_bw>("AutoFight", templates);
-        window._leftTime = Add<UILabel>("LeftTime", window.gameObject);
-        window._beginLab = Add<UILabel>("Begin", window.gameObject);
-        window._fightCountList = new GameObject[4];
-        for (int i = 0; i < 4; i++) window._fightCountList[i] = Add<UIRadioButton>("Count" + i, window.gameObject).gameObject;
         var holder = root.AddComponent<BattleAutoFightHangOffline>();
-        holder.m_AutoFight = window.gameObject;
+        holder.m_AutoFight = (GameObject)Resources.Load("PrefabN/UI/BattleMap/AutoFight_bw");
         PlayerLoop.RunFrame();
         return holder;
     }
@@ -369,11 +356,33 @@ public class ActivityTests : IDisposable
         Assert.Equal(7, Sent<StructInt>(C2S_ActionEnumEnum.C2S_COPY_AFK_CALL_RESULT).value);
         Assert.Equal("00:02:0", window._leftTime.text.Substring(0, 7));
 
-        window.SendMessage("AutoFightCloseHandle_bw");
+        window.transform.Find("CloseBtn").SendMessage("OnClick");
         Assert.Equal(7, Sent<StructInt>(C2S_ActionEnumEnum.C2S_COPY_AFK_CANCEL).value);
         _server.Send(S2C_ActionEnumEnum.S2C_COPY_AFK_CANCEL_RESP, new S2CStructCopyAfk { copy_id = 7 });
         Assert.True(TestGame.RunUntil(() => window._beginLab.text == "Start"));
         Assert.Equal("00:00:00", window._leftTime.text);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void TheOfflineHangsRoundsAreListedInTheAutoFightWindow()
+    {
+        TestGame.SetRows(ExlDataMgr.Text, Text((GCGameText_bw)6013, "Round {0}"), Text(GCGameText_bw.GC_Text_3003, "Exp"),
+            Text((GCGameText_bw)6309, "No items"), Text((GCGameText_bw)6014, "Start"), Text((GCGameText_bw)6016, "Hanging"));
+        var holder = OpenBattleMap();
+        _server.Send(S2C_ActionEnumEnum.S2C_COPY_AFK_LAST_CHECK_RESP, new S2CStructCopyAfk { copy_id = 7, left_time = 125, interval = 3, total_count = 10 });
+        Assert.True(TestGame.RunUntil(() => HangWindow(holder) != null));
+        var window = HangWindow(holder);
+        Assert.Equal(7, Sent<StructInt>(C2S_ActionEnumEnum.C2S_COPY_AFK_CALL_RESULT).value);
+
+        var result = new S2CStructCopyAfk { copy_id = 7, left_time = 122, interval = 3, total_count = 10, call_result_count = 2 };
+        result.rewards.Add(new StructAfkReward { afk_call_index = 1, rewards = { new StructReward { type = 1, arg1 = 40 } } });
+        result.rewards.Add(new StructAfkReward { afk_call_index = 2 });
+        _server.Send(S2C_ActionEnumEnum.S2C_COPY_AFK_CALL_RESULT_RESP, result);
+        Assert.True(TestGame.RunUntil(() => window._fightResultPanel.GetComponentsInChildren<AutoFightItem_bw>().Length == 2));
+        var rows = window._fightResultPanel.GetComponentsInChildren<AutoFightItem_bw>();
+        Assert.Equal(("Round 1", "Exp+40", "No items"), (rows[0]._orderLab.text, rows[0]._expLab.text, rows[0]._awardLab.text));
+        Assert.Equal("Round 2", rows[1]._orderLab.text);
         Assert.Null(PlayerLoop.LastException);
     }
 
