@@ -885,4 +885,26 @@ public class GrowthTests : IDisposable
         }
         finally { Game.Instance.UpdateGodPowerEvt -= onUpdate; }
     }
+
+    // ---- the rune bag: a changed item updates only its own cell ----
+
+    [Fact]
+    public void AChangedWeaponLeavesTheRuneBagCellsAndAChangedRuneShowsInItsOwnCell()
+    {
+        var page = Root("RuneBag");
+        page.SetActive(false);
+        var cells = new[] { Cell<RuneItemInfo_bw>(page, "Rune0"), Cell<RuneItemInfo_bw>(page, "Rune1") };
+        page.AddComponent<RuneBagPageMgr_bw>()._PageSize = 2;
+        page.SetActive(true);
+        Give(7241, Rune, 1, null, 3, 0);
+        Give(7242, Rune, 1, null, 3, 1);
+        Give(7243, Gun, 1, "sl=3#", 8, 1);
+
+        _server.Send(S2C_ActionEnumEnum.S2C_ITEM_UPDATE_DATA_RESP, new S2CStructItemData { item_id = 7243, data = "sl=4#" });
+        _server.Send(S2C_ActionEnumEnum.S2C_ITEM_UPDATE_DATA_RESP, new S2CStructItemData { item_id = 7242, data = "lv=2#" });
+        Assert.True(TestGame.RunUntil(() => Game.ItemPublican.LocateItemData_bw(7242, out var r) && r._DataStr == "lv=2#"));
+        Assert.Equal((7241L, 7242L), (cells[0].GetItem_bw()._ItemID, cells[1].GetItem_bw()._ItemID));
+        Assert.Equal("rune", Icon(cells[0]));
+        AssertNoNewException();
+    }
 }

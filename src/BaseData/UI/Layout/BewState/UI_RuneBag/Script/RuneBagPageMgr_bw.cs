@@ -105,7 +105,7 @@ public class RuneBagPageMgr_bw : MonoBehaviour
         for (int i = 0; i < _RuneItemList.Length; i++)
         {
             ClientItem runeitem = _RuneItemList[i].GetItem_bw();
-            if (runeitem != null)
+            if (runeitem != null && runeitem._ItemID == item._ItemID)
             {
                 _RuneItemList[i].SetItem_bw(item);
             }
