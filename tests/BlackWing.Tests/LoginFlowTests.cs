@@ -103,7 +103,7 @@ public class LoginFlowTests
     }
 
     [Fact]
-    public void CreatingARoleAddsItCountsItOnItsServerAndEntersTheGame()
+    public void CreatingARoleSendsTheTypedNameAndChosenCareerAndEntersTheGameWithIt()
     {
         TestGame.Start();
         using var logicServer = ConnectedLogicServer();
@@ -115,7 +115,15 @@ public class LoginFlowTests
         PlayerPrefs.SetInt("CurrServerId", 5);
         GameIpConfig_bw.LogicServerIP = "127.0.0.1";
 
-        GameSendMsg.TransmitCreateRole_bw(2, "Newbie");
+        var panel = new GameObject("CreateRole");   // the create-role panel as the scene holds it
+        var ui = panel.AddComponent<CreateRoleUI_bw>();
+        ui._NameInput = new GameObject("Name").AddComponent<UIInput>();
+        ui._NameInput.transform.parent = panel.transform;
+        ui._CareerButtons = new[] { Button(panel, "Soldier", "OnClickCareer_bw"), Button(panel, "Spirit", "OnClickCareer_bw"), Button(panel, "Shooter", "OnClickCareer_bw") };
+
+        ui._NameInput.text = "Newbie";   // typed
+        ui._CareerButtons[2].SendMessage("OnClick");
+        Button(panel, "Create", "OnClickCreateRole_bw").SendMessage("OnClick");
         var create = Next<C2SStructCreateRole>(logicServer, C2S_ActionEnumEnum.C2S_ROLE_CREATE);
         Assert.Equal(("Newbie", 2, 77L), (create.role_name, create.profession, create.user_id));
         logicServer.Send(S2C_ActionEnumEnum.S2C_ROLE_CREATE_RESP, new StructRoleSchema { role_id = 601, role_name = "Newbie", profession = 2, role_level = 1 });
@@ -123,8 +131,12 @@ public class LoginFlowTests
         Assert.Equal(601, Assert.Single(Game.RoleDataList).role_id);
         Assert.Equal(1, gate.servers[0].roles);
         Assert.Equal(601, PlayerPrefs.GetInt("lastRoleId"));
+        logicServer.Send(S2C_ActionEnumEnum.S2C_ENTER_GAME_RESP, new StructRoleInfo { role_id = 601, role_name = "Newbie", profession = 2, role_level = 1 });
+        Assert.True(TestGame.RunUntil(() => Game.ClientRoleInfo != null && Game.ClientRoleInfo.role_id == 601));
+        Assert.Equal(("Newbie", 2), (Game.ClientRoleInfo.role_name, Game.ClientRoleInfo.profession));
         Assert.Null(PlayerLoop.LastException);
-        Game.ClientNetWork.SocketClose();
+        Object.DestroyImmediate(panel);
+        BackToLogin();
     }
 
     [Theory]
@@ -398,6 +410,17 @@ public class LoginFlowTests
         var (action, body) = Next(server);
         Assert.Equal(expectedAction, action);
         return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(body));
+    }
+
+    /// <summary>A button under the panel that sends its click to the panel (NGUI's UIButtonMessage).</summary>
+    static GameObject Button(GameObject panel, string name, string function)
+    {
+        var go = new GameObject(name);
+        go.transform.parent = panel.transform;
+        var message = go.AddComponent<UIButtonMessage>();
+        message.target = panel;
+        message.functionName = function;
+        return go;
     }
 
     /// <summary>The game's connection to a loopback game server (as after choosing a server).</summary>
