@@ -213,7 +213,7 @@ public class LoginFlowTests
     }
 
     [Fact]
-    public void ALostConnectionIsToldOnceAndAReconnectEntersTheLastRoleAgain()
+    public void ALostConnectionIsToldOnceUntilTheGameTurnsTheListenerOnAgain()
     {
         TestGame.Start();
         int told = 0;
@@ -222,7 +222,6 @@ public class LoginFlowTests
         Game.Instance.CurStatus = GameClientStatus_bw.GC_GameCity;
         Game._IsLoginOtherPlace = false;
         Game.Instance.SetEventProcessState(true);
-        Singleton<GameClientConfig_bw>.Instance.LastRoleID = 501;
         var server = ConnectedLogicServer();
         server.Send(S2C_ActionEnumEnum.S2C_NOTICE_SERVER_CONN_ID, new StructString { value = "c1" });
         Assert.True(TestGame.RunUntil(() => Game.Instance.SocketState == (int)ESocketState_bw.ECONNECT_WORKING));
@@ -232,10 +231,47 @@ public class LoginFlowTests
         Game.Instance.DisConnectSocket("again");
         PlayerLoop.Run(3);
         Assert.Equal(1, told);   // once, until the game turns the listener on again
-
-        Game.Instance.CurStatus = GameClientStatus_bw.GC_Reconecttion;
+        Assert.Null(PlayerLoop.LastException);
+        Game.Instance.NetDisconnectEvt -= onLost;
         Game.Instance.SetEventProcessState(true);
-        using var again = ConnectedLogicServer();
+        BackToLogin();
+    }
+
+    [Fact]
+    public void ALostConnectionShowsTheDialogWhoseButtonConnectsAgainAndEntersTheLastRoleInTheTown()
+    {
+        TestGame.Start();
+        var uiRoot = new GameObject("UI Root (2D)");   // the town's hall UI with the disconnect dialog's parent
+        var hall = new GameObject("MainUI");
+        hall.transform.parent = uiRoot.transform;
+        hall.SetActive(false);
+        var hallUI = hall.AddComponent<UIMainMgr_bw>();
+        hallUI._UIRoot = uiRoot;
+        hallUI._MainCamera = hall.AddComponent<Camera>();
+        hallUI._UICamera = hall.AddComponent<UICamera>();
+        hallUI._DisconnectParent = new GameObject("Disconnect");
+        hallUI._DisconnectParent.transform.parent = uiRoot.transform;
+        hall.SetActive(true);
+        PlayerLoop.RunFrame();
+        Game.Instance.CurStatus = GameClientStatus_bw.GC_GameCity;
+        Game._IsLoginOtherPlace = false;
+        Game.Instance.SetEventProcessState(true);
+        Singleton<GameClientConfig_bw>.Instance.LastRoleID = 501;
+        var server = ConnectedLogicServer();
+        server.Send(S2C_ActionEnumEnum.S2C_NOTICE_SERVER_CONN_ID, new StructString { value = "c1" });
+        Assert.True(TestGame.RunUntil(() => Game.Instance.SocketState == (int)ESocketState_bw.ECONNECT_WORKING));
+
+        using var again = new LoopbackServer();   // the same game server, up again
+        GameIpConfig_bw.LogicServerIP = "127.0.0.1";
+        GameIpConfig_bw.LogicServerPort = again.Port;
+        server.Dispose();
+        Assert.True(TestGame.RunUntil(() => hallUI._DisconnectParent.transform.childCount == 1));
+        var dialog = hallUI._DisconnectParent.transform.GetChild(0).gameObject;
+        Assert.True(dialog.activeInHierarchy);
+        Assert.Equal(GameClientStatus_bw.GC_Reconecttion, Game.Instance.CurStatus);
+
+        dialog.SendMessage("OnClick");
+        Assert.True(TestGame.RunUntil(() => Game.Instance.SocketState == (int)ESocketState_bw.ECONNECT_WORKING));
         again.Send(S2C_ActionEnumEnum.S2C_SESSION_CREATED, new StructLong { value = 124 });
         Assert.Equal(C2S_ActionEnumEnum.C2S_GAIN_SERVER_TIME, Next(again).action);
         Assert.Equal(C2S_ActionEnumEnum.C2S_AUTH_CALLBACK, Next(again).action);
@@ -244,8 +280,12 @@ public class LoginFlowTests
         roles.roles.Add(new StructRoleSchema { role_id = 501, role_name = "Hero" });
         again.Send(S2C_ActionEnumEnum.S2C_AUTH_RESP, roles);
         Assert.Equal(501, Next<StructLong>(again, C2S_ActionEnumEnum.C2S_ENTER_GAME).value);
+        again.Send(S2C_ActionEnumEnum.S2C_ENTER_GAME_RESP, new StructRoleInfo { role_id = 501, role_name = "Hero", role_level = 12, profession = 1 });
+        again.Send(S2C_ActionEnumEnum.S2C_TOWN_ENTER_RESP, new S2CStructTownEnter { town_id = 1, location = new StructDimension3() });
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal(("GameCity", GameClientStatus_bw.GC_GameCity), (Game.NextScene, Game.Instance.CurStatus));
+        Assert.Equal(501, Game.ClientRoleInfo.role_id);
         Assert.Null(PlayerLoop.LastException);
-        Game.Instance.NetDisconnectEvt -= onLost;
         BackToLogin();
     }
 
