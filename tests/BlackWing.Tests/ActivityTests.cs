@@ -484,4 +484,73 @@ public class ActivityTests : IDisposable
 
         Assert.Equal(title, ExlField_Title.GetTitle(honour));
     }
+
+    // ---- the demon tower, opened from the town ----
+
+    [Fact]
+    public void TheTowerOpenedFromTheTownShowsTheServersCurrentFloorAndChallengesItsCopy()
+    {
+        TestGame.SetRows(ExlDataMgr.Tower, new object[] { "ID", 1, "TownsType", 1000, "Copy", 5101, "Layer", 1, "Pos_X", 1, "Pos_Y", 1, "Monster", "Imp" },
+            new object[] { "ID", 2, "TownsType", 1000, "Copy", 5102, "Layer", 2, "Pos_X", 1, "Pos_Y", 1, "Monster", "Ghoul" },
+            new object[] { "ID", 3, "TownsType", 1000, "Copy", 5103, "Layer", 3, "Pos_X", 1, "Pos_Y", 1, "Monster", "Demon" });
+        TestGame.SetRows(ExlDataMgr.GameCopy, new object[] { "ID", 5101, "CopyID", 5101, "CopyName", "Floor 1", "LvLock", 1 },
+            new object[] { "ID", 5102, "CopyID", 5102, "CopyName", "Floor 2", "LvLock", 1 }, new object[] { "ID", 5103, "CopyID", 5103, "CopyName", "Floor 3", "LvLock", 1 });
+        TestGame.SetRows(ExlDataMgr.Chapters, new object[] { "ID", 1000, "ChaptersName", "Demon Tower", "MapHead", "" });
+        var hall = Make("MainUI");   // the town's hall UI and its tower button
+        var hallUI = hall.AddComponent<UIMainMgr_bw>();
+        hallUI._MainCamera = hall.AddComponent<Camera>();
+        hallUI._UICamera = hall.AddComponent<UICamera>();
+        var towerBtn = Add<UIButtonMessage>("TowerBtn", hall);
+        (towerBtn.target, towerBtn.functionName) = (hall, "OnShowTowerUI");
+
+        towerBtn.SendMessage("OnClick");
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal(("TowerUI", GameClientStatus_bw.E_CS_Tower), (Game.NextScene, Game.Instance.CurStatus));
+        Application.LoadLevel(Game.NextScene);   // the loading level goes on to it
+        PlayerLoop.RunFrame();
+        var main = TowerScreen();
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TOWER_INFO, _server.Read().action);
+        var info = new S2CStructTowerInfo();
+        info.towerAttrs.Add(new StructTowerAttr { level = 1000, current_floor = 5103, max_floor = 5102 });
+        _server.Send(S2C_ActionEnumEnum.S2C_TOWER_INFO_RESP, info);
+        Assert.True(TestGame.RunUntil(() => main.m_Info.m_FloorName.text == "Floor 3"));
+
+        main.m_btnChallenge.SendMessage("OnClick");
+        Assert.Equal(5103, Sent<StructInt>(C2S_ActionEnumEnum.C2S_TOWER_ENTER_COPY).value);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    /// <summary>The TowerUI level's objects: appDemonMain with its buttons, the tower map, the floor points (pointXY) and the floor info.</summary>
+    appDemonMain TowerScreen()
+    {
+        var root = Make("TowerUI");
+        root.SetActive(false);
+        var main = root.AddComponent<appDemonMain>();
+        (main.m_btnChallenge, main.m_btnRefresh, main.m_btnBuy, main.m_btnSweep) =
+            (Add<UIImageButton>("Challenge", root), Add<UIImageButton>("Refresh", root), Add<UIImageButton>("Buy", root), Add<UIImageButton>("Sweep", root));
+        var challenge = main.m_btnChallenge.gameObject.AddComponent<UIButtonMessage>();
+        (challenge.target, challenge.functionName) = (root, "CallToSChallenge");
+        main.TipsCentre = Add<TipsMgr_bw>("Tips", root);
+        main.m_Info = Add<CDemonInfo>("Info", root);
+        main.m_Info.m_FloorName = Add<UILabel>("FloorName", main.m_Info.gameObject);
+        var map = main.m_DemonMapWnd = Add<appDemonMapControl>("Map", root);
+        var demon = Make("Button1", map.gameObject);
+        demon.AddComponent<BoxCollider>();
+        Add<UITexture>("Head", demon);
+        (map.m_demonButton, map.m_demonName, map.m_arrows) = (new[] { demon }, new[] { Add<UILabel>("Name1", map.gameObject) }, new UISprite[0]);
+        map.m_currentPosImg = Make("Here", map.gameObject);
+        var points = Add<appDemonTowerMgr>("Points", root);
+        main.m_TowerPointWnd = points.gameObject;
+        points.m_mainUI = main;
+        for (int i = 0; i < 45; i++) Add<UISprite>("point" + i / 5 + i % 5, points.gameObject);
+        points.m_NodeName = new UILabel[9];
+        for (int i = 0; i < 9; i++) points.m_NodeName[i] = Add<UILabel>("Node" + i, points.gameObject);
+        points.m_lines = new Transform[8];
+        for (int i = 0; i < 8; i++) points.m_lines[i] = Make("Line" + i, points.gameObject).transform;
+        points.m_head = Add<UITexture>("PlayerHead", points.gameObject);
+        points.m_head.material = new Material((Shader)null);
+        root.SetActive(true);
+        PlayerLoop.RunFrame();
+        return main;
+    }
 }

@@ -123,6 +123,16 @@ public class UIMainMgr_bw : MonoBehaviour
 		_commCtrl.OpenNewPanelPrefab_bw(prefeb);
 	}
 
+	// 打开镇妖楼(镇妖楼表每个管理器只读一次)
+	public void OnShowTowerUI()
+	{
+		if (Game.TowerMgr.m_TowerDict == null)
+		{
+			Game.TowerMgr.Init();
+		}
+		Game.TowerMgr.LoadTowerUI();
+	}
+
 	// 显示tips
 	private void LoginAwardTipsDelegate(GameObject parent, string content, Vector3 postion, float offset)
 	{
