@@ -103,7 +103,7 @@ public class LoginFlowTests
     }
 
     [Fact]
-    public void CreatingARoleAddsItCountsItOnItsServerAndEntersTheGame()
+    public void CreatingARoleSendsTheTypedNameAndChosenCareerAndEntersTheGameWithIt()
     {
         TestGame.Start();
         using var logicServer = ConnectedLogicServer();
@@ -115,7 +115,15 @@ public class LoginFlowTests
         PlayerPrefs.SetInt("CurrServerId", 5);
         GameIpConfig_bw.LogicServerIP = "127.0.0.1";
 
-        GameSendMsg.TransmitCreateRole_bw(2, "Newbie");
+        var panel = new GameObject("CreateRole");   // the create-role panel as the scene holds it
+        var ui = panel.AddComponent<CreateRoleUI_bw>();
+        ui._NameInput = new GameObject("Name").AddComponent<UIInput>();
+        ui._NameInput.transform.parent = panel.transform;
+        ui._CareerButtons = new[] { Button(panel, "Soldier", "OnClickCareer_bw"), Button(panel, "Spirit", "OnClickCareer_bw"), Button(panel, "Shooter", "OnClickCareer_bw") };
+
+        ui._NameInput.text = "Newbie";   // typed
+        ui._CareerButtons[2].SendMessage("OnClick");
+        Button(panel, "Create", "OnClickCreateRole_bw").SendMessage("OnClick");
         var create = Next<C2SStructCreateRole>(logicServer, C2S_ActionEnumEnum.C2S_ROLE_CREATE);
         Assert.Equal(("Newbie", 2, 77L), (create.role_name, create.profession, create.user_id));
         logicServer.Send(S2C_ActionEnumEnum.S2C_ROLE_CREATE_RESP, new StructRoleSchema { role_id = 601, role_name = "Newbie", profession = 2, role_level = 1 });
@@ -123,8 +131,12 @@ public class LoginFlowTests
         Assert.Equal(601, Assert.Single(Game.RoleDataList).role_id);
         Assert.Equal(1, gate.servers[0].roles);
         Assert.Equal(601, PlayerPrefs.GetInt("lastRoleId"));
+        logicServer.Send(S2C_ActionEnumEnum.S2C_ENTER_GAME_RESP, new StructRoleInfo { role_id = 601, role_name = "Newbie", profession = 2, role_level = 1 });
+        Assert.True(TestGame.RunUntil(() => Game.ClientRoleInfo != null && Game.ClientRoleInfo.role_id == 601));
+        Assert.Equal(("Newbie", 2), (Game.ClientRoleInfo.role_name, Game.ClientRoleInfo.profession));
         Assert.Null(PlayerLoop.LastException);
-        Game.ClientNetWork.SocketClose();
+        Object.DestroyImmediate(panel);
+        BackToLogin();
     }
 
     [Theory]
@@ -201,7 +213,7 @@ public class LoginFlowTests
     }
 
     [Fact]
-    public void ALostConnectionIsToldOnceAndAReconnectEntersTheLastRoleAgain()
+    public void ALostConnectionIsToldOnceUntilTheGameTurnsTheListenerOnAgain()
     {
         TestGame.Start();
         int told = 0;
@@ -210,7 +222,6 @@ public class LoginFlowTests
         Game.Instance.CurStatus = GameClientStatus_bw.GC_GameCity;
         Game._IsLoginOtherPlace = false;
         Game.Instance.SetEventProcessState(true);
-        Singleton<GameClientConfig_bw>.Instance.LastRoleID = 501;
         var server = ConnectedLogicServer();
         server.Send(S2C_ActionEnumEnum.S2C_NOTICE_SERVER_CONN_ID, new StructString { value = "c1" });
         Assert.True(TestGame.RunUntil(() => Game.Instance.SocketState == (int)ESocketState_bw.ECONNECT_WORKING));
@@ -220,10 +231,47 @@ public class LoginFlowTests
         Game.Instance.DisConnectSocket("again");
         PlayerLoop.Run(3);
         Assert.Equal(1, told);   // once, until the game turns the listener on again
-
-        Game.Instance.CurStatus = GameClientStatus_bw.GC_Reconecttion;
+        Assert.Null(PlayerLoop.LastException);
+        Game.Instance.NetDisconnectEvt -= onLost;
         Game.Instance.SetEventProcessState(true);
-        using var again = ConnectedLogicServer();
+        BackToLogin();
+    }
+
+    [Fact]
+    public void ALostConnectionShowsTheDialogWhoseButtonConnectsAgainAndEntersTheLastRoleInTheTown()
+    {
+        TestGame.Start();
+        var uiRoot = new GameObject("UI Root (2D)");   // the town's hall UI with the disconnect dialog's parent
+        var hall = new GameObject("MainUI");
+        hall.transform.parent = uiRoot.transform;
+        hall.SetActive(false);
+        var hallUI = hall.AddComponent<UIMainMgr_bw>();
+        hallUI._UIRoot = uiRoot;
+        hallUI._MainCamera = hall.AddComponent<Camera>();
+        hallUI._UICamera = hall.AddComponent<UICamera>();
+        hallUI._DisconnectParent = new GameObject("Disconnect");
+        hallUI._DisconnectParent.transform.parent = uiRoot.transform;
+        hall.SetActive(true);
+        PlayerLoop.RunFrame();
+        Game.Instance.CurStatus = GameClientStatus_bw.GC_GameCity;
+        Game._IsLoginOtherPlace = false;
+        Game.Instance.SetEventProcessState(true);
+        Singleton<GameClientConfig_bw>.Instance.LastRoleID = 501;
+        var server = ConnectedLogicServer();
+        server.Send(S2C_ActionEnumEnum.S2C_NOTICE_SERVER_CONN_ID, new StructString { value = "c1" });
+        Assert.True(TestGame.RunUntil(() => Game.Instance.SocketState == (int)ESocketState_bw.ECONNECT_WORKING));
+
+        using var again = new LoopbackServer();   // the same game server, up again
+        GameIpConfig_bw.LogicServerIP = "127.0.0.1";
+        GameIpConfig_bw.LogicServerPort = again.Port;
+        server.Dispose();
+        Assert.True(TestGame.RunUntil(() => hallUI._DisconnectParent.transform.childCount == 1));
+        var dialog = hallUI._DisconnectParent.transform.GetChild(0).gameObject;
+        Assert.True(dialog.activeInHierarchy);
+        Assert.Equal(GameClientStatus_bw.GC_Reconecttion, Game.Instance.CurStatus);
+
+        dialog.SendMessage("OnClick");
+        Assert.True(TestGame.RunUntil(() => Game.Instance.SocketState == (int)ESocketState_bw.ECONNECT_WORKING));
         again.Send(S2C_ActionEnumEnum.S2C_SESSION_CREATED, new StructLong { value = 124 });
         Assert.Equal(C2S_ActionEnumEnum.C2S_GAIN_SERVER_TIME, Next(again).action);
         Assert.Equal(C2S_ActionEnumEnum.C2S_AUTH_CALLBACK, Next(again).action);
@@ -232,8 +280,12 @@ public class LoginFlowTests
         roles.roles.Add(new StructRoleSchema { role_id = 501, role_name = "Hero" });
         again.Send(S2C_ActionEnumEnum.S2C_AUTH_RESP, roles);
         Assert.Equal(501, Next<StructLong>(again, C2S_ActionEnumEnum.C2S_ENTER_GAME).value);
+        again.Send(S2C_ActionEnumEnum.S2C_ENTER_GAME_RESP, new StructRoleInfo { role_id = 501, role_name = "Hero", role_level = 12, profession = 1 });
+        again.Send(S2C_ActionEnumEnum.S2C_TOWN_ENTER_RESP, new S2CStructTownEnter { town_id = 1, location = new StructDimension3() });
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal(("GameCity", GameClientStatus_bw.GC_GameCity), (Game.NextScene, Game.Instance.CurStatus));
+        Assert.Equal(501, Game.ClientRoleInfo.role_id);
         Assert.Null(PlayerLoop.LastException);
-        Game.Instance.NetDisconnectEvt -= onLost;
         BackToLogin();
     }
 
@@ -398,6 +450,17 @@ public class LoginFlowTests
         var (action, body) = Next(server);
         Assert.Equal(expectedAction, action);
         return ProtoBuf.Serializer.Deserialize<T>(new System.IO.MemoryStream(body));
+    }
+
+    /// <summary>A button under the panel that sends its click to the panel (NGUI's UIButtonMessage).</summary>
+    static GameObject Button(GameObject panel, string name, string function)
+    {
+        var go = new GameObject(name);
+        go.transform.parent = panel.transform;
+        var message = go.AddComponent<UIButtonMessage>();
+        message.target = panel;
+        message.functionName = function;
+        return go;
     }
 
     /// <summary>The game's connection to a loopback game server (as after choosing a server).</summary>
