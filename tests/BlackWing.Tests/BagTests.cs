@@ -184,14 +184,7 @@ public class BagTests
         using var server = EnterGame();
         var potion = SendNewItem(server, 100, Potion, 3, 0);
         var uiRoot = new GameObject("UI Root (2D)");   // the town's main screen, which shows the tips
-        var hall = new GameObject("MainUI");
-        hall.transform.parent = uiRoot.transform;
-        hall.SetActive(false);
-        var hallUI = hall.AddComponent<UIMainMgr_bw>();
-        hallUI._UIRoot = uiRoot;
-        hallUI._MainCamera = hall.AddComponent<Camera>();
-        hallUI._UICamera = hall.AddComponent<UICamera>();
-        hall.SetActive(true);
+        TestGame.HallUI(uiRoot);
         var page = OpenBagScreen(out _);
         PlayerLoop.RunFrame();
 

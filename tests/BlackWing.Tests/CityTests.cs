@@ -390,14 +390,7 @@ public class CityTests
             var uiRoot = Make("UI Root (2D)");
             var names = new GameObject("PanelDisplayName");
             names.transform.parent = uiRoot.transform;
-            var hall = new GameObject("MainUI");   // the town's main screen
-            hall.transform.parent = uiRoot.transform;
-            hall.SetActive(false);
-            var hallUI = hall.AddComponent<UIMainMgr_bw>();
-            hallUI._UIRoot = uiRoot;
-            hallUI._MainCamera = hall.AddComponent<Camera>();
-            hallUI._UICamera = hall.AddComponent<UICamera>();
-            hall.SetActive(true);
+            TestGame.HallUI(uiRoot);   // the town's main screen
 
             _prefabs["PrefabN/BattlePlayer/Beast"] = Prefab("Beast", typeof(EasyMotion2D.SpriteRenderer), typeof(EasyMotion2D.SpriteAnimation), typeof(ActionMgr_bw), typeof(BeastMgr_bw));
             var name = Prefab("PlayerName", typeof(PlayerNameDisplay_bw));

@@ -242,16 +242,9 @@ public class LoginFlowTests
     {
         TestGame.Start();
         var uiRoot = new GameObject("UI Root (2D)");   // the town's hall UI with the disconnect dialog's parent
-        var hall = new GameObject("MainUI");
-        hall.transform.parent = uiRoot.transform;
-        hall.SetActive(false);
-        var hallUI = hall.AddComponent<UIMainMgr_bw>();
-        hallUI._UIRoot = uiRoot;
-        hallUI._MainCamera = hall.AddComponent<Camera>();
-        hallUI._UICamera = hall.AddComponent<UICamera>();
-        hallUI._DisconnectParent = new GameObject("Disconnect");
-        hallUI._DisconnectParent.transform.parent = uiRoot.transform;
-        hall.SetActive(true);
+        var disconnect = new GameObject("Disconnect");
+        disconnect.transform.parent = uiRoot.transform;
+        TestGame.HallUI(uiRoot, disconnect);
         PlayerLoop.RunFrame();
         Game.Instance.CurStatus = GameClientStatus_bw.GC_GameCity;
         Game._IsLoginOtherPlace = false;
@@ -265,8 +258,8 @@ public class LoginFlowTests
         GameIpConfig_bw.LogicServerIP = "127.0.0.1";
         GameIpConfig_bw.LogicServerPort = again.Port;
         server.Dispose();
-        Assert.True(TestGame.RunUntil(() => hallUI._DisconnectParent.transform.childCount == 1));
-        var dialog = hallUI._DisconnectParent.transform.GetChild(0).gameObject;
+        Assert.True(TestGame.RunUntil(() => disconnect.transform.childCount == 1));
+        var dialog = disconnect.transform.GetChild(0).gameObject;
         Assert.True(dialog.activeInHierarchy);
         Assert.Equal(GameClientStatus_bw.GC_Reconecttion, Game.Instance.CurStatus);
 
@@ -511,14 +504,7 @@ public class LoginFlowTests
             new GameObject("NearMap").AddComponent<MoveArea_bw>();
             new GameObject("NPC");
             var uiRoot = new GameObject("UI Root (2D)");
-            var hall = new GameObject("MainUI");
-            hall.transform.parent = uiRoot.transform;
-            hall.SetActive(false);
-            var hallUI = hall.AddComponent<UIMainMgr_bw>();
-            hallUI._UIRoot = uiRoot;
-            hallUI._MainCamera = hall.AddComponent<Camera>();
-            hallUI._UICamera = hall.AddComponent<UICamera>();
-            hall.SetActive(true);
+            TestGame.HallUI(uiRoot);
             var go = new GameObject("GameCityMgr");
             go.SetActive(false);
             Mgr = go.AddComponent<GameCityMgr_bw>();

@@ -58,6 +58,21 @@ static class TestGame
         return table;
     }
 
+    /// <summary>The town's main screen (UIMainMgr_bw) under the UI root, as the town scene holds it.</summary>
+    public static UIMainMgr_bw HallUI(GameObject uiRoot, GameObject disconnectParent = null)
+    {
+        var hall = new GameObject("MainUI");
+        hall.transform.parent = uiRoot.transform;
+        hall.SetActive(false);
+        var hallUI = hall.AddComponent<UIMainMgr_bw>();
+        hallUI._UIRoot = uiRoot;
+        hallUI._MainCamera = hall.AddComponent<Camera>();
+        hallUI._UICamera = hall.AddComponent<UICamera>();
+        hallUI._DisconnectParent = disconnectParent;
+        hall.SetActive(true);
+        return hallUI;
+    }
+
     /// <summary>The game's src/Resources, wherever the tests were built to.</summary>
     static string ResourcesFolder([CallerFilePath] string thisFile = "")
     {
