@@ -1,5 +1,7 @@
-// Stand-in for the Unity engine (UnityEngine): the immediate-mode GUI. Nothing is drawn and no input
-// arrives, so buttons report not clicked, text fields return their text, scroll views keep their position.
+// Stand-in for the Unity engine (UnityEngine): the immediate-mode GUI. Nothing is drawn and no pointer
+// input arrives, so buttons report not clicked, scroll views keep their position. Keyboard events a host
+// queues in GUI.Events go to OnGUI (one pass each, then a Repaint pass); the focused text field takes their
+// characters (Backspace deletes one). Focus comes from GUI.FocusControl, as a click into the field gives it.
 // Group / area / scroll nesting is tracked so Begin/End pairs are checked.
 using System.Collections.Generic;
 
@@ -77,6 +79,26 @@ namespace UnityEngine
         internal static readonly Stack<string> _scopes = new Stack<string>();
         static string _nextControlName, _focused;
 
+        public static readonly Queue<Event> Events = new Queue<Event>();   // not Unity: the host's keyboard events
+        internal static List<Event> TakeEvents()
+        {
+            var list = new List<Event>(Events);
+            Events.Clear();
+            list.Add(new Event { type = EventType.Repaint });
+            return list;
+        }
+        // The text the named (or next) control holds after the current event: a key typed into the focused field edits it.
+        internal static string Edit(string text)
+        {
+            var e = Event.current;
+            bool focused = _nextControlName != null && _nextControlName == _focused;
+            UseName();
+            if (!focused || e.type != EventType.KeyDown) return text;
+            if (e.keyCode == KeyCode.Backspace) { e.Use(); return text.Length > 0 ? text.Substring(0, text.Length - 1) : text; }
+            if (e.character >= ' ') { e.Use(); return text + e.character; }
+            return text;
+        }
+
         public static GUISkin skin { get; set; } = new GUISkin();
         public static int depth { get; set; }
         public static Color color { get; set; } = Color.white;
@@ -102,7 +124,7 @@ namespace UnityEngine
         public static void Box(Rect r, string text, GUIStyle style) => UseName();
         public static bool Button(Rect r, string text) { UseName(); return false; }
         public static bool Button(Rect r, string text, GUIStyle style) { UseName(); return false; }
-        public static string TextField(Rect r, string text) { UseName(); return text; }
+        public static string TextField(Rect r, string text) => Edit(text);
         public static void DrawTexture(Rect r, Texture t) => UseName();
 
         public static void BeginGroup(Rect r) => Open("Group");
@@ -121,7 +143,7 @@ namespace UnityEngine
         public static void Label(string text) => GUI.UseName();
         public static void Label(GUIContent content) => GUI.UseName();
         public static bool Button(string text) { GUI.UseName(); return false; }
-        public static string TextField(string text) { GUI.UseName(); return text; }
+        public static string TextField(string text) => GUI.Edit(text);
         public static void BeginArea(Rect r) => GUI.Open("Area");
         public static void BeginArea(Rect r, GUIStyle style) => GUI.Open("Area");
         public static void EndArea() => GUI.Close("Area");

@@ -4,7 +4,8 @@
 //   handler in Application.LevelBuilder), then call PlayerLoop.RunFrame() per frame, or Run(frames) /
 //   Run(seconds). Each frame advances Time by FrameStep (default 1/30 s) and does, in Unity's order:
 //   Start (behaviours not started yet), FixedUpdate (as many fixed steps as the time allows), Update,
-//   Invoke'd calls, coroutines, LateUpdate, coroutines waiting for the end of frame, queued Destroys,
+//   Invoke'd calls, coroutines, LateUpdate, OnRenderObject (after the cameras would render), OnGUI (once for
+//   each GUI event queued in GUI.Events, then for the Repaint), coroutines waiting for the end of frame, queued Destroys,
 //   then a level change asked for by Application.LoadLevel. Run stops early after Application.Quit().
 //
 // Awake and OnEnable come when a behaviour is added to an active object or its object becomes active;
@@ -50,6 +51,8 @@ namespace UnityEngine
             RunInvokes();
             ResumeCoroutines(false);
             ForEach(b => Call(b, "LateUpdate"));
+            ForEach(b => Call(b, "OnRenderObject"));
+            foreach (var e in GUI.TakeEvents()) { Event.current = e; ForEach(b => Call(b, "OnGUI")); }
             ResumeCoroutines(true);
             ProcessDestroys();
             Application.FinishLevelLoad();

@@ -91,13 +91,23 @@ public class ActivityTests : IDisposable
     // ---- the GM command box ----
 
     [Fact]
-    public void AGmCommandTypedInTheChatBoxGoesToTheServer()
+    public void AGmCommandTypedInTheDebugConsoleGoesToTheServer()
     {
-        GMCommond_bw.Execute("addgold  500");   // what the chat box passes on after the "!"
+        // The debug console as the scene holds it: "`" opens it, a click puts the caret in its box after the "!".
+        Make("ChatWindow").AddComponent<ChatWindow>();
+        Input.KeysUp.Add(KeyCode.BackQuote);
+        PlayerLoop.RunFrame();
+        Input.KeysUp.Clear();
+        GUI.FocusControl("inputbox");
+        foreach (char c in "addgold  500") GUI.Events.Enqueue(new Event { type = EventType.KeyDown, character = c });
+        GUI.Events.Enqueue(Event.KeyboardEvent("return"));
+        PlayerLoop.RunFrame();
+        GUI.FocusControl("");
 
         var gm = Sent<C2SStructGM>(C2S_ActionEnumEnum.C2S_GM_COMMAND);
         Assert.Equal("addgold", gm.command);
         Assert.Equal(new[] { "500" }, gm.command_args);
+        Assert.Null(PlayerLoop.LastException);
     }
 
     [Theory]

@@ -124,6 +124,7 @@ public partial class GameProcessMsg : IGameProcess_bw
     {
         Game.RoleBattleData.Battle = message.DeSerializeProtocol<StructFightAttribute>();
         Game.MonitorChangeBattleAttr_bw();
+        if (BattleMgr_bw.Instance != null) BattleMgr_bw.Instance.BattleGameStart_bw();
     }
 
     /// <summary>
