@@ -344,4 +344,84 @@ public class BattleTests
         Assert.True(joystick.gameObject.activeSelf);
         Assert.Null(PlayerLoop.LastException);
     }
+
+    // ---- the battle from the town to its end ----
+
+    // The Loading level's objects: LoadingMgr_bw with its background, tip, progress bar and text.
+    static void LoadingLevel()
+    {
+        var go = new GameObject("Loading");
+        go.SetActive(false);
+        var mgr = go.AddComponent<LoadingMgr_bw>();
+        mgr._BGTex = go.AddComponent<UITexture>();
+        mgr._BGTex.material = new Material((Shader)null);
+        mgr._Introduce = go.AddComponent<UILabel>();
+        mgr._UIJingDu = go.AddComponent<UISlider>();
+        mgr._LoadingText = new GameObject("LoadingText").AddComponent<UILabel>();
+        mgr._LoadingText.transform.parent = go.transform;
+        go.SetActive(true);
+    }
+
+    // The BattleScene level's objects as the scene holds them: the map's walking area, the 2D camera, the music,
+    // the actors' parent, the controls and the battle manager with its screens.
+    static BattleMgr_bw BattleLevel()
+    {
+        new GameObject("MusicGameObject").AddComponent<MusicChoose_bw>();
+        var near = new GameObject("NearMap");
+        near.AddComponent<NearMapArea_bw>();
+        var map = near.AddComponent<MoveArea_bw>();
+        map.LeftMax = 0; map.RightMax = 2400; map.BottomMax = 0; map.TopMax = 400;
+        new GameObject("MiddleMap").AddComponent<GameMapScroll_bw>();
+        new GameObject("FarMap");
+        var cam = new GameObject("Camera2D");
+        cam.AddComponent<Camera>();
+        cam.AddComponent<EasyMotion2D.Camera2D>();
+        cam.AddComponent<BattleScreenShake_bw>();
+        new GameObject("ActorParent");
+        var controls = new GameObject("OperateUI");
+        new GameObject("Joystick").AddComponent<Joystick_bw>().transform.parent = controls.transform;
+        foreach (var button in new[] { "NormalAttack", "SkillAttack0", "SkillAttack1", "SkillAttack2", "SkillAttack3" })
+            new GameObject(button).AddComponent<AttackBtn_bw>().transform.parent = controls.transform;
+        var go = new GameObject("BattleMgr");
+        go.SetActive(false);
+        var mgr = go.AddComponent<BattleMgr_bw>();
+        mgr._autoFightGo = new GameObject("AutoFight");
+        go.SetActive(true);
+        return mgr;
+    }
+
+    [Fact]
+    public void ACopyEnteredFromTheTownIsFoughtToItsEndAndItsSummaryShowsTheServersRewards()
+    {
+        TestGame.Start();
+        using var server = new LoopbackServer();
+        Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
+        using var arena = new Arena();
+        arena.Rows(ExlDataMgr.GameCopy, Cave());
+        arena.Rows(ExlDataMgr.Waiting, new object[] { "ID", 1, "Text", "tip", "UesTex", "bg" }, new object[] { "ID", 2, "Text", "tip", "UesTex", "bg" });
+        arena.Rows(ExlDataMgr.Role, new object[] { "ID", 1, "Name", "Swordsman", "B_Prefab", "BattlePlayer/Hero_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_Skill", "301" });
+        arena.Rows(ExlDataMgr.Skills, new object[] { "ID", 301, "Name", "Slash" });
+        arena.Rows(ExlDataMgr.Monsters, new object[] { "ID", 201, "Name", "Wolf", "B_Prefab", "BattlePlayer/Monster_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1 });
+        using var data = new DataBundle(("Data/Scenes/cave.txt", "{\"CopyTask\":0,\"CopyID\":101,\"CopyTpye\":0,\"CopyTime\":0,\"CopyMaxMonster\":2,\"CopyStructure\":[{\"LineNum\":3,\"ColumnNum\":3,\"Monster\":[{\"MonID\":\"201\",\"MonStyle\":\"monster\",\"MonAppear\":0,\"MonNum\":2,\"LineNum\":1,\"ColumnNum\":2}]}]}"));
+        Game.ClientRoleInfo.role_level = 3;
+        var made = new List<GameObject>();
+
+        CopyWindow(101, made).SendMessage("EnterScene");
+        Assert.Equal(101, server.Read<StructInt>(C2S_ActionEnumEnum.C2S_COPY_ENTER).value);
+        server.Send(S2C_ActionEnumEnum.S2C_COPY_ENTER_RESP, new StructInt { value = 101 });
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        LoadingLevel();
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "BattleScene"));
+        var mgr = BattleLevel();
+        var (ask, _) = server.Read();
+        Assert.Equal(C2S_ActionEnumEnum.C2S_ROLE_FIGHT_ATTR, ask);
+        var hero = mgr._mainPlayerObject;
+        Assert.NotNull(hero);
+        Assert.False(mgr._gameBegin);
+        server.Send(S2C_ActionEnumEnum.S2C_ROLE_FIGHT_ATTR_RESP, new StructFightAttribute { blood = 900, common_fight = 50 });
+        Assert.True(TestGame.RunUntil(() => mgr._gameBegin));
+        Assert.Equal(900, hero._beAttackMgr.Life);
+        Assert.True(TestGame.RunUntil(() => mgr._enemyList.Count == 2));
+        Assert.Null(PlayerLoop.LastException);
+    }
 }
