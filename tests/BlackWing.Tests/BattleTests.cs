@@ -362,6 +362,19 @@ public class BattleTests
         go.SetActive(true);
     }
 
+    // A life bar of the battle screen: its slider and the mark shown at death.
+    static UIPlayerData_bw LifeBar(string name, int type)
+    {
+        var bar = new GameObject(name);
+        bar.AddComponent<UISlider>();
+        var info = bar.AddComponent<UIPlayerData_bw>();
+        info._playerUIType = type;
+        info._lifeSlider = bar.AddComponent<UISliderAnimation>();
+        info._deadTx2D = new GameObject("Dead").AddComponent<UISprite>();
+        info._deadTx2D.transform.parent = bar.transform;
+        return info;
+    }
+
     // The BattleScene level's objects as the scene holds them: the map's walking area, the 2D camera, the music,
     // the actors' parent, the controls and the battle manager with its screens.
     static BattleMgr_bw BattleLevel()
@@ -374,6 +387,7 @@ public class BattleTests
         new GameObject("MiddleMap").AddComponent<GameMapScroll_bw>();
         new GameObject("FarMap");
         var cam = new GameObject("Camera2D");
+        cam.transform.position = new Vector3(480, 200, 0);
         cam.AddComponent<Camera>();
         cam.AddComponent<EasyMotion2D.Camera2D>();
         cam.AddComponent<BattleScreenShake_bw>();
@@ -386,6 +400,9 @@ public class BattleTests
         go.SetActive(false);
         var mgr = go.AddComponent<BattleMgr_bw>();
         mgr._autoFightGo = new GameObject("AutoFight");
+        mgr._playerDataUI = LifeBar("PlayerInfo", 0);
+        mgr._rightPlayerInfoPanel = new GameObject("RightPlayerInfo").AddComponent<UIPlayerDataPanel_bw>();
+        mgr._rightPlayerInfoPanel._smallPlayerInfoPrefab = LifeBar("SmallPlayerInfo", UIPlayerData_bw.PlayerUITypeMonster).gameObject;
         go.SetActive(true);
         return mgr;
     }
@@ -399,11 +416,27 @@ public class BattleTests
         using var arena = new Arena();
         arena.Rows(ExlDataMgr.GameCopy, Cave());
         arena.Rows(ExlDataMgr.Waiting, new object[] { "ID", 1, "Text", "tip", "UesTex", "bg" }, new object[] { "ID", 2, "Text", "tip", "UesTex", "bg" });
-        arena.Rows(ExlDataMgr.Role, new object[] { "ID", 1, "Name", "Swordsman", "B_Prefab", "BattlePlayer/Hero_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_Skill", "301" });
+        arena.Rows(ExlDataMgr.Role, new object[] { "ID", 1, "Name", "Swordsman", "B_Prefab", "BattlePlayer/Hero_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_Skill", "301", "B_Attack", "11" });
         arena.Rows(ExlDataMgr.Skills, new object[] { "ID", 301, "Name", "Slash" });
-        arena.Rows(ExlDataMgr.Monsters, new object[] { "ID", 201, "Name", "Wolf", "B_Prefab", "BattlePlayer/Monster_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1 });
-        using var data = new DataBundle(("Data/Scenes/cave.txt", "{\"CopyTask\":0,\"CopyID\":101,\"CopyTpye\":0,\"CopyTime\":0,\"CopyMaxMonster\":2,\"CopyStructure\":[{\"LineNum\":3,\"ColumnNum\":3,\"Monster\":[{\"MonID\":\"201\",\"MonStyle\":\"monster\",\"MonAppear\":0,\"MonNum\":2,\"LineNum\":1,\"ColumnNum\":2}]}]}"));
+        arena.Rows(ExlDataMgr.Monsters, new object[] { "ID", 201, "Name", "Wolf", "B_Prefab", "BattlePlayer/Monster_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_AI", "1", "Blood", 100, "Basis_4", 40, "B_Attack", "11" });
+        arena.Rows(ExlDataMgr.BaseAtt, new object[] { "ID", 11, "Offset", 40, "Att_Width", 60, "Att_Height", 40, "Sk_Emitters", 21 });
+        arena.Rows(ExlDataMgr.SkEmitters, new object[] { "ID", 21, "Bullet_1", 31, "Number_1", 1 });
+        arena.Rows(ExlDataMgr.SkBullets, new object[] { "ID", 31, "Bullet_Type", 0, "Life", 0.3f, "CheckNum", 1, "InterTime", 0.1f, "AttAreas", 41 });
+        arena.Rows(ExlDataMgr.AttackAreas, new object[] { "ID", 41, "Area_Type", 3, "Area_Width", 150, "Area_Height", 150 });
+        arena.Rows(ExlDataMgr.Cartoon, new object[] { "ID", 1, "Attack", "Cartoon/Attack_bw", "Skill", "Cartoon/Attack_bw" });
+        arena.Rows(ExlDataMgr.Dead, new object[] { "ID", 1, "DeadTime", 500, "DWidth", 40, "DHeight", 30 });
+        arena.Rows(ExlDataMgr.Experience, new object[] { "ID", 3, "Id", 3, "Exp", 1000 });
+        arena.Rows(ExlDataMgr.MonsterAIs, new object[] { "ID", 1, "Behavior", 1, "Probability", 100, "Go", 1, "AttCount", 1 });
+        arena.Rows(ExlDataMgr.MoveSpeed, new object[] { "ID", 1, "Move_Speed", 300, "Move_Type", 1 });
+        using var data = new DataBundle(("Data/Scenes/cave.txt", "{\"CopyTask\":0,\"CopyID\":101,\"CopyTpye\":0,\"CopyTime\":0,\"CopyMaxMonster\":2,\"CopyStructure\":[{\"LineNum\":3,\"ColumnNum\":3,\"Monster\":[{\"MonID\":\"201\",\"MonStyle\":\"monster\",\"MonAppear\":0,\"MonNum\":2,\"ComeStage\":5,\"LineNum\":1,\"ColumnNum\":2}]}]}"));
         Game.ClientRoleInfo.role_level = 3;
+        var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0" };
+        foreach (var c in new[] { "Charge", "Buy_1", "Buy_2", "Buy_3", "Buy_4", "Buy_5", "Buy_6", "Buy_7", "Buy_10", "Function_1", "Function_2", "Function_3",
+            "Function_4", "Function_5", "Function_13", "WaitCD_1", "WaitCD_2", "WaitCD_3" }) { vip.Add(c); vip.Add(0); }
+        arena.Rows(ExlDataMgr.Vip, vip.ToArray());
+        Game.VipMgr.Clear();
+        server.Send(S2C_ActionEnumEnum.S2C_VIP_RESP, new S2CStructVip { vipLevel = 0 });
+        Assert.True(TestGame.RunUntil(() => Game.VipMgr.Vip != null));
         var made = new List<GameObject>();
 
         CopyWindow(101, made).SendMessage("EnterScene");
@@ -422,6 +455,10 @@ public class BattleTests
         Assert.True(TestGame.RunUntil(() => mgr._gameBegin));
         Assert.Equal(900, hero._beAttackMgr.Life);
         Assert.True(TestGame.RunUntil(() => mgr._enemyList.Count == 2));
+        var wolf = new List<ActorObjectPojo_bw>(mgr._enemyList.Values)[0];
+        var from = wolf._gameObject.transform.position;
+        Assert.True(TestGame.RunUntil(() => wolf._gameObject.transform.position != from));
+        Assert.True(TestGame.RunUntil(() => hero._beAttackMgr.Life < 900, 600));   // they come at the hero and hit him
         Assert.Null(PlayerLoop.LastException);
     }
 }
