@@ -92,7 +92,8 @@ public abstract class UITweener : IgnoreTimeScale
 
     protected abstract void OnUpdate(float factor, bool isFinished);
 
-    // Starts (or restarts) a tween of type T on the object, from the start, once, with no receiver.
+    // Starts (or restarts) a tween of type T on the object, from the start, once; the receiver set on it (as a
+    // prefab sets it) stays, the message to send is cleared.
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         T comp = go.GetComponent<T>();
@@ -100,7 +101,7 @@ public abstract class UITweener : IgnoreTimeScale
         comp.duration = duration;
         comp.style = Style.Once;
         comp.mFactor = 0f; comp.mElapsed = 0f; comp.mDirection = 1f; comp.mWaitSent = false;
-        comp.eventReceiver = null; comp.callWhenFinished = null; comp.callWhenWait = null; comp.waitTime = 0f;
+        comp.callWhenFinished = null; comp.callWhenWait = null; comp.waitTime = 0f;
         comp.enabled = true;
         return comp;
     }

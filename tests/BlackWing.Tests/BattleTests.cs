@@ -181,7 +181,7 @@ public class BattleTests
     // Copy 101 of the GameCopy table: an easy copy of town 1 opening at the given level, no award items (-1),
     // its monsters in Data/Scenes/cave.
     static object[] Cave(int lvLock = 1) =>
-        new object[] { "ID", 101, "CopyID", 101, "CopyName", "Cave", "LvLock", lvLock, "Father", 0, "Strength_1", 1, "TownsType", 1, "Text", "", "Boss_Tex", "", "UseCopy", "cave",
+        new object[] { "ID", 101, "CopyID", 101, "CopyName", "Cave", "LvLock", lvLock, "Father", 0, "Strength_1", 1, "Strength_2", 1, "TownsType", 1, "Text", "", "Boss_Tex", "", "UseCopy", "cave",
             "Out_1", -1, "Out_2", -1, "Out_3", -1, "Out_4", -1, "Out_5", -1 };
 
     [Fact]
@@ -322,6 +322,7 @@ public class BattleTests
         var player = arena.Monster(100);
         player.gameObject.AddComponent<MoveMgr_bw>();
         var controls = player.gameObject.AddComponent<PlayerOperatorMgr_bw>();
+        controls._operatorBegin = false;   // the battle has begun (its opening frame is another test's)
         arena.Mgr._mainPlayerObject = new ActorObjectPojo_bw { SessionId = 7, _gameObject = player.gameObject, _beAttackMgr = player, _moveMgr = player.GetComponent<MoveMgr_bw>(), _valid = true };
         var button = new GameObject("AutoFightBtn").AddComponent<BattleAutoFightMgr>();
         arena.Made.Add(button.gameObject);
@@ -400,6 +401,10 @@ public class BattleTests
         go.SetActive(false);
         var mgr = go.AddComponent<BattleMgr_bw>();
         mgr._autoFightGo = new GameObject("AutoFight");
+        mgr._summaryUINew = new GameObject("Summary").AddComponent<SummaryUINew_bw>();
+        mgr._summaryUINew._winUIPanel = mgr._summaryUINew._faileUIPanel = mgr._summaryUINew.transform;
+        mgr._summaryUINew._winPrefabPath = "PrefabN/BattleSummary/SummaryWin_bw";
+        mgr._summaryUINew._failePrefabPath = "PrefabN/BattleSummary/SummaryFail_bw";
         mgr._playerDataUI = LifeBar("PlayerInfo", 0);
         mgr._rightPlayerInfoPanel = new GameObject("RightPlayerInfo").AddComponent<UIPlayerDataPanel_bw>();
         mgr._rightPlayerInfoPanel._smallPlayerInfoPrefab = LifeBar("SmallPlayerInfo", UIPlayerData_bw.PlayerUITypeMonster).gameObject;
@@ -414,11 +419,15 @@ public class BattleTests
         using var server = new LoopbackServer();
         Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
         using var arena = new Arena();
-        arena.Rows(ExlDataMgr.GameCopy, Cave());
+        arena.Rows(ExlDataMgr.GameCopy, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(Cave(), new object[] { "B_Drop", 1000, "B_Pro", 10000 })));
+        arena.Rows(ExlDataMgr.Cargo, new object[] { "ID", 50, "Name", "Gold", "CargoType", 1, "CartoonModel", 1 });
+        arena.Rows(ExlDataMgr.Text, new object[] { "ID", 2003, "Text", "Exp" }, new object[] { "ID", 2012, "Text", "Gold" });
         arena.Rows(ExlDataMgr.Waiting, new object[] { "ID", 1, "Text", "tip", "UesTex", "bg" }, new object[] { "ID", 2, "Text", "tip", "UesTex", "bg" });
         arena.Rows(ExlDataMgr.Role, new object[] { "ID", 1, "Name", "Swordsman", "B_Prefab", "BattlePlayer/Hero_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_Skill", "301", "B_Attack", "11" });
-        arena.Rows(ExlDataMgr.Skills, new object[] { "ID", 301, "Name", "Slash" });
-        arena.Rows(ExlDataMgr.Monsters, new object[] { "ID", 201, "Name", "Wolf", "B_Prefab", "BattlePlayer/Monster_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_AI", "1", "Blood", 100, "Basis_4", 40, "B_Attack", "11" });
+        arena.Rows(ExlDataMgr.Skills, new object[] { "ID", 301, "Id", 301, "Name", "Slash", "Text", "", "Cost_item", 0, "Cost_Honor", 1, "Cost_Money", 1, "UnLock", 1,
+            "UseProfession", 1, "Interval", 1, "IsCatch", 0, "Levelup", 10, "Skill_P", 1, "Skill_Type", (int)SkillType.SkillTypeList, "Sk_Uitimate", 0,
+            "CoolDown", 0, "Relationship", "0", "Icon", "slash", "Things", 0, "Act_Name", "skill", "Sk_Emitters", 21 });
+        arena.Rows(ExlDataMgr.Monsters, new object[] { "ID", 201, "Name", "Wolf", "B_Prefab", "BattlePlayer/Monster_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_AI", "1", "Blood", 150, "Basis_4", 5, "Dead", 1, "B_Attack", "11" });
         arena.Rows(ExlDataMgr.BaseAtt, new object[] { "ID", 11, "Offset", 40, "Att_Width", 60, "Att_Height", 40, "Sk_Emitters", 21 });
         arena.Rows(ExlDataMgr.SkEmitters, new object[] { "ID", 21, "Bullet_1", 31, "Number_1", 1 });
         arena.Rows(ExlDataMgr.SkBullets, new object[] { "ID", 31, "Bullet_Type", 0, "Life", 0.3f, "CheckNum", 1, "InterTime", 0.1f, "AttAreas", 41 });
@@ -428,7 +437,7 @@ public class BattleTests
         arena.Rows(ExlDataMgr.Experience, new object[] { "ID", 3, "Id", 3, "Exp", 1000 });
         arena.Rows(ExlDataMgr.MonsterAIs, new object[] { "ID", 1, "Behavior", 1, "Probability", 100, "Go", 1, "AttCount", 1 });
         arena.Rows(ExlDataMgr.MoveSpeed, new object[] { "ID", 1, "Move_Speed", 300, "Move_Type", 1 });
-        using var data = new DataBundle(("Data/Scenes/cave.txt", "{\"CopyTask\":0,\"CopyID\":101,\"CopyTpye\":0,\"CopyTime\":0,\"CopyMaxMonster\":2,\"CopyStructure\":[{\"LineNum\":3,\"ColumnNum\":3,\"Monster\":[{\"MonID\":\"201\",\"MonStyle\":\"monster\",\"MonAppear\":0,\"MonNum\":2,\"ComeStage\":5,\"LineNum\":1,\"ColumnNum\":2}]}]}"));
+        using var data = new DataBundle(("Data/Scenes/cave.txt", "{\"CopyTask\":0,\"CopyID\":101,\"CopyTpye\":2,\"CopyTime\":0,\"CopyMaxMonster\":2,\"CopyStructure\":[{\"LineNum\":3,\"ColumnNum\":3,\"Monster\":[{\"MonID\":\"201\",\"MonStyle\":\"monster\",\"MonAppear\":0,\"MonNum\":2,\"ComeStage\":5,\"LineNum\":1,\"ColumnNum\":2}]}]}"));
         Game.ClientRoleInfo.role_level = 3;
         var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0" };
         foreach (var c in new[] { "Charge", "Buy_1", "Buy_2", "Buy_3", "Buy_4", "Buy_5", "Buy_6", "Buy_7", "Buy_10", "Function_1", "Function_2", "Function_3",
@@ -437,6 +446,9 @@ public class BattleTests
         Game.VipMgr.Clear();
         server.Send(S2C_ActionEnumEnum.S2C_VIP_RESP, new S2CStructVip { vipLevel = 0 });
         Assert.True(TestGame.RunUntil(() => Game.VipMgr.Vip != null));
+        var skills = new S2CStructSkills();
+        skills.skills.Add(new StructSkill { skill_id = 301, level = 1, location = 0 });
+        server.Send(S2C_ActionEnumEnum.S2C_SKILLS_RESP, skills);
         var made = new List<GameObject>();
 
         CopyWindow(101, made).SendMessage("EnterScene");
@@ -451,7 +463,7 @@ public class BattleTests
         var hero = mgr._mainPlayerObject;
         Assert.NotNull(hero);
         Assert.False(mgr._gameBegin);
-        server.Send(S2C_ActionEnumEnum.S2C_ROLE_FIGHT_ATTR_RESP, new StructFightAttribute { blood = 900, common_fight = 50 });
+        server.Send(S2C_ActionEnumEnum.S2C_ROLE_FIGHT_ATTR_RESP, new StructFightAttribute { blood = 900, common_fight = 50, sorcery_fight = 80 });
         Assert.True(TestGame.RunUntil(() => mgr._gameBegin));
         Assert.Equal(900, hero._beAttackMgr.Life);
         Assert.True(TestGame.RunUntil(() => mgr._enemyList.Count == 2));
@@ -459,6 +471,25 @@ public class BattleTests
         var from = wolf._gameObject.transform.position;
         Assert.True(TestGame.RunUntil(() => wolf._gameObject.transform.position != from));
         Assert.True(TestGame.RunUntil(() => hero._beAttackMgr.Life < 900, 600));   // they come at the hero and hit him
+
+        var monsters = new List<ActorObjectPojo_bw>(mgr._enemyList.Values);
+        var attack = GameObject.Find("NormalAttack");
+        attack.SendMessage("OnPress", true);
+        Assert.True(TestGame.RunUntil(() => monsters.Exists(m => m._beAttackMgr.Life < 150), 300));
+        attack.SendMessage("OnPress", false);
+        Assert.True(monsters.TrueForAll(m => m._beAttackMgr.Life > 0));
+        GameObject.Find("SkillAttack0").SendMessage("OnPress", true);
+        Assert.True(TestGame.RunUntil(() => monsters.TrueForAll(m => m._beAttackMgr.Life == 0), 300));   // the skill's bullets finish them
+        Assert.True(TestGame.RunUntil(() => mgr._goodsList != null && mgr._goodsList.Count > 0));   // they drop gold
+
+        var result = server.Read<C2SStructCopyOut>(C2S_ActionEnumEnum.C2S_COPY_OUT);
+        Assert.Equal((101, 1), (result.copy_id, result.is_pass));
+        var passed = new S2CStructCopyPassed { pass_copy_info = new StructPassCopyInfo { copy_id = 101, star_type = 3 }, is_reward = 1 };
+        passed.copyRewards.Add(new StructReward { type = (int)Encourage_bw.Gold, arg1 = 500 });
+        server.Send(S2C_ActionEnumEnum.S2C_COPY_OUT_RESP, passed);
+        var summary = mgr._summaryUINew.GetComponentInChildren<BattleSummaryMgr_bw>();
+        Assert.NotNull(summary);
+        Assert.True(TestGame.RunUntil(() => summary.m_Money.m_LabelValue.text == "500", 300));
         Assert.Null(PlayerLoop.LastException);
     }
 }
