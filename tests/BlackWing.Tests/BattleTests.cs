@@ -349,7 +349,7 @@ public class BattleTests
     // ---- the battle from the town to its end ----
 
     // The Loading level's objects: LoadingMgr_bw with its background, tip, progress bar and text.
-    static void LoadingLevel()
+    internal static void LoadingLevel()
     {
         var go = new GameObject("Loading");
         go.SetActive(false);
@@ -361,6 +361,28 @@ public class BattleTests
         mgr._LoadingText = new GameObject("LoadingText").AddComponent<UILabel>();
         mgr._LoadingText.transform.parent = go.transform;
         go.SetActive(true);
+    }
+
+    // The rows a fight reads: the swordsman (the hero, profession 0) and the wolf made from the shipped actor prefabs and
+    // animation tree, their attack (a bullet of an emitter, hitting in an area) and the hero's skill Slash (placed first),
+    // the monsters' and AI players' AI (walk to the target and attack), the walking speed, the dying, the first levels' experience, the loading screen's tips.
+    internal static void FightRows(System.Action<ExlData_bw, object[][]> rows)
+    {
+        rows(ExlDataMgr.Role, new[] { new object[] { "ID", 1, "Name", "Swordsman", "B_Prefab", "BattlePlayer/Hero_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_Skill", "301", "B_Attack", "11", "B_AI", "1", "Dead", 1 } });
+        rows(ExlDataMgr.Skills, new[] { new object[] { "ID", 301, "Id", 301, "Name", "Slash", "Text", "", "Cost_item", 0, "Cost_Honor", 1, "Cost_Money", 1, "UnLock", 1,
+            "UseProfession", 1, "Interval", 1, "IsCatch", 0, "Levelup", 10, "Skill_P", 1, "Skill_Type", (int)SkillType.SkillTypeList, "Sk_Uitimate", 0,
+            "CoolDown", 0, "Relationship", "0", "Icon", "slash", "Things", 0, "Act_Name", "skill", "Sk_Emitters", 21 } });
+        rows(ExlDataMgr.Monsters, new[] { new object[] { "ID", 201, "Name", "Wolf", "B_Prefab", "BattlePlayer/Monster_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_AI", "1", "Blood", 150, "Basis_4", 5, "Dead", 1, "B_Attack", "11" } });
+        rows(ExlDataMgr.BaseAtt, new[] { new object[] { "ID", 11, "Offset", 40, "Att_Width", 60, "Att_Height", 40, "Sk_Emitters", 21 } });
+        rows(ExlDataMgr.SkEmitters, new[] { new object[] { "ID", 21, "Bullet_1", 31, "Number_1", 1 } });
+        rows(ExlDataMgr.SkBullets, new[] { new object[] { "ID", 31, "Bullet_Type", 0, "Life", 0.3f, "CheckNum", 1, "InterTime", 0.1f, "AttAreas", 41 } });
+        rows(ExlDataMgr.AttackAreas, new[] { new object[] { "ID", 41, "Area_Type", 3, "Area_Width", 150, "Area_Height", 150 } });
+        rows(ExlDataMgr.Cartoon, new[] { new object[] { "ID", 1, "Attack", "Cartoon/Attack_bw", "Skill", "Cartoon/Attack_bw" } });
+        rows(ExlDataMgr.Dead, new[] { new object[] { "ID", 1, "DeadTime", 500, "DWidth", 40, "DHeight", 30 } });
+        rows(ExlDataMgr.Experience, new[] { new object[] { "ID", 3, "Id", 3, "Exp", 1000 }, new object[] { "ID", 10, "Id", 10, "Exp", 1000 } });
+        rows(ExlDataMgr.MonsterAIs, new[] { new object[] { "ID", 1, "Behavior", 1, "Probability", 100, "Go", 1, "AttCount", 1 } });
+        rows(ExlDataMgr.MoveSpeed, new[] { new object[] { "ID", 1, "Move_Speed", 300, "Move_Type", 1 } });
+        rows(ExlDataMgr.Waiting, new[] { new object[] { "ID", 1, "Text", "tip", "UesTex", "bg" }, new object[] { "ID", 2, "Text", "tip", "UesTex", "bg" } });
     }
 
     // A life bar of the battle screen: its slider and the mark shown at death.
@@ -378,7 +400,7 @@ public class BattleTests
 
     // The BattleScene level's objects as the scene holds them: the map's walking area, the 2D camera, the music,
     // the actors' parent, the controls and the battle manager with its screens.
-    static BattleMgr_bw BattleLevel()
+    internal static BattleMgr_bw BattleLevel()
     {
         new GameObject("MusicGameObject").AddComponent<MusicChoose_bw>();
         var near = new GameObject("NearMap");
@@ -393,6 +415,8 @@ public class BattleTests
         cam.AddComponent<EasyMotion2D.Camera2D>();
         cam.AddComponent<BattleScreenShake_bw>();
         new GameObject("ActorParent");
+        new GameObject("Camera").AddComponent<Camera>();   // the UI camera, and the panel of names under it
+        new GameObject("PanelDisplayName");
         var controls = new GameObject("OperateUI");
         new GameObject("Joystick").AddComponent<Joystick_bw>().transform.parent = controls.transform;
         foreach (var button in new[] { "NormalAttack", "SkillAttack0", "SkillAttack1", "SkillAttack2", "SkillAttack3" })
@@ -401,6 +425,11 @@ public class BattleTests
         go.SetActive(false);
         var mgr = go.AddComponent<BattleMgr_bw>();
         mgr._autoFightGo = new GameObject("AutoFight");
+        mgr._playerNameObj = new GameObject("PlayerName");   // the name board copied over each fighter
+        NGUITools.AddChild(mgr._playerNameObj).AddComponent<UILabel>();
+        var board = mgr._playerNameObj.AddComponent<PlayerNameDisplay_bw>();
+        board.UIName = mgr._playerNameObj.GetComponentInChildren<UILabel>();
+        board.showBoardList = new List<UISprite>();
         mgr._summaryUINew = new GameObject("Summary").AddComponent<SummaryUINew_bw>();
         mgr._summaryUINew._winUIPanel = mgr._summaryUINew._faileUIPanel = mgr._summaryUINew.transform;
         mgr._summaryUINew._winPrefabPath = "PrefabN/BattleSummary/SummaryWin_bw";
@@ -422,21 +451,7 @@ public class BattleTests
         arena.Rows(ExlDataMgr.GameCopy, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(Cave(), new object[] { "B_Drop", 1000, "B_Pro", 10000 })));
         arena.Rows(ExlDataMgr.Cargo, new object[] { "ID", 50, "Name", "Gold", "CargoType", 1, "CartoonModel", 1 });
         arena.Rows(ExlDataMgr.Text, new object[] { "ID", 2003, "Text", "Exp" }, new object[] { "ID", 2012, "Text", "Gold" });
-        arena.Rows(ExlDataMgr.Waiting, new object[] { "ID", 1, "Text", "tip", "UesTex", "bg" }, new object[] { "ID", 2, "Text", "tip", "UesTex", "bg" });
-        arena.Rows(ExlDataMgr.Role, new object[] { "ID", 1, "Name", "Swordsman", "B_Prefab", "BattlePlayer/Hero_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_Skill", "301", "B_Attack", "11" });
-        arena.Rows(ExlDataMgr.Skills, new object[] { "ID", 301, "Id", 301, "Name", "Slash", "Text", "", "Cost_item", 0, "Cost_Honor", 1, "Cost_Money", 1, "UnLock", 1,
-            "UseProfession", 1, "Interval", 1, "IsCatch", 0, "Levelup", 10, "Skill_P", 1, "Skill_Type", (int)SkillType.SkillTypeList, "Sk_Uitimate", 0,
-            "CoolDown", 0, "Relationship", "0", "Icon", "slash", "Things", 0, "Act_Name", "skill", "Sk_Emitters", 21 });
-        arena.Rows(ExlDataMgr.Monsters, new object[] { "ID", 201, "Name", "Wolf", "B_Prefab", "BattlePlayer/Monster_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_AI", "1", "Blood", 150, "Basis_4", 5, "Dead", 1, "B_Attack", "11" });
-        arena.Rows(ExlDataMgr.BaseAtt, new object[] { "ID", 11, "Offset", 40, "Att_Width", 60, "Att_Height", 40, "Sk_Emitters", 21 });
-        arena.Rows(ExlDataMgr.SkEmitters, new object[] { "ID", 21, "Bullet_1", 31, "Number_1", 1 });
-        arena.Rows(ExlDataMgr.SkBullets, new object[] { "ID", 31, "Bullet_Type", 0, "Life", 0.3f, "CheckNum", 1, "InterTime", 0.1f, "AttAreas", 41 });
-        arena.Rows(ExlDataMgr.AttackAreas, new object[] { "ID", 41, "Area_Type", 3, "Area_Width", 150, "Area_Height", 150 });
-        arena.Rows(ExlDataMgr.Cartoon, new object[] { "ID", 1, "Attack", "Cartoon/Attack_bw", "Skill", "Cartoon/Attack_bw" });
-        arena.Rows(ExlDataMgr.Dead, new object[] { "ID", 1, "DeadTime", 500, "DWidth", 40, "DHeight", 30 });
-        arena.Rows(ExlDataMgr.Experience, new object[] { "ID", 3, "Id", 3, "Exp", 1000 });
-        arena.Rows(ExlDataMgr.MonsterAIs, new object[] { "ID", 1, "Behavior", 1, "Probability", 100, "Go", 1, "AttCount", 1 });
-        arena.Rows(ExlDataMgr.MoveSpeed, new object[] { "ID", 1, "Move_Speed", 300, "Move_Type", 1 });
+        FightRows(arena.Rows);
         using var data = new DataBundle(("Data/Scenes/cave.txt", "{\"CopyTask\":0,\"CopyID\":101,\"CopyTpye\":2,\"CopyTime\":0,\"CopyMaxMonster\":2,\"CopyStructure\":[{\"LineNum\":3,\"ColumnNum\":3,\"Monster\":[{\"MonID\":\"201\",\"MonStyle\":\"monster\",\"MonAppear\":0,\"MonNum\":2,\"ComeStage\":5,\"LineNum\":1,\"ColumnNum\":2}]}]}"));
         Game.ClientRoleInfo.role_level = 3;
         var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0" };

@@ -513,6 +513,42 @@ public class PvpTests
         Assert.Null(PlayerLoop.LastException);
     }
 
+    [Fact]
+    public void ARankedChallengeIsFoughtInTheBattleSceneAndItsResultScreenOpens()
+    {
+        using var s = new Session();
+        BattleTests.FightRows(s.Rows);
+        var menu = Add<ChartsSmallMenu>(null, "ChartsSmallMenu");
+        menu.SetPlayer("Bob", 9);
+        menu.OnChallenge();
+        ReadUntil<StructLong>(s.Server, C2S_ActionEnumEnum.C2S_CHALLENGE_RANK);
+        var attrs = new S2CStructPlayerAttrs();
+        attrs.player_attrs.Add(new StructPlayerInfo { role_id = 9, role_name = "Bob", role_level = 10, profession = 0, fightAttr = new StructFightAttribute { blood = 4, common_fight = 5 } });
+        s.Server.Send(S2C_ActionEnumEnum.S2C_CHALLENGE_RANK_RESP, attrs);
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        BattleTests.LoadingLevel();
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "BattleScene"));
+        var mgr = BattleTests.BattleLevel();
+        ReadUntil(s.Server, C2S_ActionEnumEnum.C2S_ROLE_FIGHT_ATTR);
+        var bob = Assert.Single(mgr._enemyList.Values);
+        Assert.NotNull(bob._gameObject.GetComponent<PlayerAIMgr_bw>());   // the ranked player fights as an AI
+        s.Server.Send(S2C_ActionEnumEnum.S2C_ROLE_FIGHT_ATTR_RESP, new StructFightAttribute { blood = 90, common_fight = 50 });
+        Assert.True(TestGame.RunUntil(() => mgr._gameBegin, 600));   // after the count to the fight
+        Assert.Equal(900, mgr._mainPlayerObject._beAttackMgr.Life);   // a challenge's life is ten times the fight data's
+
+        var me = mgr._mainPlayerObject;
+        Input.KeysHeld.Add(KeyCode.D);   // the hero walks up to him (the keyboard's "D") and strikes
+        bool near = TestGame.RunUntil(() => bob._gameObject.transform.position.x - me._gameObject.transform.position.x < 90, 600);
+        Input.KeysHeld.Remove(KeyCode.D);
+        Assert.True(near);
+        GameObject.Find("NormalAttack").SendMessage("OnPress", true);
+        Assert.True(TestGame.RunUntil(() => mgr._summaryUINew.GetComponentInChildren<ChallengeUI_bw>() != null, 600));   // he falls: the result screen
+        var result = mgr._summaryUINew.GetComponentInChildren<ChallengeUI_bw>();
+        Assert.True(result._SpriteShengLi.gameObject.activeSelf);
+        Assert.False(result._SpriteShiBai.gameObject.activeSelf);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
     // ---------- the room battle's end ----------
 
     [Fact]
