@@ -121,7 +121,7 @@ public class BattleTests
 
     // The game's data bundle holding the given text files, read as with "dataLoader=0" in the settings
     // (GameDataLoader_bw reads the bundle instead of Resources); the setting goes back at Dispose.
-    sealed class DataBundle : System.IDisposable
+    internal sealed class DataBundle : System.IDisposable
     {
         static readonly System.Reflection.FieldInfo Flag = typeof(GameDataLoaderConfig_bw).GetField("_dataLoader", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         readonly int _oldFlag = GameDataLoaderConfig_bw.DataLoaderFlag;
@@ -363,6 +363,11 @@ public class BattleTests
         go.SetActive(true);
     }
 
+    // The copy's scene file: one stretch of map with two wolves there from the start; killing them both wins.
+    internal static string CaveScene(int copyId) =>
+        "{\"CopyTask\":0,\"CopyID\":" + copyId + ",\"CopyTpye\":2,\"CopyTime\":0,\"CopyMaxMonster\":2,\"CopyStructure\":[{\"LineNum\":3,\"ColumnNum\":3,\"Monster\":" +
+        "[{\"MonID\":\"201\",\"MonStyle\":\"monster\",\"MonAppear\":0,\"MonNum\":2,\"ComeStage\":5,\"LineNum\":1,\"ColumnNum\":2}]}]}";
+
     // The rows a fight reads: the swordsman (the hero, profession 0) and the wolf made from the shipped actor prefabs and
     // animation tree, their attack (a bullet of an emitter, hitting in an area) and the hero's skill Slash (placed first),
     // the monsters' and AI players' AI (walk to the target and attack), the walking speed, the dying, the first levels' experience, the loading screen's tips.
@@ -435,6 +440,8 @@ public class BattleTests
         mgr._summaryUINew._winPrefabPath = "PrefabN/BattleSummary/SummaryWin_bw";
         mgr._summaryUINew._failePrefabPath = "PrefabN/BattleSummary/SummaryFail_bw";
         mgr._playerDataUI = LifeBar("PlayerInfo", 0);
+        mgr._leftPlayerInfoPanel = new GameObject("LeftPlayerInfo").AddComponent<UIPlayerDataPanel_bw>();
+        mgr._leftPlayerInfoPanel._smallPlayerInfoPrefab = LifeBar("SmallFriendInfo", 0).gameObject;
         mgr._rightPlayerInfoPanel = new GameObject("RightPlayerInfo").AddComponent<UIPlayerDataPanel_bw>();
         mgr._rightPlayerInfoPanel._smallPlayerInfoPrefab = LifeBar("SmallPlayerInfo", UIPlayerData_bw.PlayerUITypeMonster).gameObject;
         go.SetActive(true);
@@ -452,7 +459,7 @@ public class BattleTests
         arena.Rows(ExlDataMgr.Cargo, new object[] { "ID", 50, "Name", "Gold", "CargoType", 1, "CartoonModel", 1 });
         arena.Rows(ExlDataMgr.Text, new object[] { "ID", 2003, "Text", "Exp" }, new object[] { "ID", 2012, "Text", "Gold" });
         FightRows(arena.Rows);
-        using var data = new DataBundle(("Data/Scenes/cave.txt", "{\"CopyTask\":0,\"CopyID\":101,\"CopyTpye\":2,\"CopyTime\":0,\"CopyMaxMonster\":2,\"CopyStructure\":[{\"LineNum\":3,\"ColumnNum\":3,\"Monster\":[{\"MonID\":\"201\",\"MonStyle\":\"monster\",\"MonAppear\":0,\"MonNum\":2,\"ComeStage\":5,\"LineNum\":1,\"ColumnNum\":2}]}]}"));
+        using var data = new DataBundle(("Data/Scenes/cave.txt", CaveScene(101)));
         Game.ClientRoleInfo.role_level = 3;
         var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0" };
         foreach (var c in new[] { "Charge", "Buy_1", "Buy_2", "Buy_3", "Buy_4", "Buy_5", "Buy_6", "Buy_7", "Buy_10", "Function_1", "Function_2", "Function_3",

@@ -263,6 +263,49 @@ public class PvpTests
     }
 
     [Fact]
+    public void ARoomsCopyIsFoughtTogetherAndItsEndGoesToTheServer()
+    {
+        using var s = new PveScreen();
+        BattleTests.FightRows(s.Rows);
+        s.Rows(ExlDataMgr.GameCopy, new object[] { "ID", 501, "CopyID", 501, "CopyName", "Dragon Lair", "LvLock", 1, "TownsType", 500, "UseCopy", "cave", "Strength_1", 1, "Strength_2", 1 });
+        using var data = new BattleTests.DataBundle(("Data/Scenes/cave.txt", BattleTests.CaveScene(501)));
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_CREATE_ROOM_RESP, new S2CStructPveRoomCreate { room_id = 3, copy_id = 501 });
+        Assert.True(TestGame.RunUntil(() => s.Seats.gameObject.activeSelf));
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_ENTER_ROOM_SEAT_RESP, new S2CStructPveEnterRoomPlace { room_place = Place(1, 5, "Ann", EPVEMoreSeatStatus.E_READY) });
+        Assert.True(TestGame.RunUntil(() => s.Seats._RoomSeats[1]._UIName.text == "Ann"));
+        s.Seats.OnClickBegin_bw();
+        ReadUntil(s.Server, C2S_ActionEnumEnum.C2S_PVE_START_GAME);
+        var start = new S2CStructPveRoomStart { room_id = 3, copy_id = 501 };
+        start.player_attrs.Add(new StructPlayerInfo { role_id = 1, role_name = "Me", role_level = 10, profession = 0 });
+        start.player_attrs.Add(new StructPlayerInfo { role_id = 5, role_name = "Ann", role_level = 10, profession = 0, fightAttr = new StructFightAttribute { blood = 500 } });
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_START_GAME_RESP, start);
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        BattleTests.LoadingLevel();
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "BattleScene"));
+        var mgr = BattleTests.BattleLevel();
+        ReadUntil(s.Server, C2S_ActionEnumEnum.C2S_ROLE_FIGHT_ATTR);
+        Assert.Equal(3, ReadUntil<C2SStructPveGameLoaded>(s.Server, C2S_ActionEnumEnum.C2S_PVE_GAME_LOAD).room_id);   // my first frame is in
+        Assert.Equal(2, mgr._friendList.Count);
+        Assert.False(mgr._gameBegin);
+        s.Server.Send(S2C_ActionEnumEnum.S2C_ROLE_FIGHT_ATTR_RESP, new StructFightAttribute { blood = 900, common_fight = 50, sorcery_fight = 80 });
+        Assert.True(TestGame.RunUntil(() => mgr._gameBegin));
+        var me = mgr._mainPlayerObject;
+        Assert.Equal(900, me._beAttackMgr.Life);
+
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_GAME_COPY_MAIN_AI_RESP, new S2CStructPveGameCopyMainAi { main_ai = 1, curr_order = 1 });   // my side runs the monsters
+        Assert.True(TestGame.RunUntil(() => mgr._enemyList.Count == 2));
+        var monsters = new List<ActorObjectPojo_bw>(mgr._enemyList.Values);
+        Assert.True(TestGame.RunUntil(() => monsters.Exists(m => m._gameObject.transform.position.x < 300), 600));   // they come at us
+        GameObject.Find("NormalAttack").SendMessage("OnPress", true);
+        Assert.True(TestGame.RunUntil(() => monsters.TrueForAll(m => m._beAttackMgr.Life == 0), 600));
+        var (action, body) = s.Server.Read();   // the fight's own frames to the room go first
+        while (action != C2S_ActionEnumEnum.C2S_PVE_GAME_END) (action, body) = s.Server.Read();
+        var end = ProtoBuf.Serializer.Deserialize<C2SStructPveGameEnd>(new System.IO.MemoryStream(body));
+        Assert.Equal((1, 3), (end.result, end.room_id));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
     public void AGuestPicksARoomFromTheHallEntersItAndGetsReady()
     {
         using var s = new PveScreen();
