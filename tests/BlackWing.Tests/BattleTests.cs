@@ -9,13 +9,13 @@ using Xunit;
 public class BattleTests
 {
     // The battle scene's objects a fighter needs: the 2D camera, the battle manager and its panel of life bars.
-    // The manager stays inactive (its Start builds the whole level from prefabs that don't exist here), so it is
-    // made Instance as its Awake would and handed to the actors as it hands itself to the monsters it makes.
+    // The manager stays disabled (its Start builds the whole level: BattleLevel below), awake and found by name as the
+    // actors find it; it is handed to them as it hands itself to the monsters it makes.
     sealed class Arena : System.IDisposable
     {
         public readonly GameObject Camera = new GameObject("Camera2D");
-        public readonly BattleMgr_bw Mgr;
         public readonly List<GameObject> Made = new List<GameObject>();
+        BattleMgr_bw _mgr;
 
         readonly socket_struct.StructRoleInfo _oldRole = Game.ClientRoleInfo;
 
@@ -24,36 +24,43 @@ public class BattleTests
             Game.ClientRoleInfo = new socket_struct.StructRoleInfo { role_id = 7 };
             Camera.AddComponent<EasyMotion2D.Camera2D>();
             Camera.AddComponent<BattleScreenShake_bw>();
-            var mgrGo = new GameObject("BattleMgr");
-            mgrGo.SetActive(false);
-            Mgr = mgrGo.AddComponent<BattleMgr_bw>();
-            BattleMgr_bw.Instance = Mgr;
-            Mgr._enemyList = new Dictionary<long, ActorObjectPojo_bw>();
-            Made.Add(mgrGo);
+        }
 
-            // The right-hand panel of life bars, with the small bar it copies for a monster.
-            var bar = new GameObject("SmallPlayerInfo");
-            Made.Add(bar);
-            bar.AddComponent<UISlider>();
-            var info = bar.AddComponent<UIPlayerData_bw>();
-            info._playerUIType = UIPlayerData_bw.PlayerUITypeMonster;
-            info._lifeSlider = bar.AddComponent<UISliderAnimation>();
-            info._deadTx2D = new GameObject("Dead").AddComponent<UISprite>();
-            info._deadTx2D.transform.parent = bar.transform;
-            Mgr._rightPlayerInfoPanel = new GameObject("RightPlayerInfo").AddComponent<UIPlayerDataPanel_bw>();
-            Mgr._rightPlayerInfoPanel._smallPlayerInfoPrefab = bar;
-            Made.Add(Mgr._rightPlayerInfoPanel.gameObject);
+        // Made when a test first asks for it.
+        public BattleMgr_bw Mgr
+        {
+            get
+            {
+                if (_mgr != null) return _mgr;
+                var mgrGo = new GameObject("BattleMgr");
+                _mgr = mgrGo.AddComponent<BattleMgr_bw>();
+                _mgr.enabled = false;
+                _mgr._enemyList = new Dictionary<long, ActorObjectPojo_bw>();
+                Made.Add(mgrGo);
+
+                // The right-hand panel of life bars, with the small bar it copies for a monster.
+                var bar = new GameObject("SmallPlayerInfo");
+                Made.Add(bar);
+                bar.AddComponent<UISlider>();
+                var info = bar.AddComponent<UIPlayerData_bw>();
+                info._playerUIType = UIPlayerData_bw.PlayerUITypeMonster;
+                info._lifeSlider = bar.AddComponent<UISliderAnimation>();
+                info._deadTx2D = new GameObject("Dead").AddComponent<UISprite>();
+                info._deadTx2D.transform.parent = bar.transform;
+                _mgr._rightPlayerInfoPanel = new GameObject("RightPlayerInfo").AddComponent<UIPlayerDataPanel_bw>();
+                _mgr._rightPlayerInfoPanel._smallPlayerInfoPrefab = bar;
+                Made.Add(_mgr._rightPlayerInfoPanel.gameObject);
+                return _mgr;
+            }
         }
 
         public BeAttackedMgr_bw Monster(int blood)
         {
-            var go = new GameObject("Monster1");
+            var mgr = Mgr;   // the monster's parts find the manager when it is made
+            var go = (GameObject)Object.Instantiate(Resources.Load("PrefabN/BattlePlayer/Monster_bw"));   // the shipped monster
             Made.Add(go);
-            go.AddComponent<EasyMotion2D.SpriteRenderer>();
-            go.AddComponent<EasyMotion2D.SpriteAnimation>();
-            go.AddComponent<ActionMgr_bw>();
-            go.AddComponent<BufferMgr_bw>()._battleMgr = Mgr;
-            var hit = go.AddComponent<BeAttackedMgr_bw>();
+            go.GetComponent<BufferMgr_bw>()._battleMgr = Mgr;
+            var hit = go.GetComponent<BeAttackedMgr_bw>();
             hit._battleMgr = Mgr;
             hit.SessionId = 1001;
             hit.Data = new PlayerPojo_bw { Blood = blood };
@@ -320,7 +327,6 @@ public class BattleTests
         var attack = new GameObject("NormalAttack").AddComponent<AttackBtn_bw>();
         arena.Made.Add(joystick.gameObject); arena.Made.Add(attack.gameObject);
         var player = arena.Monster(100);
-        player.gameObject.AddComponent<MoveMgr_bw>();
         var controls = player.gameObject.AddComponent<PlayerOperatorMgr_bw>();
         controls._operatorBegin = false;   // the battle has begun (its opening frame is another test's)
         arena.Mgr._mainPlayerObject = new ActorObjectPojo_bw { SessionId = 7, _gameObject = player.gameObject, _beAttackMgr = player, _moveMgr = player.GetComponent<MoveMgr_bw>(), _valid = true };
@@ -461,6 +467,7 @@ public class BattleTests
         FightRows(arena.Rows);
         using var data = new DataBundle(("Data/Scenes/cave.txt", CaveScene(101)));
         Game.ClientRoleInfo.role_level = 3;
+        Game.CurSceneAttrInfo.BattleType = (int)BattleMgrStatus.BATTLE_COMMON;   // as a new player's, whose copies are all ordinary ones
         var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0" };
         foreach (var c in new[] { "Charge", "Buy_1", "Buy_2", "Buy_3", "Buy_4", "Buy_5", "Buy_6", "Buy_7", "Buy_10", "Function_1", "Function_2", "Function_3",
             "Function_4", "Function_5", "Function_13", "WaitCD_1", "WaitCD_2", "WaitCD_3" }) { vip.Add(c); vip.Add(0); }
