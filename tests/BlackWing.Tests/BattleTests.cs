@@ -508,6 +508,7 @@ public class BattleTests
         attack.SendMessage("OnPress", false);
         Assert.True(monsters.TrueForAll(m => m._beAttackMgr.Life > 0));
         GameObject.Find("SkillAttack0").SendMessage("OnPress", true);
+        Assert.True(TestGame.RunUntil(() => hero._actionMgr.CartoonTreeState == "Skill"));   // Slash, placed first
         Assert.True(TestGame.RunUntil(() => monsters.TrueForAll(m => m._beAttackMgr.Life == 0), 300));   // the skill's bullets finish them
         Assert.True(TestGame.RunUntil(() => mgr._goodsList != null && mgr._goodsList.Count > 0));   // they drop gold
 
