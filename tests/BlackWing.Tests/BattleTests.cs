@@ -9,13 +9,13 @@ using Xunit;
 public class BattleTests
 {
     // The battle scene's objects a fighter needs: the 2D camera, the battle manager and its panel of life bars.
-    // The manager stays inactive (its Start builds the whole level from prefabs that don't exist here), so it is
-    // made Instance as its Awake would and handed to the actors as it hands itself to the monsters it makes.
+    // The manager stays disabled (its Start builds the whole level: BattleLevel below), awake and found by name as the
+    // actors find it; it is handed to them as it hands itself to the monsters it makes.
     sealed class Arena : System.IDisposable
     {
         public readonly GameObject Camera = new GameObject("Camera2D");
-        public readonly BattleMgr_bw Mgr;
         public readonly List<GameObject> Made = new List<GameObject>();
+        BattleMgr_bw _mgr;
 
         readonly socket_struct.StructRoleInfo _oldRole = Game.ClientRoleInfo;
 
@@ -24,36 +24,43 @@ public class BattleTests
             Game.ClientRoleInfo = new socket_struct.StructRoleInfo { role_id = 7 };
             Camera.AddComponent<EasyMotion2D.Camera2D>();
             Camera.AddComponent<BattleScreenShake_bw>();
-            var mgrGo = new GameObject("BattleMgr");
-            mgrGo.SetActive(false);
-            Mgr = mgrGo.AddComponent<BattleMgr_bw>();
-            BattleMgr_bw.Instance = Mgr;
-            Mgr._enemyList = new Dictionary<long, ActorObjectPojo_bw>();
-            Made.Add(mgrGo);
+        }
 
-            // The right-hand panel of life bars, with the small bar it copies for a monster.
-            var bar = new GameObject("SmallPlayerInfo");
-            Made.Add(bar);
-            bar.AddComponent<UISlider>();
-            var info = bar.AddComponent<UIPlayerData_bw>();
-            info._playerUIType = UIPlayerData_bw.PlayerUITypeMonster;
-            info._lifeSlider = bar.AddComponent<UISliderAnimation>();
-            info._deadTx2D = new GameObject("Dead").AddComponent<UISprite>();
-            info._deadTx2D.transform.parent = bar.transform;
-            Mgr._rightPlayerInfoPanel = new GameObject("RightPlayerInfo").AddComponent<UIPlayerDataPanel_bw>();
-            Mgr._rightPlayerInfoPanel._smallPlayerInfoPrefab = bar;
-            Made.Add(Mgr._rightPlayerInfoPanel.gameObject);
+        // Made when a test first asks for it.
+        public BattleMgr_bw Mgr
+        {
+            get
+            {
+                if (_mgr != null) return _mgr;
+                var mgrGo = new GameObject("BattleMgr");
+                _mgr = mgrGo.AddComponent<BattleMgr_bw>();
+                _mgr.enabled = false;
+                _mgr._enemyList = new Dictionary<long, ActorObjectPojo_bw>();
+                Made.Add(mgrGo);
+
+                // The right-hand panel of life bars, with the small bar it copies for a monster.
+                var bar = new GameObject("SmallPlayerInfo");
+                Made.Add(bar);
+                bar.AddComponent<UISlider>();
+                var info = bar.AddComponent<UIPlayerData_bw>();
+                info._playerUIType = UIPlayerData_bw.PlayerUITypeMonster;
+                info._lifeSlider = bar.AddComponent<UISliderAnimation>();
+                info._deadTx2D = new GameObject("Dead").AddComponent<UISprite>();
+                info._deadTx2D.transform.parent = bar.transform;
+                _mgr._rightPlayerInfoPanel = new GameObject("RightPlayerInfo").AddComponent<UIPlayerDataPanel_bw>();
+                _mgr._rightPlayerInfoPanel._smallPlayerInfoPrefab = bar;
+                Made.Add(_mgr._rightPlayerInfoPanel.gameObject);
+                return _mgr;
+            }
         }
 
         public BeAttackedMgr_bw Monster(int blood)
         {
-            var go = new GameObject("Monster1");
+            var mgr = Mgr;   // the monster's parts find the manager when it is made
+            var go = (GameObject)Object.Instantiate(Resources.Load("PrefabN/BattlePlayer/Monster_bw"));   // the shipped monster
             Made.Add(go);
-            go.AddComponent<EasyMotion2D.SpriteRenderer>();
-            go.AddComponent<EasyMotion2D.SpriteAnimation>();
-            go.AddComponent<ActionMgr_bw>();
-            go.AddComponent<BufferMgr_bw>()._battleMgr = Mgr;
-            var hit = go.AddComponent<BeAttackedMgr_bw>();
+            go.GetComponent<BufferMgr_bw>()._battleMgr = Mgr;
+            var hit = go.GetComponent<BeAttackedMgr_bw>();
             hit._battleMgr = Mgr;
             hit.SessionId = 1001;
             hit.Data = new PlayerPojo_bw { Blood = blood };
@@ -121,7 +128,7 @@ public class BattleTests
 
     // The game's data bundle holding the given text files, read as with "dataLoader=0" in the settings
     // (GameDataLoader_bw reads the bundle instead of Resources); the setting goes back at Dispose.
-    sealed class DataBundle : System.IDisposable
+    internal sealed class DataBundle : System.IDisposable
     {
         static readonly System.Reflection.FieldInfo Flag = typeof(GameDataLoaderConfig_bw).GetField("_dataLoader", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         readonly int _oldFlag = GameDataLoaderConfig_bw.DataLoaderFlag;
@@ -155,7 +162,7 @@ public class BattleTests
     // Copy 101 of the GameCopy table: an easy copy of town 1 opening at the given level, no award items (-1),
     // its monsters in Data/Scenes/cave.
     static object[] Cave(int lvLock = 1) =>
-        new object[] { "ID", 101, "CopyID", 101, "CopyName", "Cave", "LvLock", lvLock, "Father", 0, "Strength_1", 1, "TownsType", 1, "Text", "", "Boss_Tex", "", "UseCopy", "cave",
+        new object[] { "ID", 101, "CopyID", 101, "CopyName", "Cave", "LvLock", lvLock, "Father", 0, "Strength_1", 1, "Strength_2", 1, "TownsType", 1, "Text", "", "Boss_Tex", "", "UseCopy", "cave",
             "Out_1", -1, "Out_2", -1, "Out_3", -1, "Out_4", -1, "Out_5", -1 };
 
     [Fact]
@@ -294,8 +301,8 @@ public class BattleTests
         var attack = new GameObject("NormalAttack").AddComponent<AttackBtn_bw>();
         arena.Made.Add(joystick.gameObject); arena.Made.Add(attack.gameObject);
         var player = arena.Monster(100);
-        player.gameObject.AddComponent<MoveMgr_bw>();
         var controls = player.gameObject.AddComponent<PlayerOperatorMgr_bw>();
+        controls._operatorBegin = false;   // the battle has begun (its opening frame is another test's)
         arena.Mgr._mainPlayerObject = new ActorObjectPojo_bw { SessionId = 7, _gameObject = player.gameObject, _beAttackMgr = player, _moveMgr = player.GetComponent<MoveMgr_bw>(), _valid = true };
         var button = new GameObject("AutoFightBtn").AddComponent<BattleAutoFightMgr>();
         arena.Made.Add(button.gameObject);
@@ -316,6 +323,177 @@ public class BattleTests
         Assert.False(ai._autoFightWorking);
         Assert.True(controls.OperateEnable_bw && controls.Role);
         Assert.True(joystick.gameObject.activeSelf);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    // ---- the battle from the town to its end ----
+
+    // The Loading level's objects: LoadingMgr_bw with its background, tip, progress bar and text.
+    internal static void LoadingLevel()
+    {
+        var go = new GameObject("Loading");
+        go.SetActive(false);
+        var mgr = go.AddComponent<LoadingMgr_bw>();
+        mgr._BGTex = go.AddComponent<UITexture>();
+        mgr._BGTex.material = new Material((Shader)null);
+        mgr._Introduce = go.AddComponent<UILabel>();
+        mgr._UIJingDu = go.AddComponent<UISlider>();
+        mgr._LoadingText = new GameObject("LoadingText").AddComponent<UILabel>();
+        mgr._LoadingText.transform.parent = go.transform;
+        go.SetActive(true);
+    }
+
+    // The copy's scene file: one stretch of map with two wolves there from the start; killing them both wins.
+    internal static string CaveScene(int copyId) =>
+        "{\"CopyTask\":0,\"CopyID\":" + copyId + ",\"CopyTpye\":2,\"CopyTime\":0,\"CopyMaxMonster\":2,\"CopyStructure\":[{\"LineNum\":3,\"ColumnNum\":3,\"Monster\":" +
+        "[{\"MonID\":\"201\",\"MonStyle\":\"monster\",\"MonAppear\":0,\"MonNum\":2,\"ComeStage\":5,\"LineNum\":1,\"ColumnNum\":2}]}]}";
+
+    // The rows a fight reads: the swordsman (the hero, profession 0) and the wolf made from the shipped actor prefabs and
+    // animation tree, their attack (a bullet of an emitter, hitting in an area) and the hero's skill Slash (placed first),
+    // the monsters' and AI players' AI (walk to the target and attack), the walking speed, the dying, the first levels' experience, the loading screen's tips.
+    internal static void FightRows(System.Action<ExlData_bw, object[][]> rows)
+    {
+        rows(ExlDataMgr.Role, new[] { new object[] { "ID", 1, "Name", "Swordsman", "B_Prefab", "BattlePlayer/Hero_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_Skill", "301", "B_Attack", "11", "B_AI", "1", "Dead", 1 } });
+        rows(ExlDataMgr.Skills, new[] { new object[] { "ID", 301, "Id", 301, "Name", "Slash", "Text", "", "Cost_item", 0, "Cost_Honor", 1, "Cost_Money", 1, "UnLock", 1,
+            "UseProfession", 1, "Interval", 1, "IsCatch", 0, "Levelup", 10, "Skill_P", 1, "Skill_Type", (int)SkillType.SkillTypeList, "Sk_Uitimate", 0,
+            "CoolDown", 0, "Relationship", "0", "Icon", "slash", "Things", 0, "Act_Name", "skill", "Sk_Emitters", 21 } });
+        rows(ExlDataMgr.Monsters, new[] { new object[] { "ID", 201, "Name", "Wolf", "B_Prefab", "BattlePlayer/Monster_bw", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1, "B_AI", "1", "Blood", 150, "Basis_4", 5, "Dead", 1, "B_Attack", "11" } });
+        rows(ExlDataMgr.BaseAtt, new[] { new object[] { "ID", 11, "Offset", 40, "Att_Width", 60, "Att_Height", 40, "Sk_Emitters", 21 } });
+        rows(ExlDataMgr.SkEmitters, new[] { new object[] { "ID", 21, "Bullet_1", 31, "Number_1", 1 } });
+        rows(ExlDataMgr.SkBullets, new[] { new object[] { "ID", 31, "Bullet_Type", 0, "Life", 0.3f, "CheckNum", 1, "InterTime", 0.1f, "AttAreas", 41 } });
+        rows(ExlDataMgr.AttackAreas, new[] { new object[] { "ID", 41, "Area_Type", 3, "Area_Width", 150, "Area_Height", 150 } });
+        rows(ExlDataMgr.Cartoon, new[] { new object[] { "ID", 1, "Attack", "Cartoon/Attack_bw", "Skill", "Cartoon/Attack_bw" } });
+        rows(ExlDataMgr.Dead, new[] { new object[] { "ID", 1, "DeadTime", 500, "DWidth", 40, "DHeight", 30 } });
+        rows(ExlDataMgr.Experience, new[] { new object[] { "ID", 3, "Id", 3, "Exp", 1000 }, new object[] { "ID", 10, "Id", 10, "Exp", 1000 } });
+        rows(ExlDataMgr.MonsterAIs, new[] { new object[] { "ID", 1, "Behavior", 1, "Probability", 100, "Go", 1, "AttCount", 1 } });
+        rows(ExlDataMgr.MoveSpeed, new[] { new object[] { "ID", 1, "Move_Speed", 300, "Move_Type", 1 } });
+        rows(ExlDataMgr.Waiting, new[] { new object[] { "ID", 1, "Text", "tip", "UesTex", "bg" }, new object[] { "ID", 2, "Text", "tip", "UesTex", "bg" } });
+    }
+
+    // A life bar of the battle screen: its slider and the mark shown at death.
+    static UIPlayerData_bw LifeBar(string name, int type)
+    {
+        var bar = new GameObject(name);
+        bar.AddComponent<UISlider>();
+        var info = bar.AddComponent<UIPlayerData_bw>();
+        info._playerUIType = type;
+        info._lifeSlider = bar.AddComponent<UISliderAnimation>();
+        info._deadTx2D = new GameObject("Dead").AddComponent<UISprite>();
+        info._deadTx2D.transform.parent = bar.transform;
+        return info;
+    }
+
+    // The BattleScene level's objects as the scene holds them: the map's walking area, the 2D camera, the music,
+    // the actors' parent, the controls and the battle manager with its screens.
+    internal static BattleMgr_bw BattleLevel()
+    {
+        new GameObject("MusicGameObject").AddComponent<MusicChoose_bw>();
+        var near = new GameObject("NearMap");
+        near.AddComponent<NearMapArea_bw>();
+        var map = near.AddComponent<MoveArea_bw>();
+        map.LeftMax = 0; map.RightMax = 2400; map.BottomMax = 0; map.TopMax = 400;
+        new GameObject("MiddleMap").AddComponent<GameMapScroll_bw>();
+        new GameObject("FarMap");
+        var cam = new GameObject("Camera2D");
+        cam.transform.position = new Vector3(480, 200, 0);
+        cam.AddComponent<Camera>();
+        cam.AddComponent<EasyMotion2D.Camera2D>();
+        cam.AddComponent<BattleScreenShake_bw>();
+        new GameObject("ActorParent");
+        new GameObject("Camera").AddComponent<Camera>();   // the UI camera, and the panel of names under it
+        new GameObject("PanelDisplayName");
+        var controls = new GameObject("OperateUI");
+        new GameObject("Joystick").AddComponent<Joystick_bw>().transform.parent = controls.transform;
+        foreach (var button in new[] { "NormalAttack", "SkillAttack0", "SkillAttack1", "SkillAttack2", "SkillAttack3" })
+            new GameObject(button).AddComponent<AttackBtn_bw>().transform.parent = controls.transform;
+        var go = new GameObject("BattleMgr");
+        go.SetActive(false);
+        var mgr = go.AddComponent<BattleMgr_bw>();
+        mgr._autoFightGo = new GameObject("AutoFight");
+        mgr._playerNameObj = new GameObject("PlayerName");   // the name board copied over each fighter
+        NGUITools.AddChild(mgr._playerNameObj).AddComponent<UILabel>();
+        var board = mgr._playerNameObj.AddComponent<PlayerNameDisplay_bw>();
+        board.UIName = mgr._playerNameObj.GetComponentInChildren<UILabel>();
+        board.showBoardList = new List<UISprite>();
+        mgr._summaryUINew = new GameObject("Summary").AddComponent<SummaryUINew_bw>();
+        mgr._summaryUINew._winUIPanel = mgr._summaryUINew._faileUIPanel = mgr._summaryUINew.transform;
+        mgr._summaryUINew._winPrefabPath = "PrefabN/BattleSummary/SummaryWin_bw";
+        mgr._summaryUINew._failePrefabPath = "PrefabN/BattleSummary/SummaryFail_bw";
+        mgr._playerDataUI = LifeBar("PlayerInfo", 0);
+        mgr._leftPlayerInfoPanel = new GameObject("LeftPlayerInfo").AddComponent<UIPlayerDataPanel_bw>();
+        mgr._leftPlayerInfoPanel._smallPlayerInfoPrefab = LifeBar("SmallFriendInfo", 0).gameObject;
+        mgr._rightPlayerInfoPanel = new GameObject("RightPlayerInfo").AddComponent<UIPlayerDataPanel_bw>();
+        mgr._rightPlayerInfoPanel._smallPlayerInfoPrefab = LifeBar("SmallPlayerInfo", UIPlayerData_bw.PlayerUITypeMonster).gameObject;
+        go.SetActive(true);
+        return mgr;
+    }
+
+    [Fact]
+    public void ACopyEnteredFromTheTownIsFoughtToItsEndAndItsSummaryShowsTheServersRewards()
+    {
+        TestGame.Start();
+        using var server = new LoopbackServer();
+        Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
+        using var arena = new Arena();
+        arena.Rows(ExlDataMgr.GameCopy, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(Cave(), new object[] { "B_Drop", 1000, "B_Pro", 10000 })));
+        arena.Rows(ExlDataMgr.Cargo, new object[] { "ID", 50, "Name", "Gold", "CargoType", 1, "CartoonModel", 1 });
+        arena.Rows(ExlDataMgr.Text, new object[] { "ID", 2003, "Text", "Exp" }, new object[] { "ID", 2012, "Text", "Gold" });
+        FightRows(arena.Rows);
+        using var data = new DataBundle(("Data/Scenes/cave.txt", CaveScene(101)));
+        Game.ClientRoleInfo.role_level = 3;
+        Game.CurSceneAttrInfo.BattleType = (int)BattleMgrStatus.BATTLE_COMMON;   // as a new player's, whose copies are all ordinary ones
+        var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0" };
+        foreach (var c in new[] { "Charge", "Buy_1", "Buy_2", "Buy_3", "Buy_4", "Buy_5", "Buy_6", "Buy_7", "Buy_10", "Function_1", "Function_2", "Function_3",
+            "Function_4", "Function_5", "Function_13", "WaitCD_1", "WaitCD_2", "WaitCD_3" }) { vip.Add(c); vip.Add(0); }
+        arena.Rows(ExlDataMgr.Vip, vip.ToArray());
+        Game.VipMgr.Clear();
+        server.Send(S2C_ActionEnumEnum.S2C_VIP_RESP, new S2CStructVip { vipLevel = 0 });
+        Assert.True(TestGame.RunUntil(() => Game.VipMgr.Vip != null));
+        var skills = new S2CStructSkills();
+        skills.skills.Add(new StructSkill { skill_id = 301, level = 1, location = 0 });
+        server.Send(S2C_ActionEnumEnum.S2C_SKILLS_RESP, skills);
+        var made = new List<GameObject>();
+
+        CopyWindow(101, made).SendMessage("EnterScene");
+        Assert.Equal(101, server.Read<StructInt>(C2S_ActionEnumEnum.C2S_COPY_ENTER).value);
+        server.Send(S2C_ActionEnumEnum.S2C_COPY_ENTER_RESP, new StructInt { value = 101 });
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        LoadingLevel();
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "BattleScene"));
+        var mgr = BattleLevel();
+        var (ask, _) = server.Read();
+        Assert.Equal(C2S_ActionEnumEnum.C2S_ROLE_FIGHT_ATTR, ask);
+        var hero = mgr._mainPlayerObject;
+        Assert.NotNull(hero);
+        Assert.False(mgr._gameBegin);
+        server.Send(S2C_ActionEnumEnum.S2C_ROLE_FIGHT_ATTR_RESP, new StructFightAttribute { blood = 900, common_fight = 50, sorcery_fight = 80 });
+        Assert.True(TestGame.RunUntil(() => mgr._gameBegin));
+        Assert.Equal(900, hero._beAttackMgr.Life);
+        Assert.True(TestGame.RunUntil(() => mgr._enemyList.Count == 2));
+        var wolf = new List<ActorObjectPojo_bw>(mgr._enemyList.Values)[0];
+        var from = wolf._gameObject.transform.position;
+        Assert.True(TestGame.RunUntil(() => wolf._gameObject.transform.position != from));
+        Assert.True(TestGame.RunUntil(() => hero._beAttackMgr.Life < 900, 600));   // they come at the hero and hit him
+
+        var monsters = new List<ActorObjectPojo_bw>(mgr._enemyList.Values);
+        var attack = GameObject.Find("NormalAttack");
+        attack.SendMessage("OnPress", true);
+        Assert.True(TestGame.RunUntil(() => monsters.Exists(m => m._beAttackMgr.Life < 150), 300));
+        attack.SendMessage("OnPress", false);
+        Assert.True(monsters.TrueForAll(m => m._beAttackMgr.Life > 0));
+        GameObject.Find("SkillAttack0").SendMessage("OnPress", true);
+        Assert.True(TestGame.RunUntil(() => hero._actionMgr.CartoonTreeState == "Skill"));   // Slash, placed first
+        Assert.True(TestGame.RunUntil(() => monsters.TrueForAll(m => m._beAttackMgr.Life == 0), 300));   // the skill's bullets finish them
+        Assert.True(TestGame.RunUntil(() => mgr._goodsList != null && mgr._goodsList.Count > 0));   // they drop gold
+
+        var result = server.Read<C2SStructCopyOut>(C2S_ActionEnumEnum.C2S_COPY_OUT);
+        Assert.Equal((101, 1), (result.copy_id, result.is_pass));
+        var passed = new S2CStructCopyPassed { pass_copy_info = new StructPassCopyInfo { copy_id = 101, star_type = 3 }, is_reward = 1 };
+        passed.copyRewards.Add(new StructReward { type = (int)Encourage_bw.Gold, arg1 = 500 });
+        server.Send(S2C_ActionEnumEnum.S2C_COPY_OUT_RESP, passed);
+        var summary = mgr._summaryUINew.GetComponentInChildren<BattleSummaryMgr_bw>();
+        Assert.NotNull(summary);
+        Assert.True(TestGame.RunUntil(() => summary.m_Money.m_LabelValue.text == "500", 300));
         Assert.Null(PlayerLoop.LastException);
     }
 }
