@@ -326,22 +326,11 @@ public class CityTests
 
     // ---- the town as the GameCity level holds it ----
 
-    const string HeroTree = "CartoonTree/TownHero";
-
-    /// <summary>The town players' animation tree: its standing ("Rest") and running ("Run") states, with no art; loaded once as the game caches trees.</summary>
-    static void LoadHeroTree()
-    {
-        var trees = (Dictionary<string, CartoonTree_bw>)typeof(CartoonTreeMgr_bw).GetField("_TreeList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Singleton<CartoonTreeMgr_bw>.Instance);
-        if (trees.ContainsKey(HeroTree)) return;
-        var tree = new CartoonTree_bw { _Name = HeroTree };
-        tree._AnimationNodeList.Add(new CartoonStatus_bw { _Name = "Rest", _IsLoop = true });
-        tree._AnimationNodeList.Add(new CartoonStatus_bw { _Name = "Run", _IsLoop = true });
-        trees[HeroTree] = tree;
-    }
+    const string HeroTree = "CartoonTree/Actor_bw";   // the shipped placeholder tree: standing ("Rest") and running ("Run") states, no art
 
     /// <summary>
     /// The GameCity level on a loopback game server: the hero (role 501, level 12) in town 1 with its data rows, the level's
-    /// objects, and the pet prefab (the game keeps it in its prefab cache); the players, NPCs and doors come from the shipped prefabs.
+    /// objects; the players, their pets, NPCs and doors come from the shipped prefabs.
     /// </summary>
     sealed class Town : System.IDisposable
     {
@@ -349,12 +338,10 @@ public class CityTests
         public GameCityMgr_bw Mgr;
         public readonly Camera Camera;
         readonly List<GameObject> _made = new List<GameObject>();
-        readonly Dictionary<string, GameObject> _prefabs = new Dictionary<string, GameObject>();
 
         public Town(System.Action<Town> before = null)
         {
             TestGame.Start();
-            LoadHeroTree();
             Game.QuestMgr.Clear();
             Game.GuideMgr.ClearAll_bw();
             Game.ClientRoleInfo = null;
@@ -392,7 +379,6 @@ public class CityTests
             names.transform.parent = uiRoot.transform;
             TestGame.HallUI(uiRoot);   // the town's main screen
 
-            _prefabs["PrefabN/BattlePlayer/Beast"] = Prefab("Beast", typeof(EasyMotion2D.SpriteRenderer), typeof(EasyMotion2D.SpriteAnimation), typeof(ActionMgr_bw), typeof(BeastMgr_bw));
             var name = Prefab("PlayerName", typeof(PlayerNameDisplay_bw));
             name.tag = "PlayerNameDisplay";
             var nameDisplay = name.GetComponent<PlayerNameDisplay_bw>();
@@ -403,7 +389,6 @@ public class CityTests
             var go = Make("GameCityMgr");
             go.SetActive(false);
             Mgr = go.AddComponent<GameCityMgr_bw>();
-            typeof(GameCityMgr_bw).GetField("_cityPrefabList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(Mgr, _prefabs);
             Mgr._camera2D = cam2D.GetComponent<EasyMotion2D.Camera2D>();
             Mgr._camera = Camera;
             Mgr._playerLevelUpCtrl = go.AddComponent<PlayerLevelUpCtrl>();
