@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.IO.Compression;
 using System.Text;
 using socket_struct;
 using UnityEngine;
@@ -126,27 +125,30 @@ public class BattleTests
         Assert.Null(PlayerLoop.LastException);
     }
 
-    // The game's data bundle holding the given text files, read as with "dataLoader=0" in the settings
-    // (GameDataLoader_bw reads the bundle instead of Resources); the setting goes back at Dispose.
-    internal sealed class DataBundle : System.IDisposable
+    // The game's Resources with the given data files added, where the game reads them (dataLoader=1): a copy of the folder,
+    // the shipped one left as it is; the game's own folder is back at Dispose.
+    internal sealed class DataFiles : System.IDisposable
     {
-        static readonly System.Reflection.FieldInfo Flag = typeof(GameDataLoaderConfig_bw).GetField("_dataLoader", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-        readonly int _oldFlag = GameDataLoaderConfig_bw.DataLoaderFlag;
+        readonly string _dir = Directory.CreateTempSubdirectory("bw-data").FullName, _gameResources = Resources.RootPath;
 
-        public DataBundle(params (string path, string text)[] files)
+        public DataFiles(params (string path, string text)[] files)
         {
-            var zip = new MemoryStream();
-            using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
-                foreach (var (path, text) in files)
-                    using (var w = new StreamWriter(archive.CreateEntry(path).Open(), Encoding.UTF8)) w.Write(text);
-            GameDataLoader_bw.Instance.SetDataAB(AssetBundle.CreateFromMemoryImmediate(zip.ToArray()));
-            Flag.SetValue(GameDataLoaderConfig_bw.Instance, 0);
+            foreach (string file in Directory.EnumerateFiles(_gameResources, "*", SearchOption.AllDirectories))
+                Write(Path.GetRelativePath(_gameResources, file), File.ReadAllBytes(file));
+            foreach (var (path, text) in files) Write(path, Encoding.UTF8.GetBytes(text));
+            Resources.RootPath = _dir;
+        }
+
+        void Write(string path, byte[] bytes)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_dir, path)));
+            File.WriteAllBytes(Path.Combine(_dir, path), bytes);
         }
 
         public void Dispose()
         {
-            Flag.SetValue(GameDataLoaderConfig_bw.Instance, _oldFlag);
-            GameDataLoader_bw.Instance.SetDataAB(null);
+            Resources.RootPath = _gameResources;
+            Directory.Delete(_dir, true);
         }
     }
 
@@ -173,7 +175,7 @@ public class BattleTests
         Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
         using var arena = new Arena();
         arena.Rows(ExlDataMgr.GameCopy, Cave());
-        using var data = new DataBundle(("Data/Scenes/cave.txt", "{\"CopyTask\":0}"));
+        using var data = new DataFiles(("Data/Scenes/cave.txt", "{\"CopyTask\":0}"));
         Game.ClientRoleInfo.role_level = 3;
 
         var made = new List<GameObject>();
@@ -439,7 +441,7 @@ public class BattleTests
         arena.Rows(ExlDataMgr.Cargo, new object[] { "ID", 50, "Name", "Gold", "CargoType", 1, "CartoonModel", 1 });
         arena.Rows(ExlDataMgr.Text, new object[] { "ID", 2003, "Text", "Exp" }, new object[] { "ID", 2012, "Text", "Gold" });
         FightRows(arena.Rows);
-        using var data = new DataBundle(("Data/Scenes/cave.txt", CaveScene(101)));
+        using var data = new DataFiles(("Data/Scenes/cave.txt", CaveScene(101)));
         Game.ClientRoleInfo.role_level = 3;
         Game.CurSceneAttrInfo.BattleType = (int)BattleMgrStatus.BATTLE_COMMON;   // as a new player's, whose copies are all ordinary ones
         var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0" };
