@@ -184,16 +184,23 @@ public class PvpTests
         using var s = new PvpScreen();
         Game.Instance._DayCountInfoList.Find(c => c.type == (int)GC_PlayerDayCount_bw.GC_PvP).count = fightsLeft;
         var bag = Game.StockTake.GetPlayerBag_bw(0);
-        var itemCount = typeof(ClientContainerObj_bw).GetField("_ItemCountNum", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-        int items = bag.ItemNum;
-        if (bagFull) itemCount.SetValue(bag, bag.GetCapacity_bw());
+        var given = new List<long>();   // the server fills the bag's empty slots with ore
+        s.Rows(ExlDataMgr.Item, new object[] { "ID", 1, "Name", "Ore", "Class", 1, "Group", 2 });
+        for (int slot = 0; bagFull && slot < bag.GetCapacity_bw(); slot++)
+            if (bag.GetItemBySlotID_bw(slot) == null)
+            {
+                given.Add(9000 + slot);
+                s.Server.Send(S2C_ActionEnumEnum.S2C_ITEM_CREATE_RESP, new S2CStructBagAddItem { item_id = 9000 + slot, item_info = new StructItemInfo { item_index = 1, count = 1, data = "" }, hole = slot });
+            }
+        Assert.True(TestGame.RunUntil(() => bagFull == (bag.GetEmptySlotNum_bw() == 0)));
         var list = new S2CStructPVPRoomList();
         list.rooms.Add(new StructPvpBattleRoom { room_id = 7, room_name = "fight", state = 1, size = 4, playerCount = 1 });
         s.Server.Send(S2C_ActionEnumEnum.S2C_PVP_ROOM_LIST_RESP, list);
         Assert.True(TestGame.RunUntil(() => s.RoomList._List.transform.childCount == 1));
 
         s.RoomList._List.transform.GetChild(0).gameObject.SendMessage("OnClick");
-        itemCount.SetValue(bag, items);
+        foreach (long id in given) s.Server.Send(S2C_ActionEnumEnum.S2C_ITEM_DESTROY_RESP, new StructLong { value = id });
+        Assert.True(TestGame.RunUntil(() => bag.GetEmptySlotNum_bw() > 0));
         s.Main.CallToServerStartPvp_bw();
         Assert.Equal(C2S_ActionEnumEnum.C2S_PVP_BEGIN_PK, NextSent(s.Server));   // nothing went between
         Assert.True(s.Hall.gameObject.activeSelf);
