@@ -808,9 +808,13 @@ public class PvpTests
             Game.Instance._DayCountInfoList.Add(new StructDayCount { type = (int)GC_PlayerDayCount_bw.GC_PvP, count = 3 });
             Game.Instance._DayCountInfoList.Add(new StructDayCount { type = (int)GC_PlayerDayCount_bw.GC_Pvai, count = 3 });
             Game.BattleVSPlayer.Clear_bw();
-            if (Game.VipMgr.Vip == null)   // VIP level 0's data, as entering the game leaves it
-                typeof(VipManager_bw).GetField("v_Information", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .SetValue(Game.VipMgr, System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(VipData_bw)));
+            var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0" };   // VIP level 0, as the server tells it on entering the game
+            foreach (var c in new[] { "Charge", "Buy_1", "Buy_2", "Buy_3", "Buy_4", "Buy_5", "Buy_6", "Buy_7", "Buy_10", "Function_1", "Function_2", "Function_3",
+                "Function_4", "Function_5", "Function_13", "WaitCD_1", "WaitCD_2", "WaitCD_3" }) { vip.Add(c); vip.Add(0); }
+            Rows(ExlDataMgr.Vip, vip.ToArray());
+            Game.VipMgr.Clear();
+            Server.Send(S2C_ActionEnumEnum.S2C_VIP_RESP, new S2CStructVip { vipLevel = 0 });
+            Assert.True(TestGame.RunUntil(() => Game.VipMgr.Vip != null));
             var texts = new List<object[]>
             {
                 new object[] { "ID", (int)GCGameText_bw.GC_Text_4019, "Text", "full", "Priority", 0, "Color", 0 },
