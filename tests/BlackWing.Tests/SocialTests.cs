@@ -656,10 +656,13 @@ public class SocialTests
     /// <summary>The friend list as the server pushes it after entering the game; VIP level 0 allows 20 friends.</summary>
     static void PushFriendList(LoopbackServer server, params StructFriend[] friends)
     {
-        TestGame.SetRows(ExlDataMgr.Vip, new object[] { "ID", 1, "Level", 0, "Function_14", 20, "Color_1", "0" });
-        if (Game.VipMgr.Vip == null)
-            typeof(VipManager_bw).GetField("v_Information", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .SetValue(Game.VipMgr, System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(VipData_bw)));
+        var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0", "Function_14", 20, "Color_1", "0" };
+        foreach (var c in new[] { "Charge", "Buy_1", "Buy_2", "Buy_3", "Buy_4", "Buy_5", "Buy_6", "Buy_7", "Buy_10", "Function_1", "Function_2", "Function_3",
+            "Function_4", "Function_5", "Function_13", "WaitCD_1", "WaitCD_2", "WaitCD_3" }) { vip.Add(c); vip.Add(0); }
+        TestGame.SetRows(ExlDataMgr.Vip, vip.ToArray());
+        Game.VipMgr.Clear();
+        server.Send(S2C_ActionEnumEnum.S2C_VIP_RESP, new S2CStructVip { vipLevel = 0 });   // as entering the game tells it
+        Assert.True(TestGame.RunUntil(() => Game.VipMgr.Vip != null));
         Game._HasGodFriendList = false;
         var list = new S2CStructFriendList();
         list.friends.AddRange(friends);
