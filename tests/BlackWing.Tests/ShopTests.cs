@@ -765,10 +765,11 @@ public class ShopTests
         return tree;
     }
 
+    // The game's settings as a build for the given platform ships them (ClientConfig/GamePlayer.txt), read as the start reads them.
     static void SetPlatform(int platform)
     {
-        var config = typeof(GamePlayerConfig_bw).GetField("mConfig", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Singleton<GamePlayerConfig_bw>.Instance);
-        var values = (Dictionary<string, string>)typeof(GameConfig_bw).GetField("_dataList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(config);
-        values["Platform"] = platform.ToString();
+        string shipped = System.IO.File.ReadAllText(System.IO.Path.Combine(Resources.RootPath, "ClientConfig", "GamePlayer.txt"));
+        using (new BattleTests.DataFiles(("ClientConfig/GamePlayer.txt", shipped.Replace("Platform=0", "Platform=" + platform))))
+            Singleton<GameClientConfig_bw>.Instance.Init();
     }
 }
