@@ -125,7 +125,7 @@ public class BattleTests
         Assert.Null(PlayerLoop.LastException);
     }
 
-    // The game's Resources with the given data files added, where the game reads them (dataLoader=1): a copy of the folder,
+    // The game's Resources with the given files (data, settings) put where the game reads them (data with dataLoader=1): a copy of the folder,
     // the shipped one left as it is; the game's own folder is back at Dispose.
     internal sealed class DataFiles : System.IDisposable
     {
