@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using socket_struct;
 using UnityEngine;
 using Xunit;
@@ -123,33 +122,6 @@ public class BattleTests
         monster.BeAttacked_bw(7, PlayerPojo_bw.TypeLongpressAtt, 50, 1, 1, 1, 0, 0, 1, true, null, false);
         Assert.Equal(70, monster.Life);
         Assert.Null(PlayerLoop.LastException);
-    }
-
-    // The game's Resources with the given files (data, settings) put where the game reads them (data with dataLoader=1): a copy of the folder,
-    // the shipped one left as it is; the game's own folder is back at Dispose.
-    internal sealed class DataFiles : System.IDisposable
-    {
-        readonly string _dir = Directory.CreateTempSubdirectory("bw-data").FullName, _gameResources = Resources.RootPath;
-
-        public DataFiles(params (string path, string text)[] files)
-        {
-            foreach (string file in Directory.EnumerateFiles(_gameResources, "*", SearchOption.AllDirectories))
-                Write(Path.GetRelativePath(_gameResources, file), File.ReadAllBytes(file));
-            foreach (var (path, text) in files) Write(path, Encoding.UTF8.GetBytes(text));
-            Resources.RootPath = _dir;
-        }
-
-        void Write(string path, byte[] bytes)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_dir, path)));
-            File.WriteAllBytes(Path.Combine(_dir, path), bytes);
-        }
-
-        public void Dispose()
-        {
-            Resources.RootPath = _gameResources;
-            Directory.Delete(_dir, true);
-        }
     }
 
     // The copy window as the map's flag opens it (SceneFlag: the shipped window prefab, then Init) for an ordinary copy.

@@ -275,7 +275,7 @@ public class PvpTests
         using var s = new PveScreen();
         BattleTests.FightRows(s.Rows);
         s.Rows(ExlDataMgr.GameCopy, new object[] { "ID", 501, "CopyID", 501, "CopyName", "Dragon Lair", "LvLock", 1, "TownsType", 500, "UseCopy", "cave", "Strength_1", 1, "Strength_2", 1 });
-        using var data = new BattleTests.DataFiles(("Data/Scenes/cave.txt", BattleTests.CaveScene(501)));
+        using var data = new DataFiles(("Data/Scenes/cave.txt", BattleTests.CaveScene(501)));
         s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_CREATE_ROOM_RESP, new S2CStructPveRoomCreate { room_id = 3, copy_id = 501 });
         Assert.True(TestGame.RunUntil(() => s.Seats.gameObject.activeSelf));
         s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_ENTER_ROOM_SEAT_RESP, new S2CStructPveEnterRoomPlace { room_place = Place(1, 5, "Ann", EPVEMoreSeatStatus.E_READY) });

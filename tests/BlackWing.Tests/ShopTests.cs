@@ -769,7 +769,7 @@ public class ShopTests
     static void SetPlatform(int platform)
     {
         string shipped = System.IO.File.ReadAllText(System.IO.Path.Combine(Resources.RootPath, "ClientConfig", "GamePlayer.txt"));
-        using (new BattleTests.DataFiles(("ClientConfig/GamePlayer.txt", shipped.Replace("Platform=0", "Platform=" + platform))))
+        using (new DataFiles(("ClientConfig/GamePlayer.txt", shipped.Replace("Platform=0", "Platform=" + platform))))
             Singleton<GameClientConfig_bw>.Instance.Init();
     }
 }

@@ -71,8 +71,8 @@ public class StartTests
         public UpdateStart([CallerFilePath] string thisFile = "")
         {
             string src = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", "src", "Resources"));
-            ServerResources = Copy(src, Path.Combine(_dir, "server"));
-            _resources = Copy(src, Path.Combine(_dir, "client"));
+            ServerResources = TestGame.CopyFolder(src, Path.Combine(_dir, "server"));
+            _resources = TestGame.CopyFolder(src, Path.Combine(_dir, "client"));
             Directory.Delete(Path.Combine(_resources, "Data"), true);
             Cache = Path.Combine(_dir, "cache");
             Server = new UpdateServer(ServerResources);
@@ -82,17 +82,6 @@ public class StartTests
                 .Replace("dataLoader=1", "dataLoader=0").Replace("resLoader=1", "resLoader=0"));
             File.WriteAllText(Path.Combine(config, "BundleConfig.txt"), File.ReadAllText(Path.Combine(config, "BundleConfig.txt"))
                 .Replace("http://127.0.0.1:8880/source/versionUpdate.xml", Server.VersionUrl) + "android_cache_path=" + Cache + "\n");
-        }
-
-        static string Copy(string from, string to)
-        {
-            foreach (string file in Directory.EnumerateFiles(from, "*", SearchOption.AllDirectories))
-            {
-                string target = Path.Combine(to, Path.GetRelativePath(from, file));
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                File.Copy(file, target);
-            }
-            return to;
         }
 
         /// <summary>Starts the program as the host does and runs it until the update ends; the level it then loads.</summary>

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.CompilerServices;
+using System.Text;
 using System.Threading;
 using ProtoBuf;
 using UnityEngine;
@@ -73,6 +74,18 @@ static class TestGame
         return hallUI;
     }
 
+    /// <summary>Copies the files of a folder, its subfolders too, into another; returns the copy.</summary>
+    public static string CopyFolder(string from, string to)
+    {
+        foreach (string file in Directory.EnumerateFiles(from, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(to, Path.GetRelativePath(from, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(file, target);
+        }
+        return to;
+    }
+
     /// <summary>The game's src/Resources, wherever the tests were built to.</summary>
     static string ResourcesFolder([CallerFilePath] string thisFile = "")
     {
@@ -89,6 +102,32 @@ static class TestGame
             Thread.Sleep(i < 100 ? 5 : 20);
         }
         return condition();
+    }
+}
+
+// The game's Resources with the given files (data, settings) put where the game reads them (data with dataLoader=1): a copy of the folder,
+// the shipped one left as it is; the game's own folder is back at Dispose.
+sealed class DataFiles : IDisposable
+{
+    readonly string _dir = Directory.CreateTempSubdirectory("bw-data").FullName, _gameResources = Resources.RootPath;
+
+    public DataFiles(params (string path, string text)[] files)
+    {
+        TestGame.CopyFolder(_gameResources, _dir);
+        foreach (var (path, text) in files) Write(path, Encoding.UTF8.GetBytes(text));
+        Resources.RootPath = _dir;
+    }
+
+    void Write(string path, byte[] bytes)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_dir, path)));
+        File.WriteAllBytes(Path.Combine(_dir, path), bytes);
+    }
+
+    public void Dispose()
+    {
+        Resources.RootPath = _gameResources;
+        Directory.Delete(_dir, true);
     }
 }
 
