@@ -140,31 +140,6 @@ public class BattleTests
             "Out_1", -1, "Out_2", -1, "Out_3", -1, "Out_4", -1, "Out_5", -1 };
 
     [Fact]
-    public void EnteringACopyAsksTheServerAndItsAnswerLoadsTheBattleScene()
-    {
-        TestGame.Start();
-        using var server = new LoopbackServer();
-        Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
-        using var arena = new Arena();
-        arena.Rows(ExlDataMgr.GameCopy, Cave());
-        using var data = new DataFiles(("Data/Scenes/cave.txt", "{\"CopyTask\":0}"));
-        Game.ClientRoleInfo.role_level = 3;
-
-        var made = new List<GameObject>();
-        var window = CopyWindow(101, made);
-
-        window.SendMessage("EnterScene");
-        Assert.Equal(101, server.Read<StructInt>(C2S_ActionEnumEnum.C2S_COPY_ENTER).value);
-        server.Send(S2C_ActionEnumEnum.S2C_COPY_ENTER_RESP, new StructInt { value = 101 });
-        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
-        Assert.Equal(101, Game.CurSceneAttrInfo.ID);
-        Assert.Equal("BattleScene", Game.NextScene);
-        Assert.Equal(GameClientStatus_bw.GC_Pve1, Game.Instance.CurStatus);
-        Assert.Null(PlayerLoop.LastException);
-        foreach (var go in made) Object.DestroyImmediate(go);
-    }
-
-    [Fact]
     public void InARoomBattleAHitGoesToTheRoomAndTheRoomsHitsLandHere()
     {
         TestGame.Start();
@@ -432,6 +407,9 @@ public class BattleTests
         Assert.Equal(101, server.Read<StructInt>(C2S_ActionEnumEnum.C2S_COPY_ENTER).value);
         server.Send(S2C_ActionEnumEnum.S2C_COPY_ENTER_RESP, new StructInt { value = 101 });
         Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal(101, Game.CurSceneAttrInfo.ID);
+        Assert.Equal("BattleScene", Game.NextScene);
+        Assert.Equal(GameClientStatus_bw.GC_Pve1, Game.Instance.CurStatus);
         LoadingLevel();
         Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "BattleScene"));
         var mgr = BattleLevel();

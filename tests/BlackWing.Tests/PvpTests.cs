@@ -248,28 +248,6 @@ public class PvpTests
     }
 
     [Fact]
-    public void TheMasterStartsOnceTheGuestIsReadyAndTheServerLoadsTheCopy()
-    {
-        using var s = new PveScreen();
-        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_CREATE_ROOM_RESP, new S2CStructPveRoomCreate { room_id = 3, copy_id = 501 });
-        Assert.True(TestGame.RunUntil(() => s.Seats.gameObject.activeSelf));
-        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_ENTER_ROOM_SEAT_RESP, new S2CStructPveEnterRoomPlace { room_place = Place(1, 5, "Ann", EPVEMoreSeatStatus.E_UNREADY) });
-        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_OPERATE_ROOM_PLACE_RESP, new S2CStructPveOperateRoomPlace { room_id = 3, place_id = 1, state = EPVEMoreSeatStatus.E_READY });
-        Assert.True(TestGame.RunUntil(() => s.Seats._RoomSeats[1]._UIReady.gameObject.activeSelf));
-
-        s.Seats.OnClickBegin_bw();
-        Assert.Equal(3, ReadUntil<C2SStructPveRoomBegin>(s.Server, C2S_ActionEnumEnum.C2S_PVE_START_GAME).room_id);
-        var start = new S2CStructPveRoomStart { room_id = 3, copy_id = 501 };
-        start.player_attrs.Add(new StructPlayerInfo { role_id = 5, role_name = "Ann" });
-        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_START_GAME_RESP, start);
-        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
-        Assert.Equal((1, 501, 3), (Game.CurSceneAttrInfo.BattleType, Game.CurSceneAttrInfo.ID, Game.CurSceneAttrInfo.RoomId));
-        Assert.Equal(GameClientStatus_bw.GC_PveMulity, Game.Instance.CurStatus);
-        Assert.Equal("Ann", Assert.Single(Game.PlayerInfoList).role_name);
-        Assert.Null(PlayerLoop.LastException);
-    }
-
-    [Fact]
     public void ARoomsCopyIsFoughtTogetherAndItsEndGoesToTheServer()
     {
         using var s = new PveScreen();
@@ -278,15 +256,20 @@ public class PvpTests
         using var data = new DataFiles(("Data/Scenes/cave.txt", BattleTests.CaveScene(501)));
         s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_CREATE_ROOM_RESP, new S2CStructPveRoomCreate { room_id = 3, copy_id = 501 });
         Assert.True(TestGame.RunUntil(() => s.Seats.gameObject.activeSelf));
-        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_ENTER_ROOM_SEAT_RESP, new S2CStructPveEnterRoomPlace { room_place = Place(1, 5, "Ann", EPVEMoreSeatStatus.E_READY) });
-        Assert.True(TestGame.RunUntil(() => s.Seats._RoomSeats[1]._UIName.text == "Ann"));
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_ENTER_ROOM_SEAT_RESP, new S2CStructPveEnterRoomPlace { room_place = Place(1, 5, "Ann", EPVEMoreSeatStatus.E_UNREADY) });
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_OPERATE_ROOM_PLACE_RESP, new S2CStructPveOperateRoomPlace { room_id = 3, place_id = 1, state = EPVEMoreSeatStatus.E_READY });
+        Assert.True(TestGame.RunUntil(() => s.Seats._RoomSeats[1]._UIReady.gameObject.activeSelf));
+        Assert.Equal("Ann", s.Seats._RoomSeats[1]._UIName.text);
         s.Seats.OnClickBegin_bw();
-        ReadUntil(s.Server, C2S_ActionEnumEnum.C2S_PVE_START_GAME);
+        Assert.Equal(3, ReadUntil<C2SStructPveRoomBegin>(s.Server, C2S_ActionEnumEnum.C2S_PVE_START_GAME).room_id);
         var start = new S2CStructPveRoomStart { room_id = 3, copy_id = 501 };
         start.player_attrs.Add(new StructPlayerInfo { role_id = 1, role_name = "Me", role_level = 10, profession = 0 });
         start.player_attrs.Add(new StructPlayerInfo { role_id = 5, role_name = "Ann", role_level = 10, profession = 0, fightAttr = new StructFightAttribute { blood = 500 } });
         s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_START_GAME_RESP, start);
         Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal((1, 501, 3), (Game.CurSceneAttrInfo.BattleType, Game.CurSceneAttrInfo.ID, Game.CurSceneAttrInfo.RoomId));
+        Assert.Equal(GameClientStatus_bw.GC_PveMulity, Game.Instance.CurStatus);
+        Assert.Equal(new[] { "Me", "Ann" }, Game.PlayerInfoList.ConvertAll(p => p.role_name));
         BattleTests.LoadingLevel();
         Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "BattleScene"));
         var mgr = BattleTests.BattleLevel();
@@ -543,39 +526,23 @@ public class PvpTests
     }
 
     [Fact]
-    public void ChallengingARankedPlayerLoadsTheChallengeBattleAgainstHim()
+    public void ARankedChallengeIsFoughtInTheBattleSceneAndItsResultScreenOpens()
     {
         using var s = new Session();
+        BattleTests.FightRows(s.Rows);
         var menu = Add<ChartsSmallMenu>(null, "ChartsSmallMenu");
         s.Made.Add(menu.gameObject);
         menu.SetPlayer("Bob", 9);
         menu.OnChallenge();
         Assert.Equal(9, ReadUntil<StructLong>(s.Server, C2S_ActionEnumEnum.C2S_CHALLENGE_RANK).value);
         Assert.False(menu.gameObject.activeSelf);
-
         var attrs = new S2CStructPlayerAttrs();
-        attrs.player_attrs.Add(new StructPlayerInfo { role_id = 9, role_name = "Bob" });
+        attrs.player_attrs.Add(new StructPlayerInfo { role_id = 9, role_name = "Bob", role_level = 10, profession = 0, fightAttr = new StructFightAttribute { blood = 4, common_fight = 5 } });
         s.Server.Send(S2C_ActionEnumEnum.S2C_CHALLENGE_RANK_RESP, attrs);
         Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
         Assert.Equal((5, 900), (Game.CurSceneAttrInfo.BattleType, Game.CurSceneAttrInfo.ID));
         Assert.Equal(GameClientStatus_bw.E_CS_CHALLENGAI, Game.Instance.CurStatus);
         Assert.Equal("Bob", Assert.Single(Game.PlayerInfoList).role_name);
-        Assert.Null(PlayerLoop.LastException);
-    }
-
-    [Fact]
-    public void ARankedChallengeIsFoughtInTheBattleSceneAndItsResultScreenOpens()
-    {
-        using var s = new Session();
-        BattleTests.FightRows(s.Rows);
-        var menu = Add<ChartsSmallMenu>(null, "ChartsSmallMenu");
-        menu.SetPlayer("Bob", 9);
-        menu.OnChallenge();
-        ReadUntil<StructLong>(s.Server, C2S_ActionEnumEnum.C2S_CHALLENGE_RANK);
-        var attrs = new S2CStructPlayerAttrs();
-        attrs.player_attrs.Add(new StructPlayerInfo { role_id = 9, role_name = "Bob", role_level = 10, profession = 0, fightAttr = new StructFightAttribute { blood = 4, common_fight = 5 } });
-        s.Server.Send(S2C_ActionEnumEnum.S2C_CHALLENGE_RANK_RESP, attrs);
-        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
         BattleTests.LoadingLevel();
         Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "BattleScene"));
         var mgr = BattleTests.BattleLevel();
