@@ -139,6 +139,36 @@ public class LoginFlowTests
         BackToLogin();
     }
 
+    [Fact]
+    public void TheRandomNameButtonAsksForTheChosenCareersNameAndTheServersNameIsCreated()
+    {
+        TestGame.Start();
+        using var logicServer = ConnectedLogicServer();
+        var panel = new GameObject("CreateRole");   // the create-role panel as the scene holds it
+        panel.SetActive(false);
+        var ui = panel.AddComponent<CreateRoleUI_bw>();
+        ui._NameInput = new GameObject("Name").AddComponent<UIInput>();
+        ui._NameInput.transform.parent = panel.transform;
+        ui._CareerButtons = new[] { Button(panel, "Soldier", "OnClickCareer_bw"), Button(panel, "Spirit", "OnClickCareer_bw"), Button(panel, "Shooter", "OnClickCareer_bw") };
+        var random = Button(panel, "Random", "OnClickRandomName_bw");
+        panel.SetActive(true);
+
+        foreach (var (career, name) in new[] { (0, "Brave Ann"), (2, "Swift Bo") })
+        {
+            ui._CareerButtons[career].SendMessage("OnClick");
+            random.SendMessage("OnClick");
+            Assert.Equal(career, Next<StructInt>(logicServer, C2S_ActionEnumEnum.C2S_RANDOM_NAME).value);
+            logicServer.Send(S2C_ActionEnumEnum.S2C_RANDOM_NAME_RESP, new StructString { value = name });
+            Assert.True(TestGame.RunUntil(() => ui._NameInput.text == name));
+        }
+        Button(panel, "Create", "OnClickCreateRole_bw").SendMessage("OnClick");
+        var create = Next<C2SStructCreateRole>(logicServer, C2S_ActionEnumEnum.C2S_ROLE_CREATE);
+        Assert.Equal(("Swift Bo", 2), (create.role_name, create.profession));
+        Assert.Null(PlayerLoop.LastException);
+        Object.DestroyImmediate(panel);
+        BackToLogin();
+    }
+
     [Theory]
     [InlineData(false, true)]
     [InlineData(true, false)]
