@@ -249,11 +249,7 @@ public class GuildTests : IDisposable
 
     LeagueAffirmUI AffirmUIWithApplicants()
     {
-        var ui = Build<LeagueAffirmUI>();
-        Grid(ui.m_ApplicationList);
-        ui.m_ApplicationItemInfoPrefab = RowPrefab<TradeUnionApplicationItemInfo>().gameObject;
-        ui.gameObject.SetActive(true);
-        Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_APPLY_LIST, _server.Read().action);
+        var ui = OperateScreen(InfoUI()).GetComponentInChildren<LeagueAffirmUI>();
         var reply = new S2CStructTradeUnionApplyList();
         reply.applies.Add(new StructTradeUnionApply { roleId = 601, roleName = "ann", level = 10 });
         reply.applies.Add(new StructTradeUnionApply { roleId = 602, roleName = "ben", level = 12 });
@@ -270,8 +266,10 @@ public class GuildTests : IDisposable
     {
         JoinGuild(TradeUnionDuty.duty_unionLeader);
         var ui = AffirmUIWithApplicants();
-        ui.m_ApplicationList.GetComponentsInChildren<TradeUnionApplicationItemInfo>()[1].SendMessage("OnClick");
-        ui.SendMessage("OnClickAffirm");
+        var row = ui.m_ApplicationList.GetComponentsInChildren<TradeUnionApplicationItemInfo>()[1];
+        row.SendMessage("OnClick");
+        Assert.True(row.m_SelectedMark.activeSelf);
+        Click(ui, "AgreeBtn");
 
         var op = _server.Read<C2SStructOperateTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_OPERATE);
         Assert.Equal((1, 602L, "1"), (op.optType, op.roleId, op.content));
@@ -293,13 +291,9 @@ public class GuildTests : IDisposable
     {
         JoinGuild(TradeUnionDuty.duty_unionLeader);
         var ui = AffirmUIWithApplicants();
+        Click(ui, all ? "RefuseAllBtn" : "RefuseBtn");
         if (all)
-        {
-            ui.SendMessage("OnClickClearAllApplies");
-            ui.GetComponentInChildren<UIMessageBoxController>().SendMessage("OnClickOK");
-        }
-        else
-            ui.SendMessage("OnClickRefuse");
+            ui.GetComponentInChildren<UIMessageBoxController>().m_OkBtn.SendMessage("OnClick");
 
         var op = _server.Read<C2SStructOperateTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_OPERATE);
         Assert.Equal((1, all ? 0L : 601L, "0"), (op.optType, op.roleId, op.content));
@@ -354,11 +348,12 @@ public class GuildTests : IDisposable
     {
         JoinGuild(TradeUnionDuty.duty_unionLeader);
         var ui = InfoUI();
-        ui.SendMessage("OnClickNoticeBtn");
+        Click(ui, "OperateBtn");
+        Click(ui, "OperatePanel/NoticeBtn");
         var dlg = ui.GetComponentInChildren<LeagueModifyNotice>();
         Assert.Equal("old", dlg.m_Input.text);
         dlg.m_Input.text = "war at nine";
-        dlg.SendMessage("OnClickOK");
+        Click(dlg, "OkBtn");
 
         var op = _server.Read<C2SStructOperateTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_OPERATE);
         Assert.Equal((4, "war at nine"), (op.optType, op.notice));
@@ -377,8 +372,9 @@ public class GuildTests : IDisposable
         var dlg = NGUITools.AddChild(ui.gameObject, Resources.Load<GameObject>("PrefabN/UI/League/LeagueModifyDuty")).GetComponent<LeagueModifyDuty>();   // as the members' screen opens it
         dlg.InitData(Other, "bob", 0);
         PlayerLoop.RunFrame();
-        dlg.m_DutyBtns[2].SendMessage("OnClick");
-        dlg.SendMessage("OnClickOK");
+        Assert.Equal("bob", dlg.m_NameLabel.text);
+        Click(dlg, "Duty2");
+        Click(dlg, "OkBtn");
 
         var op = _server.Read<C2SStructOperateTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_OPERATE);
         Assert.Equal((5, Other, "bob", "2"), (op.optType, op.roleId, op.roleName, op.content));
@@ -395,8 +391,9 @@ public class GuildTests : IDisposable
     {
         JoinGuild(TradeUnionDuty.duty_unionMember);
         var ui = InfoUI();
-        ui.SendMessage("OnQuitTradeUnion");
-        ui.GetComponentInChildren<UIMessageBoxController>().SendMessage("OnClickOK");
+        Click(ui, "OperateBtn");
+        Click(ui, "OperatePanel/ExitBtn");
+        ui.GetComponentInChildren<UIMessageBoxController>().m_OkBtn.SendMessage("OnClick");
 
         Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_QUIT, _server.Read().action);
         _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_QUIT_SUCCESS_RESP, new S2CStructQuitTradeUnion { roleId = Self });
@@ -456,16 +453,9 @@ public class GuildTests : IDisposable
     {
         JoinGuild(TradeUnionDuty.duty_unionMember);
         EnterGameVip();
-        var store = Build<MallTradeUnion>();
-        store.timeLabel.AddComponent<UILabel>();
-        Grid(store.grid);
-        var cellPrefab = RowPrefab<TradeUnionStoreItemInfo>();
-        Child(cellPrefab.m_Item.gameObject, "Icon").AddComponent<ItemImageInfoData_bw>();
-        Child(cellPrefab.m_Item.gameObject, "Count").AddComponent<UILabel>();
-        store.tradecellPrefab = cellPrefab.gameObject;
-        Object.DestroyImmediate(store.mallUI.gameObject);
-        store.mallUI = Build<MallUI>();     // the shop screen around it, left closed (only its money labels are used here)
-        store.gameObject.SetActive(true);
+        var info = InfoUI();
+        Click(info, "StoreBtn");
+        var store = info.GetComponentInChildren<MallTradeUnion>();
 
         var goods = new StructItemCountList();
         goods.itemList.Add(new StructItemCount { item_id = 3001, count = 2 });
@@ -474,7 +464,7 @@ public class GuildTests : IDisposable
         Assert.True(TestGame.RunUntil(() => store.grid.GetComponentsInChildren<TradeUnionStoreItemInfo>().Length == 2));
 
         var cell = store.grid.GetComponentsInChildren<TradeUnionStoreItemInfo>()[1];
-        cell.SendMessage("OnClickBuy");
+        Click(cell, "BuyBtn");
         var buy = _server.Read<StructItemCount>(C2S_ActionEnumEnum.C2S_TRADEUNION_BUY_MALL);
         Assert.Equal((3002, 1), (buy.item_id, buy.count));
         _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_MALL_ITEM_STATE_RESP, new StructItemCount { item_id = 3002, count = 1, state = 1 });
@@ -482,6 +472,136 @@ public class GuildTests : IDisposable
         Assert.True(TestGame.RunUntil(() => cell.m_SoldOutMark.activeSelf));
         Assert.False(cell.m_BuyBtn.enable);
         Assert.Equal(new[] { 0, 1 }, Game.TradeUnionMgr.mallItemList.Select(i => i.state));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    // ---- the guild screen's buttons and its management screen (shipped prefabs, clicked) ----
+
+    /// <summary>A click as NGUI sends it to the button at this path under the screen (its collider must take it).</summary>
+    static void Click(Component screen, string path)
+    {
+        var button = screen.transform.Find(path);
+        Assert.True(button.GetComponent<Collider>().enabled, path + " takes no click");
+        button.SendMessage("OnClick");
+    }
+
+    /// <summary>The management screen, opened from the guild screen's buttons; the duty table gives invite, kick and duty rights as the game's rows do.</summary>
+    GameObject OperateScreen(LeagueInfoUI info)
+    {
+        TestGame.SetRows(ExlDataMgr.TradeUnionDuty,
+            new object[] { "ID", 1, "Chairman", 1, "Vicechairman", 1, "Official", 1, "Member", 0 },
+            new object[] { "ID", 2, "Chairman", 1, "Vicechairman", 1, "Official", 1, "Member", 0 },
+            new object[] { "ID", 3, "Chairman", 1, "Vicechairman", 1, "Official", 0, "Member", 0 },
+            new object[] { "ID", 4, "Chairman", 1, "Vicechairman", 1, "Official", 0, "Member", 0 });
+        Click(info, "OperateBtn");
+        Click(info, "OperatePanel/LeagueOpBtn");
+        Assert.False(info.m_OperatePanel.activeSelf);
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_APPLY_LIST, _server.Read().action);   // the applications ask for their list
+        return info.GetComponentInChildren<LeagueMemUI>().transform.parent.gameObject;
+    }
+
+    [Fact]
+    public void TheGuildScreenShowsItsCaptionsAndItsButtonOpensAndClosesTheOperatePanel()
+    {
+        TestGame.SetRows(ExlDataMgr.Text, new[] { 3201, 3203, 3205, 3208, 3210, 3253 }.Select(id => new object[] { "ID", id, "Text", "t" + id }).ToArray());
+        JoinGuild(TradeUnionDuty.duty_unionLeader);
+        var ui = InfoUI();
+        PlayerLoop.RunFrame();
+        Assert.Equal(new[] { "t3201", "t3203", "t3205", "t3208", "t3210" },
+            new[] { ui._DevoteBtn, ui._StoreBtn, ui._OperateBtn, ui.m_LeagueOpBtn, ui.m_ExitBtn }.Select(b => b.lable.text));
+        Assert.False(ui.m_OperatePanel.activeSelf);
+        Click(ui, "OperateBtn");
+        Assert.True(ui.m_OperatePanel.activeSelf);
+        Click(ui, "OperateBtn");
+        Assert.False(ui.m_OperatePanel.activeSelf);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void OtherGuildsOpensTheGuildListOverTheGuildScreen()
+    {
+        JoinGuild(TradeUnionDuty.duty_unionMember);
+        var ui = InfoUI();
+        Click(ui, "OperateBtn");
+        Assert.False(ui.m_LeagueOpBtn.gameObject.activeSelf);   // a plain member gets no management screen
+        Click(ui, "OperatePanel/LeagueListBtn");
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_INIT, _server.Read().action);
+        var list = ui.GetComponentInChildren<LeagueList>();
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_INIT_RESP, new S2CStructTradeUnionList { tradeUnions = { Union(1, "Alpha") } });
+        Assert.True(TestGame.RunUntil(() => Rows(list).Length == 1));
+        Assert.False(list.m_CreateBtn.activeSelf);   // a member creates no guild
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void TheManagementScreenListsTheMembersAndInvitesTheTypedName()
+    {
+        JoinGuild(TradeUnionDuty.duty_unionOffical);
+        var mem = OperateScreen(InfoUI()).GetComponentInChildren<LeagueMemUI>();
+        Assert.Equal(new[] { "me", "bob" }, Names(mem.m_LeagueMemList));
+
+        Click(mem, "InviteBtn");
+        var dlg = mem.GetComponentInChildren<LeagueInviteUI>();
+        dlg.m_InviteMem.GetComponent<UIInput>().text = "carl";
+        Click(dlg, "ConfirmBtn");
+
+        var op = _server.Read<C2SStructOperateTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_OPERATE);
+        Assert.Equal((3, "carl"), (op.optType, op.roleName));
+        Assert.True(TestGame.RunUntil(() => dlg == null));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void AChosenMemberIsMarkedAndKickedAfterConfirming()
+    {
+        TestGame.SetRows(ExlDataMgr.Text, new object[] { "ID", 3233, "Text", "kick {0}?" }, new object[] { "ID", 3253, "Text", "on" });
+        JoinGuild(TradeUnionDuty.duty_unionLeader);
+        var mem = OperateScreen(InfoUI()).GetComponentInChildren<LeagueMemUI>();
+        var rows = mem.m_LeagueMemList.GetComponentsInChildren<LeagueMemberItemInfo>();
+        rows[1].SendMessage("OnClick");
+        Assert.Equal(new[] { false, true }, rows.Select(r => r.m_SelectedMark.activeSelf));
+
+        Click(mem, "KickBtn");
+        var box = mem.GetComponentInChildren<UIMessageBoxController>();
+        Assert.Equal("kick bob?", box.m_LabelMessage.text);
+        box.m_OkBtn.SendMessage("OnClick");
+        var op = _server.Read<C2SStructOperateTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_OPERATE);
+        Assert.Equal((2, Other), (op.optType, op.roleId));
+        _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_KICK_SUCCESS_RESP, new S2CStructTradeUnionKickRole { roleId = Self, kickedRoleId = Other });
+        Assert.True(TestGame.RunUntil(() => Names(mem.m_LeagueMemList).Length == 1));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Theory]
+    [InlineData(TradeUnionDuty.duty_unionLeader, true)]   // the leader dismisses the guild after confirming
+    [InlineData(TradeUnionDuty.duty_unionOffical, false)] // an officer's dismiss button takes no click; he may quit
+    public void OnlyTheLeaderDismissesTheGuild(int duty, bool dismisses)
+    {
+        JoinGuild(duty);
+        var mem = OperateScreen(InfoUI()).GetComponentInChildren<LeagueMemUI>();
+        Assert.Equal(dismisses, mem.m_DismissBtn.GetComponent<Collider>().enabled);
+        Assert.Equal(!dismisses, mem.m_QuitBtn.GetComponent<Collider>().enabled);
+        Assert.False(mem.m_TransferBtn.GetComponent<UIImageButton>().enable);
+        if (dismisses)
+        {
+            Click(mem, "DismissBtn");
+            mem.GetComponentInChildren<UIMessageBoxController>().m_OkBtn.SendMessage("OnClick");
+            Assert.Equal(9, _server.Read<StructLong>(C2S_ActionEnumEnum.C2S_TRADEUNION_DISMISS).value);
+        }
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void TheManagementScreenListsTheLogAndTheActivitiesAndClosesFromItsButton()
+    {
+        JoinGuild(TradeUnionDuty.duty_unionLeader);
+        var info = InfoUI();
+        var screen = OperateScreen(info);
+        PlayerLoop.RunFrame();
+        Assert.Equal(16, screen.GetComponentInChildren<LeagueLogUI>().m_LeagueLogList.GetComponentsInChildren<LeagueLogItem>().Count(i => i.m_LogInfo.text != ""));
+        Assert.Equal(16, screen.GetComponentInChildren<LeagueActivityList>().m_ActivityList.GetComponentsInChildren<LeagueActivityItemInfo>().Length);
+        Click(screen.transform, "CloseBtn");
+        Assert.True(TestGame.RunUntil(() => info.GetComponentInChildren<LeagueMemUI>() == null));
         Assert.Null(PlayerLoop.LastException);
     }
 
