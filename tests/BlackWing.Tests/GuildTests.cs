@@ -167,12 +167,12 @@ public class GuildTests : IDisposable
         Func<string[]> ranks = () => Rows(list).Select(r => r.m_LeagueRank.text).ToArray();
         Assert.Equal("1/2", list.m_PageLbl.text);
 
-        list.SendMessage("OnClickNextPage");
+        Click(list, "NextPage");
         Assert.Equal(new[] { "21", "22", "23", "24", "25" }, ranks());
         Assert.Equal("2/2", list.m_PageLbl.text);
         Assert.False(list.m_NextPageBtn.enable);
 
-        list.SendMessage("OnClickPrePage");
+        Click(list, "PrePage");
         Assert.Equal(Enumerable.Range(1, 20).Select(i => i.ToString()), ranks());
         Assert.Equal("1/2", list.m_PageLbl.text);
         Assert.False(list.m_PrePageBtn.enable);
@@ -186,7 +186,7 @@ public class GuildTests : IDisposable
     {
         var row = Rows(GuildList(Union(7, "Gamma", applied)))[0];
 
-        row.SendMessage("OnClickSelect");
+        Click(row, "ApplyBtn");
         var apply = _server.Read<C2SStructApplyTradeUnion>(C2S_ActionEnumEnum.C2S_TRADEUNION_APPLY);
         Assert.Equal(7, apply.tradeId);
         Assert.Equal(flag, apply.flag);
@@ -203,7 +203,7 @@ public class GuildTests : IDisposable
     {
         var list = GuildList(Union(7, "Gamma"));
         Game.TradeUnionMgr.Id = 9;
-        Rows(list)[0].SendMessage("OnClickSelect");
+        Click(Rows(list)[0], "ApplyBtn");
         GameSendMsg.SendRequireTradeUnionList();   // the next frame the server gets is this one
         Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_INIT, _server.Read().action);
         Assert.Null(PlayerLoop.LastException);
@@ -213,10 +213,10 @@ public class GuildTests : IDisposable
     public void CreatingAGuildMakesThePlayerItsLeader()
     {
         var list = GuildList();
-        list.SendMessage("onClickCreate");
+        Click(list, "CreateBtn");
         var ui = list.GetComponentInChildren<LeagueCreateUI>();
-        ui.m_NameInput.text = "Wings";
-        ui.SendMessage("OnClickCreate");
+        ui.m_NameInput.GetComponent<UIInput>().text = "Wings";
+        Click(ui, "CreateBtn");
 
         Assert.Equal("Wings", _server.Read<StructString>(C2S_ActionEnumEnum.C2S_TRADEUNION_CREATE).value);
         var union = new StructTradeUnion { id = 9, name = "Wings", notice = "", roleId = Self, roleName = "me", level = 1, currentCount = 1, createTime = "" };
@@ -237,10 +237,10 @@ public class GuildTests : IDisposable
     public void ABadGuildNameIsNotSent(string name)
     {
         var list = GuildList();
-        list.SendMessage("onClickCreate");
+        Click(list, "CreateBtn");
         var ui = list.GetComponentInChildren<LeagueCreateUI>();
-        ui.m_NameInput.text = name;
-        ui.SendMessage("OnClickCreate");
+        ui.m_NameInput.GetComponent<UIInput>().text = name;
+        Click(ui, "CreateBtn");
         GameSendMsg.SendRequireTradeUnionList();   // the next frame the server gets is this one
 
         Assert.Equal(C2S_ActionEnumEnum.C2S_TRADEUNION_INIT, _server.Read().action);
@@ -581,6 +581,7 @@ public class GuildTests : IDisposable
         var mem = OperateScreen(InfoUI()).GetComponentInChildren<LeagueMemUI>();
         Assert.Equal(dismisses, mem.m_DismissBtn.GetComponent<Collider>().enabled);
         Assert.Equal(!dismisses, mem.m_QuitBtn.GetComponent<Collider>().enabled);
+        Assert.False(mem.m_DutyModifyBtn.GetComponent<Collider>().enabled);   // duty change and transfer: switched off by the screen itself
         Assert.False(mem.m_TransferBtn.GetComponent<UIImageButton>().enable);
         if (dismisses)
         {
