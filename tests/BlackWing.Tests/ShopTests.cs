@@ -192,6 +192,39 @@ public class ShopTests
     }
 
     [Fact]
+    public void ThePromotionScreenListsTheServersItemsAtTheirSalePriceAndABuyCountsDownTheItem()
+    {
+        using var shop = new Shop();
+        TestGame.SetRows(ExlDataMgr.Text, new object[] { "ID", 3627, "Text", "{0}.{1}-{2}.{3}" }, new object[] { "ID", 3622, "Text", "{0} left" },
+            new object[] { "ID", 3621, "Text", "{0}d {1}h" }, new object[] { "ID", 9138, "Text", "Buy for {0}?" }, new object[] { "ID", 9132, "Text", "Bought" });
+        long now = Game.GainServerTimeInMills_bw();
+        var activity = new StructMallActivity { activityId = 1, beginTime = "2026-12-10 00:00", endTime = "2026-12-20 00:00", longBeginTime = now, longEndTime = now + 50 * 3600 * 1000L };
+        activity.items.Add(new StructMallActivityItem { itemId = Gem, sale = 8000, saleCount = 5, roleBuyTimes = -1, saleHour = -1 });
+        activity.items.Add(new StructMallActivityItem { itemId = Cloak, sale = 10000, saleCount = -1, roleBuyTimes = -1, saleHour = -1 });
+        shop.Server.Send(S2C_ActionEnumEnum.S2C_LOAD_MALL_ACTIVITY, activity);
+        Assert.True(TestGame.RunUntil(() => Game.MallActivityMgr.hasPromotionActy));
+
+        var uiRoot = shop.Own(new GameObject("UI Root (2D)"));   // the hall's promotion button opens the shipped screen
+        var hall = new GameObject("GameHallUI(Clone)");
+        hall.transform.parent = uiRoot.transform;
+        hall.AddComponent<UICommonCtrl>();
+        TestGame.HallUI(uiRoot).OnShowPromotionItemList();
+        var screen = uiRoot.GetComponentInChildren<PromotionUI>();
+        var (gem, cloak) = (screen.itemInfoList[0].GetComponent<PromotionItemInfo>(), screen.itemInfoList[1].GetComponent<PromotionItemInfo>());
+        Assert.Equal("12.10-12.20", screen.activityLastLabel.text);
+        Assert.Equal(("30", "24", "5 left"), (gem.oldPrice.text, gem.newPrice.text, gem.sellInfoLbl.text));
+        Assert.Equal(("40", "----", "2d 1h"), (cloak.oldPrice.text, cloak.newPrice.text, cloak.sellInfoLbl.text));
+        Assert.False(screen.itemInfoList[2].activeSelf);
+
+        gem.buyBtn.SendMessage("OnClick");
+        ClickOk(hall);
+        Assert.Equal(Gem, shop.Server.Read<StructInt>(C2S_ActionEnumEnum.C2S_BUY_MALL_ACTIVITY_ITEM).value);
+        shop.Server.Send(S2C_ActionEnumEnum.S2C_BUY_MALL_ACTIVITY_ITEM, new StructInt { value = Gem });
+        Assert.True(TestGame.RunUntil(() => gem.sellInfoLbl.text == "4 left"));
+        shop.NoNewException();
+    }
+
+    [Fact]
     public void TheFriendMallListsItsGoodsBuysOneAndLocksItWhenItsLimitIsReached()
     {
         using var shop = new Shop();

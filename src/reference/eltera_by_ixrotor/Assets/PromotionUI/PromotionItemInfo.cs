@@ -56,7 +56,7 @@ public class PromotionItemInfo : MonoBehaviour
         itemId = itemInfo.itemId;
         roleBuyCount = itemInfo.roleBuyTimes;
         totalCount = itemInfo.saleCount;
-        salePromotion = itemInfo.sale / 10000.0f;
+        salePromotion = itemInfo.sale / 10000.0;
         saleHours = Game.MallActivityMgr.GetMallActivityEndTime(itemInfo);
 
         ClientItem tempItem = new ClientItem();
