@@ -65,7 +65,7 @@ public class GrowthTests : IDisposable
             new object[] { "ID", (int)GCGameText_bw.GC_Text_8015, "Text", "Activate for {0}?" },
             new object[] { "ID", 5422, "Text", " into " }, new object[] { "ID", 5423, "Text", "+{0}" },
             new object[] { "ID", 5424, "Text", "{0}" }, new object[] { "ID", 5318, "Text", "Lv{0}" },
-            new object[] { "ID", 4200, "Text", "You made" });
+            new object[] { "ID", 4200, "Text", "You made" }, new object[] { "ID", 9206, "Text", "Make" });
         Game.ClientRoleInfo = new StructRoleInfo { role_level = 30, glyphs_open_size = 6, glyphs_stone = 4 };
         Game.Instance.DisplayPromptCenterEvt += OnPrompt;
         _server = new LoopbackServer();
@@ -411,6 +411,7 @@ public class GrowthTests : IDisposable
         var plan = Give(7102, Blueprint, 1, null, 0, 0);
         Give(7103, Iron, 2, null, 0, 1);
         var screen = CraftScreen();
+        Assert.Equal(("Make", "Make"), (screen._TitleLabel.text, screen._BtnText.text));
         Game.MonitorOpenEquipCraftUI_bw(new OpenEquipCraftData(0, plan));   // as using the blueprint opens it
         Assert.Equal("gun2", Icon(screen._ItemInfo));
         var mats = screen._Grid.GetComponentsInChildren<CraftMaterialMgr_bw>();
@@ -795,6 +796,20 @@ public class GrowthTests : IDisposable
         Assert.Equal("Might", screen._RoleItemCells[1]._LblName.text);
         Assert.Equal("2", screen._ToalPower.text);
         PlayerLoop.Run(2);
+        AssertNoNewException();
+    }
+
+    [Fact]
+    public void ALockedGodPowerCellShowsTheLevelThatUnlocksItWhenItIsTheNextToOpen()
+    {
+        Game.Instance.ClearLocalData_bw();   // a role entering the game: two god power cells open, the third at level 20
+        Game.ClientRoleInfo = new StructRoleInfo { role_level = 15 };
+        _server.Send(S2C_ActionEnumEnum.S2C_LIFESTONE_PUT_ON_RESP, RolePowers(2));
+        var (screen, _) = AngelScreen();
+        var unlock = screen._RoleItemCells[2]._unlockLevel;
+        Assert.True(unlock.activeSelf);
+        Assert.Equal("Lv.20", unlock.GetComponent<UILabel>().text);
+        Assert.False(screen._RoleItemCells[1]._unlockLevel.activeSelf);
         AssertNoNewException();
     }
 
