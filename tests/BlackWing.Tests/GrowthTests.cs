@@ -173,32 +173,17 @@ public class GrowthTests : IDisposable
         return (string)typeof(ItemImageInfoData_bw).GetField("_TexName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(image);
     }
 
-    /// <summary>The gem screen (StrongPanel with LoadGemStoneUI_bw and its GemsTopPanel_bw), as the scene has it.</summary>
-    GemsTopPanel_bw GemScreen()
+    /// <summary>The strengthen screen (the shipped StrongUIPanel_bw) as the main panel opens it; its strengthen tab lists the worn equipment.</summary>
+    GameObject StrongScreen(GameObject main = null)
     {
-        var root = Root("StrongPanel");
-        root.SetActive(false);
-        var ui = Child<LoadGemStoneUI_bw>(root, "GemUI");
-        ui._PageMgr = Child<UIPageSliderMgr_bw>(ui.gameObject, "Pages");
-        var top = Child<GemsTopPanel_bw>(ui.gameObject, "Top");
-        ui._GemsTopPanel = top;
-        top._WeaponItemInfo = Cell<GemItemPlus_bw>(top.gameObject, "Weapon");
-        top._GemItemList = new GemsDataInSlot_bw[6];
-        top._InlayStoneList = new InlayStoneAttr_bw[6];
-        top._AttrGrid = Child<UIGrid>(top.gameObject, "AttrGrid").gameObject;
-        for (int i = 0; i < 6; i++)
-        {
-            top._GemItemList[i] = Cell<GemsDataInSlot_bw>(top.gameObject, "Slot" + i);
-            top._GemItemList[i]._Index = i;
-            top._InlayStoneList[i] = Child<InlayStoneAttr_bw>(top._AttrGrid, "Attr" + i);
-            top._InlayStoneList[i]._Attr = Child<UILabel>(top._InlayStoneList[i].gameObject, "A");
-            top._InlayStoneList[i]._Level = Child<UILabel>(top._InlayStoneList[i].gameObject, "L");
-        }
-        top._Tex = Child<UITexture>(top.gameObject, "Tex");
-        top._DescLabel = Child<UILabel>(top.gameObject, "Desc");
-        root.SetActive(true);
-        return top;
+        main = main ?? Root("MainUIPanel");
+        main.AddComponent<UICommonCtrl>().OpenNewPanelPrefab_bw("PrefabN/UI/StrongUI/StrongUIPanel_bw");
+        PlayerLoop.RunFrame();
+        return main.transform.Find("StrongUIPanel_bw(Clone)").gameObject;
     }
+
+    /// <summary>The gem page of the strengthen screen (StrongPanel with LoadGemStoneUI_bw and its GemsTopPanel_bw).</summary>
+    GemsTopPanel_bw GemScreen() => StrongScreen().GetComponentInChildren<GemsTopPanel_bw>();
 
     // ---- gems ----
 
@@ -274,19 +259,8 @@ public class GrowthTests : IDisposable
         AssertNoNewException();
     }
 
-    /// <summary>The gem compose page: three material cells and the result cell.</summary>
-    ComposePageMgr_bw ComposeScreen()
-    {
-        var root = Root("Compose");
-        root.SetActive(false);
-        var page = root.AddComponent<ComposePageMgr_bw>();
-        page._GemItemPlus1 = Cell<GemItemPlus_bw>(root, "G1");
-        page._GemItemPlus2 = Cell<GemItemPlus_bw>(root, "G2");
-        page._GemItemPlus3 = Cell<GemItemPlus_bw>(root, "G3");
-        page._ComposeGemItem = Cell<GemItemPlus_bw>(root, "Result");
-        root.SetActive(true);
-        return page;
-    }
+    /// <summary>The gem compose page of the strengthen screen: three material cells and the result cell.</summary>
+    ComposePageMgr_bw ComposeScreen() => StrongScreen().GetComponentInChildren<ComposePageMgr_bw>();
 
     [Fact]
     public void GemCombineSendsTheChosenGemAndTheReplyEndsTheCompose()
@@ -303,7 +277,7 @@ public class GrowthTests : IDisposable
             Assert.Equal(Gem2, Game.JewelMgr.ComposeItem.GetItemID_bw());
             Assert.Equal("ruby2", Icon(page._ComposeGemItem));
 
-            page.SendMessage("OnCompose_bw");
+            page.transform.Find("ComposeBtn").SendMessage("OnClick");
             var combine = Next<C2SStructGemCombine>(C2S_ActionEnumEnum.C2S_GEM_COMBINE);
             Assert.Equal((7041L, 0), (combine.itemId, combine.type));
             Assert.Null(Game.JewelMgr.ComposeItem1);
@@ -322,7 +296,7 @@ public class GrowthTests : IDisposable
         var page = ComposeScreen();
         Game.JewelMgr.ComposeItem1 = Game.JewelMgr.ComposeItem2 = Give(7051, first, 1, null, 0, 0);
         Game.JewelMgr.ComposeItem3 = first == Gem2 ? Game.JewelMgr.ComposeItem1 : Give(7052, Gem2, 1, null, 0, 1);
-        page.SendMessage("OnCompose_bw");
+        page.transform.Find("ComposeBtn").SendMessage("OnClick");
         AssertNothingSent();
         Assert.Equal((int)why, Assert.Single(_prompts));
         Assert.NotNull(Game.JewelMgr.ComposeItem1);
@@ -382,9 +356,11 @@ public class GrowthTests : IDisposable
     }
 
     [Fact]
-    public void APlansOpenShowsTheCraftScreenAndTheDecraftCellOpensTheStrengthenPanel()
+    public void APlansOpenShowsTheCraftScreenAndTheDecraftCellOpensTheStrengthenScreenOnItsEquipment()
     {
-        var gun = Give(7131, Gun, 1, "sl=3#", 8, 1);
+        _server.Send(S2C_ActionEnumEnum.S2C_CD_RESP, new StructString { value = "0,0,0;0,0,0;0,0,0" });
+        Give(7131, Gun, 1, "sl=3#", 8, 1);
+        var gun2 = Give(7134, Gun2, 1, "sl=5#", 8, 2);
         var plan = Give(7132, Blueprint, 1, null, 0, 0);
         Give(7133, Iron, 2, null, 0, 1);
         var main = Root("MainUIPanel");
@@ -396,11 +372,14 @@ public class GrowthTests : IDisposable
         Assert.Equal("[00ff00]2/2", screen._Grid.GetComponentsInChildren<CraftMaterialMgr_bw>()[1]._DescLabel2.text);
 
         var cell = Root("Craft1").AddComponent<EquipDeCraftCellMgr_bw>();
-        cell.SetData_bw(plan, 8, gun);   // as the role screen fills its craft cells
+        cell.SetData_bw(plan, 8, gun2);   // as the role screen fills its craft cells
         cell.SendMessage("OnClick");
         PlayerLoop.RunFrame();
         Assert.Null(main.GetComponentInChildren<CraftEquipMgr_bw>());
-        Assert.NotNull(main.transform.Find("StrongUIPanel_bw(Clone)"));
+        var strong = main.GetComponentInChildren<MinbackMgr_bw>();
+        Assert.Equal("[ffff00]Lv.5[-]", strong._LvLabel.text);
+        strong.transform.Find("StrongBtn").SendMessage("OnClick");
+        Assert.Equal(7134L, Next<StructLong>(C2S_ActionEnumEnum.C2S_EQUP_STRENGTH).value);
         AssertNoNewException();
     }
 
@@ -464,58 +443,12 @@ public class GrowthTests : IDisposable
         Assert.True(screen.gameObject.activeSelf);
     }
 
-    /// <summary>The weapon craft page: StrongMgr_bw lists the worn equipment, CreateWeapon_bw shows the chosen one's blueprint,
-    /// StrongCreateBtn_bw is the craft button, MinbackMgr_bw the strengthen part.</summary>
+    /// <summary>The weapon craft page of the strengthen screen: StrongMgr_bw lists the worn equipment, CreateWeapon_bw shows the chosen one's
+    /// blueprint, StrongCreateBtn_bw is the craft button, MinbackMgr_bw the strengthen part.</summary>
     (CreateWeapon_bw page, StrongCreateBtn_bw craft, MinbackMgr_bw strong) WeaponCraftScreen()
     {
-        var root = Root("StrongPanel");
-        root.SetActive(false);
-        var mgr = root.AddComponent<StrongMgr_bw>();
-        var page = root.AddComponent<CreateWeapon_bw>();
-        var cell = Root("WeaponPrefab");
-        cell.SetActive(false);
-        cell.AddComponent<Weapon>();
-        cell.AddComponent<WeaponAttrInfo_bw>()._AttrLabel = Child<UILabel>(cell, "Attr");
-        cell.AddComponent<UIButtonMessage>();
-        mgr._WeaponPrefab = cell;
-        mgr._ParentTrans = Child<UIGrid>(root, "Grid").transform;
-        mgr._RightTopTrans = Child<UISprite>(root, "RightTop").transform;
-        page._StuffPanel = mgr._StuffPanel = Child<UISprite>(root, "Stuff").transform;
-        page._Texture = Child<UITexture>(page._StuffPanel.gameObject, "Plan");
-        page._Texture1 = Child<UITexture>(page._StuffPanel.gameObject, "T1"); page._Label1 = Child<UILabel>(page._StuffPanel.gameObject, "L1");
-        page._Texture2 = Child<UITexture>(page._StuffPanel.gameObject, "T2"); page._Label2 = Child<UILabel>(page._StuffPanel.gameObject, "L2");
-        page._Texture3 = Child<UITexture>(page._StuffPanel.gameObject, "T3"); page._Label3 = Child<UILabel>(page._StuffPanel.gameObject, "L3");
-        page._Texture4 = Child<UITexture>(page._StuffPanel.gameObject, "T4"); page._Label4 = Child<UILabel>(page._StuffPanel.gameObject, "L4");
-        page._Texture5 = Child<UITexture>(page._StuffPanel.gameObject, "T5"); page._Label5 = Child<UILabel>(page._StuffPanel.gameObject, "L5");
-        page._Texture6 = Child<UITexture>(page._StuffPanel.gameObject, "T6"); page._Label6 = Child<UILabel>(page._StuffPanel.gameObject, "L6");
-        page._STran1 = Child<StuffAttr_bw>(page._StuffPanel.gameObject, "S1").transform; page._STran2 = Child<StuffAttr_bw>(page._StuffPanel.gameObject, "S2").transform;
-        page._STran3 = Child<StuffAttr_bw>(page._StuffPanel.gameObject, "S3").transform; page._STran4 = Child<StuffAttr_bw>(page._StuffPanel.gameObject, "S4").transform;
-        page._STran5 = Child<StuffAttr_bw>(page._StuffPanel.gameObject, "S5").transform; page._STran6 = Child<StuffAttr_bw>(page._StuffPanel.gameObject, "S6").transform;
-        page._WeaponTex = Child<UITexture>(root, "WeaponTex");
-        page._WeaponStr = Child<UILabel>(root, "WeaponStr");
-        page._WeaponName = Child<UILabel>(root, "WeaponName");
-        page._WeaponLvLabel = Child<UILabel>(root, "WeaponLv");
-
-        var strong = page._MinbackMgr = Child<MinbackMgr_bw>(root, "Strong");
-        strong._Tex = Child<UITexture>(strong.gameObject, "Tex");
-        strong._resultLabel = Child<UILabel>(strong.gameObject, "Result");
-        strong._LvLabel = Child<UILabel>(strong.gameObject, "Lv");
-        strong._CDLabel = Child<UILabel>(strong.gameObject, "CD");
-        strong._BtnText = Child<UIButtonText>(strong.gameObject, "Btn");
-        strong._BtnText.lable = Child<UILabel>(strong._BtnText.gameObject, "Text");
-        strong._VIPInfoLbl = Child<UILabel>(strong.gameObject, "Vip");
-        strong._StuffTransform = Child<UISprite>(strong.gameObject, "Coins").transform;
-        strong._PrefabStuff = Root("CoinPrefab");
-        strong._PrefabStuff.AddComponent<UISprite>();
-
-        var craft = Child<StrongCreateBtn_bw>(root, "CraftBtn");
-        craft._CreateWeapon = page;
-        craft._StuffPrefab = Root("BubblePrefab");
-        craft._StuffPrefab.AddComponent<UISprite>();
-        craft._StuffDownTransform = Child<UISprite>(root, "Box").transform;
-        root.SetActive(true);
-        page.Init();   // as the page opens
-        return (page, craft, strong);
+        var screen = StrongScreen();
+        return (screen.GetComponentInChildren<CreateWeapon_bw>(), screen.GetComponentInChildren<StrongCreateBtn_bw>(), screen.GetComponentInChildren<MinbackMgr_bw>());
     }
 
     [Fact]
@@ -531,7 +464,7 @@ public class GrowthTests : IDisposable
         Assert.Equal("2/2", page._Label1.text);
         Assert.False(page._STran2.gameObject.activeSelf);
 
-        craft.SendMessage("DoCraftBtn");
+        craft.SendMessage("OnClick");
         var use = Next<C2SStructUseItem>(C2S_ActionEnumEnum.C2S_ITEM_USE);
         Assert.Equal((7302L, 7301L), (use.item_id, use.target_id));
 
@@ -550,7 +483,7 @@ public class GrowthTests : IDisposable
         var (page, _, strong) = WeaponCraftScreen();
         Assert.Equal("[ffff00]Lv.3[-]", strong._LvLabel.text);
 
-        strong.SendMessage("MsgOnEquipOk_bw");
+        strong.transform.Find("StrongBtn").SendMessage("OnClick");
         Assert.Equal(7311L, Next<StructLong>(C2S_ActionEnumEnum.C2S_EQUP_STRENGTH).value);
 
         _server.Send(S2C_ActionEnumEnum.S2C_ITEM_UPDATE_DATA_RESP, new S2CStructItemData { item_id = 7311, data = "sl=4#" });
@@ -565,7 +498,7 @@ public class GrowthTests : IDisposable
         _server.Send(S2C_ActionEnumEnum.S2C_CD_RESP, new StructString { value = "0,0,0;0,0,0;0,0,0" });
         Give(7321, Gun, 1, "sl=59#", 8, 1);   // role level 30: at most +59
         var (_, _, strong) = WeaponCraftScreen();
-        strong.SendMessage("MsgOnEquipOk_bw");
+        strong.transform.Find("StrongBtn").SendMessage("OnClick");
         AssertNothingSent();
         Assert.Equal((int)GCGameText_bw.GC_Text_305, Assert.Single(_prompts));
     }

@@ -24,7 +24,7 @@ public class StrongMgr_bw : MonoBehaviour
 				continue;
 			}
 			GameObject obj = NGUITools.AddChild(_ParentTrans.gameObject, _WeaponPrefab);
-			obj.name = string.Format("Weapon_{0:d2}", i);
+			obj.name = "weapon" + item.GetItemID_bw();	// 拆解界面按此名选中该装备
 			Weapon weapon = obj.GetComponent<Weapon>();
 			if (weapon == null)
 			{
