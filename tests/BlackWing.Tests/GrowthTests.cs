@@ -174,9 +174,9 @@ public class GrowthTests : IDisposable
     }
 
     /// <summary>The strengthen screen (the shipped StrongUIPanel_bw) as the main panel opens it; its strengthen tab lists the worn equipment.</summary>
-    GameObject StrongScreen(GameObject main = null)
+    GameObject StrongScreen()
     {
-        main = main ?? Root("MainUIPanel");
+        var main = Root("MainUIPanel");
         main.AddComponent<UICommonCtrl>().OpenNewPanelPrefab_bw("PrefabN/UI/StrongUI/StrongUIPanel_bw");
         PlayerLoop.RunFrame();
         return main.transform.Find("StrongUIPanel_bw(Clone)").gameObject;
