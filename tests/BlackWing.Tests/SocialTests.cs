@@ -113,6 +113,30 @@ public class SocialTests
     }
 
     [Fact]
+    public void AQuickSpeakLineChosenFromTheListIsSentToTheChat()
+    {
+        TestGame.Start();
+        SetTexts();
+        TestGame.SetRows(ExlDataMgr.QuickSpeak, new object[] { "ID", 1, "Text", "hi all" }, new object[] { "ID", 2, "Text", "need help" });
+        using var server = ConnectGame();
+        var role = UseRole();
+        var chat = BuildChatUI();
+
+        chat._objChatInputUI.transform.Find("QuickSpeakBtn").SendMessage("OnClick");
+        var lines = chat._quickSpeakUI.GetComponentInChildren<UIGrid>().transform;
+        Assert.Equal(2, lines.childCount);
+        Assert.Equal("need help", lines.GetChild(1).GetComponentInChildren<UILabel>().text);
+        lines.GetChild(1).SendMessage("OnClick");
+        Assert.Equal("need help", server.Read<C2SStructTalkWorld>(C2S_ActionEnumEnum.C2S_TALK_WORLD_CHANNEL).content);
+        Assert.False(chat._quickSpeakUI.activeSelf);
+        Assert.Null(PlayerLoop.LastException);
+
+        Game.ClientNetWork.SocketClose();
+        Game.ClientRoleInfo = role;
+        Object.DestroyImmediate(chat.transform.root.gameObject);
+    }
+
+    [Fact]
     public void TheSmallChatBoxShowsTheLastTwoMessages()
     {
         TestGame.Start();
@@ -146,7 +170,12 @@ public class SocialTests
         var role = UseRole();
         var chat = BuildChatUI();
 
-        chat.OnChangeChannel(CHAT_ChannelType.GANE);
+        var select = chat._ChannelBtnSelect;   // the channel drop-down
+        select.SendMessage("OnClick");
+        PlayerLoop.RunFrame();
+        select.transform.Find("Guild").SendMessage("OnClick");
+        Assert.Equal("Guild", select.currentChannelText.text);
+        Assert.False(select.transform.Find("Guild").gameObject.activeSelf);
         chat._publicInputBox.text = "raid at 8";
         chat.SendMessage("OnChatSpeak");
         var sent = server.Read<C2SStructTalkTradeUnion>(C2S_ActionEnumEnum.C2S_TALK_TRADEUNION_CHANNEL);
@@ -867,6 +896,7 @@ public class SocialTests
             new object[] { "ID", 30, "Text", "{0} says to you:", "Priority", 0, "Color", 0 },
             new object[] { "ID", 31, "Text", "you say to {0}:", "Priority", 0, "Color", 0 },
             new object[] { "ID", 32, "Text", "<{0}>", "Priority", 0, "Color", 0 },
+            new object[] { "ID", 22, "Text", "Guild", "Priority", 0, "Color", 0 },
         };
         rows.AddRange(more);
         TestGame.SetRows(ExlDataMgr.Text, rows.ToArray());
