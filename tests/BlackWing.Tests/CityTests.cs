@@ -212,6 +212,29 @@ public class CityTests
         Assert.Null(PlayerLoop.LastException);
     }
 
+    [Fact]
+    public void AnNpcShowsItsAcceptMarkForAQuestItGivesAndItsFinishMarkForOneItTakesBack()
+    {
+        TestGame.Start();
+        TestGame.SetRows(ExlDataMgr.Task, QuestTests.QuestRow(101));   // given and taken back by NPC 5
+        const string art = "SpecialEffect/Scene/t_secne_40";
+        using var town = new Town(t => TestGame.SetRows(ExlDataMgr.NPC, new object[] { "ID", 5, "Name", "Farmer", "Towns", 1, "Point_X", 600, "Point_Y", 300,
+            "Size", 1f, "Cartoon_1", art, "Cartoon_2", art, "Clothes_1", "", "Clothes_2", "" }));
+        var npc = GameObject.Find("NPC").GetComponentInChildren<Npc>();
+        Assert.False(npc._AcceptMark.activeSelf || npc._FinishMark.activeSelf);
+
+        QuestTests.SendStates(town.Net, (101, QuestStatus_bw.Acceptable));
+        PlayerLoop.RunFrame();
+        Assert.True(npc._AcceptMark.activeSelf && !npc._FinishMark.activeSelf);
+        QuestTests.SendStates(town.Net, (101, QuestStatus_bw.Accepted));
+        PlayerLoop.RunFrame();
+        Assert.False(npc._AcceptMark.activeSelf || npc._FinishMark.activeSelf);
+        QuestTests.SendStates(town.Net, (101, QuestStatus_bw.Finishable));
+        PlayerLoop.RunFrame();
+        Assert.True(npc._FinishMark.activeSelf && !npc._AcceptMark.activeSelf);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
     [Theory]
     [InlineData(0, 20)]
     [InlineData(5, 40)]

@@ -655,7 +655,7 @@ public class QuestTests
 
     /// <summary>A Task row with every column: a quest given and taken back by the NPC (the farmer unless another is given); its one goal is "kill 3 wolves"
     /// unless another is given; it can be taken from the given role level (0: any).</summary>
-    static object[] QuestRow(int id, int plot = 0, int lockedBy = -1, QuestType_bw type = QuestType_bw.Main,
+    internal static object[] QuestRow(int id, int plot = 0, int lockedBy = -1, QuestType_bw type = QuestType_bw.Main,
         QuestFactorType_bw goal = QuestFactorType_bw.MonsterKillNum, int goal1 = Wolf, int goal2 = 3, int fromLevel = 0, int npc = Npc)
     {
         var row = new List<object> { "ID", id, "Name", "Wolf hunt " + id, "TaskType", (int)type, "TaskLock", lockedBy, "TaskPlot", plot,
@@ -699,7 +699,7 @@ public class QuestTests
         return server;
     }
 
-    static void SendStates(LoopbackServer server, params (int id, QuestStatus_bw state)[] states)
+    internal static void SendStates(LoopbackServer server, params (int id, QuestStatus_bw state)[] states)
     {
         var msg = new S2CStructMissions();
         foreach (var s in states) msg.missions.Add(new StructMissionState { mission_id = s.id, state = (int)s.state });
