@@ -284,13 +284,20 @@ public class QuestTests
         Game.Instance.AchieveGotEvt += OnGot;
         void OnGot(S2CStructAchieveInfo info) => got = info.achieve_id;
 
+        var hall = new GameObject("MainUIPanel");   // the hall, whose guide layer shows the notice
+        hall.AddComponent<GuideGlobalMgr_bw>();
+
         game.Net.Send(S2C_ActionEnumEnum.S2C_ACHV_FINISH, Achv(12, true, false, 50));
         Assert.True(TestGame.RunUntil(() => got == 12));
+        Assert.True(TestGame.RunUntil(() => hall.GetComponentInChildren<AchvNoticeMgr>() != null));
+        var notice = hall.GetComponentInChildren<AchvNoticeMgr>();
+        Assert.Equal(("Win 12", "Win 12 fights", "10", "achv12"), (notice._NameLbl.text, notice._DetailLbl.text, notice._PointLbl.text, notice._Icon.spriteName));
 
         Assert.Equal(new[] { 12, 13, 11 }, Game.AchievementMgr.Data[1].ConvertAll(a => a.id));
         Assert.True(Game.AchievementMgr.Data[1][0].canGetReward);
         Assert.Equal(50, Game.AchievementMgr.Data[1][0].progress);
         Game.Instance.AchieveGotEvt -= OnGot;
+        Object.DestroyImmediate(hall);
         Assert.Null(PlayerLoop.LastException);
     }
 
@@ -590,7 +597,7 @@ public class QuestTests
         TestGame.SetRows(ExlDataMgr.AchvCategory, new object[] { "ID", 1, "Name", "Battle" }, new object[] { "ID", 2, "Name", "Growth" });
         var rows = new List<object[]>();
         foreach (int id in new[] { 11, 12, 13, 21 })
-            rows.Add(new object[] { "ID", id, "Name", "Win " + id, "Text", "", "IconOn", "", "IconOff", "", "GetPoint", 10,
+            rows.Add(new object[] { "ID", id, "Name", "Win " + id, "Text", "Win " + id + " fights", "IconOn", "achv" + id, "IconOff", "", "GetPoint", 10,
                 "Classify_1", id / 10, "Classify_2", 0, "Front", 50, "Awd_1_1", 1 });
         TestGame.SetRows(ExlDataMgr.AchvData, rows.ToArray());
         return game;
