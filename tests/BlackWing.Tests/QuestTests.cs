@@ -259,6 +259,33 @@ public class QuestTests
     }
 
     [Fact]
+    public void TheHelperListsTheEntriesOfItsFirstTitleAndGoClicksTheButtonAnEntryNames()
+    {
+        TestGame.Start();
+        TestGame.SetRows(ExlDataMgr.Strategy, new object[] { "ID", 1, "Text", "Getting strong", "Type", 1 });
+        TestGame.SetRows(ExlDataMgr.StrategyRules, new object[] { "ID", 1, "Text_1", "Talk", "Text_2", "Ask the town", "Text_3", "Every day",
+            "Time", "all day", "Level", 20, "Part", 1, "Icon", "talk", "Star", 3, "Modify", "DiscussBtn" });
+        var centre = new GameObject("DiscussCenter");   // the hall's discussion centre and its button, which the entry names
+        centre.SetActive(false);
+        new GameObject("DiscussBtn").AddComponent<DiscussCenterBtn_bw>()._DiscussCenter = centre;
+        var helper = new GameObject("Helper").AddComponent<NewHelperUI>();   // the helper screen as the town scene holds it
+        helper.m_titleGrid = NGUITools.AddChild(helper.gameObject);
+        helper.m_titleGrid.AddComponent<UIGrid>();
+        helper.m_itemGrid = NGUITools.AddChild(helper.gameObject);
+        helper.m_itemGrid.AddComponent<UIGrid>();
+
+        PlayerLoop.Run(2);   // the titles, then the first one chosen
+        var item = helper.m_itemGrid.GetComponentInChildren<NewHelperItem>();
+        Assert.Equal(("Talk", "Ask the town", "Every day", "all day", "20", "talk"),
+            (item.m_NameLbl.text, item.m_Text1Lbl.text, item.m_Text2Lbl.text, item.m_TimeLbl.text, item.m_LevelLbl.text, item.m_Icon.spriteName));
+        Assert.Equal(3, System.Array.FindAll(item.m_Stars, s => s.activeSelf).Length);
+        item.transform.Find("GoBtn").SendMessage("OnClick");
+        Assert.True(centre.activeSelf);
+        Assert.False(helper.gameObject.activeSelf);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
     public void TheAchievementListComesInSortedWithRewardsFirstInEachCategory()
     {
         using var game = ConnectWithAchievements();
