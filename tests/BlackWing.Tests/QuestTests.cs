@@ -259,6 +259,33 @@ public class QuestTests
     }
 
     [Fact]
+    public void TheHelperListsTheEntriesOfItsFirstTitleAndGoClicksTheButtonAnEntryNames()
+    {
+        TestGame.Start();
+        TestGame.SetRows(ExlDataMgr.Strategy, new object[] { "ID", 1, "Text", "Getting strong", "Type", 1 });
+        TestGame.SetRows(ExlDataMgr.StrategyRules, new object[] { "ID", 1, "Text_1", "Talk", "Text_2", "Ask the town", "Text_3", "Every day",
+            "Time", "all day", "Level", 20, "Part", 1, "Icon", "talk", "Star", 3, "Modify", "DiscussBtn" });
+        var centre = new GameObject("DiscussCenter");   // the hall's discussion centre and its button, which the entry names
+        centre.SetActive(false);
+        new GameObject("DiscussBtn").AddComponent<DiscussCenterBtn_bw>()._DiscussCenter = centre;
+        var helper = new GameObject("Helper").AddComponent<NewHelperUI>();   // the helper screen as the town scene holds it
+        helper.m_titleGrid = NGUITools.AddChild(helper.gameObject);
+        helper.m_titleGrid.AddComponent<UIGrid>();
+        helper.m_itemGrid = NGUITools.AddChild(helper.gameObject);
+        helper.m_itemGrid.AddComponent<UIGrid>();
+
+        PlayerLoop.Run(2);   // the titles, then the first one chosen
+        var item = helper.m_itemGrid.GetComponentInChildren<NewHelperItem>();
+        Assert.Equal(("Talk", "Ask the town", "Every day", "all day", "20", "talk"),
+            (item.m_NameLbl.text, item.m_Text1Lbl.text, item.m_Text2Lbl.text, item.m_TimeLbl.text, item.m_LevelLbl.text, item.m_Icon.spriteName));
+        Assert.Equal(3, System.Array.FindAll(item.m_Stars, s => s.activeSelf).Length);
+        item.transform.Find("GoBtn").SendMessage("OnClick");
+        Assert.True(centre.activeSelf);
+        Assert.False(helper.gameObject.activeSelf);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
     public void TheAchievementListComesInSortedWithRewardsFirstInEachCategory()
     {
         using var game = ConnectWithAchievements();
@@ -284,13 +311,20 @@ public class QuestTests
         Game.Instance.AchieveGotEvt += OnGot;
         void OnGot(S2CStructAchieveInfo info) => got = info.achieve_id;
 
+        var hall = new GameObject("MainUIPanel");   // the hall, whose guide layer shows the notice
+        hall.AddComponent<GuideGlobalMgr_bw>();
+
         game.Net.Send(S2C_ActionEnumEnum.S2C_ACHV_FINISH, Achv(12, true, false, 50));
         Assert.True(TestGame.RunUntil(() => got == 12));
+        Assert.True(TestGame.RunUntil(() => hall.GetComponentInChildren<AchvNoticeMgr>() != null));
+        var notice = hall.GetComponentInChildren<AchvNoticeMgr>();
+        Assert.Equal(("Win 12", "Win 12 fights", "10", "achv12"), (notice._NameLbl.text, notice._DetailLbl.text, notice._PointLbl.text, notice._Icon.spriteName));
 
         Assert.Equal(new[] { 12, 13, 11 }, Game.AchievementMgr.Data[1].ConvertAll(a => a.id));
         Assert.True(Game.AchievementMgr.Data[1][0].canGetReward);
         Assert.Equal(50, Game.AchievementMgr.Data[1][0].progress);
         Game.Instance.AchieveGotEvt -= OnGot;
+        Object.DestroyImmediate(hall);
         Assert.Null(PlayerLoop.LastException);
     }
 
@@ -590,7 +624,7 @@ public class QuestTests
         TestGame.SetRows(ExlDataMgr.AchvCategory, new object[] { "ID", 1, "Name", "Battle" }, new object[] { "ID", 2, "Name", "Growth" });
         var rows = new List<object[]>();
         foreach (int id in new[] { 11, 12, 13, 21 })
-            rows.Add(new object[] { "ID", id, "Name", "Win " + id, "Text", "", "IconOn", "", "IconOff", "", "GetPoint", 10,
+            rows.Add(new object[] { "ID", id, "Name", "Win " + id, "Text", "Win " + id + " fights", "IconOn", "achv" + id, "IconOff", "", "GetPoint", 10,
                 "Classify_1", id / 10, "Classify_2", 0, "Front", 50, "Awd_1_1", 1 });
         TestGame.SetRows(ExlDataMgr.AchvData, rows.ToArray());
         return game;
@@ -655,7 +689,7 @@ public class QuestTests
 
     /// <summary>A Task row with every column: a quest given and taken back by the NPC (the farmer unless another is given); its one goal is "kill 3 wolves"
     /// unless another is given; it can be taken from the given role level (0: any).</summary>
-    static object[] QuestRow(int id, int plot = 0, int lockedBy = -1, QuestType_bw type = QuestType_bw.Main,
+    internal static object[] QuestRow(int id, int plot = 0, int lockedBy = -1, QuestType_bw type = QuestType_bw.Main,
         QuestFactorType_bw goal = QuestFactorType_bw.MonsterKillNum, int goal1 = Wolf, int goal2 = 3, int fromLevel = 0, int npc = Npc)
     {
         var row = new List<object> { "ID", id, "Name", "Wolf hunt " + id, "TaskType", (int)type, "TaskLock", lockedBy, "TaskPlot", plot,
@@ -699,7 +733,7 @@ public class QuestTests
         return server;
     }
 
-    static void SendStates(LoopbackServer server, params (int id, QuestStatus_bw state)[] states)
+    internal static void SendStates(LoopbackServer server, params (int id, QuestStatus_bw state)[] states)
     {
         var msg = new S2CStructMissions();
         foreach (var s in states) msg.missions.Add(new StructMissionState { mission_id = s.id, state = (int)s.state });
