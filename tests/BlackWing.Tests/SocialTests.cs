@@ -21,7 +21,7 @@ public class SocialTests
         var chat = BuildChatUI();
 
         chat._publicInputBox.text = "hello all";
-        chat.SendMessage("OnChatSpeak");
+        chat._objChatInputUI.transform.Find("SendBtn").SendMessage("OnClick");
         Assert.Equal("hello all", server.Read<C2SStructTalkWorld>(C2S_ActionEnumEnum.C2S_TALK_WORLD_CHANNEL).content);
         Assert.Equal("", chat._publicInputBox.text);
 
