@@ -207,18 +207,17 @@ public class BattleTests
     }
 
     [Fact]
-    public void ACopyEnteredFromTheHighActiveScreenRunsAsAHighActiveBattle()
+    public void ACopyEnteredAfterATeamRoomBattleRunsAsACommonCopy()
     {
         TestGame.Start();
         using var server = new LoopbackServer();
         Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
-        Game.IsFromHighActiveUI = true;
+        Game.CurSceneAttrInfo.EnterPveMoreGame(3, 501);   // a team room's battle, as its start enters it
 
         server.Send(S2C_ActionEnumEnum.S2C_COPY_ENTER_RESP, new StructInt { value = 102 });
-        bool entered = TestGame.RunUntil(() => Game.CurSceneAttrInfo.ID == 102);
-        Game.IsFromHighActiveUI = false;
-        Assert.True(entered);
-        Assert.Equal(GameClientStatus_bw.GC_HighActive, Game.Instance.CurStatus);
+        Assert.True(TestGame.RunUntil(() => Game.CurSceneAttrInfo.ID == 102));
+        Assert.Equal((int)BattleMgrStatus.BATTLE_COMMON, Game.CurSceneAttrInfo.BattleType);
+        Assert.Equal(GameClientStatus_bw.GC_Pve1, Game.Instance.CurStatus);
         Assert.Null(PlayerLoop.LastException);
     }
 
@@ -391,13 +390,7 @@ public class BattleTests
         using var data = new DataFiles(("Data/Scenes/cave.txt", CaveScene(101)));
         Game.ClientRoleInfo.role_level = 3;
         Game.CurSceneAttrInfo.BattleType = (int)BattleMgrStatus.BATTLE_COMMON;   // as a new player's, whose copies are all ordinary ones
-        var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0" };
-        foreach (var c in new[] { "Charge", "Buy_1", "Buy_2", "Buy_3", "Buy_4", "Buy_5", "Buy_6", "Buy_7", "Buy_10", "Function_1", "Function_2", "Function_3",
-            "Function_4", "Function_5", "Function_13", "WaitCD_1", "WaitCD_2", "WaitCD_3" }) { vip.Add(c); vip.Add(0); }
-        arena.Rows(ExlDataMgr.Vip, vip.ToArray());
-        Game.VipMgr.Clear();
-        server.Send(S2C_ActionEnumEnum.S2C_VIP_RESP, new S2CStructVip { vipLevel = 0 });
-        Assert.True(TestGame.RunUntil(() => Game.VipMgr.Vip != null));
+        Vip0(server, arena);
         var skills = new S2CStructSkills();
         skills.skills.Add(new StructSkill { skill_id = 301, level = 1, location = 0 });
         server.Send(S2C_ActionEnumEnum.S2C_SKILLS_RESP, skills);
@@ -446,6 +439,71 @@ public class BattleTests
         var summary = mgr._summaryUINew.GetComponentInChildren<BattleSummaryMgr_bw>();
         Assert.NotNull(summary);
         Assert.True(TestGame.RunUntil(() => summary.m_Money.m_LabelValue.text == "500", 300));
+        Assert.True(TestGame.RunUntil(() => summary.m_ButtonOk.activeSelf, 600));   // the score counted up, the stars, then its OK
+        Assert.True(int.Parse(summary.m_AddNumber.m_ValueLabel.text) > 0);
+        Assert.StartsWith("star", summary.m_SpriteStart.spriteName);
+        summary.m_ButtonOk.SendMessage("OnClick");
+        BackToTown();
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    // The game leaves the battle for the town: its Loading, then the town's level.
+    static void BackToTown()
+    {
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal(("GameCity", GameClientStatus_bw.GC_GameCity), (Game.NextScene, Game.Instance.CurStatus));
+        LoadingLevel();
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "GameCity"));
+    }
+
+    // The server's VIP reply for a new player: level 0 (the VIP 0 row, Level 1 as the game counts it).
+    static void Vip0(LoopbackServer server, Arena arena)
+    {
+        var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0" };
+        foreach (var c in new[] { "Charge", "Buy_1", "Buy_2", "Buy_3", "Buy_4", "Buy_5", "Buy_6", "Buy_7", "Buy_10", "Function_1", "Function_2", "Function_3",
+            "Function_4", "Function_5", "Function_13", "WaitCD_1", "WaitCD_2", "WaitCD_3" }) { vip.Add(c); vip.Add(0); }
+        arena.Rows(ExlDataMgr.Vip, vip.ToArray());
+        Game.VipMgr.Clear();
+        server.Send(S2C_ActionEnumEnum.S2C_VIP_RESP, new S2CStructVip { vipLevel = 0 });
+        Assert.True(TestGame.RunUntil(() => Game.VipMgr.Vip != null));
+    }
+
+    // Copy 101 (the cave, as the given scene file has it) entered as the server answers, loaded and begun with the hero's fight data.
+    static BattleMgr_bw EnterCopy(LoopbackServer server, Arena arena, int blood, params object[] copyColumns)
+    {
+        arena.Rows(ExlDataMgr.GameCopy, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(Cave(), copyColumns)));
+        FightRows(arena.Rows);
+        Game.ClientRoleInfo.role_level = 3;
+        Vip0(server, arena);
+        server.Send(S2C_ActionEnumEnum.S2C_COPY_ENTER_RESP, new StructInt { value = 101 });
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        LoadingLevel();
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "BattleScene"));
+        var mgr = BattleLevel();
+        Assert.Equal(C2S_ActionEnumEnum.C2S_ROLE_FIGHT_ATTR, server.Read().action);
+        server.Send(S2C_ActionEnumEnum.S2C_ROLE_FIGHT_ATTR_RESP, new StructFightAttribute { blood = blood, common_fight = 50, sorcery_fight = 80 });
+        Assert.True(TestGame.RunUntil(() => mgr._gameBegin));
+        return mgr;
+    }
+
+    [Fact]
+    public void ATimedCopyLostShowsItsSummaryAndReturnsToTheTownAlsoAfterALevelUp()
+    {
+        TestGame.Start();
+        using var server = new LoopbackServer();
+        Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
+        using var arena = new Arena();
+        using var data = new DataFiles(("Data/Scenes/cave.txt", CaveScene(101).Replace("\"CopyTpye\":2,\"CopyTime\":0", "\"CopyTpye\":1,\"CopyTime\":1000").Replace("[{\"LineNum", "[{\"MonsterSum\":2,\"LineNum")));
+        arena.Rows(ExlDataMgr.Text, new object[] { "ID", 8101, "Text", "#name# has fallen" });
+        Game.ClientRoleInfo.role_name = "Hero";
+        var mgr = EnterCopy(server, arena, 900);
+
+        var lost = server.Read<C2SStructCopyOut>(C2S_ActionEnumEnum.C2S_COPY_OUT);   // its second is out, the wolves live
+        Assert.Equal((101, 0), (lost.copy_id, lost.is_pass));
+        var summary = mgr._summaryUINew.GetComponentInChildren<BattleSummaryMgr_bw>();
+        Assert.Equal("Hero has fallen", summary.m_Note.text);
+        server.Send(S2C_ActionEnumEnum.S2C_LEVEL_RESP, new StructInt { value = 4 });   // the copy's exp levels the role up while the screen shows
+        BackToTown();   // its ten seconds later
         Assert.Null(PlayerLoop.LastException);
     }
 }

@@ -150,8 +150,7 @@ public partial class GameProcessMsg : IGameProcess_bw
         StructInt data = message.DeSerializeProtocol<StructInt>();
         LittleLoading.Close();
         Game.CurSceneAttrInfo.ID = data.value;
-        GameClientStatus_bw status = Game.IsFromHighActiveUI ? GameClientStatus_bw.GC_HighActive : GameClientStatus_bw.GC_Pve1;
-        Singleton<Game>.Instance.LoadSceneLevelAsync_bw("BattleScene", status);
+        Game.CurSceneAttrInfo.Enter();
     }
 
     /// <summary>
