@@ -558,6 +558,8 @@ public class MovieTests
         Game.ClientNetWork.SocketClose();
 
         Assert.Equal(new[] { "Loading", "MovieScene", "Loading", "BattleScene" }, levels);
+        Assert.IsType<EasyMotion2D.SpriteAnimationClip>(Global.Instance.BundleManagerN.LoadBundleResource(   // the Ready animation the battle's Loading fetched
+            BundleDownLoadControl.GetDownLoadAssetPath(BattlePlayReady_bw._battleReadyName), string.Empty, true, typeof(Object), false));
         Assert.Contains("The cave is dark.", shown);
         Assert.Contains("Go in.", shown);
         Assert.Null(PlayerLoop.LastException);
