@@ -563,6 +563,8 @@ public class PvpTests
         var result = mgr._summaryUINew.GetComponentInChildren<ChallengeUI_bw>();
         Assert.True(result._SpriteShengLi.gameObject.activeSelf);
         Assert.False(result._SpriteShiBai.gameObject.activeSelf);
+        Assert.Equal(("95.7%", "4.2%"), (result._LabelSelfLife.text, result._LabelOtherLife.text));   // each side's share of the life, from the fight data
+        Assert.Equal(90f / 94, result._BarSelfLife.sliderValue, 3);
         Assert.Null(PlayerLoop.LastException);
     }
 
