@@ -363,6 +363,7 @@ public class BattleTests
         var board = mgr._playerNameObj.AddComponent<PlayerNameDisplay_bw>();
         board.UIName = mgr._playerNameObj.GetComponentInChildren<UILabel>();
         board.showBoardList = new List<UISprite>();
+        new GameObject("BattleSummaryUI");   // the panel the revive dialogs open in
         mgr._summaryUINew = new GameObject("Summary").AddComponent<SummaryUINew_bw>();
         mgr._summaryUINew._winUIPanel = mgr._summaryUINew._faileUIPanel = mgr._summaryUINew.transform;
         mgr._summaryUINew._winPrefabPath = "PrefabN/BattleSummary/SummaryWin_bw";
@@ -484,6 +485,27 @@ public class BattleTests
         server.Send(S2C_ActionEnumEnum.S2C_ROLE_FIGHT_ATTR_RESP, new StructFightAttribute { blood = blood, common_fight = 50, sorcery_fight = 80 });
         Assert.True(TestGame.RunUntil(() => mgr._gameBegin));
         return mgr;
+    }
+
+    [Fact]
+    public void AHeroFallenInACopyIsOfferedItsRevivalsAndTheServersAnswerRevivesHim()
+    {
+        TestGame.Start();
+        using var server = new LoopbackServer();
+        Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
+        using var arena = new Arena();
+        arena.Rows(ExlDataMgr.Text, new object[] { "ID", 7012, "Text", "Revive {0}" }, new object[] { "ID", 8104, "Text", "Power +#num#" });
+        using var data = new DataFiles(("Data/Scenes/cave.txt", CaveScene(101)));
+        var mgr = EnterCopy(server, arena, 20, "Continue", 3, "Relive_Add", 100);   // three revivals, each adds 1 %
+
+        PlayerRebornUI_bw dialog = null;   // the wolves kill him
+        Assert.True(TestGame.RunUntil(() => (dialog = GameObject.Find("BattleSummaryUI").GetComponentInChildren<PlayerRebornUI_bw>()) != null, 600));
+        Assert.Equal(("Revive 0/3", "Power +1%"), (dialog._rebornText.text, dialog._LabelAddPro.text));
+        dialog.transform.Find("Ok").SendMessage("OnClick");
+        Assert.Equal(101, server.Read<StructInt>(C2S_ActionEnumEnum.C2S_COPY_RELIVE).value);
+        server.Send(S2C_ActionEnumEnum.S2C_COPY_RELIVE, new StructInt { value = 1 });
+        Assert.True(TestGame.RunUntil(() => mgr._mainPlayerObject._beAttackMgr.Life > 0 && dialog == null));
+        Assert.Null(PlayerLoop.LastException);
     }
 
     [Fact]
