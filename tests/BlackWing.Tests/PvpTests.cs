@@ -247,13 +247,12 @@ public class PvpTests
         Assert.Null(PlayerLoop.LastException);
     }
 
-    [Fact]
-    public void ARoomsCopyIsFoughtTogetherAndItsEndGoesToTheServer()
+    // A room of copy 501 (the cave) that Ann joins and I begin as its master: its battle loaded and begun with my fight data's life.
+    static BattleMgr_bw RoomBattle(PveScreen s, int blood, params object[] copyColumns)
     {
-        using var s = new PveScreen();
         BattleTests.FightRows(s.Rows);
-        s.Rows(ExlDataMgr.GameCopy, new object[] { "ID", 501, "CopyID", 501, "CopyName", "Dragon Lair", "LvLock", 1, "TownsType", 500, "UseCopy", "cave", "Strength_1", 1, "Strength_2", 1 });
-        using var data = new DataFiles(("Data/Scenes/cave.txt", BattleTests.CaveScene(501)));
+        s.Rows(ExlDataMgr.GameCopy, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(new object[] { "ID", 501, "CopyID", 501, "CopyName", "Dragon Lair",
+            "LvLock", 1, "TownsType", 500, "UseCopy", "cave", "Strength_1", 1, "Strength_2", 1 }, copyColumns)));
         s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_CREATE_ROOM_RESP, new S2CStructPveRoomCreate { room_id = 3, copy_id = 501 });
         Assert.True(TestGame.RunUntil(() => s.Seats.gameObject.activeSelf));
         s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_ENTER_ROOM_SEAT_RESP, new S2CStructPveEnterRoomPlace { room_place = Place(1, 5, "Ann", EPVEMoreSeatStatus.E_UNREADY) });
@@ -277,8 +276,17 @@ public class PvpTests
         Assert.Equal(3, ReadUntil<C2SStructPveGameLoaded>(s.Server, C2S_ActionEnumEnum.C2S_PVE_GAME_LOAD).room_id);   // my first frame is in
         Assert.Equal(2, mgr._friendList.Count);
         Assert.False(mgr._gameBegin);
-        s.Server.Send(S2C_ActionEnumEnum.S2C_ROLE_FIGHT_ATTR_RESP, new StructFightAttribute { blood = 900, common_fight = 50, sorcery_fight = 80 });
+        s.Server.Send(S2C_ActionEnumEnum.S2C_ROLE_FIGHT_ATTR_RESP, new StructFightAttribute { blood = blood, common_fight = 50, sorcery_fight = 80 });
         Assert.True(TestGame.RunUntil(() => mgr._gameBegin));
+        return mgr;
+    }
+
+    [Fact]
+    public void ARoomsCopyIsFoughtTogetherAndItsEndGoesToTheServer()
+    {
+        using var s = new PveScreen();
+        using var data = new DataFiles(("Data/Scenes/cave.txt", BattleTests.CaveScene(501)));
+        var mgr = RoomBattle(s, 900);
         var me = mgr._mainPlayerObject;
         Assert.Equal(900, me._beAttackMgr.Life);
 
@@ -292,6 +300,25 @@ public class PvpTests
         while (action != C2S_ActionEnumEnum.C2S_PVE_GAME_END) (action, body) = s.Server.Read();
         var end = ProtoBuf.Serializer.Deserialize<C2SStructPveGameEnd>(new System.IO.MemoryStream(body));
         Assert.Equal((1, 3), (end.result, end.room_id));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void APlayerFallenInARoomsCopyIsOfferedARevivalWhichGoesToTheServer()
+    {
+        using var s = new PveScreen();
+        s.Rows(ExlDataMgr.Text, new object[] { "ID", 7004, "Text", "Revive" });
+        using var data = new DataFiles(("Data/Scenes/cave.txt", BattleTests.CaveScene(501)));
+        RoomBattle(s, 20, "Continue", 3);
+
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_GAME_COPY_MAIN_AI_RESP, new S2CStructPveGameCopyMainAi { main_ai = 1, curr_order = 1 });   // the monsters come and kill me
+        UIBattleMultipeReborn_bw dialog = null;
+        Assert.True(TestGame.RunUntil(() => (dialog = GameObject.Find("BattleSummaryUI").GetComponentInChildren<UIBattleMultipeReborn_bw>()) != null, 600));
+        Assert.Equal("Revive(0/3)", dialog._rebornText.text);
+        dialog.SendMessage("OnClick");
+        var (action, body) = s.Server.Read();   // the fight's own frames to the room go first
+        while (action != C2S_ActionEnumEnum.C2S_COPY_RELIVE) (action, body) = s.Server.Read();
+        Assert.Equal(501, ProtoBuf.Serializer.Deserialize<StructInt>(new System.IO.MemoryStream(body)).value);
         Assert.Null(PlayerLoop.LastException);
     }
 
