@@ -384,14 +384,11 @@ public class BattleTests
         using var server = new LoopbackServer();
         Game.ClientNetWork.SocketConnect("127.0.0.1", server.Port, null);
         using var arena = new Arena();
-        arena.Rows(ExlDataMgr.GameCopy, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(Cave(), new object[] { "B_Drop", 1000, "B_Pro", 10000 })));
         arena.Rows(ExlDataMgr.Cargo, new object[] { "ID", 50, "Name", "Gold", "CargoType", 1, "CartoonModel", 1 });
         arena.Rows(ExlDataMgr.Text, new object[] { "ID", 2003, "Text", "Exp" }, new object[] { "ID", 2012, "Text", "Gold" });
-        FightRows(arena.Rows);
         using var data = new DataFiles(("Data/Scenes/cave.txt", CaveScene(101)));
-        Game.ClientRoleInfo.role_level = 3;
+        CopyRows(server, arena, "B_Drop", 1000, "B_Pro", 10000);
         Game.CurSceneAttrInfo.BattleType = (int)BattleMgrStatus.BATTLE_COMMON;   // as a new player's, whose copies are all ordinary ones
-        Vip0(server, arena);
         var skills = new S2CStructSkills();
         skills.skills.Add(new StructSkill { skill_id = 301, level = 1, location = 0 });
         server.Send(S2C_ActionEnumEnum.S2C_SKILLS_RESP, skills);
@@ -399,21 +396,9 @@ public class BattleTests
 
         CopyWindow(101, made).SendMessage("EnterScene");
         Assert.Equal(101, server.Read<StructInt>(C2S_ActionEnumEnum.C2S_COPY_ENTER).value);
-        server.Send(S2C_ActionEnumEnum.S2C_COPY_ENTER_RESP, new StructInt { value = 101 });
-        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
-        Assert.Equal(101, Game.CurSceneAttrInfo.ID);
-        Assert.Equal("BattleScene", Game.NextScene);
-        Assert.Equal(GameClientStatus_bw.GC_Pve1, Game.Instance.CurStatus);
-        LoadingLevel();
-        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "BattleScene"));
-        var mgr = BattleLevel();
-        var (ask, _) = server.Read();
-        Assert.Equal(C2S_ActionEnumEnum.C2S_ROLE_FIGHT_ATTR, ask);
+        var mgr = LoadCopy(server, 900);
+        Assert.Equal((101, GameClientStatus_bw.GC_Pve1), (Game.CurSceneAttrInfo.ID, Game.Instance.CurStatus));
         var hero = mgr._mainPlayerObject;
-        Assert.NotNull(hero);
-        Assert.False(mgr._gameBegin);
-        server.Send(S2C_ActionEnumEnum.S2C_ROLE_FIGHT_ATTR_RESP, new StructFightAttribute { blood = 900, common_fight = 50, sorcery_fight = 80 });
-        Assert.True(TestGame.RunUntil(() => mgr._gameBegin));
         Assert.Equal(900, hero._beAttackMgr.Life);
         Assert.True(TestGame.RunUntil(() => mgr._enemyList.Count == 2));
         var wolf = new List<ActorObjectPojo_bw>(mgr._enemyList.Values)[0];
@@ -469,19 +454,27 @@ public class BattleTests
         Assert.True(TestGame.RunUntil(() => Game.VipMgr.Vip != null));
     }
 
-    // Copy 101 (the cave, as the given scene file has it) entered as the server answers, loaded and begun with the hero's fight data.
-    static BattleMgr_bw EnterCopy(LoopbackServer server, Arena arena, int blood, params object[] copyColumns)
+    // The rows of copy 101 (the cave, with the given columns) and of its fight; a role of level 3 and VIP 0.
+    static void CopyRows(LoopbackServer server, Arena arena, params object[] copyColumns)
     {
         arena.Rows(ExlDataMgr.GameCopy, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(Cave(), copyColumns)));
         FightRows(arena.Rows);
         Game.ClientRoleInfo.role_level = 3;
         Vip0(server, arena);
+    }
+
+    // Copy 101 entered as the server answers (its scene file in place): its Loading, its BattleScene, begun once the hero's fight data is in.
+    static BattleMgr_bw LoadCopy(LoopbackServer server, int blood)
+    {
         server.Send(S2C_ActionEnumEnum.S2C_COPY_ENTER_RESP, new StructInt { value = 101 });
         Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal("BattleScene", Game.NextScene);
         LoadingLevel();
         Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "BattleScene"));
         var mgr = BattleLevel();
         Assert.Equal(C2S_ActionEnumEnum.C2S_ROLE_FIGHT_ATTR, server.Read().action);
+        Assert.NotNull(mgr._mainPlayerObject);
+        Assert.False(mgr._gameBegin);
         server.Send(S2C_ActionEnumEnum.S2C_ROLE_FIGHT_ATTR_RESP, new StructFightAttribute { blood = blood, common_fight = 50, sorcery_fight = 80 });
         Assert.True(TestGame.RunUntil(() => mgr._gameBegin));
         return mgr;
@@ -496,7 +489,8 @@ public class BattleTests
         using var arena = new Arena();
         arena.Rows(ExlDataMgr.Text, new object[] { "ID", 7012, "Text", "Revive {0}" }, new object[] { "ID", 8104, "Text", "Power +#num#" });
         using var data = new DataFiles(("Data/Scenes/cave.txt", CaveScene(101)));
-        var mgr = EnterCopy(server, arena, 20, "Continue", 3, "Relive_Add", 100);   // three revivals, each adds 1 %
+        CopyRows(server, arena, "Continue", 3, "Relive_Add", 100);   // three revivals, each adds 1 %
+        var mgr = LoadCopy(server, 20);
 
         PlayerRebornUI_bw dialog = null;   // the wolves kill him
         Assert.True(TestGame.RunUntil(() => (dialog = GameObject.Find("BattleSummaryUI").GetComponentInChildren<PlayerRebornUI_bw>()) != null, 600));
@@ -518,7 +512,8 @@ public class BattleTests
         using var data = new DataFiles(("Data/Scenes/cave.txt", CaveScene(101).Replace("\"CopyTpye\":2,\"CopyTime\":0", "\"CopyTpye\":1,\"CopyTime\":1000").Replace("[{\"LineNum", "[{\"MonsterSum\":2,\"LineNum")));
         arena.Rows(ExlDataMgr.Text, new object[] { "ID", 8101, "Text", "#name# has fallen" });
         Game.ClientRoleInfo.role_name = "Hero";
-        var mgr = EnterCopy(server, arena, 900);
+        CopyRows(server, arena);
+        var mgr = LoadCopy(server, 900);
 
         var lost = server.Read<C2SStructCopyOut>(C2S_ActionEnumEnum.C2S_COPY_OUT);   // its second is out, the wolves live
         Assert.Equal((101, 0), (lost.copy_id, lost.is_pass));
