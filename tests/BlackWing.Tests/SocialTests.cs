@@ -595,6 +595,167 @@ public class SocialTests
         Object.DestroyImmediate(ui.transform.root.gameObject);
     }
 
+    [Fact]
+    public void TheBulletinListsARunningActivityWithItsRewardAndTheDailyAwardsTheServerSends()
+    {
+        TestGame.Start();
+        TestGame.SetRows(ExlDataMgr.Meed, new object[] { "ID", 1, "Id", 1, "Text_1", "Sign in", "Text_3", "Gold for today" });
+        using var server = ConnectGame();
+        var feast = new StructActivityInfo { activityId = 5, activityName = "Feast", title = "Winter feast", beginTime = "2026-12-01 10:00:00",
+            endTime = "2026-12-31 10:00:00", longBeginTime = 1, longEndTime = long.MaxValue / 2 };
+        feast.activityRewards.Add(new StructActivityRewardInfo { rewardId = 1, desc = "Log in 3 days" });
+        var state = new StructActivityRewards { activityId = 5 };
+        state.rewards.Add(new StructActivityReward { rewardId = 1, rewardState = 1 });
+        var running = new S2CActivitys();
+        running.activitys.Add(feast);
+        running.activityRewards.Add(state);
+        server.Send(S2C_ActionEnumEnum.S2C_SYN_SYS_ACTIVITY_RESP, running);
+        Assert.True(TestGame.RunUntil(() => Game.GbullMgr.GBActivityListsz.Count == 1));
+        try
+        {
+            var ui = BuildBulletin();
+            Assert.Equal("Feast", ui.GBActivity_xiangqing.GetComponentInChildren<GB_GameBulletin>().Label.text);
+            Assert.Equal("Winter feast", ui.Activity_name.text);
+            var reward = ui.GBActivity_List.GetComponentInChildren<GB_GameBulletin>();
+            Assert.Equal("Log in 3 days", reward.Label.text);
+            Assert.True(reward.Comm_Bt.enable);
+
+            Assert.Equal(-1, server.Read<StructInt>(C2S_ActionEnumEnum.C2S_GET_DAILY_REWARD).value);
+            server.Send(S2C_ActionEnumEnum.S2C_GET_DAILY_REWARD_RESP, DailyAwards(-1, 0));
+            Assert.True(TestGame.RunUntil(() => ui.GBAward_xiangqing.transform.childCount == 1));
+            var signIn = ui.GBAward_xiangqing.transform.GetChild(0).GetComponent<GB_GiftPrefabUI>();
+            Assert.EndsWith("Sign in", signIn.Text_1.text);
+            Assert.True(signIn.ReceiveBt.enable);
+            Assert.Null(PlayerLoop.LastException);
+            Game.ClientNetWork.SocketClose();
+            Object.DestroyImmediate(ui.transform.root.gameObject);
+        }
+        finally { Game.GbullMgr.GBActivityListsz.Clear(); Game.GbullMgr.GBActAwardListsz.Clear(); }
+    }
+
+    [Fact]
+    public void AnActivationCodeTypedOnTheBulletinIsSentAndItsRewardsAreShown()
+    {
+        TestGame.Start();
+        SetTexts(new object[] { "ID", 9426, "Text", "Code taken{0}: {1}", "Priority", 0, "Color", 0 },
+            new object[] { "ID", 3004, "Text", "Gold", "Priority", 0, "Color", 0 });
+        using var server = ConnectGame();
+        var ui = BuildBulletin();
+        server.Read();
+        server.Read();
+
+        ui.transform.Find("Tabs/GBAfficheBtn").SendMessage("OnClick");
+        ui.GB_Entry.GetComponent<UIInput>().text = "WINTER26";
+        ui.transform.Find("Affiche/Activate").SendMessage("OnClick");
+        Assert.Equal("WINTER26", server.Read<StructString>(C2S_ActionEnumEnum.C2S_SERIAL_NO).value);
+        var answer = new S2CUseSerial();
+        answer.rewards.Add(new StructReward { type = 2, arg1 = 500 });
+        server.Send(S2C_ActionEnumEnum.S2C_SERIAL_NO_RESP, answer);
+        Assert.True(TestGame.RunUntil(() => ui._CityHall.GetComponentInChildren<UIMessageBoxController>() != null));
+        Assert.Contains("Gold", ui._CityHall.GetComponentInChildren<UIMessageBoxController>().Message);
+        Assert.Equal(" ", ui.Label_Entry.text);
+        Assert.Null(PlayerLoop.LastException);
+
+        Game.ClientNetWork.SocketClose();
+        Object.DestroyImmediate(ui.transform.root.gameObject);
+    }
+
+    [Fact]
+    public void TheBulletinsFirstChargeTabShowsTheFirstChargeRewards()
+    {
+        TestGame.Start();
+        SetTexts(new object[] { "ID", 9716, "Text", "First charge", "Priority", 0, "Color", 0 });
+        var rows = new List<object[]>();
+        var charge = new List<object> { "ID", 10, "OnlineType", 10, "Lv", "0", "Makeup", "1", "Button", "Charge now" };
+        for (int i = 1; i <= 5; i++)
+        {
+            rows.Add(new object[] { "ID", 300 + i, "Name", "Gift " + i, "Class", 50, "Group", 9, "UseRole_1", -1 });
+            charge.AddRange(new object[] { "RewardType_" + i, "3", "Reward_" + i + "_1", (300 + i).ToString(), "Reward_" + i + "_2", i.ToString() });
+        }
+        TestGame.SetRows(ExlDataMgr.Item, rows.ToArray());
+        TestGame.SetRows(ExlDataMgr.FirstChargeReward, charge.ToArray());
+        using var server = ConnectGame();
+        server.Send(S2C_ActionEnumEnum.S2C_ONLINE_ACTIVITY_NOTICE, new StructInt { value = 10 });
+        Assert.True(TestGame.RunUntil(() => Game.OnlineCurActType == 10));
+        try
+        {
+            var ui = BuildBulletin();
+            ui.transform.Find("Tabs/GBFirstChagrgeRewardBtn").SendMessage("OnClick");
+            PlayerLoop.RunFrame();
+
+            var first = ui.GBFirstRewardParent.GetComponentInChildren<FirstChargeMgr>();
+            Assert.True(first.gameObject.activeInHierarchy);
+            for (int i = 0; i < 5; i++)
+            {
+                var item = first.ItemInfoList[i].GetComponent<ItemPlus_bw>();
+                Assert.Equal(301 + i, item.GetItem_bw().GetItemID_bw());
+                Assert.Equal((i + 1).ToString(), item.GetComponentInChildren<UILabel>().text);
+            }
+            Assert.Equal("Charge now", first.GetBtn.lable.text);
+            Assert.Null(PlayerLoop.LastException);
+            Game.ClientNetWork.SocketClose();
+            Object.DestroyImmediate(ui.transform.root.gameObject);
+        }
+        finally { Game.OnlineCurActType = -1; Game.OnlineCurActReward = 0; }
+    }
+
+    [Fact]
+    public void TheTownsAwardButtonOpensTheDailyLoginRewardWhichIsShownAndTaken()
+    {
+        TestGame.Start();
+        SetTexts(new object[] { "ID", 6008, "Text", "Level {0} reward: {1}", "Priority", 0, "Color", 0 },
+            new object[] { "ID", 3004, "Text", "Gold", "Priority", 0, "Color", 0 },
+            new object[] { "ID", 3404, "Text", "Taken", "Priority", 0, "Color", 0 });
+        TestGame.SetRows(ExlDataMgr.Meed, new object[] { "ID", 1, "Id", 1, "Text_1", "Sign in", "Text_3", "Gold for today" });
+        using var server = ConnectGame();
+        PushVip(server);
+        var role = UseRole();
+        Game.GbNewActivity.LoginRewardState = 0;   // as the server's login reward state says: today's reward not taken
+        var uiRoot = new GameObject("UI Root (2D)");
+        uiRoot.AddComponent<UICommonCtrl>();
+        var award = Child(uiRoot, "Award_New");
+        award.SetActive(false);
+        award.AddComponent<OpenNewPanel_bw>();
+        var effect = award.AddComponent<GBEffect>();
+        effect.Gbeffect = Child(award, "Effect");
+        effect.DailyAwardSprite = Child(award, "Sprite").AddComponent<UISprite>();
+        award.SetActive(true);
+        PlayerLoop.RunFrame();
+
+        award.SendMessage("OnClick");
+        PlayerLoop.RunFrame();
+        var ui = uiRoot.GetComponentInChildren<GameBulletinUI>();
+        Assert.Equal("DailyLoginReward(Clone)", ui.name);
+        server.Read();   // the award button asks for the compensations and the daily awards' state, the screen for its daily awards
+        server.Read();
+        Assert.Equal(-1, server.Read<StructInt>(C2S_ActionEnumEnum.C2S_GET_DAILY_REWARD).value);
+        server.Read();
+        server.Send(S2C_ActionEnumEnum.S2C_GET_DAILY_REWARD_RESP, DailyAwards(-1, 0));
+        Assert.True(TestGame.RunUntil(() => ui.GBAward_xiangqing.transform.childCount == 1));
+        var signIn = ui.GBAward_xiangqing.GetComponentInChildren<GB_GiftPrefabUI>();
+        Assert.EndsWith("Sign in", signIn.Text_1.text);
+
+        signIn.ReceiveBt.SendMessage("OnClick");
+        Assert.Equal(1, server.Read<StructInt>(C2S_ActionEnumEnum.C2S_GET_DAILY_REWARD).value);
+        var taken = DailyAwards(1, 1);
+        taken.rewards.Add(new StructReward { type = 2, arg1 = 5000 });
+        server.Send(S2C_ActionEnumEnum.S2C_GET_DAILY_REWARD_RESP, taken);
+        Assert.True(TestGame.RunUntil(() => ui._CityHall.GetComponentInChildren<UIMessageBoxController>() != null));
+        Assert.Contains("5000", ui._CityHall.GetComponentInChildren<UIMessageBoxController>().Message);
+        Assert.Equal("Taken", ui.GBAward_xiangqing.GetComponentInChildren<GB_GiftPrefabUI>().ReceiveBtnLab.text);
+        Assert.Null(PlayerLoop.LastException);
+
+        Done(uiRoot, role);
+    }
+
+    /// <summary>The server's daily award reply: the award just taken (-1 none, 0 a refresh) and the sign-in award's state (0 to take, 1 taken).</summary>
+    static S2CStructDrawDailyReward DailyAwards(int taken, int signIn)
+    {
+        var reply = new S2CStructDrawDailyReward { reward_type = taken, daily_reward = new S2CStructDailyReward() };
+        reply.daily_reward.reward_type.Add(new StructKeyValue { key = 1, value = signIn });
+        return reply;
+    }
+
     // ---------- system texts ----------
 
     [Theory]
@@ -656,6 +817,17 @@ public class SocialTests
     /// <summary>The friend list as the server pushes it after entering the game; VIP level 0 allows 20 friends.</summary>
     static void PushFriendList(LoopbackServer server, params StructFriend[] friends)
     {
+        PushVip(server);
+        Game._HasGodFriendList = false;
+        var list = new S2CStructFriendList();
+        list.friends.AddRange(friends);
+        server.Send(S2C_ActionEnumEnum.S2C_FRIEND_LIST_RESP, list);
+        Assert.True(TestGame.RunUntil(() => Game._HasGodFriendList));
+    }
+
+    /// <summary>The role's VIP level 0 as entering the game tells it (its row allows 20 friends).</summary>
+    static void PushVip(LoopbackServer server)
+    {
         var vip = new List<object> { "ID", 1, "Level", 1, "Title_Tex", "VIP0", "Function_14", 20, "Color_1", "0" };
         foreach (var c in new[] { "Charge", "Buy_1", "Buy_2", "Buy_3", "Buy_4", "Buy_5", "Buy_6", "Buy_7", "Buy_10", "Function_1", "Function_2", "Function_3",
             "Function_4", "Function_5", "Function_13", "WaitCD_1", "WaitCD_2", "WaitCD_3" }) { vip.Add(c); vip.Add(0); }
@@ -663,11 +835,6 @@ public class SocialTests
         Game.VipMgr.Clear();
         server.Send(S2C_ActionEnumEnum.S2C_VIP_RESP, new S2CStructVip { vipLevel = 0 });   // as entering the game tells it
         Assert.True(TestGame.RunUntil(() => Game.VipMgr.Vip != null));
-        Game._HasGodFriendList = false;
-        var list = new S2CStructFriendList();
-        list.friends.AddRange(friends);
-        server.Send(S2C_ActionEnumEnum.S2C_FRIEND_LIST_RESP, list);
-        Assert.True(TestGame.RunUntil(() => Game._HasGodFriendList));
     }
 
     static StructRoleInfo UseRole()

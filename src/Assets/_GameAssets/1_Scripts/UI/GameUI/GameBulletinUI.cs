@@ -168,6 +168,14 @@ public class GameBulletinUI : MonoBehaviour
         VipUi = resource;
     }
 
+    void CreatFirstReward()
+    {
+        //为首充奖励添加Child预制件(每次切换页签重新创建)
+        Transform t = GBFirstRewardParent.transform;
+        NGUITools.RemoveChildImmediate(t);
+        NGUITools.AddChild(GBFirstRewardParent, FirshChageRewardChild);
+    }
+
     void CreatVipReward()
     {
         //Vip关卡进入,领取奖励
