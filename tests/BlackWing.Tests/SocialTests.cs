@@ -596,9 +596,11 @@ public class SocialTests
     }
 
     [Fact]
-    public void TheBulletinListsARunningActivityWithItsRewardAndTheDailyAwardsTheServerSends()
+    public void TheBulletinListsARunningActivityWhoseRewardIsTakenAndTheDailyAwardsTheServerSends()
     {
         TestGame.Start();
+        SetTexts(new object[] { "ID", 9440, "Text", "You got{0} {1}", "Priority", 0, "Color", 0 },
+            new object[] { "ID", 3404, "Text", "Taken", "Priority", 0, "Color", 0 });
         TestGame.SetRows(ExlDataMgr.Meed, new object[] { "ID", 1, "Id", 1, "Text_1", "Sign in", "Text_3", "Gold for today" });
         using var server = ConnectGame();
         var feast = new StructActivityInfo { activityId = 5, activityName = "Feast", title = "Winter feast", beginTime = "2026-12-01 10:00:00",
@@ -626,6 +628,14 @@ public class SocialTests
             var signIn = ui.GBAward_xiangqing.transform.GetChild(0).GetComponent<GB_GiftPrefabUI>();
             Assert.EndsWith("Sign in", signIn.Text_1.text);
             Assert.True(signIn.ReceiveBt.enable);
+
+            server.Read();
+            reward.Comm_Bt.SendMessage("OnClick");
+            var asked = server.Read<C2SGetActivityReward>(C2S_ActionEnumEnum.C2S_GET_SYS_ACTIVITY_REWARD);
+            Assert.Equal((5, 1), (asked.activityId, asked.rewardId));
+            server.Send(S2C_ActionEnumEnum.S2C_GET_SYS_ACTIVITY_REWARD_RESP, new S2CGetActivityReward { activityId = 5, rewardId = 1, state = 2 });
+            Assert.True(TestGame.RunUntil(() => !reward.Comm_Bt.enable));
+            Assert.Equal("Taken", reward.ImgBtnLab.text);
             Assert.Null(PlayerLoop.LastException);
             Game.ClientNetWork.SocketClose();
             Object.DestroyImmediate(ui.transform.root.gameObject);
@@ -661,7 +671,7 @@ public class SocialTests
     }
 
     [Fact]
-    public void TheBulletinsFirstChargeTabShowsTheFirstChargeRewards()
+    public void TheBulletinsFirstChargeTabShowsTheFirstChargeRewardsAndItsButtonGoesToCharge()
     {
         TestGame.Start();
         SetTexts(new object[] { "ID", 9716, "Text", "First charge", "Priority", 0, "Color", 0 });
@@ -692,6 +702,9 @@ public class SocialTests
                 Assert.Equal((i + 1).ToString(), item.GetComponentInChildren<UILabel>().text);
             }
             Assert.Equal("Charge now", first.GetBtn.lable.text);
+
+            first.GetBtn.SendMessage("OnClick");   // not charged yet: the charge goes to the pay choice (platform 0)
+            Assert.NotNull(first.PayControl.GetComponentInChildren<JapanMsgMgr>());
             Assert.Null(PlayerLoop.LastException);
             Game.ClientNetWork.SocketClose();
             Object.DestroyImmediate(ui.transform.root.gameObject);
