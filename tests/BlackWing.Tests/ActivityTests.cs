@@ -410,24 +410,16 @@ public class ActivityTests : IDisposable
 
     // ---- the copy activity (the activities screen's boss copy) ----
 
-    /// <summary>One reward row of the activities screen: its claim button and reward icon, and the tip prefab the icon puts up.</summary>
-    GB_GameBulletin CopyActivityRewardRow(int id, int awardId, out BattleCopyActyReward icon, out GameObject tips)
+    /// <summary>The bulletin (its activities page lists the copy activity) opened by its button on the main screen.</summary>
+    GameBulletinUI OpenBulletin()
     {
-        var screen = Make("GBPanel");
-        tips = Make("AwardTips", screen);
-        var templates = Make("Templates", screen);
-        templates.SetActive(false);
-        var tip = Add<BattleCopyActyTip>("AwardTip", templates);
-        tip.labObj = Add<UILabel>("Line", templates).gameObject;
-        tip.bg = Add<UISprite>("Bg", tip.gameObject);
-        var row = Add<GB_GameBulletin>("Row", screen);
-        row.Id = id;
-        row.AwardId = awardId;
-        icon = Add<BattleCopyActyReward>("Icon", row.gameObject);
-        icon.AwardTipPrefab = tip.gameObject;
-        icon.GbawardTip = tips;
-        PlayerLoop.RunFrame();
-        return row;
+        var uiRoot = Make("UI Root (2D)");
+        uiRoot.AddComponent<UICommonCtrl>();
+        var button = Add<OpenNewPanel_bw>("GBBtn", uiRoot);
+        button._PanelPath = "PrefabN/UI/GameBulletin/GameBulletin";
+        button.SendMessage("OnClick");
+        PlayerLoop.Run(2);   // the screen starts, then the rows it lists
+        return uiRoot.GetComponentInChildren<GameBulletinUI>();
     }
 
     static StructCopyActivityReward CopyReward(int id, int claimed, params StructReward[] rewards)
@@ -447,26 +439,31 @@ public class ActivityTests : IDisposable
     [Fact]
     public void ACopyActivityRewardShowsItsRewardsAndIsClaimedFromTheServer()
     {
-        TestGame.SetRows(ExlDataMgr.Text, Text(GCGameText_bw.GC_Text_3004, "Gold"), Text(GCGameText_bw.GC_Text_3003, "Exp"));
-        var activity = new StructCopyActivity { activity_name = "Boss", cost = 8, end_time = long.MaxValue, reward_time = long.MaxValue };
-        activity.scoreRewards.Add(CopyReward(1, 0, new StructReward { type = 2, arg1 = 100 }));
+        TestGame.SetRows(ExlDataMgr.Text, Text(GCGameText_bw.GC_Text_3004, "Gold"), Text(GCGameText_bw.GC_Text_3003, "Exp"), Text((GCGameText_bw)9695, "Score {0}"));
+        var activity = new StructCopyActivity { activity_name = "Boss", cost = 8, end_time = long.MaxValue, reward_time = long.MaxValue,
+            str_begin_time = "2026-12-01 10:00:00", str_end_time = "2026-12-31 10:00:00", str_reward_time = "2027-01-02 10:00:00" };
+        activity.scoreRewards.Add(CopyReward(1, 1, new StructReward { type = 2, arg1 = 100 }));
         _server.Send(S2C_ActionEnumEnum.S2C_COPY_ACTIVITY, new S2CStructCopyActivity { activity = activity, myRanking = new StructCopyActivityScore { score = 40, ranking = 3 } });
         Assert.True(TestGame.RunUntil(() => Game.MagicalActivityMgr.BattleActyScore == 40));
         Assert.Equal(8, Game.MagicalActivityMgr.BattleActyTili);
         Assert.True(Game.MagicalActivityMgr.IntegralActivityState);
-        var row = CopyActivityRewardRow(888, 1, out var icon, out var tips);
+        var bulletin = OpenBulletin();
+        var row = bulletin.GBActivity_List.GetComponentInChildren<GB_GameBulletin>();
+        var icon = row.GetComponentInChildren<BattleCopyActyReward>();
+        var tips = bulletin.transform.Find("AwardTips").gameObject;
 
         icon.SendMessage("OnClick");
         Assert.Equal(new[] { "Gold[ffd205]x100[-]" }, TipLines(tips));
 
-        row.SendMessage("CSendMsg");
+        Assert.True(row.Comm_Bt.enable);
+        row.Comm_Bt.SendMessage("OnClick");
         var claim = Sent<C2SStructCopyActivityGetReward>(C2S_ActionEnumEnum.C2S_GET_COPY_ACTIVITY_REWARD);
         Assert.Equal((1, 1), (claim.rewardType, claim.rewardId));
 
         var refresh = new S2CStructCopyActivityReward { rewardType = (int)RANKINGREWARD.SCORE_REWARD };
-        refresh.rewards.Add(CopyReward(1, 1, new StructReward { type = 1, arg1 = 50 }));
+        refresh.rewards.Add(CopyReward(1, 2, new StructReward { type = 1, arg1 = 50 }));
         _server.Send(S2C_ActionEnumEnum.S2C_COPY_ACTIVITY_REWARD_REFRESH, refresh);
-        Assert.True(TestGame.RunUntil(() => Game.MagicalActivityMgr.BattlecopyActivity.scoreRewards[0].is_reward == 1));
+        Assert.True(TestGame.RunUntil(() => Game.MagicalActivityMgr.BattlecopyActivity.scoreRewards[0].is_reward == 2));
         Assert.Single(Game.MagicalActivityMgr.BattlecopyActivity.scoreRewards);
         icon.SendMessage("OnClick");
         Assert.Equal(new[] { "Exp[ffd205]x50[-]" }, TipLines(tips));

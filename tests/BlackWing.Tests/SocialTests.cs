@@ -600,12 +600,12 @@ public class SocialTests
     {
         TestGame.Start();
         SetTexts(new object[] { "ID", 9440, "Text", "You got{0} {1}", "Priority", 0, "Color", 0 },
-            new object[] { "ID", 3404, "Text", "Taken", "Priority", 0, "Color", 0 });
+            new object[] { "ID", 3404, "Text", "Taken", "Priority", 0, "Color", 0 }, new object[] { "ID", 3004, "Text", "Gold", "Priority", 0, "Color", 0 });
         TestGame.SetRows(ExlDataMgr.Meed, new object[] { "ID", 1, "Id", 1, "Text_1", "Sign in", "Text_3", "Gold for today" });
         using var server = ConnectGame();
         var feast = new StructActivityInfo { activityId = 5, activityName = "Feast", title = "Winter feast", beginTime = "2026-12-01 10:00:00",
             endTime = "2026-12-31 10:00:00", longBeginTime = 1, longEndTime = long.MaxValue / 2 };
-        feast.activityRewards.Add(new StructActivityRewardInfo { rewardId = 1, desc = "Log in 3 days" });
+        feast.activityRewards.Add(new StructActivityRewardInfo { rewardId = 1, desc = "Log in 3 days", rewards = { new StructReward { type = 2, arg1 = 300 } } });
         var state = new StructActivityRewards { activityId = 5 };
         state.rewards.Add(new StructActivityReward { rewardId = 1, rewardState = 1 });
         var running = new S2CActivitys();
@@ -621,6 +621,9 @@ public class SocialTests
             var reward = ui.GBActivity_List.GetComponentInChildren<GB_GameBulletin>();
             Assert.Equal("Log in 3 days", reward.Label.text);
             Assert.True(reward.Comm_Bt.enable);
+            PlayerLoop.RunFrame();
+            reward.GetComponentInChildren<GBTipAward>().SendMessage("OnClick");
+            Assert.Equal("Gold[ffd205]x300[-]", ui.transform.Find("AwardTips").GetComponentInChildren<UILabel>().text);
 
             Assert.Equal(-1, server.Read<StructInt>(C2S_ActionEnumEnum.C2S_GET_DAILY_REWARD).value);
             server.Send(S2C_ActionEnumEnum.S2C_GET_DAILY_REWARD_RESP, DailyAwards(-1, 0));
