@@ -572,4 +572,48 @@ public class ActivityTests : IDisposable
         PlayerLoop.RunFrame();
         return main;
     }
+
+    // ---- the activity hall, opened from the town, and the assistant opened from it ----
+
+    static object[] Activity(int id, string name, int lvLock, int badge, int isScene, string sysName) =>
+        new object[] { "ID", id, "Name", name, "IconTex", "", "LvLock", lvLock, "Time", "", "BadgeType", badge, "IsScene", isScene, "SysName", sysName };
+
+    /// <summary>The town's hall (under the UI root, with its panel holder) and its activity button clicked: the hall's cells.</summary>
+    ActivitiesUIInfoMgr_bw[] OpenActivityHall()
+    {
+        TestGame.SetRows(ExlDataMgr.Activities, Activity(1, "Union war", 20, 6, 1, "OpenTeamBattleUI"),
+            Activity(2, "Assistant", 10, 5, 0, "PrefabN/UI/helper/Assistant_bw"), Activity(3, "Arena", 40, 0, 1, "OpenPvpAsync"));
+        var uiRoot = Make("UI Root (2D)");
+        Add<UICommonCtrl>("MainUIPanel", uiRoot);
+        var hall = TestGame.HallUI(uiRoot).gameObject;
+        var button = Add<UIButtonMessage>("ActivityBtn", hall);
+        (button.target, button.functionName) = (hall, "OnShowActivitiesUI");
+        button.SendMessage("OnClick");
+        PlayerLoop.RunFrame();
+        return uiRoot.GetComponentsInChildren<ActivitiesUIInfoMgr_bw>();
+    }
+
+    [Fact]
+    public void TheActivityHallListsTheActivitiesWithLocksAndBadgesAndOpensAnOpenOne()
+    {
+        _server.Send(S2C_ActionEnumEnum.S2C_TBUI_SUPORT_AWARD, new StructInt { value = 1 });
+        _server.Send(S2C_ActionEnumEnum.S2C_GARDEN_FREE_LAND_RESP, new StructInt { value = 2 });
+        Assert.True(TestGame.RunUntil(() => Game.Instance.CurGardenTidiCount == 2));
+
+        var cells = OpenActivityHall();
+        Assert.Equal(new[] { "Union war LV 20 1", "Assistant LV 10 2", "Arena LV 40 " },
+            Array.ConvertAll(cells, c => c._Name.text + " " + c._OpenLv.text + " " + c._BadgeNum.text));
+        Assert.Equal(new[] { true, true, false }, Array.ConvertAll(cells, c => c._BadgeBG.activeSelf));
+        Assert.Equal(Color.red, cells[2]._OpenLv.color);   // above the role's level 27: locked
+        Assert.NotEqual(Color.red, cells[1]._OpenLv.color);
+
+        cells[2].SendMessage("OnClick");
+        PlayerLoop.RunFrame();
+        Assert.NotEqual("Loading", Application.loadedLevelName);
+        cells[1].SendMessage("OnClick");
+        PlayerLoop.RunFrame();
+        Assert.NotNull(GameObject.Find("Assistant_bw(Clone)"));
+        Assert.Null(GameObject.Find("Activities_bw(Clone)"));
+        Assert.Null(PlayerLoop.LastException);
+    }
 }

@@ -133,6 +133,20 @@ public class UIMainMgr_bw : MonoBehaviour
 		Game.TowerMgr.LoadTowerUI();
 	}
 
+	// 打开活动大厅
+	public void OnShowActivitiesUI()
+	{
+		GameObject pGo = GameObject.Find("UI Root (2D)");
+		_commCtrl = pGo.GetComponentInChildren<UICommonCtrl>();
+		_commCtrl.OpenNewPanelPrefab_bw(@"PrefabN/UI/Activities/Activities_bw");
+	}
+
+	// 打开团战界面(公会战的领地)
+	public void OpenTeamBattleUI()
+	{
+		Singleton<Game>.Instance.LoadSceneLevelAsync_bw("TeamBattleUI", GameClientStatus_bw.GC_TeamBattleUI);
+	}
+
 	// 显示tips
 	private void LoginAwardTipsDelegate(GameObject parent, string content, Vector3 postion, float offset)
 	{

@@ -19,6 +19,7 @@ public class ActivitiesUIInfoMgr_bw : MonoBehaviour {
 	{
 		_CellType = type;
 		_ID = int.Parse (linedata.GetRowField(ExlField_Activities.ID).ToString ());
+		ActivityInfoId = _ID;
 		_Name.text = linedata.GetRowField(ExlField_Activities.Name).ToString();
 
 		int level = (int)linedata.GetRowField(ExlField_Activities.LvLock);
