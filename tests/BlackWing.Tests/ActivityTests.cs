@@ -616,4 +616,39 @@ public class ActivityTests : IDisposable
         Assert.Null(GameObject.Find("Activities_bw(Clone)"));
         Assert.Null(PlayerLoop.LastException);
     }
+
+    [Fact]
+    public void TheAssistantListsTheServersEntriesFindsOneAndClaimsAReward()
+    {
+        TestGame.SetRows(ExlDataMgr.Text, Text(GCGameText_bw.GC_Text_3402, "Doing"), Text(GCGameText_bw.GC_Text_3403, "Done"),
+            Text(GCGameText_bw.GC_Text_3408, "Find"), Text(GCGameText_bw.GC_Text_3029, "Got"));
+        TestGame.SetRows(ExlDataMgr.Assistant, new object[] { "ID", 1, "Function", "Copies", "Assistant", 10, "ButtonName", "" },
+            new object[] { "ID", 2, "Function", "Arena", "Assistant", 5, "ButtonName", "Done" });
+        TestGame.SetRows(ExlDataMgr.AssistantReward, new object[] { "ID", 1, "Liveness", 20 }, new object[] { "ID", 2, "Liveness", 100 });
+        OpenActivityHall()[1].SendMessage("OnClick");
+        PlayerLoop.RunFrame();
+        var screen = GameObject.Find("Assistant_bw(Clone)").GetComponent<AssistantUI_bw>();
+        Assert.Equal(C2S_ActionEnumEnum.C2S_ASSISTANT_ALL, _server.Read().action);
+        var all = new StructAssistantAttr { liveness = 30 };
+        all.assistants.Add(new StructAssistant { type = 2, used = 3, max = 3 });
+        all.assistants.Add(new StructAssistant { type = 1, used = 2, max = 5, can_find = 1 });
+        all.rewards.Add(new StructAssistantReward { id = 1 });
+        all.rewards.Add(new StructAssistantReward { id = 2 });
+        _server.Send(S2C_ActionEnumEnum.S2C_ASSISTANT_ALL_RESP, all);
+        HelperItemInfo[] items = null;
+        Assert.True(TestGame.RunUntil(() => (items = screen._Grid.GetComponentsInChildren<HelperItemInfo>()).Length == 2));
+        Assert.Equal(new[] { "Copies Doing 2/5 +10 Find", "Arena Done 3/3 +5 Done" },
+            Array.ConvertAll(items, i => i.m_ActiveName.text + " " + i.m_Progress.text + " " + i.m_AddNum.text + " " + i.m_BtnText.lable.text));
+
+        items[0].m_FinishBtn.SendMessage("OnClick");
+        Assert.Equal(1, Sent<StructInt>(C2S_ActionEnumEnum.C2S_ASSISTANT_FIND).value);
+        _server.Send(S2C_ActionEnumEnum.S2C_ASSISTANT_TYPE_RESP, new StructAssistant { type = 1, used = 5, max = 5 });
+        Assert.True(TestGame.RunUntil(() => screen._LivenessLbl.text == "60"));
+
+        screen.transform.Find("AwardBtn").SendMessage("OnClick");
+        Assert.Equal(1, Sent<StructInt>(C2S_ActionEnumEnum.C2S_ASSISTANT_AWARD).value);
+        _server.Send(S2C_ActionEnumEnum.S2C_ASSISTANT_REWARD_RESP, new S2CStructAssistantReward { type = 1, result = 1 });
+        Assert.True(TestGame.RunUntil(() => screen._AwardLbl.text == "20 Got"));
+        Assert.Null(PlayerLoop.LastException);
+    }
 }

@@ -115,6 +115,9 @@ public class AssistantManager
 
         m_assistantList.Sort(this.SortAssistantList);  
         m_assistantAwardList = awardList;
+
+        if (RefreshAssistantList != null)
+            RefreshAssistantList();
     }
 
     public void UpdateAwardList(S2CStructAssistantReward awardInfo)
