@@ -654,6 +654,53 @@ public class PvpTests
         Assert.Null(PlayerLoop.LastException);
     }
 
+    // ---------- the town's PVP entries ----------
+
+    /// <summary>The town hall's PVP entries (PVPMain) as the town scene holds them: the PVP hall's page button.</summary>
+    static GameObject PvpEntries(Session s)
+    {
+        var entries = new GameObject("PVPMain");
+        s.Made.Add(entries);
+        entries.AddComponent<PVPMain_bw>();
+        var hallPage = Add<UIButtonMessage>(entries, "PvpPage");
+        hallPage.gameObject.AddComponent<BoxCollider>();
+        (hallPage.target, hallPage.functionName) = (entries, "OpenPvpHall");
+        return entries;
+    }
+
+    [Fact]
+    public void TheTownsPvpEntriesOpenThePvpHallFromItsButtonAndTheArenaFromTheGuidesPvpStep()
+    {
+        using var s = new Session();
+        s.Rows(ExlDataMgr.InTurn, new object[] { "ID", 1, "Next", -1, "InTurn_1", (int)Enum_GuidePopUp_Type.PopUp_Type_PVP, "InTurn_2", 0,
+            "InTurn_3", "PvpAsyncPage", "Block", 0, "Point_X", 0, "Point_X_1", 0, "Point_Y", 0, "TextIn", "" });
+        Game.GuideMgr.ClearAll_bw();
+        s.Server.Send(S2C_ActionEnumEnum.S2C_ENTER_GAME_RESP, new StructRoleInfo { role_id = 1, role_name = "Me", role_level = 11 });   // the guide reads its steps
+        Assert.True(TestGame.RunUntil(() => Game.ClientRoleInfo.role_level == 11));
+
+        PvpEntries(s).transform.Find("PvpPage").SendMessage("OnClick");
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal(("BattlePlayerUI", GameClientStatus_bw.GC_PvplayerUI), (Game.NextScene, Game.Instance.CurStatus));
+
+        PvpEntries(s);   // back in the town, the guide's layer: its click mask and arrow
+        var guide = new GameObject("GuideGlobal");
+        s.Made.Add(guide);
+        guide.SetActive(false);
+        var click = Add<GuideClick_bw>(guide, "Click");
+        click.gameObject.AddComponent<BoxCollider>();
+        var icon = click._GuideIcon = Add<GuideIcon_bw>(guide, "Icon");
+        (icon._GuideBlock, icon._left, icon._right, icon._down) = (NGUITools.AddChild(guide), NGUITools.AddChild(guide), NGUITools.AddChild(guide), NGUITools.AddChild(guide));
+        guide.AddComponent<GuideGlobalMgr_bw>()._GuideBtnClick = click;
+        guide.SetActive(true);
+        Game.GuideMgr.PopUp(1);   // the guide's PVP step, as the step before it passes on
+        Assert.True(click.gameObject.activeSelf);
+        click.SendMessage("OnClick");
+        Assert.True(TestGame.RunUntil(() => Game.NextScene == "BattleAIUI"));
+        Assert.Equal(GameClientStatus_bw.GC_PvplayerAsync, Game.Instance.CurStatus);
+        Game.GuideMgr.ClearAll_bw();
+        Assert.Null(PlayerLoop.LastException);
+    }
+
     // ---------- helpers ----------
 
     static StructPvaiPlayer Opponent(int rank, long id, string name) =>
