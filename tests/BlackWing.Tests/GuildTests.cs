@@ -525,8 +525,9 @@ public class GuildTests : IDisposable
         };
         Game.TradeUnionMgr.tradeUnionList = unions;
         Singleton<Game>.Instance._TeamBattleLand = land;
-        Child(_root, "NearMap").AddComponent<MoveArea_bw>();
         var city = Build<TeamBattleCityMgr>();
+        var camera2D = Child(_root, "Camera2D");   // the level's 2D camera (the map comes from its shipped prefab)
+        (city._camera, city._camera2D) = (camera2D.AddComponent<Camera>(), camera2D.AddComponent<EasyMotion2D.Camera2D>());
         city._fazhenEffectLeft.gameObject.AddComponent<EasyMotion2D.SpriteRenderer>();
         city._fazhenEffectRight.gameObject.AddComponent<EasyMotion2D.SpriteRenderer>();
         Object.DestroyImmediate(city.MainUI.gameObject);
