@@ -530,6 +530,7 @@ public class GuildTests : IDisposable
         (city._camera, city._camera2D) = (camera2D.AddComponent<Camera>(), camera2D.AddComponent<EasyMotion2D.Camera2D>());
         city._fazhenEffectLeft.gameObject.AddComponent<EasyMotion2D.SpriteRenderer>();
         city._fazhenEffectRight.gameObject.AddComponent<EasyMotion2D.SpriteRenderer>();
+        city._mouseClickEffect.gameObject.AddComponent<EasyMotion2D.SpriteRenderer>();
         Object.DestroyImmediate(city.MainUI.gameObject);
         city.MainUI = BattleMainUI(land);
         city.MemMgrUI.m_Grid = Grid(Child(city.MemMgrUI.gameObject, "Grid")).GetComponent<UIGrid>();
@@ -761,6 +762,68 @@ public class GuildTests : IDisposable
         Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
         Assert.Equal(("TeamBattleCity", 5), (Game.NextScene, Singleton<Game>.Instance._TeamBattleLand.landId));
         TestGame.SetRows(ExlDataMgr.TradeUnionLand);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void TheActivityHallsUnionWarEntryLeadsToALandsWarCityWithBothSidesOnItsMapAndTheCameraFollowing()
+    {
+        Object.DontDestroyOnLoad(_root);   // the objects each level holds are made under the test's root
+        TestGame.SetRows(ExlDataMgr.Activities, new object[] { "ID", 1, "Name", "Union war", "IconTex", "", "LvLock", 0, "Time", "", "BadgeType", 0, "IsScene", 1, "SysName", "OpenTeamBattleUI" });
+        TestGame.SetRows(ExlDataMgr.TradeUnionLand, new object[] { "ID", 5, "Name", "North gate" });
+        TestGame.SetRows(ExlDataMgr.Role, new object[] { "ID", 1, "Name", "Swordsman", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1 });
+        TestGame.SetRows(ExlDataMgr.MoveSpeed, new object[] { "ID", 1, "Move_Speed", 300 });
+        var uiRoot = Child(new GameObject("Town"), "UI Root (2D)");   // the town's hall and its activity hall
+        Child(uiRoot, "MainUIPanel").AddComponent<UICommonCtrl>();
+        TestGame.HallUI(uiRoot).SendMessage("OnShowActivitiesUI");
+        PlayerLoop.RunFrame();
+        uiRoot.GetComponentInChildren<ActivitiesUIInfoMgr_bw>().SendMessage("OnClick");
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading" && Game.NextScene == "TeamBattleUI"));
+
+        var lands = Build<TeamBattleUI_bw>("TeamBattleUI");   // the lands screen's level
+        lands._LandPrefab = Prefab<TeamBattleLandItem_bw>().gameObject;
+        lands.gameObject.SetActive(true);
+        Assert.Equal(C2S_ActionEnumEnum.C2S_TBUI_INIT, _server.Read().action);
+        var reply = new S2CNewLands();
+        reply.newLands.Add(new StructNewLand { landId = 5 });
+        _server.Send(S2C_ActionEnumEnum.S2C_TBUI_INIT, reply);
+        TeamBattleLandItem_bw land = null;
+        Assert.True(TestGame.RunUntil(() => (land = lands.GetComponentInChildren<TeamBattleLandItem_bw>()) != null));
+        land.SendMessage("OnClick");
+        Assert.Equal(5, _server.Read<StructInt>(C2S_ActionEnumEnum.C2S_TBCITY_ENTER).value);
+        var entered = new StructNewLand { landId = 5, state = 3, leftSecond = 60 };
+        entered.unionWars.Add(9);
+        entered.unionWars.Add(8);
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_ENTER_LOCATION, new StructDimension3 { x = 300, y = 100 });
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_ENTER_RESP, entered);
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading" && Game.NextScene == "TeamBattleCity"));
+        Object.DestroyImmediate(lands.gameObject);
+
+        var city = BattleCity(Singleton<Game>.Instance._TeamBattleLand);
+        Assert.NotNull(GameObject.Find("GameMap/NearMap"));
+        var players = new S2CUnionWarPlayers();
+        foreach (var (id, union) in new[] { (Self, 9L), (701L, 9L), (801L, 8L) })
+        {
+            var player = WarPlayer(id, union, 3);
+            (player.attr.townLocation, player.attr.beast) = (new StructDimension3 { x = 1000 + id % 100, y = 100 }, new StructPetInformation());
+            players.unionWarPlayers.Add(player);
+        }
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_PLAYERS, players);
+        Assert.True(TestGame.RunUntil(() => city.GetActorObject_bw(701) != null && city.GetActorObject_bw(801) != null));
+        var me = city.GetActorObject_bw(Self);
+        Assert.Equal(300, me._gameObject.transform.position.x);
+        float cameraX = city._camera.transform.position.x;
+        (city._camera.orthographic, city._camera.orthographicSize) = (true, Screen.height / 2f);   // one world unit a screen pixel
+
+        Input.mousePosition = new Vector3(Screen.width - 10, 100, 0);   // a click to the right, before the battle up to our side's line: I walk there, the camera comes along
+        Input.MouseDown[0] = true;
+        PlayerLoop.RunFrame();
+        Input.MouseDown[0] = false;
+        Input.mousePosition = Vector3.zero;
+        Assert.True(TestGame.RunUntil(() => me._gameObject.transform.position.x == 800));
+        PlayerLoop.RunFrame();
+        Assert.Equal((800, true), (city._camera.transform.position.x, cameraX < 800));
+        foreach (var table in new[] { ExlDataMgr.Activities, ExlDataMgr.TradeUnionLand, ExlDataMgr.Role, ExlDataMgr.MoveSpeed }) TestGame.SetRows(table);
         Assert.Null(PlayerLoop.LastException);
     }
 }
