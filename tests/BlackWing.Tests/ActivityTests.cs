@@ -582,7 +582,7 @@ public class ActivityTests : IDisposable
     ActivitiesUIInfoMgr_bw[] OpenActivityHall()
     {
         TestGame.SetRows(ExlDataMgr.Activities, Activity(1, "Union war", 20, 6, 1, "OpenTeamBattleUI"),
-            Activity(2, "Assistant", 10, 5, 0, "PrefabN/UI/helper/Assistant_bw"), Activity(3, "Arena", 40, 0, 1, "OpenPvpAsync"));
+            Activity(2, "Assistant", 10, 5, 0, "PrefabN/UI/helper/Assistant_bw"), Activity(3, "Tower", 40, 0, 1, "OnShowTowerUI"));
         var uiRoot = Make("UI Root (2D)");
         Add<UICommonCtrl>("MainUIPanel", uiRoot);
         var hall = TestGame.HallUI(uiRoot).gameObject;
@@ -601,7 +601,7 @@ public class ActivityTests : IDisposable
         Assert.True(TestGame.RunUntil(() => Game.Instance.CurGardenTidiCount == 2));
 
         var cells = OpenActivityHall();
-        Assert.Equal(new[] { "Union war LV 20 1", "Assistant LV 10 2", "Arena LV 40 " },
+        Assert.Equal(new[] { "Union war LV 20 1", "Assistant LV 10 2", "Tower LV 40 " },
             Array.ConvertAll(cells, c => c._Name.text + " " + c._OpenLv.text + " " + c._BadgeNum.text));
         Assert.Equal(new[] { true, true, false }, Array.ConvertAll(cells, c => c._BadgeBG.activeSelf));
         Assert.Equal(Color.red, cells[2]._OpenLv.color);   // above the role's level 27: locked
