@@ -569,4 +569,83 @@ public class ActivityTests : IDisposable
         PlayerLoop.RunFrame();
         return main;
     }
+
+    // ---- the activity hall, opened from the town, and the assistant opened from it ----
+
+    static object[] Activity(int id, string name, int lvLock, int badge, int isScene, string sysName) =>
+        new object[] { "ID", id, "Name", name, "IconTex", "", "LvLock", lvLock, "Time", "", "BadgeType", badge, "IsScene", isScene, "SysName", sysName };
+
+    /// <summary>The town's hall (under the UI root, with its panel holder) and its activity button clicked: the hall's cells.</summary>
+    ActivitiesUIInfoMgr_bw[] OpenActivityHall()
+    {
+        TestGame.SetRows(ExlDataMgr.Activities, Activity(1, "Union war", 20, 6, 1, "OpenTeamBattleUI"),
+            Activity(2, "Assistant", 10, 5, 0, "PrefabN/UI/helper/Assistant_bw"), Activity(3, "Tower", 40, 0, 1, "OnShowTowerUI"));
+        var uiRoot = Make("UI Root (2D)");
+        Add<UICommonCtrl>("MainUIPanel", uiRoot);
+        var hall = TestGame.HallUI(uiRoot).gameObject;
+        var button = Add<UIButtonMessage>("ActivityBtn", hall);
+        (button.target, button.functionName) = (hall, "OnShowActivitiesUI");
+        button.SendMessage("OnClick");
+        PlayerLoop.RunFrame();
+        return uiRoot.GetComponentsInChildren<ActivitiesUIInfoMgr_bw>();
+    }
+
+    [Fact]
+    public void TheActivityHallListsTheActivitiesWithLocksAndBadgesAndOpensAnOpenOne()
+    {
+        _server.Send(S2C_ActionEnumEnum.S2C_TBUI_SUPORT_AWARD, new StructInt { value = 1 });
+        _server.Send(S2C_ActionEnumEnum.S2C_GARDEN_FREE_LAND_RESP, new StructInt { value = 2 });
+        Assert.True(TestGame.RunUntil(() => Game.Instance.CurGardenTidiCount == 2));
+
+        var cells = OpenActivityHall();
+        Assert.Equal(new[] { "Union war LV 20 1", "Assistant LV 10 2", "Tower LV 40 " },
+            Array.ConvertAll(cells, c => c._Name.text + " " + c._OpenLv.text + " " + c._BadgeNum.text));
+        Assert.Equal(new[] { true, true, false }, Array.ConvertAll(cells, c => c._BadgeBG.activeSelf));
+        Assert.Equal(Color.red, cells[2]._OpenLv.color);   // above the role's level 27: locked
+        Assert.NotEqual(Color.red, cells[1]._OpenLv.color);
+
+        cells[2].SendMessage("OnClick");
+        PlayerLoop.RunFrame();
+        Assert.NotEqual("Loading", Application.loadedLevelName);
+        cells[1].SendMessage("OnClick");
+        PlayerLoop.RunFrame();
+        Assert.NotNull(GameObject.Find("Assistant_bw(Clone)"));
+        Assert.Null(GameObject.Find("Activities_bw(Clone)"));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void TheAssistantListsTheServersEntriesFindsOneAndClaimsAReward()
+    {
+        TestGame.SetRows(ExlDataMgr.Text, Text(GCGameText_bw.GC_Text_3402, "Doing"), Text(GCGameText_bw.GC_Text_3403, "Done"),
+            Text(GCGameText_bw.GC_Text_3408, "Find"), Text(GCGameText_bw.GC_Text_3029, "Got"));
+        TestGame.SetRows(ExlDataMgr.Assistant, new object[] { "ID", 1, "Function", "Copies", "Assistant", 10, "ButtonName", "" },
+            new object[] { "ID", 2, "Function", "Arena", "Assistant", 5, "ButtonName", "Done" });
+        TestGame.SetRows(ExlDataMgr.AssistantReward, new object[] { "ID", 1, "Liveness", 20 }, new object[] { "ID", 2, "Liveness", 100 });
+        OpenActivityHall()[1].SendMessage("OnClick");
+        PlayerLoop.RunFrame();
+        var screen = GameObject.Find("Assistant_bw(Clone)").GetComponent<AssistantUI_bw>();
+        Assert.Equal(C2S_ActionEnumEnum.C2S_ASSISTANT_ALL, _server.Read().action);
+        var all = new StructAssistantAttr { liveness = 30 };
+        all.assistants.Add(new StructAssistant { type = 2, used = 3, max = 3 });
+        all.assistants.Add(new StructAssistant { type = 1, used = 2, max = 5, can_find = 1 });
+        all.rewards.Add(new StructAssistantReward { id = 1 });
+        all.rewards.Add(new StructAssistantReward { id = 2 });
+        _server.Send(S2C_ActionEnumEnum.S2C_ASSISTANT_ALL_RESP, all);
+        HelperItemInfo[] items = null;
+        Assert.True(TestGame.RunUntil(() => (items = screen._Grid.GetComponentsInChildren<HelperItemInfo>()).Length == 2));
+        Assert.Equal(new[] { "Copies Doing 2/5 +10 Find", "Arena Done 3/3 +5 Done" },
+            Array.ConvertAll(items, i => i.m_ActiveName.text + " " + i.m_Progress.text + " " + i.m_AddNum.text + " " + i.m_BtnText.lable.text));
+
+        items[0].m_FinishBtn.SendMessage("OnClick");
+        Assert.Equal(1, Sent<StructInt>(C2S_ActionEnumEnum.C2S_ASSISTANT_FIND).value);
+        _server.Send(S2C_ActionEnumEnum.S2C_ASSISTANT_TYPE_RESP, new StructAssistant { type = 1, used = 5, max = 5 });
+        Assert.True(TestGame.RunUntil(() => screen._LivenessLbl.text == "60"));
+
+        screen.transform.Find("AwardBtn").SendMessage("OnClick");
+        Assert.Equal(1, Sent<StructInt>(C2S_ActionEnumEnum.C2S_ASSISTANT_AWARD).value);
+        _server.Send(S2C_ActionEnumEnum.S2C_ASSISTANT_REWARD_RESP, new S2CStructAssistantReward { type = 1, result = 1 });
+        Assert.True(TestGame.RunUntil(() => screen._AwardLbl.text == "20 Got"));
+        Assert.Null(PlayerLoop.LastException);
+    }
 }
