@@ -478,12 +478,7 @@ public class GuildTests : IDisposable
     // ---- the guild screen's buttons and its management screen (shipped prefabs, clicked) ----
 
     /// <summary>A click as NGUI sends it to the button at this path under the screen (its collider must take it).</summary>
-    static void Click(Component screen, string path)
-    {
-        var button = screen.transform.Find(path);
-        Assert.True(button.GetComponent<Collider>().enabled, path + " takes no click");
-        button.SendMessage("OnClick");
-    }
+    static void Click(Component screen, string path) => TestGame.Click(screen.transform.Find(path).gameObject);
 
     /// <summary>The management screen, opened from the guild screen's buttons; the duty table gives invite, kick and duty rights as the game's rows do.</summary>
     GameObject OperateScreen(LeagueInfoUI info)
@@ -530,6 +525,21 @@ public class GuildTests : IDisposable
         _server.Send(S2C_ActionEnumEnum.S2C_TRADEUNION_INIT_RESP, new S2CStructTradeUnionList { tradeUnions = { Union(1, "Alpha") } });
         Assert.True(TestGame.RunUntil(() => Rows(list).Length == 1));
         Assert.False(list.m_CreateBtn.activeSelf);   // a member creates no guild
+
+        Click(list, "CloseBtn");   // back to the guild screen
+        PlayerLoop.RunFrame();
+        Assert.Null(ui.GetComponentInChildren<LeagueList>());
+        Assert.True(ui.gameObject.activeInHierarchy);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void ClosingTheGuildListWithoutAGuildGoesBackToTheTown()
+    {
+        var list = GuildList(Union(1, "Alpha"));
+        Click(list, "CloseBtn");
+        Assert.True(TestGame.RunUntil(() => Application.loadedLevelName == "Loading"));
+        Assert.Equal(("GameCity", GameClientStatus_bw.GC_GameCity), (Game.NextScene, Game.Instance.CurStatus));
         Assert.Null(PlayerLoop.LastException);
     }
 

@@ -293,7 +293,7 @@ public class LoginFlowTests
         Assert.True(dialog.activeInHierarchy);
         Assert.Equal(GameClientStatus_bw.GC_Reconecttion, Game.Instance.CurStatus);
 
-        dialog.SendMessage("OnClick");
+        TestGame.Click(dialog);
         Assert.True(TestGame.RunUntil(() => Game.Instance.SocketState == (int)ESocketState_bw.ECONNECT_WORKING));
         again.Send(S2C_ActionEnumEnum.S2C_SESSION_CREATED, new StructLong { value = 124 });
         Assert.Equal(C2S_ActionEnumEnum.C2S_GAIN_SERVER_TIME, Next(again).action);

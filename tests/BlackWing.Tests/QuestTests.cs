@@ -193,21 +193,11 @@ public class QuestTests
     [Fact]
     public void AcceptingTheFirstQuestStartsTheGuideDialogWhichEndsTheGuideStep()
     {
-        TestGame.Start();
-        TestGame.SetRows(ExlDataMgr.InTurn, new object[] { "ID", 1, "Next", -1, "InTurn_1", (int)Enum_GuidePopUp_Type.PopUp_Type_NPC, "InTurn_2", 8,
-            "InTurn_3", "", "Block", 0, "Point_X", 0, "Point_X_1", 0, "Point_Y", 0, "TextIn", "" });
-        TestGame.SetRows(ExlDataMgr.Guide, new object[] { "ID", 1, "InTurn", 1, "TouchOff", (int)ENum_Guide_Trigger.GuideTrigger_QuestAccepted,
-            "TOP_1", 101, "TOP_2", -1, "GuideInto", "", "Message", "", "Skip", 0 });
-        TestGame.SetRows(ExlDataMgr.Plot, new object[] { "ID", 8, "Plot", "{0}Where do I go?{0}To the farmer!" });
-        using var game = EnterGame(QuestRow(101));
-        var hall = new GameObject("MainUIPanel").AddComponent<UICommonCtrl>();
-        var guide = NewGuide();
+        using var game = AcceptQuestWithGuidePlot(8, "{0}Where do I go?{0}To the farmer!", out var hall, out var guide);
         bool stepOver = false;
         Game.GuideMgr.BeginnerGuideStepOver += OnOver;
         void OnOver() => stepOver = true;
-        SendStates(game.Net, (101, QuestStatus_bw.Acceptable));
 
-        game.Net.Send(S2C_ActionEnumEnum.S2C_MISSION_GET_RESP, new StructInt { value = 101 });
         Assert.True(TestGame.RunUntil(() => guide._GuideNpcDialog.gameObject.activeSelf));
         Assert.Equal(("Hero", "Where do I go?"), (guide._GuideNpcDialog._NameLbl.text, guide._GuideNpcDialog._GuideLbl.text));
         guide._GuideNpcDialog.SendMessage("OnClick");
@@ -217,11 +207,26 @@ public class QuestTests
         Assert.True(stepOver);
         Assert.False(guide._GuideNpcDialog.gameObject.activeSelf);
         Game.GuideMgr.BeginnerGuideStepOver -= OnOver;
-        Object.DestroyImmediate(guide.gameObject);
-        Object.DestroyImmediate(hall.gameObject);
-        TestGame.SetRows(ExlDataMgr.InTurn);
-        TestGame.SetRows(ExlDataMgr.Guide);
-        Assert.Null(PlayerLoop.LastException);
+        EndGuide(hall, guide);
+    }
+
+    [Fact]
+    public void TheGuidesFirstDialogShowsTheOpeningPlotAndItsClickEndsTheGuideStep()
+    {
+        using var game = AcceptQuestWithGuidePlot(12001, "Welcome, hero.", out var hall, out var guide);
+        bool stepOver = false;
+        Game.GuideMgr.BeginnerGuideStepOver += OnOver;
+        void OnOver() => stepOver = true;
+
+        GuideFirstDialog dialog = null;
+        Assert.True(TestGame.RunUntil(() => (dialog = hall.GetComponentInChildren<GuideFirstDialog>()) != null));
+        Assert.Equal("Welcome, hero.", dialog.IntroduceLbl.text);
+        TestGame.Click(dialog.gameObject);
+
+        Assert.True(stepOver);
+        Assert.False(dialog.gameObject.activeSelf);
+        Game.GuideMgr.BeginnerGuideStepOver -= OnOver;
+        EndGuide(hall, guide);
     }
 
     [Fact]
@@ -268,11 +273,7 @@ public class QuestTests
         var centre = new GameObject("DiscussCenter");   // the hall's discussion centre and its button, which the entry names
         centre.SetActive(false);
         new GameObject("DiscussBtn").AddComponent<DiscussCenterBtn_bw>()._DiscussCenter = centre;
-        var helper = new GameObject("Helper").AddComponent<NewHelperUI>();   // the helper screen as the town scene holds it
-        helper.m_titleGrid = NGUITools.AddChild(helper.gameObject);
-        helper.m_titleGrid.AddComponent<UIGrid>();
-        helper.m_itemGrid = NGUITools.AddChild(helper.gameObject);
-        helper.m_itemGrid.AddComponent<UIGrid>();
+        var helper = NewHelper();
 
         PlayerLoop.Run(2);   // the titles, then the first one chosen
         var item = helper.m_itemGrid.GetComponentInChildren<NewHelperItem>();
@@ -283,6 +284,35 @@ public class QuestTests
         Assert.True(centre.activeSelf);
         Assert.False(helper.gameObject.activeSelf);
         Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void AnotherHelperTitleClickedListsItsOwnEntries()
+    {
+        TestGame.Start();
+        TestGame.SetRows(ExlDataMgr.Strategy, new object[] { "ID", 1, "Text", "Getting strong", "Type", 1 }, new object[] { "ID", 2, "Text", "Making gold", "Type", 1 });
+        object[] Rule(int id, string name, int part) =>
+            new object[] { "ID", id, "Text_1", name, "Text_2", "", "Text_3", "", "Time", "", "Level", 0, "Part", part, "Icon", "", "Star", 0, "Modify", "" };
+        TestGame.SetRows(ExlDataMgr.StrategyRules, Rule(1, "Talk", 1), Rule(2, "Sell", 2), Rule(3, "Trade", 2));
+        var helper = NewHelper();
+        PlayerLoop.Run(2);
+        Assert.Equal("Talk", Assert.Single(helper.m_itemGrid.GetComponentsInChildren<NewHelperItem>()).m_NameLbl.text);
+
+        TestGame.Click(helper.m_titleGrid.transform.Find("helperTitle001").gameObject);
+        Assert.Equal(new[] { "Sell", "Trade" }, System.Array.ConvertAll(helper.m_itemGrid.GetComponentsInChildren<NewHelperItem>(), i => i.m_NameLbl.text));
+        Object.DestroyImmediate(helper.gameObject);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    /// <summary>The helper screen as the town scene holds it: its title and entry grids.</summary>
+    static NewHelperUI NewHelper()
+    {
+        var helper = new GameObject("Helper").AddComponent<NewHelperUI>();
+        helper.m_titleGrid = NGUITools.AddChild(helper.gameObject);
+        helper.m_titleGrid.AddComponent<UIGrid>();
+        helper.m_itemGrid = NGUITools.AddChild(helper.gameObject);
+        helper.m_itemGrid.AddComponent<UIGrid>();
+        return helper;
     }
 
     [Fact]
@@ -324,6 +354,28 @@ public class QuestTests
         Assert.True(Game.AchievementMgr.Data[1][0].canGetReward);
         Assert.Equal(50, Game.AchievementMgr.Data[1][0].progress);
         Game.Instance.AchieveGotEvt -= OnGot;
+        Object.DestroyImmediate(hall);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void AchievementsFinishedTogetherShowTheirNoticesOneAfterAnother()
+    {
+        using var game = ConnectWithAchievements();
+        SendAchievements(game, Achv(11, false, false), Achv(12, false, false), Achv(13, false, false));
+        var hall = new GameObject("MainUIPanel");
+        hall.AddComponent<GuideGlobalMgr_bw>();
+        foreach (int id in new[] { 11, 12, 13 })
+            game.Net.Send(S2C_ActionEnumEnum.S2C_ACHV_FINISH, Achv(id, true, false, 50));
+
+        foreach (string name in new[] { "Win 11", "Win 12", "Win 13" })
+        {
+            AchvNoticeMgr notice = null;
+            Assert.True(TestGame.RunUntil(() => (notice = hall.GetComponentInChildren<AchvNoticeMgr>()) != null));
+            Assert.Equal(name, notice._NameLbl.text);
+            PlayerLoop.Run(6f);   // shown 2 s, faded out in 3 s
+            Assert.True(notice == null);
+        }
         Object.DestroyImmediate(hall);
         Assert.Null(PlayerLoop.LastException);
     }
@@ -594,6 +646,34 @@ public class QuestTests
     }
 
     // ---- helpers ----
+
+    /// <summary>A guide step on taking quest 101 that plays Plot row `plot` (its text the given one): the role enters the game with the hall
+    /// (MainUIPanel) and the guide layer up, and the server says the quest is taken.</summary>
+    static GameServer AcceptQuestWithGuidePlot(int plot, string text, out GameObject hall, out GuideGlobalMgr_bw guide)
+    {
+        TestGame.Start();
+        TestGame.SetRows(ExlDataMgr.InTurn, new object[] { "ID", 1, "Next", -1, "InTurn_1", (int)Enum_GuidePopUp_Type.PopUp_Type_NPC, "InTurn_2", plot,
+            "InTurn_3", "", "Block", 0, "Point_X", 0, "Point_X_1", 0, "Point_Y", 0, "TextIn", "" });
+        TestGame.SetRows(ExlDataMgr.Guide, new object[] { "ID", 1, "InTurn", 1, "TouchOff", (int)ENum_Guide_Trigger.GuideTrigger_QuestAccepted,
+            "TOP_1", 101, "TOP_2", -1, "GuideInto", "", "Message", "", "Skip", 0 });
+        TestGame.SetRows(ExlDataMgr.Plot, new object[] { "ID", plot, "Plot", text });
+        var game = EnterGame(QuestRow(101));
+        hall = new GameObject("MainUIPanel");
+        hall.AddComponent<UICommonCtrl>();
+        guide = NewGuide();
+        SendStates(game.Net, (101, QuestStatus_bw.Acceptable));
+        game.Net.Send(S2C_ActionEnumEnum.S2C_MISSION_GET_RESP, new StructInt { value = 101 });
+        return game;
+    }
+
+    static void EndGuide(GameObject hall, GuideGlobalMgr_bw guide)
+    {
+        Object.DestroyImmediate(guide.gameObject);
+        Object.DestroyImmediate(hall);
+        TestGame.SetRows(ExlDataMgr.InTurn);
+        TestGame.SetRows(ExlDataMgr.Guide);
+        Assert.Null(PlayerLoop.LastException);
+    }
 
     /// <summary>The city's guide layer: the guide NPC dialog and the guide click mask with its arrow icon (both hidden until a guide step shows them).</summary>
     static GuideGlobalMgr_bw NewGuide()

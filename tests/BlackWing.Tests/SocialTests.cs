@@ -39,6 +39,38 @@ public class SocialTests
     }
 
     [Fact]
+    public void AChatTabShowsItsChannelsPageAndTheCloseButtonGoesBackToTheSmallBox()
+    {
+        TestGame.Start();
+        SetTexts();
+        using var server = ConnectGame();
+        var role = UseRole();
+        var chat = BuildChatUI();
+        server.Send(S2C_ActionEnumEnum.S2C_TALK_MESSAGE_RESP, new S2CStructTalkMessage
+        { msg_type = S2CStructTalkMessage.TalkMessageEnum.WORLD, send_role_name = "Ann", message = "world noise" });
+        server.Send(S2C_ActionEnumEnum.S2C_TALK_MESSAGE_RESP, new S2CStructTalkMessage
+        { msg_type = S2CStructTalkMessage.TalkMessageEnum.TRADEUNION, send_role_name = "Gus", message = "raid at 8" });
+        var msgs = chat._objMsgContainer.transform;
+        Assert.True(TestGame.RunUntil(() => Game.ChatContents.Count > 0 && ((ChatCellData)Game.ChatContents[Game.ChatContents.Count - 1]).chat.message == "raid at 8"));
+
+        TestGame.Click(chat._channelPageBtnList[2].gameObject);   // the guild page
+        Assert.Equal(CHAT_ChannelType.GANE, chat.currentChannel);
+        var names = new List<string>();
+        foreach (Transform row in msgs) names.Add(row.GetComponent<ChatMsgMgr_bw>().labelrole.text);
+        Assert.Contains(names, n => n.Contains("<Gus>"));
+        Assert.DoesNotContain(names, n => n.Contains("<Ann>"));
+
+        TestGame.Click(chat.transform.Find("CloseBtn").gameObject);
+        Assert.False(chat.gameObject.activeSelf);
+        Assert.True(chat._chatSmallUI.gameObject.activeSelf);
+        Assert.Null(PlayerLoop.LastException);
+
+        Game.ClientNetWork.SocketClose();
+        Game.ClientRoleInfo = role;
+        Object.DestroyImmediate(chat.transform.root.gameObject);
+    }
+
+    [Fact]
     public void PrivateChatStartedFromAFriendsMenuGoesToHimAndShowsOnThePrivatePage()
     {
         TestGame.Start();
@@ -1113,7 +1145,7 @@ public class SocialTests
         Child(uiRoot, "Chat").AddComponent<ComLoadChatSystem>();
         PlayerLoop.RunFrame();
         var ui = uiRoot.GetComponentsInChildren<ChatUI_bw>(true)[0];
-        if (open) ui._chatSmallUI.GetComponentInChildren<ChatShowControl>().SendMessage("OnClick");
+        if (open) TestGame.Click(ui._chatSmallUI.GetComponentInChildren<ChatShowControl>().gameObject);
         PlayerLoop.RunFrame();
         return ui;
     }

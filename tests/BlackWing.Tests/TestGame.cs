@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using ProtoBuf;
 using UnityEngine;
+using Xunit;
 
 // The tests share the engine stand-in's one scene and the game's singletons: they run one at a time.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -72,6 +73,14 @@ static class TestGame
         hallUI._DisconnectParent = disconnectParent;
         hall.SetActive(true);
         return hallUI;
+    }
+
+    /// <summary>A click as NGUI sends it: only an object whose collider is on takes it.</summary>
+    public static void Click(GameObject button)
+    {
+        Collider collider = button.GetComponent<Collider>();
+        Assert.True(collider != null && collider.enabled, button.name + " takes no click");
+        button.SendMessage("OnClick");
     }
 
     /// <summary>Copies the files of a folder, its subfolders too, into another; returns the copy.</summary>

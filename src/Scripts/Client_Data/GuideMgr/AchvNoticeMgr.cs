@@ -36,6 +36,12 @@ public class AchvNoticeMgr : MonoBehaviour
         }
     }
 
+    // 淡出完成(UIFade)后关掉提示
+    void TweenColorEnd()
+    {
+        GameObject.Destroy(gameObject);
+    }
+
     void OnDestroy()
     {
         Game.GuideMgr.ResetGlobalMessageShow();
