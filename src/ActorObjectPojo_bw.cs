@@ -403,7 +403,7 @@ public class ActorObjectPojo_bw {
 
             if (!value)
             {
-                _actionMgr.CartoonTree.RemoveEffect();
+                if (null != _actionMgr) _actionMgr.CartoonTree.RemoveEffect();
                 if (null != _monsterAiMgr)
                 {
                     _monsterAiMgr.HideSpeak_bw();
