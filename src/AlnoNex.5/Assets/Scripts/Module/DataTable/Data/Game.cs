@@ -396,19 +396,19 @@ public class Game : Singleton<Game>
             }
             else if (min < DateTime.Now.Minute)
             {
-                presentSecond -= (60 - DateTime.Now.Minute + min) * 60;
+                presentSecond -= (DateTime.Now.Minute - min) * 60;
             }
         }
         else if (hour < DateTime.Now.Hour)
         {
-            presentSecond += (23 - DateTime.Now.Hour + hour) * 3600;
+            presentSecond += (24 - DateTime.Now.Hour + hour) * 3600;
             if (min > DateTime.Now.Minute)
             {
                 presentSecond += (min - DateTime.Now.Minute) * 60;
             }
             else if (min < DateTime.Now.Minute)
             {
-                presentSecond += (60 - DateTime.Now.Minute + min) * 60;
+                presentSecond -= (DateTime.Now.Minute - min) * 60;
             }
         }
         else
@@ -419,7 +419,7 @@ public class Game : Singleton<Game>
             }
             else if (min < DateTime.Now.Minute)
             {
-                presentSecond += 3600 * 11;
+                presentSecond += 3600 * 23;
                 presentSecond += (60 - DateTime.Now.Minute + min) * 60;
             }
         }
