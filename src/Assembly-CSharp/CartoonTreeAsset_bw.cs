@@ -20,7 +20,8 @@ public class CartoonTreeAsset_bw : ScriptableObject
 	{
 		BinaryFormatter binaryFormatter = new BinaryFormatter();
 		UnEncrypt();
-		MemoryStream memoryStream = new MemoryStream(m_Data);
+		MemoryStream memoryStream = new MemoryStream((byte[])m_Data.Clone());
+		Encrypt();
 		return binaryFormatter.Deserialize(memoryStream) as CartoonTree_bw;
 	}
 
