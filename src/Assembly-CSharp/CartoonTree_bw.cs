@@ -396,7 +396,7 @@ public class CartoonTree_bw
 	public void Pause(float fTime)
 	{
 		_PauseTime = fTime;
-		for (int i = 0; i < _EffectList.Count; i++)
+		for (int i = 0; _EffectList != null && i < _EffectList.Count; i++)
 		{
 			CartoonEffectNode_bw cartoonEffectNode_bw = _EffectList[i];
 			if (cartoonEffectNode_bw.animation != null)
@@ -410,6 +410,10 @@ public class CartoonTree_bw
 	private void UnPause()
 	{
 		_PauseTime = 0f;
+		if (_EffectList == null)
+		{
+			return;
+		}
 		for (int i = 0; i < _EffectList.Count; i++)
 		{
 			CartoonEffectNode_bw cartoonEffectNode_bw = _EffectList[i];

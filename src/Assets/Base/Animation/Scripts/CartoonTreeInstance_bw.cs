@@ -56,7 +56,7 @@ public class CartoonTreeInstance_bw
 	public void Pause(float fTime)
 	{
 		_PauseTime = fTime;
-		for (int i = 0; i < _EffectList.Count; i++)
+		for (int i = 0; _EffectList != null && i < _EffectList.Count; i++)
 		{
 			var node = _EffectList[i];
 			if (node != null && !string.IsNullOrEmpty(node.strAnimationName) && node.animation != null)
@@ -82,7 +82,7 @@ public class CartoonTreeInstance_bw
 	public void UnPause()
 	{
 	    _PauseTime = 0f;
-		for (int i = 0; i < _EffectList.Count; i++)
+		for (int i = 0; _EffectList != null && i < _EffectList.Count; i++)
 		{
 			var node = _EffectList[i];
 			if (node != null && !string.IsNullOrEmpty(node.strAnimationName) && node.animation != null)
