@@ -81,7 +81,7 @@ public class BackSoundMgr_bw : MonoBehaviour {
             
 
         }
-        if (GameDataLoaderConfig_bw.ResLoaderFlag == 1)
+        if (GameDataLoaderConfig_bw.ResLoaderFlag == 1 && !_SoundRes.isPlaying)
             _SoundRes.Play();
     }
     void Start()
