@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 
 public class MD5
 {
@@ -246,7 +247,13 @@ public class MD5
         int BytePosition     = 0;
         int WArray       = 0;
 
-        StrLength = (sMessage).Length;
+        byte[] MessageBytes = new byte[sMessage.Length];
+        for (int i = 0; i < sMessage.Length; i++)
+        {
+            if (sMessage[i] > 0xFF) { MessageBytes = Encoding.UTF8.GetBytes(sMessage); break; }
+            MessageBytes[i] = (byte)sMessage[i];
+        }
+        StrLength = MessageBytes.Length;
         NumberOfWords = (((StrLength + 8) / 64) + 1) * 16;
         WordArray = new long[(NumberOfWords)]; // NUmberOfWords = 512Bit的NumberOfWords 倍
         ByteCount = 0;
@@ -256,7 +263,7 @@ public class MD5
         {
             WArray = ByteCount / WORD_FROM_BYTES;
             BytePosition = (ByteCount % WORD_FROM_BYTES) * BYTE_FROM_BITS;
-            WordArray[WArray] = (WordArray[WArray]) | (ConverLeft_bw(Convert.ToByte((sMessage).Substring(ByteCount, 1).ToCharArray()[0]), BytePosition));
+            WordArray[WArray] = (WordArray[WArray]) | (ConverLeft_bw(MessageBytes[ByteCount], BytePosition));
         }
 
         WArray = ByteCount / WORD_FROM_BYTES;
