@@ -51,6 +51,8 @@ public class TweenColorRender : MonoBehaviour {
 		_mGreenSpeed = 0;
  
 		_mAlphaSpeed = 0;
+		
+		isReversed = 0;
  
 	}
  
@@ -162,6 +164,7 @@ public class TweenColorRender : MonoBehaviour {
 	private void refreshSpeed(){
 		
 		_sprite.color = fromColor;
+		isReversed = 1;
 		_mRedSpeed = (toColor.r - fromColor.r) / duration;
 		_mGreenSpeed = (toColor.g - fromColor.g) / duration;
 		_mBlueSpeed = (toColor.b - fromColor.b) / duration;
