@@ -46,8 +46,8 @@ public class CartoonStatusInstance_bw : CartoonNodeInstance_bw
             _CurrClipFilePath = ((string)clip).Trim();
             ChangeClip();
             CreateEffectClip(index, "_SE_01", -1);
-            CreateEffectClip(index, "_SE_01", -2);
-            CreateEffectClip(index, "_SE_01", -3);
+            CreateEffectClip(index, "_SE_02", -2);
+            CreateEffectClip(index, "_SE_03", -3);
         }
     }
 
