@@ -286,8 +286,8 @@ public class CartoonStatus_bw : CartoonNode_bw
             this._CurrClipFilePath = this._CurrClipFilePath.Trim();
 			this.ChangeClip();
 			this.CreateEffectClip(index, "_SE_01", -1);
-			this.CreateEffectClip(index, "_SE_01", -2);
-			this.CreateEffectClip(index, "_SE_01", -3);
+			this.CreateEffectClip(index, "_SE_02", -2);
+			this.CreateEffectClip(index, "_SE_03", -3);
 		}
 	}
 
