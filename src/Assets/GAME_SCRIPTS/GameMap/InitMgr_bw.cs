@@ -25,10 +25,11 @@ public class InitMgr_bw : BaseBattleMgr_bw
 			int count = 0;
 			foreach ( ActorObjectPojo_bw po in _battleMgr._friendList.Values)
 			{
-				if (count == randomId && (po._actionMgr.CurrentActionStatus != 8))
+				if (po._actionMgr.CurrentActionStatus != 8)
 				{
 					_actorObjPo = po;
-					return;
+					if (count >= randomId)
+						return;
 				}
 				count ++;
 				
