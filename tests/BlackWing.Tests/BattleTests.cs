@@ -552,8 +552,9 @@ public class MovieTests
         TestGame.SetRows(ExlDataMgr.GameCopy, new object[] { "ID", 101, "CopyID", 101, "CopyName", "Cave", "LvLock", 1, "Father", 0, "Strength_1", 1, "TownsType", 1,
             "Text", "", "Boss_Tex", "", "UseCopy", "cave", "CopyMap", "Maps/cave", "Out_1", -1, "Out_2", -1, "Out_3", -1, "Out_4", -1, "Out_5", -1 });
         TestGame.SetRows(ExlDataMgr.MovieStart, new object[] { "ID", 1, "Trigger", 1, "TriggerParam", 101, "QuestID", 301, "FinishableQuest", 0, "Movie", 11 });
-        TestGame.SetRows(ExlDataMgr.Movie, Line(11, 21, 12), Line(12, 22, -1));
-        TestGame.SetRows(ExlDataMgr.Plot, new object[] { "ID", 21, "Plot", "{0}(-1)The cave is dark." }, new object[] { "ID", 22, "Plot", "{0}(-1)Go in." });
+        TestGame.SetRows(ExlDataMgr.Movie, Line(11, 21, 12), Line(12, 22, 13), Line(13, 23, -1));
+        TestGame.SetRows(ExlDataMgr.Plot, new object[] { "ID", 21, "Plot", "{0}(-1)The cave is dark." }, new object[] { "ID", 22, "Plot", "{0}(1)Go in." },   // the player speaks, on the left
+            new object[] { "ID", 23, "Plot", "{0}(-1)!" });   // a line of one letter
         TestGame.SetRows(ExlDataMgr.Waiting, new object[] { "ID", 1, "Text", "tip", "UesTex", "bg" }, new object[] { "ID", 2, "Text", "tip2", "UesTex", "bg" });
         var levels = new List<string>();
         var shown = new List<string>();
@@ -570,7 +571,7 @@ public class MovieTests
         {
             if (line != null && (shown.Count == 0 || shown[^1] != line.text)) shown.Add(line.text);
             return levels.Contains("BattleScene");
-        }, 2000));
+        }, 2000), "the movie stopped: " + PlayerLoop.LastException);
         Application.LevelBuilder = null;
         Game.ClientNetWork.SocketClose();
 
@@ -579,6 +580,7 @@ public class MovieTests
             BundleDownLoadControl.GetDownLoadAssetPath(BattlePlayReady_bw._battleReadyName), string.Empty, true, typeof(Object), false));
         Assert.Contains("The cave is dark.", shown);
         Assert.Contains("Go in.", shown);
+        Assert.Contains("!", shown);
         Assert.Null(PlayerLoop.LastException);
     }
 
@@ -611,7 +613,7 @@ public class MovieTests
         go.SetActive(true);
     }
 
-    // The MovieScene level's objects: MovieSceneCtrl with its dialog panel (an aside line) and the screen it fades,
+    // The MovieScene level's objects: MovieSceneCtrl with its dialog panel (an aside line, a left speaker's head) and the screen it fades,
     // and the music selector. Returns the aside line's label.
     static UILabel MovieScene()
     {
@@ -622,6 +624,9 @@ public class MovieTests
         ctrl.uIDialogPanel = NGUITools.AddChild(go).AddComponent<UIDialogPanel_bw>();
         ctrl.uIDialogPanel._asideDialogInfo = NGUITools.AddChild(ctrl.uIDialogPanel.gameObject).AddComponent<UIDialogInfo_bw>();
         var label = ctrl.uIDialogPanel._asideDialogInfo._contentLab = NGUITools.AddChild(ctrl.uIDialogPanel._asideDialogInfo.gameObject).AddComponent<UILabel>();
+        var left = ctrl.uIDialogPanel._leftDialogInfo = NGUITools.AddChild(ctrl.uIDialogPanel.gameObject).AddComponent<UIDialogInfo_bw>();
+        left._headTx2D = NGUITools.AddChild(left.gameObject).AddComponent<UITexture>();
+        left._headTx2D.material = new Material((Shader)null);
         ctrl.mMovieScreenOpenOrClose = NGUITools.AddChild(go).AddComponent<MovieScreenCtrl>();
         ctrl.mMovieScreenOpenOrClose.mMidd = NGUITools.AddChild(ctrl.mMovieScreenOpenOrClose.gameObject).AddComponent<UISprite>();
         go.SetActive(true);

@@ -440,8 +440,8 @@ public class UIDialogPanel_bw : MonoBehaviour
 					_leftDialogInfo.SetDialogName_bw(Game.ClientRoleInfo.role_name);
 					_leftDialogInfo.SetDialogHeadImg_bw(GetPlayerImgStr_bw(Game.ClientRoleInfo.profession));
 					_leftDialogInfo._headTx2D.gameObject.SetActiveRecursively(true);
-					if(_battleMgr._mainPlayerObject._moveMgr.PlayerPojo.Game_Image == "-1" ||
-						           _battleMgr._mainPlayerObject._moveMgr.PlayerPojo.Game_Image == "0"){
+					if(_battleMgr != null && (_battleMgr._mainPlayerObject._moveMgr.PlayerPojo.Game_Image == "-1" ||
+						           _battleMgr._mainPlayerObject._moveMgr.PlayerPojo.Game_Image == "0")){
 						_leftDialogInfo._headTx2D.gameObject.SetActiveRecursively(false);
 					}					
 				}else{
@@ -481,8 +481,8 @@ public class UIDialogPanel_bw : MonoBehaviour
 					_rightDialogInfo.SetDialogName_bw(Game.ClientRoleInfo.role_name);
 					_rightDialogInfo.SetDialogHeadImg_bw(GetPlayerImgStr_bw(Game.ClientRoleInfo.profession));
 					_rightDialogInfo._headTx2D.gameObject.SetActiveRecursively(true);
-					if(_battleMgr._mainPlayerObject._moveMgr.PlayerPojo.Game_Image == "-1" ||
-						           _battleMgr._mainPlayerObject._moveMgr.PlayerPojo.Game_Image == "0"){
+					if(_battleMgr != null && (_battleMgr._mainPlayerObject._moveMgr.PlayerPojo.Game_Image == "-1" ||
+						           _battleMgr._mainPlayerObject._moveMgr.PlayerPojo.Game_Image == "0")){
 						_rightDialogInfo._headTx2D.gameObject.SetActiveRecursively(false);
 					}					
 				}else{
@@ -517,6 +517,6 @@ public class UIDialogPanel_bw : MonoBehaviour
 			}
 		}
 		++_currentSunIndex;
-		_ifDisplay = true;
+		_ifDisplay = _currentSunIndex < _currentSpeakOneWord.Length;
 	}	
 }
