@@ -159,7 +159,7 @@ public class BeAttackedMgr_bw : BaseBattleMgr_bw
                 {
                     if (Target == PlayerPojo_bw.TargetFriend)
                     {
-                        BossDeath_bw(_actorPo._attackMgr.SessionId);
+                        BossDeath_bw(_actorPo != null ? _actorPo._attackMgr.SessionId : _attackerSession);
                     }
                 }
             }
