@@ -35,7 +35,7 @@ public class SelectServerUI_bw : UITweenPosition
 	}
     void OnEnable()
     {
-       
+        Singleton<Game>.Instance.GetCurServerListEvt += OnGetServerList_bw;
         if(_beInit==false)
         {
             _beInit=true;
@@ -54,8 +54,6 @@ public class SelectServerUI_bw : UITweenPosition
         {
             GameSendMsg.SendGainServerList(Singleton<Game>.Instance._UserID, GamePlayerConfig_bw.ChannelType);
         }
-        
-        Singleton<Game>.Instance.GetCurServerListEvt += OnGetServerList_bw;
     }
 
     void OnDisable()
