@@ -12,8 +12,8 @@ public static class NGUITools
     public static GameObject AddChild(GameObject parent, GameObject prefab) =>
         prefab == null ? null : Place(parent, (GameObject)Object.Instantiate(prefab));
 
-    // Moves an existing object under parent (at its origin, on its layer) and returns it.
-    public static GameObject AddInstanceChild(GameObject parent, GameObject go) => go == null ? null : Place(parent, go);
+    // A copy of an object already in the scene made a child of parent, like AddChild with a prefab.
+    public static GameObject AddInstanceChild(GameObject parent, GameObject go) => AddChild(parent, go);
 
     static GameObject Place(GameObject parent, GameObject go)
     {
