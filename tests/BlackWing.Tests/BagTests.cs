@@ -189,7 +189,7 @@ public class BagTests
         PlayerLoop.RunFrame();
 
         Cell(page, 0).SendMessage("OnClick");
-        var tips = Cell(page, 0).GetComponentInChildren<ToolTipsMgr_bw>();
+        var tips = Assert.Single(Cell(page, 0).GetComponentsInChildren<ToolTipsMgr_bw>());   // the loaded copy it clones stays hidden
         Assert.Contains("Potion", tips.GetComponentsInChildren<UILabel>().Select(l => l.text));
         var buttons = tips.GetComponentsInChildren<ToolTipsRespBtnClick_bw>();
         Assert.Equal(potion.BuildItemToolTips_bw().Split("<Btn ").Length - 1, buttons.Length);

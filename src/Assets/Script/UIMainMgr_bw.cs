@@ -165,15 +165,16 @@ public class UIMainMgr_bw : MonoBehaviour
 			_ToolTip.SetActiveRecursively(true);
 			
 			// 克隆实例
-			_ToolTip = NGUITools.AddInstanceChild(parent, _ToolTip);
+			GameObject tip = NGUITools.AddInstanceChild(parent, _ToolTip);
+			_ToolTip.SetActiveRecursively(false);
 			
 			// 加载数据				
-			ToolTipsMgr_bw toolMgr = _ToolTip.GetComponent<ToolTipsMgr_bw>();
+			ToolTipsMgr_bw toolMgr = tip.GetComponent<ToolTipsMgr_bw>();
 			toolMgr.InitData_bw();
 			toolMgr.OnInitLoginAwardTips_bw(content, postion, offset);
 
 			// 添加脚本
-			OnlyDestroyWhenTouchSelf_bw script = _ToolTip.GetComponent<OnlyDestroyWhenTouchSelf_bw>();
+			OnlyDestroyWhenTouchSelf_bw script = tip.GetComponent<OnlyDestroyWhenTouchSelf_bw>();
             script.InitData_bw(this.transform);
 		}
 	}
@@ -255,15 +256,16 @@ public class UIMainMgr_bw : MonoBehaviour
 			_ToolTip.SetActiveRecursively(true);
 			
 			// 克隆实例
-			_ToolTip = NGUITools.AddInstanceChild(parent, _ToolTip);
+			GameObject tip = NGUITools.AddInstanceChild(parent, _ToolTip);
+			_ToolTip.SetActiveRecursively(false);
 			
 			// 加载数据				
-			ToolTipsMgr_bw toolMgr = _ToolTip.GetComponent<ToolTipsMgr_bw>();
+			ToolTipsMgr_bw toolMgr = tip.GetComponent<ToolTipsMgr_bw>();
 			toolMgr.InitData_bw();
 			toolMgr.OnInitItemToolTips_bw(item, postion, offset);
 
 			// 添加脚本
-			OnlyDestroyWhenTouchSelf_bw script = _ToolTip.GetComponent<OnlyDestroyWhenTouchSelf_bw>();
+			OnlyDestroyWhenTouchSelf_bw script = tip.GetComponent<OnlyDestroyWhenTouchSelf_bw>();
             script.InitData_bw(this.transform);
 		}
 	}
