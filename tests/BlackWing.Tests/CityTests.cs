@@ -235,6 +235,17 @@ public class CityTests
         Assert.Null(PlayerLoop.LastException);
     }
 
+    [Fact]
+    public void AnNpcWhoseClothesAreNotInTheGameStandsInTownAllTheSame()
+    {
+        const string art = "SpecialEffect/Scene/t_secne_40";
+        using var town = new Town(t => TestGame.SetRows(ExlDataMgr.NPC, new object[] { "ID", 5, "Name", "Farmer", "Towns", 1, "Point_X", 600, "Point_Y", 300,
+            "Size", 1f, "Cartoon_1", art, "Cartoon_2", art, "Clothes_1", "Equipment/NoBody", "Clothes_2", "Equipment/NoClothes" }));
+        Assert.Null(PlayerLoop.LastException);
+        var npc = GameObject.Find("NPC").GetComponentInChildren<Npc>();
+        Assert.Equal((5, new Vector3(600, 300, 0)), (npc._NPCID, npc.transform.position));
+    }
+
     [Theory]
     [InlineData(0, 20)]
     [InlineData(5, 40)]

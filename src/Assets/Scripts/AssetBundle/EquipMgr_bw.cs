@@ -45,7 +45,8 @@ public class EquipMgr_bw
             {
                 Debug.Log("_BodyEquip not fond :" + _BodyEquipStr);
             }
-            RoleAvatar_bw.DoCheckEquipSpritesImg_bw(_BodyEquipStr, _BodyEquip._SpritesAssets);
+            else
+                RoleAvatar_bw.DoCheckEquipSpritesImg_bw(_BodyEquipStr, _BodyEquip._SpritesAssets);
         }
         if (string.IsNullOrEmpty(strWeapon) == false && strWeapon != "0")
         {
@@ -55,7 +56,8 @@ public class EquipMgr_bw
             {
                 Debug.Log("_WeaponEquip not fond :" + _WeaponEquipStr);
             }
-            RoleAvatar_bw.DoCheckEquipSpritesImg_bw(_WeaponEquipStr, _WeaponEquip._SpritesAssets);
+            else
+                RoleAvatar_bw.DoCheckEquipSpritesImg_bw(_WeaponEquipStr, _WeaponEquip._SpritesAssets);
         }
     }
 
@@ -65,13 +67,15 @@ public class EquipMgr_bw
         {
             _BodyTemplateStr = BundleDownLoadControl.GetDownLoadAssetPath(body);
             _BodyTemplate = Global.Instance.BundleManagerN.LoadBundleResource(_BodyTemplateStr) as EquipSprites_bw;
-            RoleAvatar_bw.DoCheckEquipSpritesImg_bw(_BodyTemplateStr, _BodyTemplate._SpritesAssets);
+            if (_BodyTemplate != null)
+                RoleAvatar_bw.DoCheckEquipSpritesImg_bw(_BodyTemplateStr, _BodyTemplate._SpritesAssets);
         }
         if (string.IsNullOrEmpty(weapon) == false && weapon != "0")
         {
             _WeaponTemplateStr = BundleDownLoadControl.GetDownLoadAssetPath(weapon);
             _WeaponTemplate = Global.Instance.BundleManagerN.LoadBundleResource(_WeaponTemplateStr) as EquipSprites_bw;
-            RoleAvatar_bw.DoCheckEquipSpritesImg_bw(_WeaponTemplateStr, _WeaponTemplate._SpritesAssets);
+            if (_WeaponTemplate != null)
+                RoleAvatar_bw.DoCheckEquipSpritesImg_bw(_WeaponTemplateStr, _WeaponTemplate._SpritesAssets);
         }
     }
 }
