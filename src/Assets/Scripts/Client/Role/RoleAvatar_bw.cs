@@ -72,7 +72,7 @@ public class RoleAvatar_bw : MonoBehaviour
         {
             EquipSprites_bw equipSprites = Global.Instance.BundleManagerN.LoadBundleResource ( weaponPath ) as EquipSprites_bw;
             DoCheckEquipSpritesImg_bw ( weaponPath, equipSprites != null ? equipSprites._SpritesAssets : null );
-            if ( equipSprites != null )
+            if ( equipSprites != null && _WeaponOld != null )
             {
                 ReplaceSpriteInClipKeyframe_bw ( _AnimClip, _WeaponOld._SpritesAssets, equipSprites._SpritesAssets );
                 _WeaponOld = equipSprites;
@@ -104,10 +104,10 @@ public class RoleAvatar_bw : MonoBehaviour
         _SpriteAnim.Play ( @"stand" );
         string weaponPath = "Assets/Resources/" + equpath [ _Career ] + Weapon [ _Career ] + ".asset";
         _WeaponOld = Global.Instance.BundleManagerN.LoadBundleResource ( weaponPath ) as EquipSprites_bw;
-        DoCheckEquipSpritesImg_bw ( weaponPath, _WeaponOld._SpritesAssets );
+        DoCheckEquipSpritesImg_bw ( weaponPath, _WeaponOld != null ? _WeaponOld._SpritesAssets : null );
         string bodyPath = "Assets/Resources/" + equpath [ _Career ] + Body [ _Career ] + ".asset";
         _BodyOld = Global.Instance.BundleManagerN.LoadBundleResource ( bodyPath ) as EquipSprites_bw;
-        DoCheckEquipSpritesImg_bw ( bodyPath, _BodyOld._SpritesAssets );
+        DoCheckEquipSpritesImg_bw ( bodyPath, _BodyOld != null ? _BodyOld._SpritesAssets : null );
     }
 
     public void SetBodyEquip_bw ( string equip ) //equipment data
@@ -140,7 +140,7 @@ public class RoleAvatar_bw : MonoBehaviour
         {
             EquipSprites_bw equipSprites = Global.Instance.BundleManagerN.LoadBundleResource ( bodyPath ) as EquipSprites_bw;
             DoCheckEquipSpritesImg_bw ( bodyPath, equipSprites != null ? equipSprites._SpritesAssets : null );
-            if ( equipSprites != null )
+            if ( equipSprites != null && _BodyOld != null )
             {
                 ReplaceSpriteInClipKeyframe_bw ( _AnimClip, _BodyOld._SpritesAssets, equipSprites._SpritesAssets );
                 _BodyOld = equipSprites;
