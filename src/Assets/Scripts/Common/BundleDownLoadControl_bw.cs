@@ -231,6 +231,10 @@ public class BundleDownLoadControl : MonoBehaviour
                 return;
             }
 
+            if (callbackDel != null)
+            {
+                callbackDel(userData);
+            }
             return;
         }
 
@@ -702,8 +706,8 @@ public class BundleDownLoadControl : MonoBehaviour
                     }
 
                     //先删再写，避免文件夹已存在时Write报错。
-                    _localResourceControl.Delete(url);
-                    _localResourceControl.Write(updateFileWWW.bytes, url);
+                    _localResourceControl.Delete(GetAssetLoadName(k));
+                    _localResourceControl.Write(updateFileWWW.bytes, GetAssetLoadName(k));
 
                     if (n == 1)
                     {
