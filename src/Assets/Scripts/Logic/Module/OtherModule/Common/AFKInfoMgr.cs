@@ -75,6 +75,11 @@ public class AFKInfoMgr_bw : MonoBehaviour
                 _ExtendInfoLbl.text = ExlDataMgr.GetText(GCGameText_bw.GC_Text_3306);
                 _ExtendInfoBG.SetActive(true);
             }
+            else
+            {
+                _ExtendInfoLbl.text = string.Empty;
+                _ExtendInfoBG.SetActive(false);
+            }
         }
     }
 
