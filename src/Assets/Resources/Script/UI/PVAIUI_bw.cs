@@ -128,11 +128,7 @@ public class PVAI_bw : MonoBehaviour {
 
     int PlayerSort(StructPvaiPlayer player1, StructPvaiPlayer player2)
     {
-        if (player1.rank > player2.rank)
-        {
-            return -1;
-        }
-        return 1;
+        return player2.rank.CompareTo(player1.rank);
     }
 
     public void OnArenaOpened_bw(List<StructPvaiPlayer> players)

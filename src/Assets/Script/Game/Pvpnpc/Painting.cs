@@ -77,9 +77,7 @@ public class PaintingMgr : MonoBehaviour
 	{
 		int id1 = (int)data1.GetRowField(ExlField_PaintingPart.Order);
 		int id2 = (int)data2.GetRowField(ExlField_PaintingPart.Order);
-		if (id1 <= id2)
-			return -1;
-		return 1;
+		return id1.CompareTo(id2);
 	}
 
 	void Update()

@@ -52,8 +52,10 @@ public class AssistantManager
         {
             if (data1.order < data2.order)
                 return -1;
-            else
+            else if (data1.order > data2.order)
                 return 1;
+            else
+                return 0;
         }
         else if (first1)
             return 1;
@@ -63,8 +65,10 @@ public class AssistantManager
         {
             if (data1.order < data2.order)
                 return -1;
-            else
+            else if (data1.order > data2.order)
                 return 1;
+            else
+                return 0;
         }
     }
 
