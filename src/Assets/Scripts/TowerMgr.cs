@@ -154,7 +154,7 @@ public class TowerManager_bw
 		
 		m_TopFloorId = lastTowerinfo.max_floor;
         
-        m_currentTowerInfo = GetFloor(curBattleType, lastTowerinfo.current_floor);
+        m_currentTowerInfo = GetFloor(curBattleType, lastTowerinfo.current_floor == -1 ? GetFloorByBattleId(curBattleType, -1) : lastTowerinfo.current_floor);
 
         Game.MonitorTowerUpdate_bw();
 	}
