@@ -6,7 +6,7 @@ public class BattleAutoFightHangOffline : MonoBehaviour
     // 离线挂机 ‘自动战斗’ 的逻辑脚本
     public GameObject m_AutoFight;
 
-    void Start()
+    void OnEnable()
     {
         Game.Instance.HangLastCheckEvt += HangLastCheckDelegate;
     }
