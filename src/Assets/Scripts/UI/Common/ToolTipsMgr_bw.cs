@@ -565,6 +565,7 @@ public class ToolTipsMgr_bw : MonoBehaviour
             }
         }
         OnInitTipsUI_bw();
+        _BGRuneSize = new Vector3(0, 0, 0);
 
     }
 
