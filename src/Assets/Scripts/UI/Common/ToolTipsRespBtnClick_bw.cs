@@ -39,6 +39,7 @@ public class ToolTipsRespBtnClick_bw : MonoBehaviour
 
     void OnEnable()
     {
+        Game.Instance.EnableBtnEvt -= OnEnabelBtn_bw;
         Game.Instance.EnableBtnEvt += OnEnabelBtn_bw;
     }
 
