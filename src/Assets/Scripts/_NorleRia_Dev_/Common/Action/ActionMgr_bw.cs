@@ -548,9 +548,9 @@ public partial class ActionMgr_bw : MonoBehaviour
         StopPoint = DefaultStopPoint;
         if(!CheckDefaultStopPoint_bw(stop))
         {
-            if (attackDir >= 0 && transform.position.x + (width / 2) > (StopPoint.x))
+            if (attackDir >= 0 && transform.position.x + (width / 2) > (stop.x))
                 StopPoint = stop;
-            else if (attackDir < 0 && transform.position.x + (width / 2) < (StopPoint.x))
+            else if (attackDir < 0 && transform.position.x + (width / 2) < (stop.x))
                 StopPoint = stop;
             else
             {
@@ -2508,7 +2508,7 @@ public partial class ActionMgr_bw : MonoBehaviour
 
 
 
-        SetDirection_bw(direction.x, direction.y);
+        SetDirection_bw(x, y);
 
         if (direction.x > 0)
         {
