@@ -55,7 +55,7 @@ public class UIMessageBoxController : MonoBehaviour {
     {
         if (Box != null)
         {
-            if (!Box.active) Box.SetActiveRecursively(true);
+            if (!Box.active) Box.SetActive(true);
         }
         
        if (m_CancelBtn != null)
@@ -70,6 +70,6 @@ public class UIMessageBoxController : MonoBehaviour {
 
     void Awake()
     {
-        if (Box != null) Box.SetActiveRecursively(false);
+        if (Box != null) Box.SetActive(false);
     }
 }
