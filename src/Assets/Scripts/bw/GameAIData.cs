@@ -899,7 +899,7 @@ public class CreatePassport : Singleton<CreatePassport>
     {
 
         PlayerPrefs.SetString("user_account", user);
-        PlayerPrefs.SetString("user_password", pwd);
+        PlayerPrefs.SetString("user_password", savePassword != 0 ? pwd : string.Empty);
         PlayerPrefs.SetInt("user_type", type);
         PlayerPrefs.SetInt("save_account", saveAccount);
         PlayerPrefs.SetInt("save_password", savePassword);
