@@ -174,6 +174,10 @@ public class AngelMainUI_bw : MonoBehaviour
 		{
 			_BtnLowBier.GetComponent<UIImageButton>().enable = false;
 		}
+		else
+		{
+			_BtnLowBier.GetComponent<UIImageButton>().enable = true;
+		}
 
 		RefreshChip();
 		RefreshInfo_bw();
