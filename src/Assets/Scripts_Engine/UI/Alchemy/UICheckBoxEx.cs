@@ -51,8 +51,8 @@ public class UICheckBoxEx_bw : MonoBehaviour
 		else
 		{
 			if (_InvalidSprite != null)	_InvalidSprite.gameObject.SetActiveRecursively(false);
-			if (_OnSprite != null) _OnSprite.gameObject.SetActiveRecursively(true);
-			if (_DownSprite != null) _DownSprite.gameObject.SetActiveRecursively(true);
+			if (_OnSprite != null) _OnSprite.gameObject.SetActiveRecursively(!_Checked);
+			if (_DownSprite != null) _DownSprite.gameObject.SetActiveRecursively(_Checked);
 		}
 	}
 
