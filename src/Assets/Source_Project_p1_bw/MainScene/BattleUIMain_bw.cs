@@ -80,7 +80,7 @@ public class BattleUIMain_bw : MonoBehaviour
         {
             _currentBattleId = (int)ExlDataMgr.GameCopy.GetField(Game.BattleSysMgr.GuideCopy, ExlField_GameCopy.TownsType);
             if ((SelectCopyType == CopyType.OrdinaryCopy && _currentBattleId >= 100) ||
-                (SelectCopyType == CopyType.EliteCopy && _currentBattleId < 100) ||
+                (SelectCopyType == CopyType.EliteCopy && (_currentBattleId < 100 || _currentBattleId >= 2000)) ||
                 (SelectCopyType == CopyType.ActivityCopy && _currentBattleId < 2000))
             {
                 // not current battle type, so stop this action.
@@ -181,7 +181,7 @@ public class BattleUIMain_bw : MonoBehaviour
         {
 
             if ((normalBattle == CopyType.OrdinaryCopy && battleId >= 100) ||
-                (normalBattle == CopyType.EliteCopy && battleId < 100) || 
+                (normalBattle == CopyType.EliteCopy && (battleId < 100 || battleId >= 2000)) || 
                 (normalBattle == CopyType.ActivityCopy && battleId < 2000))
             {
                 // not current battle type, so stop this action.
