@@ -209,7 +209,7 @@ public class EventMgr_bw : MonoBehaviour
                         else
                         {
                             PlayerAIMgr_bw actorPo = po._gameObject.GetComponent<PlayerAIMgr_bw>();
-                            if (actorPo != null && mAI._currentMonsterAIState == 1 || (mAI._currentMonsterAIState == 4 || mAI._currentMonsterAIState == 5))
+                            if (actorPo != null && mAI != null && (mAI._currentMonsterAIState == 1 || mAI._currentMonsterAIState == 4 || mAI._currentMonsterAIState == 5))
                             {
                                 tmpCount++;
                             }
