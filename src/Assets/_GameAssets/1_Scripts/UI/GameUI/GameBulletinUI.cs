@@ -181,12 +181,11 @@ public class GameBulletinUI : MonoBehaviour
         //Vip关卡进入,领取奖励
         GameObject GBvip = GameObject.Find("GBVipAward(Clone)");
 
-        VIP vip = GBvip.GetComponent<VIP>();
-        vip.Daily_giftbag.SetActive(false);
-
-
         if (GBvip != null)
         {
+            VIP vip = GBvip.GetComponent<VIP>();
+            vip.Daily_giftbag.SetActive(false);
+
             GameObject ui = GameObject.Find("UI Root (2D)"); //点击公告界面后找到UI Root (2D)gameObject       
             UICommonCtrl commCtrl = ui.GetComponentInChildren<UICommonCtrl>();       //得到公告界面上的switch脚本
             string key = "Up_gift";
@@ -1375,7 +1374,7 @@ public class GameBulletinUI : MonoBehaviour
         Transform t = GBAward_xiangqing.transform; //清除之前存在的
         Transform tt = GBGifts.transform;
         NGUITools.RemoveChildImmediate(t);
-        NGUITools.RemoveChildImmediate(tt);
+        GetCompenStateOrSnsReward();
 
         foreach (StructKeyValue sd in curaward)
         {
