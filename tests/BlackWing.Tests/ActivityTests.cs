@@ -397,6 +397,28 @@ public class ActivityTests : IDisposable
     }
 
     [Fact]
+    public void AnOfflineHangWhoseTimeIsAWholeNumberOfIntervalsAsksOncePerIntervalAndListsItsRounds()
+    {
+        TestGame.SetRows(ExlDataMgr.Text, Text((GCGameText_bw)6013, "Round {0}"), Text((GCGameText_bw)6014, "Start"), Text((GCGameText_bw)6016, "Hanging"));
+        var holder = OpenBattleMap();
+        var check = new S2CStructCopyAfk { copy_id = 7, left_time = 126, interval = 3, total_count = 10, call_result_count = 1 };
+        check.rewards.Add(new StructAfkReward { afk_call_index = 1 });
+        _server.Send(S2C_ActionEnumEnum.S2C_COPY_AFK_LAST_CHECK_RESP, check);
+        Assert.True(TestGame.RunUntil(() => HangWindow(holder) != null));
+        var window = HangWindow(holder);
+        Assert.Equal(7, Sent<StructInt>(C2S_ActionEnumEnum.C2S_COPY_AFK_CALL_RESULT).value);   // the first ask, an interval in
+
+        PlayerLoop.Run(1f);   // a second more: within the interval, no ask
+        window.transform.Find("CloseBtn").SendMessage("OnClick");
+        int asks = 0;
+        for (var frame = _server.Read(); frame.action != C2S_ActionEnumEnum.C2S_COPY_AFK_CANCEL; frame = _server.Read())
+            if (frame.action == C2S_ActionEnumEnum.C2S_COPY_AFK_CALL_RESULT) asks++;
+        Assert.Equal(0, asks);
+        Assert.Equal(new[] { "Round 1" }, Array.ConvertAll(window._fightResultPanel.GetComponentsInChildren<AutoFightItem_bw>(), r => r._orderLab.text));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
     public void AFinishedOfflineHangPutsUpNoWindow()
     {
         var holder = OpenBattleMap();

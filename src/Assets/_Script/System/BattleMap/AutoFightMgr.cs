@@ -457,10 +457,12 @@ public class AutoFightMgr_bw : MonoBehaviour
     public void HangOfflineActionHandler_bw(int sceneid, int tcount, int acount, int checkTime, int lefttime, List<socket_struct.StructAfkReward> awardList, List<socket_struct.StructMonsterCount> monsterList)
     {
         _currentBattleId = sceneid;
-        _totalHangRequestCheckTime = lefttime % checkTime;
+        _totalHangRequestCheckTime = checkTime;
         _currentHangReqestCheckTime = checkTime;
         _totalHangTime = lefttime;
         _hangTotalCount = tcount;
+
+        EmpthFightCells_bw();
 
         foreach (socket_struct.StructAfkReward item in awardList)
         {
@@ -470,8 +472,6 @@ public class AutoFightMgr_bw : MonoBehaviour
         _beginLab.text = ExlDataMgr.GetText(6016);
 
         _hangBegin = (lefttime == 0 ? false : true);
-
-        EmpthFightCells_bw();
     }
     private void AutoFightEnterHandle_bw()
     {
