@@ -29,6 +29,7 @@ public class UITweenPosition : MonoBehaviour
             if(TempSelectServerList != null)
             {
                 SelectServerUI_bw TempSelectData = TempSelectServerList.GetComponent<SelectServerUI_bw>();
+                if(TempSelectData != null && TempSelectData._SeList != null)
                 for(int i=0;i< TempSelectData._SeList.Length;i++ )
                 {
                     int newqufuBol = TempSelectData._SeList[i].GetComponent<ServerItemUI_bw>().QufuId;

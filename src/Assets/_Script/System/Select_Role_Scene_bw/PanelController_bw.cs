@@ -120,6 +120,7 @@ public class PanelController_bw : MonoBehaviour
 		if(_UITweenPosition != null)
 		{
 			SelectServerUI_bw tempScript = _UITweenPosition.GetComponent<SelectServerUI_bw>();
+			if(tempScript != null && tempScript._SeList != null)
 			for(int i =0;i<tempScript._SeList.Length;i++)
 			{
 				int index = tempScript._SeList[i].GetComponent<ServerItemUI_bw>().QufuId;
@@ -159,6 +160,7 @@ public class PanelController_bw : MonoBehaviour
 		if(_UITweenPosition != null)
 		{
 			SelectServerUI_bw tempScript = _UITweenPosition.GetComponent<SelectServerUI_bw>();
+			if(tempScript != null && tempScript._SeList != null)
 			for(int i =0;i<tempScript._SeList.Length;i++)
 			{
 				int index = tempScript._SeList[i].GetComponent<ServerItemUI_bw>().QufuId;
@@ -179,6 +181,7 @@ public class PanelController_bw : MonoBehaviour
 		if(_UITweenPosition != null)
 		{
 			SelectServerUI_bw tempScript = _UITweenPosition.GetComponent<SelectServerUI_bw>();
+			if(tempScript != null && tempScript._SeList != null)
 			for(int i =0;i<tempScript._SeList.Length;i++)
 			{
 				int index = tempScript._SeList[i].GetComponent<ServerItemUI_bw>().QufuId;
@@ -417,7 +420,8 @@ public class PanelController_bw : MonoBehaviour
 
             if (isExtend)
             {
-                _OrginPanel = _NextPanel;
+                if (_OrginPanel == null)
+                    _OrginPanel = _NextPanel;
                 _NextPanel = _ExtendPanel;
             }
             else if (_OrginPanel != null)
@@ -507,6 +511,7 @@ public class PanelController_bw : MonoBehaviour
 		if(_UITweenPosition != null)
 		{
 			SelectServerUI_bw tempScript = _UITweenPosition.GetComponent<SelectServerUI_bw>();
+			if(tempScript != null && tempScript._SeList != null)
 			for(int i =0;i<tempScript._SeList.Length;i++)
 			{
 				int index = tempScript._SeList[i].GetComponent<ServerItemUI_bw>().QufuId;
