@@ -34,6 +34,11 @@ public class TweenScaleRander : MonoBehaviour
                     b = true;
                 }
             }
+            if (!m_IsLoop && b)
+            {
+                _TexRender.scaleFactor = m_To;
+                _Speed = 0;
+            }
             if (m_IsLoop && b)
             {
                 _TexRender.scaleFactor = m_To;
