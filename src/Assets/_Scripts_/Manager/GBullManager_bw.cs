@@ -83,14 +83,19 @@ public class GBullManager_bw
     {
         foreach (socket_struct.StructActivityRewards actinfo in GBActAwardList)
         {
+            bool found = false;
             foreach (socket_struct.StructActivityRewards activityinfo in GBActAwardListsz)
             {
                 if (activityinfo.activityId == actinfo.activityId)
                 {
                     SetAwardListState(activityinfo.rewards, actinfo.rewards);
+                    found = true;
                 }
             }
-            GBActAwardListsz.Add(actinfo);
+            if (!found)
+            {
+                GBActAwardListsz.Add(actinfo);
+            }
         }
     }
 
