@@ -62,6 +62,9 @@ public class VIP_Upgrade : MonoBehaviour
        void vipTe(int i,int V_x, string Vip_Desc, int V_xx_2) 
        {
            string[] strArray = Vip_Desc.Split(',');
+           v_x_1 = 0;
+           v_x_2 = 0;
+           v_x_3 = 0;
 
            int i1 = 0;
            foreach (string s in strArray)
