@@ -47,6 +47,8 @@ public class GoldenAppleTree : MonoBehaviour
 
     void OnEnable()
     {
+        Singleton<Game>.Instance.AlchemyMoneyEvt -= AlchemyMoneyDelegate;
+        Singleton<Game>.Instance.AlchemyStoneEvt -= AlchemyStoneDelegate;
         Singleton<Game>.Instance.AlchemyMoneyEvt += AlchemyMoneyDelegate;
         Singleton<Game>.Instance.AlchemyStoneEvt += AlchemyStoneDelegate;
 
