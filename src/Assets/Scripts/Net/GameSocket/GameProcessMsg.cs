@@ -506,6 +506,7 @@ public partial class GameProcessMsg : IGameProcess_bw
     {
         Game.JewelMgr.ComposeItem1 = null;
         Game.JewelMgr.ComposeItem2 = null;
+        Game.JewelMgr.ComposeItem3 = null;
         Game.MonitorMergeJewel_bw();
     }
     /// <summary>

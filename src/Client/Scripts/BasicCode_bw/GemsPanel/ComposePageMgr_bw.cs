@@ -156,6 +156,9 @@ public class ComposePageMgr_bw : MonoBehaviour
 			this._GemItemPlus1.SetItemInfo_bw(null);
 			this._GemItemPlus2.SetItemInfo_bw(null);
 			this._GemItemPlus3.SetItemInfo_bw(null);
+			Game.JewelMgr.ComposeItem1 = null;
+			Game.JewelMgr.ComposeItem2 = null;
+			Game.JewelMgr.ComposeItem3 = null;
 			if (item._QualityValue == 1)
 			{
 				Game.JewelMgr.ComposeItem1 = clientItem;
