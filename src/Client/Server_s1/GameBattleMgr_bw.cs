@@ -36,6 +36,7 @@ public partial class BattleMgr_bw : MonoBehaviour {
                 } else if (enemyIsWin) {
                     StopAllCoroutines();
                     BattlePause_bw();
+                    _ifWinInTheEnd = true;
                     _summaryUINew.ChallengeVSAiOpen_bw(true, Game.PlayerInfoList[0]);
                 }
             }
@@ -676,7 +677,8 @@ public partial class BattleMgr_bw : MonoBehaviour {
                         //当前好友是主玩家
                         lookAtMe = true;
                     } else {
-                        ActorObjectPojo_bw mainPo = _friendList[Game.ClientRoleInfo.role_id];
+                        ActorObjectPojo_bw mainPo = null;
+                        _friendList.TryGetValue(Game.ClientRoleInfo.role_id, out mainPo);
                         if (mainPo == null || (!mainPo.Valid && CheckCameraMgr_bw(po))) {
                             lookAtMe = true;
                         }
