@@ -63,7 +63,7 @@ public class appSliderMgr : MonoBehaviour
 
     void OnEnable()
     {
-        m_bInit = true;
+        m_bInit = m_backMusic == null;
     }
 
     // Update is called once per frame
