@@ -36,7 +36,7 @@ public class QuestDay_bw : MonoBehaviour
 	int expRest = 0;
 
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
         Game.Instance.MissionDailyFangQi += QuestDailyNum;
         Game.Instance.MissionDailyRefer += QuestDailyRefer;
         Game.Instance.MissionDailyGet += GetQuestDaily;
