@@ -68,6 +68,7 @@ public class FriendInfoMgr_bw : MonoBehaviour
    
 		_RoleName = name; 
 		_RoleId = roleid;
+		_Online = (isOnline == 1);
 		
 		_NameLabel.text = prefix + name;
 		_LevelLabel.text = prefix + "Lv" + Level.ToString();
