@@ -714,6 +714,8 @@ public static int GetTopFloor(int type)
 	int top = 1;
 	for (int i = 0; i < num; i++)
 	{
+		if ((int)ExlDataMgr.Tower.GetFieldByRowAndNum(i, ExlField_Tower.TownsType) != type)
+			continue;
 		int layer = (int)ExlDataMgr.Tower.GetFieldByRowAndNum(i, ExlField_Tower.Layer);
 		if (top < layer)
 		{
