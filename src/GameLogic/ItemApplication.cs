@@ -216,7 +216,7 @@ public class ItemApplication
             public BlueprintInfo_bw() { }
             public bool CheckCanMake_bw()
             {
-                if (CheckUseable_bw())
+                if (!CheckUseable_bw()) { return false; }
                 {
                     if (_ItemInfo != null && _ItemInfo._QualityValue < 1) { return false; }
                     for (int i = 0; i < (int)ExlField_EquipMakeConst.MAX_ITEM_COUNT; i++)
@@ -235,7 +235,14 @@ public class ItemApplication
             {
                 if (_GDB != null)
                 {
-                    RefreshEquipMakeInfo_bw(_GDB, bag);
+                    if (_madeFunc == 41)
+                    {
+                        RefreshItemMakeInfo(_GDB, bag);
+                    }
+                    else
+                    {
+                        RefreshEquipMakeInfo_bw(_GDB, bag);
+                    }
                 }
             }
             public bool CheckUseable_bw()
