@@ -28,7 +28,7 @@ public class AttackRangeHandle_bw
 			{
 				rtx = tgetcent.x - tgetw/2;
 			}
-			if (rdir >= 0 && rcent.x > rtx || rdir < 0 && rcent.x < rtx)
+			if (rdir >= 0 && rcent.x < rtx || rdir < 0 && rcent.x > rtx)
 			{
 				float L = Mathf.Abs(rtx - rcent.x) * Mathf.Tan(Mathf.Deg2Rad * angle / 2);
 				float x = Mathf.Abs(tgetcent.x - rcent.x);
@@ -66,7 +66,7 @@ public class AttackRangeHandle_bw
 					}
                     return DetermineRectangleIntersect_bw(cent*scale, (float)po.Area_Width*scale, (float)po.Area_Height*scale, ctget*scale, tgetwidth*scale, tgetheight*scale);
                 case 2:
-                	return DetermineJudgeRoundIntersect_bw(dir, cent*scale, po.Area_Radius*scale, po.Area_Angle*scale, 
+                	return DetermineJudgeRoundIntersect_bw(dir, cent*scale, po.Area_Radius*scale, po.Area_Angle, 
                 									ctget*scale, tgetwidth*scale, tgetheight*scale);	
                 case 3:
                     return DetermineRectangleIntersect_bw(cent*scale, (float)po.Area_Width*2*scale, (float)po.Area_Height*2*scale,
@@ -233,7 +233,7 @@ public class AttackRangeHandle_bw
                 {
 					return (true);
 				}
-				if (tget.y == cent.y)
+				if (tget.y == cent.y && tx * dir >= 0)
                 {
 					return (true);
 				}
