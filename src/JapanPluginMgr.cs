@@ -67,6 +67,7 @@ public class JapanPluginMgr : Singleton<JapanPluginMgr>
 			resultStr=resultStr+item+",";
 		}
 		Debug.Log("resultArray="+resultStr);
+		if (resultArray.Length == 0) return string.Empty;
         if (resultArray[0].Split(splitter, System.StringSplitOptions.RemoveEmptyEntries)[1] == "OK")
         {
             string ActID = resultArray[1].Split(splitter, System.StringSplitOptions.RemoveEmptyEntries)[1];
@@ -99,6 +100,7 @@ public class JapanPluginMgr : Singleton<JapanPluginMgr>
 		string url="https://secure.portal.example:8443/mobqlogin/rage/api/sp_auth_start.php";
         string wwwPostData = WWWPostURLData(url,infoDict);
         string[] resultArray = GetResultStringArray(wwwPostData);
+        if (resultArray.Length == 0) return string.Empty;
         string[] splitter = new string[] { "=" };
         if (resultArray[0].Split(splitter, System.StringSplitOptions.RemoveEmptyEntries)[1] == "OK")
         {
@@ -148,6 +150,7 @@ public class JapanPluginMgr : Singleton<JapanPluginMgr>
 		string url="https://secure.portal.example:8443/mobqlogin/rage/api/sp_restore.php";
 		string wwwPostData = WWWPostURLData(url,infoDict);
 		string[] resultArray = GetResultStringArray(wwwPostData);
+		if (resultArray.Length == 0) return string.Empty;
 		string[] splitter = new string[] { "=" };
 		if (resultArray[0].Split(splitter, System.StringSplitOptions.RemoveEmptyEntries)[1] == "OK")
 		{
