@@ -742,9 +742,9 @@ public class DragPearlManager_bw
         {
             dragonpearl = _dragonPearlList[i] as DragonPearl_bw;
             if (dragonpearl.GetDragonPearlNumber() == id)
-                break;
+                return dragonpearl;
         }
-        return dragonpearl;
+        return null;
     }
 
     public void Init(int id)
