@@ -24,14 +24,16 @@ public class BattleVSPlayerSummary_bw : MonoBehaviour
 	private bool _ifWin = false;
 
 	public float _battleEndTime = 5.0f;
+	private float _timeLeft;
 	
 
 	private void Update()
 	{
-		_battleEndTime -= Time.deltaTime;
+		_timeLeft -= Time.deltaTime;
 
-		if( _battleEndTime <= 0.0f )
+		if( _timeLeft <= 0.0f )
 		{
+			_timeLeft = float.PositiveInfinity;
 			OnClick();
 		}
 	}
@@ -118,10 +120,12 @@ public class BattleVSPlayerSummary_bw : MonoBehaviour
 				if( award.type == 2 )
 				{
 					money = (int)award.arg1;
+					_moneyValue.text = GetAwardString( award );
 				}
 				else if( award.type == 5 )
 				{
 					star  = (int)award.arg1;
+					_starValue.text = GetAwardString( award );
 				}
 			}
 			BattleVSAiOpen_bw( win, money, star );
@@ -149,6 +153,7 @@ public class BattleVSPlayerSummary_bw : MonoBehaviour
 	
 	void OnEnable()
 	{
+		_timeLeft = _battleEndTime;
 		if( _operateUI != null )
 		{
 			_operateUI.SetActiveRecursively( false );
