@@ -120,11 +120,11 @@ public class ChallengeUI_bw : MonoBehaviour
 
 		key = 1.0f;
 		//血量判断
-		if (value1 > 0.0f && value1 < value2) {
+		if (value1 < value2) {
 			key = 2.0f;
 		}
 		//物攻判断
-		if ((value22 - value21) < (value32 - value31)) {
+		if (value3 > Mathf.Max(value1, value2)) {
 			key = 3.0f;
 		}
 		
