@@ -302,7 +302,7 @@ public class CraftEquipMgr_bw : MonoBehaviour
         OpenEquipCraftData op = parms as OpenEquipCraftData;
         if (op != null)
         {
-            var isChanged = _SlotId != op.craftItem.GetItemID_bw();//判定是否切换状态
+            var isChanged = _SlotId != op.craftItem.GetItemID_bw() || _BagId != op.choose_equip_bag;//判定是否切换状态
             _SlotId = op.craftItem.GetItemID_bw();
             _BagId = op.choose_equip_bag;
             _RecordId = op.craftItem._ItemID;
