@@ -218,7 +218,7 @@ public class UIBossData_bw : UIPlayerData_bw
     }
     void BarEndHandler()
     {
-        if (OldLife >= CurrentLife)
+        if (OldLife > CurrentLife)
         {
             DisplayLife();
         }
@@ -246,9 +246,9 @@ public class UIBossData_bw : UIPlayerData_bw
             {
                 oldlife = 0;
             }
-            if (change > oldlife)
+            if (change > newlife)
             {
-                change = oldlife;
+                change = newlife;
             }
         }
         if (Visible == false)
