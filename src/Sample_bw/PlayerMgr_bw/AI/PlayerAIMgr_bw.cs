@@ -77,7 +77,7 @@ public class PlayerAIMgr_bw : BaseBattleMgr_bw
 
     private bool CheckAutoFightAttackTargetIsMinDistance()
     {
-        if (_actorPo != null)
+        if (_actorPo != null && _actorPo._actionMgr.CurrentActionStatus != 8)
         {
             float xtemp;
             float ytemp;
@@ -90,7 +90,7 @@ public class PlayerAIMgr_bw : BaseBattleMgr_bw
                 foreach (ActorObjectPojo_bw enemy in _battleMgr._enemyList.Values)
                 {
                     if (enemy.BattleSceneOrderId == _battleMgr._currentAttackBattleSceneOrder
-                        && enemy.Working && enemy.SessionId != _actorPo.SessionId && _actorPo._actionMgr.CurrentActionStatus != 8)
+                        && enemy.Working && enemy.SessionId != _actorPo.SessionId && enemy._actionMgr.CurrentActionStatus != 8)
                     {
                         xtemp = this.transform.position.x - enemy._gameObject.transform.position.x;
                         ytemp = this.transform.position.y - enemy._gameObject.transform.position.y;
