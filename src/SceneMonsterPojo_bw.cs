@@ -158,6 +158,10 @@ public class SceneMonsterPojo_bw : BasePojo_bw
                     {
                         foreach (String cout in arr)
                         {
+                            if (cout == string.Empty)
+                            {
+                                continue;
+                            }
                             int c = int.Parse(cout);
                             _Rows.Add(c);
                         }
