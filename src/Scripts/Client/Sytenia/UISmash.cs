@@ -73,7 +73,7 @@ public class UISmash : MonoBehaviour
     {
         if (m_EndTarget != null)
         {
-            m_EndTarget.SetActiveRecursively(false);
+            m_EndTarget.SetActiveRecursively(true);
         }
 
         if (m_Target != null)
