@@ -420,7 +420,7 @@ public class BeginnerGuideMgr
                 SkipPopUp = (int)ExlDataMgr.Guide.GetFieldByRowAndNum(i, ExlField_Guide.Skip);
 
                 if (_PassedPopUpInfoList.Contains(popupinfo))
-                { return; }
+                { continue; }
                 GameObject gameHallUI = GameObject.Find("MainUIPanel");
                 gameHallUI.GetComponent<UICommonCtrl>().RemoveOpenedPanel_bw(null);
                 //社交显示聊天框
