@@ -334,6 +334,7 @@ public void SetPlayerHeadImg_bw(string name)
             Game.TowerMgr.m_current_floorInPage = 7;
         }
 
+        if (Game.TowerMgr.m_current_floorInPage >= m_showPointArray.Count) return;
         int index = m_showPointArray[Game.TowerMgr.m_current_floorInPage];
         Vector3 m_HposTemp = m_cells[index].transform.localPosition;
 
