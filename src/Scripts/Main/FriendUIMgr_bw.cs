@@ -203,7 +203,7 @@ public class FriendUIMgr_bw : MonoBehaviour {
     {
         var rows = ExlDataMgr.FriendInvite.GetRowCount();
 
-        for (int i = 0; i < _FriendList.Count; i++)
+        for (int i = 0; _FriendList != null && i < _FriendList.Count; i++)
         {
             var friend = _FriendList[i];
             if(friend.state == 2)
