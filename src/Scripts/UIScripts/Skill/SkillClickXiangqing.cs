@@ -109,6 +109,8 @@ public class SkillClickXiangqing : MonoBehaviour
         }
         /// 获取技能等级 
         Skill_lelNum = skill_gui.mPlayerSkillData._skillLevel;
+        Buff_2 = Buff_2_1 = Buff_2_2 = 0;
+        Buff_3 = Buff_3_1 = Buff_3_2 = 0;
        
         //根据技能类型将技能ID匹配技能常数表
         if(Skill_Type == 1)
