@@ -729,6 +729,35 @@ public class GuildTests : IDisposable
     }
 
     [Fact]
+    public void BeingPutOutDuringTheBattleLeavesTheWarCityRunning()
+    {
+        TestGame.SetRows(ExlDataMgr.Text, new[] { 20049, 20051 }.Select(id => new object[] { "ID", id, "Text", "T" + id }).ToArray());
+        TestGame.SetRows(ExlDataMgr.Role, new object[] { "ID", 1, "Name", "Swordsman", "Cartoon_Tree", "CartoonTree/Actor_bw", "B_Move", 1, "B_Actor", 1 });
+        TestGame.SetRows(ExlDataMgr.MoveSpeed, new object[] { "ID", 1, "Move_Speed", 300 });
+        var land = new StructNewLand { landId = 5, state = 3, leftSecond = 60 };
+        land.unionWars.Add(9);
+        land.unionWars.Add(8);
+        var city = BattleCity(land);
+        var players = new S2CUnionWarPlayers();
+        foreach (var (id, union) in new[] { (Self, 9L), (701L, 9L), (801L, 8L) })
+        {
+            var player = WarPlayer(id, union, 3);
+            (player.attr.townLocation, player.attr.beast) = (new StructDimension3 { x = 1000 + id % 100, y = 100 }, new StructPetInformation());
+            players.unionWarPlayers.Add(player);
+        }
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_PLAYERS, players);
+        Assert.True(TestGame.RunUntil(() => city.GetActorObject_bw(Self) != null && city.GetActorObject_bw(801) != null));
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_TEAMBATTLE_BEGIN, new StructLong { value = 30 });
+        Assert.True(TestGame.RunUntil(() => city.MainUI.MainTitle.text.Contains("T20049")));
+
+        _server.Send(S2C_ActionEnumEnum.S2C_TBCITY_PLAYER_OUTER, new S2COuterUnionWar { roleId = Self });
+        Assert.True(TestGame.RunUntil(() => city.MainUI.UnionLeft.text.Contains("1T20051")));
+        PlayerLoop.Run(5);
+        foreach (var table in new[] { ExlDataMgr.Role, ExlDataMgr.MoveSpeed }) TestGame.SetRows(table);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
     public void WinningAWarDuelTakesThePlayerBackIntoTheCity()
     {
         Singleton<Game>.Instance._TeamBattleLand = new StructNewLand { landId = 5 };

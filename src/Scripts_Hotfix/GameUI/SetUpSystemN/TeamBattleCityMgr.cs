@@ -467,6 +467,10 @@ public class TeamBattleCityMgr : MonoBehaviour
             if (p != null)
             {
                 p.DestroyAll_bw();
+                if (p == _mainPlayer)
+                {
+                    _mainPlayer = null;
+                }
             }
 
             MainUINumUpdate();
@@ -639,7 +643,7 @@ public class TeamBattleCityMgr : MonoBehaviour
         StructPlayerInfo playerInfo = userList[0] as StructPlayerInfo;
         int isFriend = (int)userList[1];
 
-        if (playerInfo != null)
+        if (playerInfo != null && netPlayerData.ContainsKey(playerInfo.role_id))
         {
             int id = GetClientProfession_bw(playerInfo.profession);
             if (id > 0)
