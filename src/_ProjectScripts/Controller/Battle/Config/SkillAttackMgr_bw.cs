@@ -680,6 +680,8 @@ public class SkillAttackMgr_bw : BaseBattleMgr_bw
             SkillPojo_bw tempPo = LoadSkillPo_bw(id);
             if (tempPo != null)
             {
+                if (i >= _skillPoList.Length)
+                    Array.Resize(ref _skillPoList, _skillPoList.Length + 1);
                 _skillPoList[i] = tempPo;
                 
                 AddEvent(tempPo.Things);
