@@ -950,7 +950,7 @@ public partial class BattleMgr_bw : MonoBehaviour
         if (itemObj != null)
         {
             Transform originDummyTransform = itemObj.transform;
-            if (_bufferMgrList == null)
+            if (_bulletList == null)
             {
                 _bulletList = new Dictionary<long, BulletMgr_bw>();
             }
