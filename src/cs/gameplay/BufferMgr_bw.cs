@@ -264,7 +264,7 @@ public partial class BufferMgr_bw : BaseBattleMgr_bw
         {
             if ((Game.GainServerTimeInMills_bw() - po.BeginTime) > (po.Type_Time * 1000f))
             {
-                if (_skillMgr != null)
+                if (_normalAttackMgr != null)
                 {
                     _normalAttackMgr.AttackMgr._physicsAttackAddPercent -= po.Buff_1_1 * po.Level / 10000f;
                 }
@@ -294,7 +294,7 @@ public partial class BufferMgr_bw : BaseBattleMgr_bw
         {
             if ((Game.GainServerTimeInMills_bw() - po.BeginTime) > (po.Type_Time * 1000f))
             {
-                if (_skillMgr != null)
+                if (_normalAttackMgr != null)
                 {
                     _normalAttackMgr.AttackMgr._magicAttackAddPercent -= po.Buff_1_1 * po.Level / 10000f;
                 }
