@@ -82,7 +82,7 @@ public class EffectMgr_bw : BaseBattleMgr_bw
 
 			if(effectPojo != null)
 			{
-				LoadAsset_bw(effectPojo.Name);                                      
+				return LoadAsset_bw(effectPojo.Name);                                      
 			}
 		}
 
