@@ -89,6 +89,7 @@ public class HighActive : MonoBehaviour {
     /// </summary>
     /// <param name="index">当前页在数组中的位置</param>
     public void OnTurnStop(int index) {
+        pagSliderIndex = index;
         if (index <= 0) {
             LeftBtn.enable = false;
         }
