@@ -59,7 +59,7 @@ public class UIBossData_bw : UIPlayerData_bw
 
         if (_headTx2D != null)
         {
-            if (_headTx2D.material.mainTexture != null && _ifSetImg)
+            if (_headTx2D.material != null && _headTx2D.material.mainTexture != null && _ifSetImg)
             {
                 _headTx2D.material.mainTexture = null;
             }

@@ -51,7 +51,7 @@ public class UIPlayerData_bw : MonoBehaviour {
 
         if (_headTx2D != null)
         {
-            if(_headTx2D.material.mainTexture != null && _ifSetImg)
+            if(_headTx2D.material != null && _headTx2D.material.mainTexture != null && _ifSetImg)
             {
                 _headTx2D.material.mainTexture = null;
             }
