@@ -62,7 +62,10 @@ public class CopyItemMgr_bw : MonoBehaviour
 
         _scene = sence;
 
-        _lbLeftCount.gameObject.SetActive(true);
+        if((bool)_lbLeftCount)
+        {
+            _lbLeftCount.gameObject.SetActive(true);
+        }
     }
 
     private int GetDailyCount(int id)
