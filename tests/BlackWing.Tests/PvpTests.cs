@@ -247,6 +247,19 @@ public class PvpTests
         Assert.Null(PlayerLoop.LastException);
     }
 
+    [Fact]
+    public void TheCopyScreenHiddenAndShownAgainStillOpensTheRoomTheServerCreates()
+    {
+        using var s = new PveScreen();
+        s.Pve.gameObject.SetActive(false);   // another window over it, then back
+        s.Pve.gameObject.SetActive(true);
+
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_CREATE_ROOM_RESP, new S2CStructPveRoomCreate { room_id = 3, copy_id = 501 });
+        Assert.True(TestGame.RunUntil(() => s.Seats.gameObject.activeSelf));
+        Assert.Equal((EPVEMoreUIStatus.E_ROOM, 3), (s.Pve._RoomStatus, s.Seats.CurrRoomId));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
     // A room of copy 501 (the cave) that Ann joins and I begin as its master: its battle loaded and begun with my fight data's life.
     static BattleMgr_bw RoomBattle(PveScreen s, int blood, params object[] copyColumns)
     {
@@ -319,6 +332,21 @@ public class PvpTests
         var (action, body) = s.Server.Read();   // the fight's own frames to the room go first
         while (action != C2S_ActionEnumEnum.C2S_COPY_RELIVE) (action, body) = s.Server.Read();
         Assert.Equal(501, ProtoBuf.Serializer.Deserialize<StructInt>(new System.IO.MemoryStream(body)).value);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void ATeammateLeavingTheRoomsCopyAfterMeIsTakenOutOfTheBattle()
+    {
+        using var s = new PveScreen();
+        using var data = new DataFiles(("Data/Scenes/cave.txt", BattleTests.CaveScene(501)));
+        var mgr = RoomBattle(s, 900);
+
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_PLAYER_DEAD_RESP, new S2CStructPvePlayerDead { role_id = 1, dead_type = 2 });   // I am out first
+        Assert.True(TestGame.RunUntil(() => !mgr._friendList.ContainsKey(1)));
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_PLAYER_DEAD_RESP, new S2CStructPvePlayerDead { role_id = 5, dead_type = 2 });   // then Ann
+        Assert.True(TestGame.RunUntil(() => !mgr._friendList.ContainsKey(5)));   // (before: KeyNotFoundException looking me up)
+        Assert.Empty(mgr._friendList);
         Assert.Null(PlayerLoop.LastException);
     }
 

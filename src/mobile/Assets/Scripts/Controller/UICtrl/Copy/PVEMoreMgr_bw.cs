@@ -176,9 +176,10 @@ public class PVEMoreMgr_bw : MonoBehaviour
 
             LeftGameObjectChange_bw(1);
 
-            if (_lbTitle != null)
+            RoomInfoMgr_bw room = _HallControl.GetRoomItemById_bw(enterRoom.room_id);
+            if (_lbTitle != null && room != null)
             {
-                _lbTitle.text = _HallControl.GetRoomItemById_bw(enterRoom.room_id)._CopySceneName.text;
+                _lbTitle.text = room._CopySceneName.text;
             }
 
             _RoomControl.Display_bw(enterRoom);
@@ -388,16 +389,6 @@ public class PVEMoreMgr_bw : MonoBehaviour
 	
     void Start()
     {
-        (Game.Instance as Game).DisplayPromptCenterEvt += OnTishiCentreDisplay_bw;
-        (Game.Instance as Game).NetDisconnectEvt += this.CloseOnDisconnect_bw;
-        (Game.Instance as Game).PvemoreRoomListEvt += RefreshRoomList_bw;
-        (Game.Instance as Game).PvemoreCreateRoomEvt += CreateRoom_bw;
-        (Game.Instance as Game).PvemoreEnterRoomEvt += EnterRoom_bw;
-        (Game.Instance as Game).PvemoreRoomStartEvt += RoomStart_bw;
-        (Game.Instance as Game).PvemoreEnterRoomSeatEvt += EnterRoomSeat_bw;
-        (Game.Instance as Game).PvemoreOperateRoomSeatEvt += OperateRoomSeat_bw;
-        (Game.Instance as Game).PvemoreCostEvt += this.RefreshFriendAndTili;
-
         CreateCopyList_bw();
     }
 
@@ -505,6 +496,16 @@ public class PVEMoreMgr_bw : MonoBehaviour
 
     void OnEnable()
     {
+        (Game.Instance as Game).DisplayPromptCenterEvt += OnTishiCentreDisplay_bw;
+        (Game.Instance as Game).NetDisconnectEvt += this.CloseOnDisconnect_bw;
+        (Game.Instance as Game).PvemoreRoomListEvt += RefreshRoomList_bw;
+        (Game.Instance as Game).PvemoreCreateRoomEvt += CreateRoom_bw;
+        (Game.Instance as Game).PvemoreEnterRoomEvt += EnterRoom_bw;
+        (Game.Instance as Game).PvemoreRoomStartEvt += RoomStart_bw;
+        (Game.Instance as Game).PvemoreEnterRoomSeatEvt += EnterRoomSeat_bw;
+        (Game.Instance as Game).PvemoreOperateRoomSeatEvt += OperateRoomSeat_bw;
+        (Game.Instance as Game).PvemoreCostEvt += this.RefreshFriendAndTili;
+
         RefreshTiliLabel();
         Game.Instance.UpdateStaminaEvt += this.RefreshTiliLabel;
     }
