@@ -44,7 +44,7 @@ public class AngelBlessBagControl_bw : MonoBehaviour {
 		
 		AngelBlessItemCell_bw[] ItemCellArry = GetItemIconSells_bw();
 		
-		int iIdx = 0;
+		int iIdx = GetStartID_bw();
 		foreach ( AngelBlessItemCell_bw IvItem in ItemCellArry )
 		{
 			IvItem.Lock_bw();
