@@ -525,7 +525,7 @@ public class BattleTests
     }
 }
 
-// ---- The movie before a copy (issue 16). The game plays movies only when resources come from bundles, so the
+// ---- The movie before a copy. The game plays movies only when resources come from bundles, so the
 // ---- game starts against the stand-in update server (StartTests.UpdateStart), with the copy's scene and map there.
 public class MovieTests
 {

@@ -842,7 +842,7 @@ public class GuildTests : IDisposable
         Assert.Null(PlayerLoop.LastException);
     }
 
-    // ---- the rankings screen and the union war's lands (issue 18) ----
+    // ---- the rankings screen and the union war's lands ----
 
     static StructRankingInfo RankRow(long roleId, string name, string value)
     {

@@ -557,7 +557,7 @@ public class QuestTests
         Assert.Null(PlayerLoop.LastException);
     }
 
-    // ---- the daily quest list and the achievements screen (issue 18) ----
+    // ---- the daily quest list and the achievements screen ----
 
     [Fact]
     public void TheDailyPanelAsksForTheListShowsEachQuestAndTakesOne()
