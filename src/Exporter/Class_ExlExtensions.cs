@@ -237,7 +237,7 @@ return;
 		}
 	}
 
-	public static int GetFatherId(int itemID)
+	public static int GetStoneLv(int itemID)
 	{
 		int count = ExlDataMgr.Stone.GetRowCount();
 		for (int i = 0; i < count; i++) 

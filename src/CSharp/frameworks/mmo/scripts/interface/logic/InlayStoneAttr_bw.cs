@@ -12,7 +12,7 @@ public class InlayStoneAttr_bw : ItemImageInfoData_bw
 		_IconScale = new Vector3(24, 24, 1);
 
 		SetImageName_bw(item.GetItemIconStr_bw());
-		string lv =  string.Format( ExlDataMgr.GetText(GCGameText_bw.GC_Text_1005) , ExlField_Stone.GetFatherId(item.GetItemID_bw()));
+		string lv =  string.Format( ExlDataMgr.GetText(GCGameText_bw.GC_Text_1005) , ExlField_Stone.GetStoneLv(item.GetItemID_bw()));
 		_Level.text = string.Format("[{0}]{1}[-]","faaa00", lv);		
 		_Attr.text = item.GetJewelAttrTTStr_bw();
 	}
