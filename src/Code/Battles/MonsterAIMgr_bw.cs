@@ -177,11 +177,11 @@ public partial class MonsterAIMgr_bw : BaseBattleMgr_bw
 	/// </param>
 	private void ProcessNextAIState_bw(MonsterAIPojo_bw model)
 	{
-		if (_actionMgr.CurrentActionStatus != 9 && _actionMgr.CurrentActionStatus != 6
-		    && _actionMgr.CurrentActionStatus != 7 && _actionMgr.CurrentActionStatus != 8
+		if (_actionMgr.CurrentActionStatus != ActionMgr_bw.AMLifting && _actionMgr.CurrentActionStatus != 6
+		    && _actionMgr.CurrentActionStatus != ActionMgr_bw.FLY_ACTION && _actionMgr.CurrentActionStatus != ActionMgr_bw.DEAD_ACTION
 		    && _actionMgr.CurrentActionStatus != 4 && _actionMgr.CurrentActionStatus != 5 && model != null) 
 		{
-			if (_actorPo == null || _actorPo.Valid == false || _actorPo._actionMgr.CurrentActionStatus == 8 ||
+			if (_actorPo == null || _actorPo.Valid == false || _actorPo._actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION ||
 				( Game.GainServerTimeInMills_bw() - _attackCheckCurrentTime) > _attackCheckTotalTime)
 			{
 				SetAttackTarget_bw();
@@ -242,8 +242,8 @@ public partial class MonsterAIMgr_bw : BaseBattleMgr_bw
 	/// </param>
 	private void MonsterAIStand(float min, float max)
 	{
-		if (_actionMgr.CurrentActionStatus == 8 || _actionMgr.CurrentActionStatus == 4
-		    || _actionMgr.CurrentActionStatus == 6 || _actionMgr.CurrentActionStatus == 7)
+		if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION || _actionMgr.CurrentActionStatus == 4
+		    || _actionMgr.CurrentActionStatus == 6 || _actionMgr.CurrentActionStatus == ActionMgr_bw.FLY_ACTION)
 		{
 			_ifProcessing = false;
 			return;
@@ -608,8 +608,8 @@ public partial class MonsterAIMgr_bw : BaseBattleMgr_bw
 
 	private void MonsterAIWalkRound_bw(float radius)
 	{
-		if (_actionMgr.CurrentActionStatus == 8 || _actionMgr.CurrentActionStatus == 4
-		    || _actionMgr.CurrentActionStatus == 6 || _actionMgr.CurrentActionStatus == 7)
+		if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION || _actionMgr.CurrentActionStatus == 4
+		    || _actionMgr.CurrentActionStatus == 6 || _actionMgr.CurrentActionStatus == ActionMgr_bw.FLY_ACTION)
 		{
 			_ifProcessing = false;
 			return;
@@ -636,8 +636,8 @@ public partial class MonsterAIMgr_bw : BaseBattleMgr_bw
 	/// </summary>
 	private void MonsterAIKeepDistance_bw()
 	{
-		if (_actionMgr.CurrentActionStatus == 8 || _actionMgr.CurrentActionStatus == 4
-		    || _actionMgr.CurrentActionStatus == 6 || _actionMgr.CurrentActionStatus == 7)
+		if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION || _actionMgr.CurrentActionStatus == 4
+		    || _actionMgr.CurrentActionStatus == 6 || _actionMgr.CurrentActionStatus == ActionMgr_bw.FLY_ACTION)
 		{
 			_ifProcessing = false;
 			return;
@@ -672,8 +672,8 @@ public partial class MonsterAIMgr_bw : BaseBattleMgr_bw
 
 	private void MonsterAIAttack_bw()
 	{
-		if (_actionMgr.CurrentActionStatus == 8 || _actionMgr.CurrentActionStatus == 4
-		    || _actionMgr.CurrentActionStatus == 6 || _actionMgr.CurrentActionStatus == 7)
+		if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION || _actionMgr.CurrentActionStatus == 4
+		    || _actionMgr.CurrentActionStatus == 6 || _actionMgr.CurrentActionStatus == ActionMgr_bw.FLY_ACTION)
 		{
 			_ifProcessing = false;
 			return;
@@ -746,8 +746,8 @@ public partial class MonsterAIMgr_bw : BaseBattleMgr_bw
 	{
 		if(!_ifBattleState)
 			return;
-		if (_actionMgr.CurrentActionStatus == 8 || _actionMgr.CurrentActionStatus == 4
-		    || _actionMgr.CurrentActionStatus == 6 || _actionMgr.CurrentActionStatus == 7)
+		if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION || _actionMgr.CurrentActionStatus == 4
+		    || _actionMgr.CurrentActionStatus == 6 || _actionMgr.CurrentActionStatus == ActionMgr_bw.FLY_ACTION)
 		{
 			_ifProcessing = false;
 			return;
@@ -1165,22 +1165,22 @@ public partial class MonsterAIMgr_bw : BaseBattleMgr_bw
 		//增加待机保持AI状态
 		if (_aiMain)
 		{
-			if (_currentMonsterAIState == 8 && _actionMgr.CurrentActionStatus == 9)
+			if (_currentMonsterAIState == 8 && _actionMgr.CurrentActionStatus == ActionMgr_bw.AMLifting)
 			{
 				MonsterWaiting_bw();
 				return;
 			}
 		}
 		//疑似BOSS状态，进入后直接不处理
-		if(_currentMonsterAIState == 9 && _actionMgr != null && _actionMgr.CurrentActionStatus == 9)
+		if(_currentMonsterAIState == 9 && _actionMgr != null && _actionMgr.CurrentActionStatus == ActionMgr_bw.AMLifting)
 		{
 			return;
 		}
-		if (_actionMgr.CurrentActionStatus == 6 || _actionMgr.CurrentActionStatus == 9
-		    || _actionMgr.CurrentActionStatus == 7 || _actionMgr.CurrentActionStatus == 8
+		if (_actionMgr.CurrentActionStatus == 6 || _actionMgr.CurrentActionStatus == ActionMgr_bw.AMLifting
+		    || _actionMgr.CurrentActionStatus == ActionMgr_bw.FLY_ACTION || _actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION
 		    || _actionMgr.CurrentActionStatus == 4
 		    || _actionMgr.CurrentActionStatus == 5
-		    || _actionMgr.CurrentActionStatus == 12)
+		    || _actionMgr.CurrentActionStatus == ActionMgr_bw.FINISH_FLY_ACTION)
 		{
 			return;
 		}
@@ -1207,7 +1207,7 @@ public partial class MonsterAIMgr_bw : BaseBattleMgr_bw
 			case 2:
 				if(_actionMgr.CurrentActionStatus != 3 
 					&& _actionMgr.CurrentActionStatus != 2
-					&& _actionMgr.CurrentActionStatus != 11)
+					&& _actionMgr.CurrentActionStatus != ActionMgr_bw.AMChangeAttack)
 					{
 						_ifProcessing = false;
 					}
@@ -1318,7 +1318,7 @@ public partial class MonsterAIMgr_bw : BaseBattleMgr_bw
 	/// </param>
 	private void MonsterRandomSpeek_bw(int type)
 	{
-		if (_actionMgr.CurrentActionStatus == 8)
+		if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION)
 			return;
 		if (_ifSpeakStart && _battleMgr != null)
 		{
@@ -1449,11 +1449,11 @@ public partial class MonsterAIMgr_bw : BaseBattleMgr_bw
 			if (_currentMonsterAIState == 3 || _currentMonsterAIState == 2
 			    || (_currentMonsterAIState == 1 && _monsterAIAttackState == 1))
 			{
-				if (_actionMgr.CurrentActionStatus != 6 && _actionMgr.CurrentActionStatus != 7
-				    && _actionMgr.CurrentActionStatus != 8
+				if (_actionMgr.CurrentActionStatus != 6 && _actionMgr.CurrentActionStatus != ActionMgr_bw.FLY_ACTION
+				    && _actionMgr.CurrentActionStatus != ActionMgr_bw.DEAD_ACTION
 				    && _actionMgr.CurrentActionStatus != 4
 				    && _actionMgr.CurrentActionStatus != 5
-				    && _actionMgr.CurrentActionStatus != 12 && CheckAIAttackValid_bw())
+				    && _actionMgr.CurrentActionStatus != ActionMgr_bw.FINISH_FLY_ACTION && CheckAIAttackValid_bw())
 				{
 					_currentTime = Game.GainServerTimeInMills_bw();
 					_monsterAIAttackState = 2;
