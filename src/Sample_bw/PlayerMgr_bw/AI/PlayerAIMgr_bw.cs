@@ -77,7 +77,7 @@ public class PlayerAIMgr_bw : BaseBattleMgr_bw
 
     private bool CheckAutoFightAttackTargetIsMinDistance()
     {
-        if (_actorPo != null && _actorPo._actionMgr.CurrentActionStatus != 8)
+        if (_actorPo != null && _actorPo._actionMgr.CurrentActionStatus != ActionMgr_bw.DEAD_ACTION)
         {
             float xtemp;
             float ytemp;
@@ -90,7 +90,7 @@ public class PlayerAIMgr_bw : BaseBattleMgr_bw
                 foreach (ActorObjectPojo_bw enemy in _battleMgr._enemyList.Values)
                 {
                     if (enemy.BattleSceneOrderId == _battleMgr._currentAttackBattleSceneOrder
-                        && enemy.Working && enemy.SessionId != _actorPo.SessionId && enemy._actionMgr.CurrentActionStatus != 8)
+                        && enemy.Working && enemy.SessionId != _actorPo.SessionId && enemy._actionMgr.CurrentActionStatus != ActionMgr_bw.DEAD_ACTION)
                     {
                         xtemp = this.transform.position.x - enemy._gameObject.transform.position.x;
                         ytemp = this.transform.position.y - enemy._gameObject.transform.position.y;
@@ -121,7 +121,7 @@ public class PlayerAIMgr_bw : BaseBattleMgr_bw
             foreach (ActorObjectPojo_bw enemy in _battleMgr._enemyList.Values)
             {
                 if ( enemy.BattleSceneOrderId == _battleMgr._currentAttackBattleSceneOrder 
-                    && enemy.Working && enemy._actionMgr.CurrentActionStatus != 8)
+                    && enemy.Working && enemy._actionMgr.CurrentActionStatus != ActionMgr_bw.DEAD_ACTION)
                 {
                     float xtemp = this.transform.position.x - enemy._gameObject.transform.position.x;
                     float ytemp = this.transform.position.y - enemy._gameObject.transform.position.y;
@@ -393,10 +393,10 @@ public class PlayerAIMgr_bw : BaseBattleMgr_bw
 			return;
 		}
 			
-        if (_actionMgr.CurrentActionStatus != 9
+        if (_actionMgr.CurrentActionStatus != ActionMgr_bw.AMLifting
             && _actionMgr.CurrentActionStatus != 6
-            && _actionMgr.CurrentActionStatus != 7
-            && _actionMgr.CurrentActionStatus != 8
+            && _actionMgr.CurrentActionStatus != ActionMgr_bw.FLY_ACTION
+            && _actionMgr.CurrentActionStatus != ActionMgr_bw.DEAD_ACTION
             && _actionMgr.CurrentActionStatus != 4
 			&& _actionMgr.CurrentActionStatus != 5)
         {
@@ -497,10 +497,10 @@ public class PlayerAIMgr_bw : BaseBattleMgr_bw
 
     private void AIStand_bw(float min, float max)
     {
-        if (_actionMgr.CurrentActionStatus == 8
+        if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION
             || _actionMgr.CurrentActionStatus == 4
             || _actionMgr.CurrentActionStatus == 6
-            || _actionMgr.CurrentActionStatus == 7)
+            || _actionMgr.CurrentActionStatus == ActionMgr_bw.FLY_ACTION)
         {
             _ifProcessing = false;
             return;
@@ -570,10 +570,10 @@ public class PlayerAIMgr_bw : BaseBattleMgr_bw
     /// </summary>
     private void PlayerAIAttack_bw()
     {
-        if (_actionMgr.CurrentActionStatus == 8
+        if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION
             || _actionMgr.CurrentActionStatus == 4
             || _actionMgr.CurrentActionStatus == 6
-            || _actionMgr.CurrentActionStatus == 7)
+            || _actionMgr.CurrentActionStatus == ActionMgr_bw.FLY_ACTION)
         {
             _ifProcessing = false;
             return;
@@ -797,10 +797,10 @@ public class PlayerAIMgr_bw : BaseBattleMgr_bw
     /// </summary>
     private void AIWalkRound_bw(float radius)
     {
-        if (_actionMgr.CurrentActionStatus == 8
+        if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION
             || _actionMgr.CurrentActionStatus == 4
             || _actionMgr.CurrentActionStatus == 6
-            || _actionMgr.CurrentActionStatus == 7)
+            || _actionMgr.CurrentActionStatus == ActionMgr_bw.FLY_ACTION)
         {
             _ifProcessing = false;
             return;
@@ -1063,9 +1063,9 @@ public class PlayerAIMgr_bw : BaseBattleMgr_bw
         }
 
         if (_actionMgr.CurrentActionStatus == 6
-            || _actionMgr.CurrentActionStatus == 9
-            || _actionMgr.CurrentActionStatus == 7
-            || _actionMgr.CurrentActionStatus == 8)
+            || _actionMgr.CurrentActionStatus == ActionMgr_bw.AMLifting
+            || _actionMgr.CurrentActionStatus == ActionMgr_bw.FLY_ACTION
+            || _actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION)
         {
             return;
         }
@@ -1350,7 +1350,7 @@ public class PlayerAIMgr_bw : BaseBattleMgr_bw
         {
             if (_currentAiState == 3 || _currentAiState == 2 || _currentAiState == 1 && _playerAttackState == 1)
             {
-                if ((_actionMgr.CurrentActionStatus != 6 && _actionMgr.CurrentActionStatus != 7 && _actionMgr.CurrentActionStatus != 8)
+                if ((_actionMgr.CurrentActionStatus != 6 && _actionMgr.CurrentActionStatus != ActionMgr_bw.FLY_ACTION && _actionMgr.CurrentActionStatus != ActionMgr_bw.DEAD_ACTION)
                     && _actionMgr.CurrentActionStatus != 4 && _actionMgr.CurrentActionStatus != 5
                     && CheckAIAttackValid_bw())
                 {
@@ -1374,7 +1374,7 @@ public class PlayerAIMgr_bw : BaseBattleMgr_bw
             if (_currentAiState == 1 && _playerAttackState == 1)
             {
 
-            if ((_actionMgr.CurrentActionStatus != 6 && _actionMgr.CurrentActionStatus != 7 && _actionMgr.CurrentActionStatus != 8)
+            if ((_actionMgr.CurrentActionStatus != 6 && _actionMgr.CurrentActionStatus != ActionMgr_bw.FLY_ACTION && _actionMgr.CurrentActionStatus != ActionMgr_bw.DEAD_ACTION)
                     && _actionMgr.CurrentActionStatus != 4 && _actionMgr.CurrentActionStatus != 5)
             {
                 _checkTargetCurrentTime = Game.GainServerTimeInMills_bw();
