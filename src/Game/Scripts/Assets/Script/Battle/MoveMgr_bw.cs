@@ -557,9 +557,9 @@ public class MoveMgr_bw : BaseBattleMgr_bw
             return;
         }
         if (_actionMgr.CurrentActionStatus != 1
-            && _actionMgr.CurrentActionStatus != 8
+            && _actionMgr.CurrentActionStatus != ActionMgr_bw.DEAD_ACTION
             && _actionMgr.CurrentActionStatus != 6
-            && _actionMgr.CurrentActionStatus != 7)
+            && _actionMgr.CurrentActionStatus != ActionMgr_bw.FLY_ACTION)
         {
             if (IfSendMessage)
             {
@@ -620,11 +620,11 @@ public class MoveMgr_bw : BaseBattleMgr_bw
         {
             return;
         }
-        if (_actionMgr.CurrentActionStatus == 8)
+        if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION)
         {
             return;
         }
-        if (_actionMgr.CurrentActionStatus == 4 || _actionMgr.CurrentActionStatus == 7 || _actionMgr.CurrentActionStatus == 5 || _actionMgr.CurrentActionStatus == 6)
+        if (_actionMgr.CurrentActionStatus == 4 || _actionMgr.CurrentActionStatus == ActionMgr_bw.FLY_ACTION || _actionMgr.CurrentActionStatus == 5 || _actionMgr.CurrentActionStatus == 6)
         {
             return;
         }
@@ -649,7 +649,7 @@ public class MoveMgr_bw : BaseBattleMgr_bw
         {
             return;
         }
-        if (_actionMgr.CurrentActionStatus == 8)
+        if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION)
         {
             return;
         }
@@ -674,7 +674,7 @@ public class MoveMgr_bw : BaseBattleMgr_bw
         {
             return;
         }
-        if (_actionMgr.CurrentActionStatus == 8)
+        if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION)
         {
             return;
         }
@@ -702,7 +702,7 @@ public class MoveMgr_bw : BaseBattleMgr_bw
         {
             return;
         }
-        if (_actionMgr.CurrentActionStatus == 8)
+        if (_actionMgr.CurrentActionStatus == ActionMgr_bw.DEAD_ACTION)
         {
             return;
         }
@@ -807,7 +807,7 @@ public class MoveMgr_bw : BaseBattleMgr_bw
 
         if (_ifGapMove && _gapMoveMinTime<_gapMoveMaxTime)
         {
-            if (_actionMgr.CurrentActionStatus == 3 || _actionMgr.CurrentActionStatus == 2 || _actionMgr.CurrentActionStatus == 11)
+            if (_actionMgr.CurrentActionStatus == 3 || _actionMgr.CurrentActionStatus == 2 || _actionMgr.CurrentActionStatus == ActionMgr_bw.AMChangeAttack)
             {
                 if (Game.GainServerTimeInMills_bw() - _gapMoveCurrentTime > _gapMoveTotalTime)
                 {
