@@ -32,7 +32,7 @@ public partial class BufferMgr_bw : BaseBattleMgr_bw
                 case 10000:
                     if ((Game.GainServerTimeInMills_bw() - po.BeginTime) >= po.Type_Time * 1000f)
                     {
-                        if (_normalAttackMgr != null && _normalAttackMgr._actionMgr.CurrentActionStatus != 8)
+                        if (_normalAttackMgr != null && _normalAttackMgr._actionMgr.CurrentActionStatus != ActionMgr_bw.DEAD_ACTION)
                         {
                             SetAllWork_bw(true);
                         }
