@@ -17,7 +17,7 @@ public class BattleWinMgr_bw : BaseBattleMgr_bw {
 		if(_actionMgr != null)
 		//只要胜利判断不是胜利完成状态就可以播放
 		{
-			if(_actionMgr.CurrentActionStatus != 8)
+			if(_actionMgr.CurrentActionStatus != ActionMgr_bw.DEAD_ACTION)
 			{
 				_playEndCallback = callback;
                 _actionMgr.PlayWinAction_bw(_winName, _actionMgr.CurrentDirection(), BattleWinEndHandler);
