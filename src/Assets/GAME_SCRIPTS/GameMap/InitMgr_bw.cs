@@ -25,7 +25,7 @@ public class InitMgr_bw : BaseBattleMgr_bw
 			int count = 0;
 			foreach ( ActorObjectPojo_bw po in _battleMgr._friendList.Values)
 			{
-				if (po._actionMgr.CurrentActionStatus != 8)
+				if (po._actionMgr.CurrentActionStatus != ActionMgr_bw.DEAD_ACTION)
 				{
 					_actorObjPo = po;
 					if (count >= randomId)
