@@ -18,32 +18,32 @@ public class CameraSetupMgr_bw : MonoBehaviour
 		}
 		else
 		{
-			Vector3 position2 = camera.transform.position;
-			position2.y = (camera.screenHeight - 640f) * 0.5f;
-			camera.transform.position = position2;
+			Vector3 position = camera.transform.position;
+			position.y = (camera.screenHeight - 640f) * 0.5f;
+			camera.transform.position = position;
 		}
 	}
 
 	private void Awake()
 	{
 		_uiRootScale = (float)Screen.width / 960f;
-		Camera2D component = base.GetComponent<Camera2D>();
-		float num = Screen.width;
-		float num2 = Screen.height;
-		component.screenWidth = 960f;
-		if (num > num2)
+		Camera2D camera = base.GetComponent<Camera2D>();
+		float width = Screen.width;
+		float height = Screen.height;
+		camera.screenWidth = 960f;
+		if (width > height)
 		{
-			component.screenHeight = 960f * (float)Screen.height / (float)Screen.width;
+			camera.screenHeight = 960f * (float)Screen.height / (float)Screen.width;
 		}
 		else
 		{
-			component.screenHeight = 960f * (float)Screen.width / (float)Screen.height;
+			camera.screenHeight = 960f * (float)Screen.width / (float)Screen.height;
 		}
 		if (!Application.isEditor)
 		{
-			component.clipping = true;
+			camera.clipping = true;
 		}
-		InitCameraPosition_bw(component);
-		component.Apply();
+		InitCameraPosition_bw(camera);
+		camera.Apply();
 	}
 }
