@@ -36,18 +36,18 @@ public class CartoonNode_bw
 	{
 		if (_CurrentAccept != -1 && _CurrentAccept != 0)
 		{
-			int num = 0;
+			int index = 0;
 			foreach (KeyValuePair<string, CartoonConnect_bw> connect in _ConnectList)
 			{
-				if (num == _CurrentAccept)
+				if (index == _CurrentAccept)
 				{
 					_ConnectList.Remove(connect.Key);
-					_InputList.RemoveAt(num);
+					_InputList.RemoveAt(index);
 					_CurrentAccept = -1;
 					_Rect.height = 0f;
 					break;
 				}
-				num++;
+				index++;
 			}
 		}
 	}
@@ -85,19 +85,19 @@ public class CartoonNode_bw
 		{
 			return _ConnectList[strInput];
 		}
-		CartoonConnect_bw cartoonConnect_bw = new CartoonConnect_bw();
-		_ConnectList.Add(strInput, cartoonConnect_bw);
+		CartoonConnect_bw connect = new CartoonConnect_bw();
+		_ConnectList.Add(strInput, connect);
 		_InputList.Add(strInput);
-		return cartoonConnect_bw;
+		return connect;
 	}
 
 	public virtual void AddConnect(string strInput, CartoonNode_bw node)
 	{
 		if (node != null && !_ConnectList.ContainsKey(strInput))
 		{
-			CartoonConnect_bw cartoonConnect_bw = new CartoonConnect_bw();
-			cartoonConnect_bw._CartoonConnectNode = node;
-			_ConnectList.Add(strInput, cartoonConnect_bw);
+			CartoonConnect_bw connect = new CartoonConnect_bw();
+			connect._CartoonConnectNode = node;
+			_ConnectList.Add(strInput, connect);
 			_InputList.Add(strInput);
 		}
 	}
@@ -115,15 +115,15 @@ public class CartoonNode_bw
 	{
 		if (_CurrentAccept != -1)
 		{
-			int num = 0;
+			int index = 0;
 			foreach (KeyValuePair<string, CartoonConnect_bw> connect in _ConnectList)
 			{
-				if (num == _CurrentAccept)
+				if (index == _CurrentAccept)
 				{
 					connect.Value._CartoonConnectNode = null;
 					break;
 				}
-				num++;
+				index++;
 			}
 		}
 	}
@@ -138,11 +138,11 @@ public class CartoonNode_bw
 		{
 			_InputList.Add(key);
 		}
-		using (Dictionary<string, CartoonConnect_bw>.ValueCollection.Enumerator enumerator2 = _ConnectList.Values.GetEnumerator())
+		using (Dictionary<string, CartoonConnect_bw>.ValueCollection.Enumerator enumerator = _ConnectList.Values.GetEnumerator())
 		{
-			while (enumerator2.MoveNext())
+			while (enumerator.MoveNext())
 			{
-				enumerator2.Current.OnLoad();
+				enumerator.Current.OnLoad();
 			}
 		}
 	}

@@ -27,8 +27,8 @@ public class CartoonTreeAsset_bw : ScriptableObject
 
 	private void Encrypt()
 	{
-		int num = m_Data.Length / 100;
-		for (int i = 0; i < num; i++)
+		int swapCount = m_Data.Length / 100;
+		for (int i = 0; i < swapCount; i++)
 		{
 			byte b = m_Data[i];
 			m_Data[i] = m_Data[m_Data.Length - (i + 1)];
@@ -38,8 +38,8 @@ public class CartoonTreeAsset_bw : ScriptableObject
 
 	private void UnEncrypt()
 	{
-		int num = m_Data.Length / 100;
-		for (int i = 0; i < num; i++)
+		int swapCount = m_Data.Length / 100;
+		for (int i = 0; i < swapCount; i++)
 		{
 			byte b = m_Data[i];
 			m_Data[i] = m_Data[m_Data.Length - (i + 1)];

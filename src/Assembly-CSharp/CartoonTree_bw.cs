@@ -238,17 +238,17 @@ public class CartoonTree_bw
 		}
 		for (int i = 0; i < _EffectList.Count; i++)
 		{
-			CartoonEffectNode_bw cartoonEffectNode_bw = _EffectList[i];
-			if (cartoonEffectNode_bw.renderer.visible)
+			CartoonEffectNode_bw effectNode = _EffectList[i];
+			if (effectNode.renderer.visible)
 			{
-				cartoonEffectNode_bw.fCurrentTime += Time.smoothDeltaTime;
-				if (!Mathf.Approximately(-1f, cartoonEffectNode_bw.fLength) && cartoonEffectNode_bw.fCurrentTime > cartoonEffectNode_bw.fLength)
+				effectNode.fCurrentTime += Time.smoothDeltaTime;
+				if (!Mathf.Approximately(-1f, effectNode.fLength) && effectNode.fCurrentTime > effectNode.fLength)
 				{
-					if (cartoonEffectNode_bw.strComponent != null)
+					if (effectNode.strComponent != null)
 					{
-						UnBindObject(cartoonEffectNode_bw);
+						UnBindObject(effectNode);
 					}
-					SetEffectNodeVisible(cartoonEffectNode_bw, false);
+					SetEffectNodeVisible(effectNode, false);
 				}
 			}
 		}
@@ -269,9 +269,9 @@ public class CartoonTree_bw
 		{
 			for (int i = 0; i < _EffectList.Count; i++)
 			{
-				CartoonEffectNode_bw cartoonEffectNode_bw = _EffectList[i];
-				UnityEngine.Object.Destroy(cartoonEffectNode_bw.obj);
-				cartoonEffectNode_bw = null;
+				CartoonEffectNode_bw effectNode = _EffectList[i];
+				UnityEngine.Object.Destroy(effectNode.obj);
+				effectNode = null;
 				_EffectList[i] = null;
 			}
 			_EffectList.Clear();
@@ -308,20 +308,20 @@ public class CartoonTree_bw
 
 	public CartoonEffectNode_bw CreateEffectNode()
 	{
-		CartoonEffectNode_bw cartoonEffectNode_bw = new CartoonEffectNode_bw();
-		cartoonEffectNode_bw.obj = new GameObject("AnimationEffect");
-		cartoonEffectNode_bw.animation = cartoonEffectNode_bw.obj.AddComponent<SpriteAnimation>();
-		cartoonEffectNode_bw.animation.smoothAnimation = false;
-		cartoonEffectNode_bw.animation.playAutomatically = false;
-		cartoonEffectNode_bw.animation.updateMode = SpriteRendererUpdateMode.Manual;
-		cartoonEffectNode_bw.renderer = cartoonEffectNode_bw.obj.GetComponent<SpriteRenderer>();
+		CartoonEffectNode_bw effectNode = new CartoonEffectNode_bw();
+		effectNode.obj = new GameObject("AnimationEffect");
+		effectNode.animation = effectNode.obj.AddComponent<SpriteAnimation>();
+		effectNode.animation.smoothAnimation = false;
+		effectNode.animation.playAutomatically = false;
+		effectNode.animation.updateMode = SpriteRendererUpdateMode.Manual;
+		effectNode.renderer = effectNode.obj.GetComponent<SpriteRenderer>();
 		if (_EffectList == null)
 		{
 			_EffectList = new List<CartoonEffectNode_bw>();
 		}
-		_EffectList.Add(cartoonEffectNode_bw);
-		SetEffectNodeVisible(cartoonEffectNode_bw, false);
-		return cartoonEffectNode_bw;
+		_EffectList.Add(effectNode);
+		SetEffectNodeVisible(effectNode, false);
+		return effectNode;
 	}
 
 	public void SetColor(Color color)
@@ -352,13 +352,13 @@ public class CartoonTree_bw
 		SetEffectNodeVisible(effectNode, true);
 		effectNode.strAnimationName = clip.name;
 		SpriteAnimation animation;
-		SpriteRenderer component = effectNode.obj.GetComponent<SpriteRenderer>();
+		SpriteRenderer renderer = effectNode.obj.GetComponent<SpriteRenderer>();
 		animation = effectNode.obj.GetComponent<SpriteAnimation>();
-		component.updateMode = SpriteRendererUpdateMode.Manual;
+		renderer.updateMode = SpriteRendererUpdateMode.Manual;
 		animation.updateMode = SpriteRendererUpdateMode.Manual;
-		component.localScale = _Renderer.localScale;
-		component.depth = _Renderer.depth + depthoffset;
-		effectNode.renderer = component;
+		renderer.localScale = _Renderer.localScale;
+		renderer.depth = _Renderer.depth + depthoffset;
+		effectNode.renderer = renderer;
 		effectNode.depthOffset = depthoffset;
 		effectNode.transform = effectNode.obj.transform;
 		effectNode.transform.position = _SpriteTrans.position;
@@ -374,10 +374,10 @@ public class CartoonTree_bw
 		switch (renderMode)
 		{
 		case SpriteRenderMode.AlphaBlend:
-			component.renderMode = _SpriteRenderMode._AlphaBlend;
+			renderer.renderMode = _SpriteRenderMode._AlphaBlend;
 			break;
 		case SpriteRenderMode.Additive:
-			component.renderMode = _SpriteRenderMode._Additive;
+			renderer.renderMode = _SpriteRenderMode._Additive;
 			break;
 		}
 		animation.Clear();
@@ -398,10 +398,10 @@ public class CartoonTree_bw
 		_PauseTime = fTime;
 		for (int i = 0; _EffectList != null && i < _EffectList.Count; i++)
 		{
-			CartoonEffectNode_bw cartoonEffectNode_bw = _EffectList[i];
-			if (cartoonEffectNode_bw.animation != null)
+			CartoonEffectNode_bw effectNode = _EffectList[i];
+			if (effectNode.animation != null)
 			{
-				cartoonEffectNode_bw.animation.Pause(cartoonEffectNode_bw.strAnimationName);
+				effectNode.animation.Pause(effectNode.strAnimationName);
 			}
 		}
 		_CurrentState.Pause(fTime);
@@ -416,8 +416,8 @@ public class CartoonTree_bw
 		}
 		for (int i = 0; i < _EffectList.Count; i++)
 		{
-			CartoonEffectNode_bw cartoonEffectNode_bw = _EffectList[i];
-			cartoonEffectNode_bw.animation.Resume(cartoonEffectNode_bw.strAnimationName);
+			CartoonEffectNode_bw effectNode = _EffectList[i];
+			effectNode.animation.Resume(effectNode.strAnimationName);
 		}
 	}
 
@@ -502,10 +502,10 @@ public class CartoonTree_bw
 
 	public static CartoonTree_bw Load(string strName)
 	{
-		CartoonTreeAsset_bw cartoonTreeAsset_bw = Resources.Load(strName, typeof(CartoonTreeAsset_bw)) as CartoonTreeAsset_bw;
-		CartoonTree_bw cartoonTree_bw = cartoonTreeAsset_bw.DeSerialize();
-		cartoonTree_bw._Name = strName;
-		return cartoonTree_bw;
+		CartoonTreeAsset_bw asset = Resources.Load(strName, typeof(CartoonTreeAsset_bw)) as CartoonTreeAsset_bw;
+		CartoonTree_bw tree = asset.DeSerialize();
+		tree._Name = strName;
+		return tree;
 	}
 
 	public float Length
