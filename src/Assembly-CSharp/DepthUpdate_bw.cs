@@ -7,10 +7,10 @@ public class DepthUpdate_bw : MonoBehaviour
 
 	private void Start()
 	{
-		GameObject gameObject = GameObject.Find("NearMap");
-		if (gameObject != null)
+		GameObject nearMap = GameObject.Find("NearMap");
+		if (nearMap != null)
 		{
-			_nearArea = gameObject.GetComponent<NearMapArea_bw>();
+			_nearArea = nearMap.GetComponent<NearMapArea_bw>();
 		}
 	}
 }
