@@ -27,8 +27,8 @@ public class GameMapMgr_bw
 
 	public static void LoadMap(string mapName, GameObject mapPrefab)
 	{
-		GameObject gameObject = GameObject.Find("GameMap");
-		if (MapName == mapName && gameObject != null)
+		GameObject gameMap = GameObject.Find("GameMap");
+		if (MapName == mapName && gameMap != null)
 		{
 			UpdateMapPosition();
 			return;
@@ -40,15 +40,15 @@ public class GameMapMgr_bw
 		}
 		if (!(mapPrefab == null))
 		{
-			GameObject gameObject2 = Object.Instantiate(mapPrefab) as GameObject;
-			gameObject2.name = "GameMap";
-			_MapVector = gameObject2.transform.position;
+			GameObject map = Object.Instantiate(mapPrefab) as GameObject;
+			map.name = "GameMap";
+			_MapVector = map.transform.position;
 			if (!Application.isEditor)
 			{
-				DepthUpdate_bw depthUpdate_bw = gameObject2.GetComponent<DepthUpdate_bw>();
-				if (depthUpdate_bw != null)
+				DepthUpdate_bw depthUpdate = map.GetComponent<DepthUpdate_bw>();
+				if (depthUpdate != null)
 				{
-					Object.Destroy(depthUpdate_bw);
+					Object.Destroy(depthUpdate);
 				}
 				SetRendererUpdateMode("NearMap", SpriteRendererUpdateMode.None);
 			}
@@ -59,10 +59,10 @@ public class GameMapMgr_bw
 
 	public static void CloseImmediateGameMap()
 	{
-		GameObject gameObject = GameObject.Find("GameMap");
-		if (gameObject != null)
+		GameObject gameMap = GameObject.Find("GameMap");
+		if (gameMap != null)
 		{
-			Object.DestroyImmediate(gameObject);
+			Object.DestroyImmediate(gameMap);
 			System.GC.Collect();
 		}
 		MapName = null;
@@ -70,40 +70,40 @@ public class GameMapMgr_bw
 
 	private static void UpdateMapPosition()
 	{
-		GameObject gameObject = GameObject.Find("GameMap");
-		if (gameObject != null)
+		GameObject gameMap = GameObject.Find("GameMap");
+		if (gameMap != null)
 		{
-			gameObject.transform.position = _MapVector;
+			gameMap.transform.position = _MapVector;
 		}
-		GameObject gameObject2 = GameObject.Find("NearMap");
-		if (gameObject2 != null)
+		GameObject nearMap = GameObject.Find("NearMap");
+		if (nearMap != null)
 		{
-			gameObject2.transform.position = _MapNearVector;
-			MoveArea_bw moveArea_bw = gameObject2.GetComponent<MoveArea_bw>();
-			if (moveArea_bw != null)
+			nearMap.transform.position = _MapNearVector;
+			MoveArea_bw moveArea = nearMap.GetComponent<MoveArea_bw>();
+			if (moveArea != null)
 			{
-				moveArea_bw.LeftMax = _MapLeft;
-				moveArea_bw.RightMax = _MapRight;
+				moveArea.LeftMax = _MapLeft;
+				moveArea.RightMax = _MapRight;
 			}
 		}
-		GameObject gameObject3 = GameObject.Find("MiddleMap");
-		if (gameObject3 != null)
+		GameObject middleMap = GameObject.Find("MiddleMap");
+		if (middleMap != null)
 		{
-			gameObject3.transform.position = _MapMiddleVector;
+			middleMap.transform.position = _MapMiddleVector;
 		}
-		GameObject gameObject4 = GameObject.Find("FarMap");
-		if (gameObject4 != null)
+		GameObject farMap = GameObject.Find("FarMap");
+		if (farMap != null)
 		{
-			gameObject4.transform.position = _MapFarVector;
+			farMap.transform.position = _MapFarVector;
 		}
 	}
 
 	public static void SetRendererUpdateMode(string mapName, SpriteRendererUpdateMode mode)
 	{
-		GameObject gameObject = GameObject.Find(mapName);
-		if (gameObject != null)
+		GameObject map = GameObject.Find(mapName);
+		if (map != null)
 		{
-			Transform transform = gameObject.transform;
+			Transform transform = map.transform;
 			for (int i = 0; i < transform.GetChildCount(); i++)
 			{
 				SpriteRenderer spriteRenderer = transform.GetChild(i).gameObject.GetComponent<SpriteRenderer>();
@@ -119,31 +119,31 @@ public class GameMapMgr_bw
 	{
 		Debug.Log("NewGameMap-------------------------------------------");
 		CloseGameMap();
-		GameObject gameObject = new GameObject("GameMap");
-		gameObject.AddComponent("DepthUpdate_bw");
-		GameObject gameObject2 = new GameObject("FarMap");
-		GameMapScroll_bw gameMapScroll_bw = gameObject2.AddComponent("GameMapScroll_bw") as GameMapScroll_bw;
-		gameMapScroll_bw._ScrollSpeed.x = 0f;
-		gameMapScroll_bw._ScrollSpeed.y = 0f;
-		gameObject2.transform.parent = gameObject.transform;
-		GameObject gameObject3 = new GameObject("MiddleMap");
-		GameMapScroll_bw gameMapScroll_bw2 = gameObject3.AddComponent("GameMapScroll_bw") as GameMapScroll_bw;
-		gameMapScroll_bw2._ScrollSpeed.x = 0.7f;
-		gameMapScroll_bw2._ScrollSpeed.y = 0.1f;
-		gameObject3.transform.parent = gameObject.transform;
-		GameObject gameObject4 = new GameObject("NearMap");
-		GameMapScroll_bw gameMapScroll_bw3 = gameObject4.AddComponent("GameMapScroll_bw") as GameMapScroll_bw;
-		gameMapScroll_bw3._ScrollSpeed.x = 0.7f;
-		gameMapScroll_bw3._ScrollSpeed.y = 0.1f;
-		gameObject4.AddComponent<MoveArea_bw>();
-		gameObject4.AddComponent<NearMapArea_bw>();
-		gameObject4.transform.parent = gameObject.transform;
+		GameObject gameMap = new GameObject("GameMap");
+		gameMap.AddComponent("DepthUpdate_bw");
+		GameObject farMap = new GameObject("FarMap");
+		GameMapScroll_bw farScroll = farMap.AddComponent("GameMapScroll_bw") as GameMapScroll_bw;
+		farScroll._ScrollSpeed.x = 0f;
+		farScroll._ScrollSpeed.y = 0f;
+		farMap.transform.parent = gameMap.transform;
+		GameObject middleMap = new GameObject("MiddleMap");
+		GameMapScroll_bw middleScroll = middleMap.AddComponent("GameMapScroll_bw") as GameMapScroll_bw;
+		middleScroll._ScrollSpeed.x = 0.7f;
+		middleScroll._ScrollSpeed.y = 0.1f;
+		middleMap.transform.parent = gameMap.transform;
+		GameObject nearMap = new GameObject("NearMap");
+		GameMapScroll_bw nearScroll = nearMap.AddComponent("GameMapScroll_bw") as GameMapScroll_bw;
+		nearScroll._ScrollSpeed.x = 0.7f;
+		nearScroll._ScrollSpeed.y = 0.1f;
+		nearMap.AddComponent<MoveArea_bw>();
+		nearMap.AddComponent<NearMapArea_bw>();
+		nearMap.transform.parent = gameMap.transform;
 	}
 
 	public static GameObject SaveMap()
 	{
-		GameObject gameObject = GameObject.Find("GameMap");
-		if (gameObject != null)
+		GameObject gameMap = GameObject.Find("GameMap");
+		if (gameMap != null)
 		{
 			SetRendererUpdateMode("FarMap", SpriteRendererUpdateMode.Manual);
 			SetRendererUpdateMode("MiddleMap", SpriteRendererUpdateMode.Manual);
@@ -152,25 +152,25 @@ public class GameMapMgr_bw
 			SetAnimationUpdateModeMode("MiddleMap");
 			SetAnimationUpdateModeMode("FarMap");
 		}
-		return gameObject;
+		return gameMap;
 	}
 
 	public static void CloseGameMap()
 	{
-		GameObject gameObject = GameObject.Find("GameMap");
-		if (gameObject != null)
+		GameObject gameMap = GameObject.Find("GameMap");
+		if (gameMap != null)
 		{
-			Object.Destroy(gameObject);
+			Object.Destroy(gameMap);
 		}
 		MapName = null;
 	}
 
 	public static void SetAnimationUpdateModeMode(string mapName)
 	{
-		GameObject gameObject = GameObject.Find(mapName);
-		if (gameObject != null)
+		GameObject map = GameObject.Find(mapName);
+		if (map != null)
 		{
-			Transform transform = gameObject.transform;
+			Transform transform = map.transform;
 			for (int i = 0; i < transform.GetChildCount(); i++)
 			{
 				SpriteAnimation spriteAnimation = transform.GetChild(i).gameObject.GetComponent<SpriteAnimation>();
@@ -187,34 +187,34 @@ public class GameMapMgr_bw
 
 	public static void UpdateMap()
 	{
-		GameObject gameObject = GameObject.Find("Camera2D");
-		if (gameObject != null)
+		GameObject cameraObject = GameObject.Find("Camera2D");
+		if (cameraObject != null)
 		{
-			Camera2D component = gameObject.GetComponent<Camera2D>();
-			Vector3 position = gameObject.transform.position;
-			GameObject gameObject2 = GameObject.Find("NearMap");
-			if (gameObject2 != null)
+			Camera2D camera = cameraObject.GetComponent<Camera2D>();
+			Vector3 position = cameraObject.transform.position;
+			GameObject nearMap = GameObject.Find("NearMap");
+			if (nearMap != null)
 			{
-				_MapNearVector = gameObject2.transform.position;
-				MoveArea_bw component2 = gameObject2.GetComponent<MoveArea_bw>();
-				if (component2 != null)
+				_MapNearVector = nearMap.transform.position;
+				MoveArea_bw moveArea = nearMap.GetComponent<MoveArea_bw>();
+				if (moveArea != null)
 				{
-					_MapLeft = component2.LeftMax;
-					_MapRight = component2.RightMax;
+					_MapLeft = moveArea.LeftMax;
+					_MapRight = moveArea.RightMax;
 				}
 			}
-			GameObject gameObject3 = GameObject.Find("MiddleMap");
-			if (gameObject3 != null)
+			GameObject middleMap = GameObject.Find("MiddleMap");
+			if (middleMap != null)
 			{
-				GameMapScroll_bw component3 = gameObject3.GetComponent<GameMapScroll_bw>();
-				gameObject3.transform.position = new Vector3((position.x - component.screenWidth * 0.5f) * component3._ScrollSpeed.x, Mathf.Clamp((position.y - component.screenHeight * 0.5f) * component3._ScrollSpeed.y, 0f, 20f), 0f);
-				_MapMiddleVector = gameObject3.transform.position;
+				GameMapScroll_bw middleScroll = middleMap.GetComponent<GameMapScroll_bw>();
+				middleMap.transform.position = new Vector3((position.x - camera.screenWidth * 0.5f) * middleScroll._ScrollSpeed.x, Mathf.Clamp((position.y - camera.screenHeight * 0.5f) * middleScroll._ScrollSpeed.y, 0f, 20f), 0f);
+				_MapMiddleVector = middleMap.transform.position;
 			}
-			GameObject gameObject4 = GameObject.Find("FarMap");
-			if (gameObject4 != null)
+			GameObject farMap = GameObject.Find("FarMap");
+			if (farMap != null)
 			{
-				gameObject4.transform.position = new Vector3(position.x - component.screenWidth * 0.5f, 0f, 0f);
-				_MapFarVector = gameObject4.transform.position;
+				farMap.transform.position = new Vector3(position.x - camera.screenWidth * 0.5f, 0f, 0f);
+				_MapFarVector = farMap.transform.position;
 			}
 		}
 	}
