@@ -9,8 +9,8 @@ public class ClientStockTake_bw
     {
         for (int index = 0; index < 24; ++index)
         {
-            ClientContainerObj_bw containerObjBw = new ClientContainerObj_bw();
-            this.ContainerList.Add((object)containerObjBw);
+            ClientContainerObj_bw container = new ClientContainerObj_bw();
+            this.ContainerList.Add((object)container);
         }
         ((ClientContainerObj_bw)this.ContainerList[8]).RaiseCapacity_bw(ExlField_GameEquipSlot.MAX);
         for (int index = 16; index <= 23; ++index)
@@ -19,21 +19,21 @@ public class ClientStockTake_bw
 
     public bool CheckPlayerBagNeedArrange_bw(int bag)
     {
-        ClientContainerObj_bw bag1 = this.GetPlayerBag_bw(bag);
-        if (bag1 != null)
+        ClientContainerObj_bw container = this.GetPlayerBag_bw(bag);
+        if (container != null)
         {
-            int num = 0;
-            for (int slot = 0; slot < bag1.GetCapacity_bw(); ++slot)
+            int lastItemId = 0;
+            for (int slot = 0; slot < container.GetCapacity_bw(); ++slot)
             {
-                ClientItem byIdBw = bag1.GetItemBySlotID_bw(slot);
-                if (byIdBw != null)
+                ClientItem item = container.GetItemBySlotID_bw(slot);
+                if (item != null)
                 {
-                    int itemId = byIdBw.GetItemID_bw();
-                    if (itemId < num)
+                    int itemId = item.GetItemID_bw();
+                    if (itemId < lastItemId)
                         return true;
-                    num = itemId;
+                    lastItemId = itemId;
                 }
-                else if (slot < bag1.ItemNum)
+                else if (slot < container.ItemNum)
                     return true;
             }
         }
@@ -64,16 +64,16 @@ public class ClientStockTake_bw
     public string TestGetContainerInfo_bw(int bag)
     {
         string text = string.Empty;
-        ClientContainerObj_bw bag1 = this.GetPlayerBag_bw(bag);
-        if (bag1 != null)
+        ClientContainerObj_bw container = this.GetPlayerBag_bw(bag);
+        if (container != null)
         {
-            for (int index = 0; index < bag1.GetCapacity_bw(); ++index)
+            for (int index = 0; index < container.GetCapacity_bw(); ++index)
             {
-                ClientItem byIdBw = bag1.GetItemBySlotID_bw(index);
-                if (byIdBw != null)
-                    text += string.Format("{0} {1:d}--{2:d}\n", (object)byIdBw.GetItemName_bw(), (object)byIdBw._SlotID, (object)byIdBw._QualityValue);
+                ClientItem item = container.GetItemBySlotID_bw(index);
+                if (item != null)
+                    text += string.Format("{0} {1:d}--{2:d}\n", (object)item.GetItemName_bw(), (object)item._SlotID, (object)item._QualityValue);
             }
-            text += string.Format("Now:{0:d} Total:{1:d}", (object)bag1.ItemNum, (object)bag1.GetCapacity_bw());
+            text += string.Format("Now:{0:d} Total:{1:d}", (object)container.ItemNum, (object)container.GetCapacity_bw());
         }
         return text;
     }
@@ -85,16 +85,16 @@ public class ClientStockTake_bw
 
     public void GetContainerUsedSlotNum_bw(int bag, out int used, out int total)
     {
-        int num1 = 0;
-        int num2 = 0;
-        ClientContainerObj_bw bag1 = this.GetPlayerBag_bw(bag);
-        if (bag1 != null)
+        int usedNum = 0;
+        int capacity = 0;
+        ClientContainerObj_bw container = this.GetPlayerBag_bw(bag);
+        if (container != null)
         {
-            num1 = bag1.ItemNum;
-            num2 = bag1.GetCapacity_bw();
+            usedNum = container.ItemNum;
+            capacity = container.GetCapacity_bw();
         }
-        used = num1;
-        total = num2;
+        used = usedNum;
+        total = capacity;
     }
 
     public ArrayList LookUpItemByFunction_bw(int bag, int function)
@@ -129,22 +129,22 @@ public class ClientStockTake_bw
 
     public bool AddNewItem_bw(int slot, ClientItem item)
     {
-        ClientContainerObj_bw bagByIdBw = this.GetPlayerBagByID_bw(slot);
-        if (bagByIdBw != null)
+        ClientContainerObj_bw container = this.GetPlayerBagByID_bw(slot);
+        if (container != null)
         {
-            int inContainerBw = StockTakeRule_bw.GetSlotInContainer_bw(slot);
-            if (inContainerBw >= bagByIdBw.GetCapacity_bw())
-                bagByIdBw.RaiseCapacity_bw(bagByIdBw.GetCapacity_bw() + 1);
-            ClientItem byIdBw = bagByIdBw.GetItemBySlotID_bw(inContainerBw);
-            if (byIdBw != null)
-                byIdBw._SlotID = ClientContainerObj_bw.INVAILD_SLOT;
+            int slotInContainer = StockTakeRule_bw.GetSlotInContainer_bw(slot);
+            if (slotInContainer >= container.GetCapacity_bw())
+                container.RaiseCapacity_bw(container.GetCapacity_bw() + 1);
+            ClientItem oldItem = container.GetItemBySlotID_bw(slotInContainer);
+            if (oldItem != null)
+                oldItem._SlotID = ClientContainerObj_bw.INVAILD_SLOT;
             if (item != null)
             {
                 if (item._SlotID != ClientContainerObj_bw.INVAILD_SLOT)
                     this.GetPlayerBagByID_bw(item._SlotID).AddNewItem_bw(StockTakeRule_bw.GetSlotInContainer_bw(item._SlotID), (ClientItem)null);
                 item._SlotID = slot;
             }
-            bagByIdBw.AddNewItem_bw(inContainerBw, item);
+            container.AddNewItem_bw(slotInContainer, item);
             if (item != null && item._RecoverTimeValue != 0)
                 Singleton<Game>.Instance.TimeItemMgr.AddItem(item);
             if (slot >> 12 == 2)
@@ -164,19 +164,19 @@ public class ClientStockTake_bw
 
     public int GetMaterialItemNum_bw(int itemIndex)
     {
-        int num = 0;
-        foreach (ClientItem byFunctionBw in this.GetItemFromSpecialBag_bw(0, ExlField_Item.ItemID, itemIndex))
-            num += byFunctionBw._QualityValue;
-        return num;
+        int count = 0;
+        foreach (ClientItem item in this.GetItemFromSpecialBag_bw(0, ExlField_Item.ItemID, itemIndex))
+            count += item._QualityValue;
+        return count;
     }
 
     public ClientItem GetItemBySlotID_bw(int slot)
     {
-        ClientContainerObj_bw bagByIdBw = this.GetPlayerBagByID_bw(slot);
-        if (bagByIdBw != null)
+        ClientContainerObj_bw container = this.GetPlayerBagByID_bw(slot);
+        if (container != null)
         {
-            int inContainerBw = StockTakeRule_bw.GetSlotInContainer_bw(slot);
-            return bagByIdBw.GetItemBySlotID_bw(inContainerBw);
+            int slotInContainer = StockTakeRule_bw.GetSlotInContainer_bw(slot);
+            return container.GetItemBySlotID_bw(slotInContainer);
         }
         return (ClientItem)null;
     }
@@ -208,34 +208,34 @@ public class ClientStockTake_bw
 
     public int GetContainerFreeSlotNum_bw(int bag)
     {
-        ClientContainerObj_bw bag1 = this.GetPlayerBag_bw(bag);
-        if (bag1 != null)
-            return bag1.GetEmptySlotNum_bw();
+        ClientContainerObj_bw container = this.GetPlayerBag_bw(bag);
+        if (container != null)
+            return container.GetEmptySlotNum_bw();
         return 0;
     }
 
     public int GetContainerTotalNum_bw(int bag)
     {
-        ClientContainerObj_bw bag1 = this.GetPlayerBag_bw(bag);
-        if (bag1 != null)
-            return bag1.ItemNum;
+        ClientContainerObj_bw container = this.GetPlayerBag_bw(bag);
+        if (container != null)
+            return container.ItemNum;
         return 0;
     }
 
     public ArrayList GetItemFromSpecialBag_bw(int bag, int type, int val)
     {
-        ArrayList arrayList = new ArrayList();
-        ClientContainerObj_bw bag1 = this.GetPlayerBag_bw(bag);
-        if (bag1 != null)
+        ArrayList items = new ArrayList();
+        ClientContainerObj_bw container = this.GetPlayerBag_bw(bag);
+        if (container != null)
         {
-            for (int slot = 0; slot < bag1.GetCapacity_bw(); ++slot)
+            for (int slot = 0; slot < container.GetCapacity_bw(); ++slot)
             {
-                ClientItem byIdBw = bag1.GetItemBySlotID_bw(slot);
-                if (byIdBw != null && (int)byIdBw.GetExlRowField(type) == val)
-                    arrayList.Add((object)byIdBw);
+                ClientItem item = container.GetItemBySlotID_bw(slot);
+                if (item != null && (int)item.GetExlRowField(type) == val)
+                    items.Add((object)item);
             }
         }
-        return arrayList;
+        return items;
     }
 
     public ClientContainerObj_bw GetPlayerBag_bw(int bag)
@@ -249,10 +249,10 @@ public class ClientStockTake_bw
     {
         if (slot < 0)
             return (ClientContainerObj_bw)null;
-        int containerBySlotIdBw = StockTakeRule_bw.GetContainerBySlotId_bw(slot);
-        if (containerBySlotIdBw >= this.ContainerList.Count)
+        int containerIndex = StockTakeRule_bw.GetContainerBySlotId_bw(slot);
+        if (containerIndex >= this.ContainerList.Count)
             return (ClientContainerObj_bw)null;
-        return (ClientContainerObj_bw)this.ContainerList[containerBySlotIdBw];
+        return (ClientContainerObj_bw)this.ContainerList[containerIndex];
     }
 
     public ClientContainerObj_bw GetPlayerRuneBag_bw()
