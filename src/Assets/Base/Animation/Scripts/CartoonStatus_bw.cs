@@ -136,69 +136,69 @@ public class CartoonStatus_bw : CartoonNode_bw
 			switch (_ChangeColorMode)
 			{
 			case ChangeColorMode_bw.E_FCM_Out:
-				float temp = 1f - _CurrentTime / _ClipLength;
+				float outBlend = 1f - _CurrentTime / _ClipLength;
 			    if (_ChangedColor.a != 1f)
 			    {
-			        _ParentTree._Renderer.color.a = _ChangedColor.a + temp*(1f - _ChangedColor.a);
+			        _ParentTree._Renderer.color.a = _ChangedColor.a + outBlend*(1f - _ChangedColor.a);
 			    }
 			    if (_ChangedColor.r != 1f)
 			    {
-			        _ParentTree._Renderer.color.r = _ChangedColor.r + temp * (1f - _ChangedColor.r);
+			        _ParentTree._Renderer.color.r = _ChangedColor.r + outBlend * (1f - _ChangedColor.r);
 			    }
                 if (_ChangedColor.g != 1f)
                 {
-                    _ParentTree._Renderer.color.g = _ChangedColor.g + temp * (1f - _ChangedColor.g);
+                    _ParentTree._Renderer.color.g = _ChangedColor.g + outBlend * (1f - _ChangedColor.g);
 			    }
                 if (_ChangedColor.b != 1f)
                 {
-                    _ParentTree._Renderer.color.b = _ChangedColor.b + temp * (1f - _ChangedColor.b);
+                    _ParentTree._Renderer.color.b = _ChangedColor.b + outBlend * (1f - _ChangedColor.b);
 			    }
 			    break;
 			case ChangeColorMode_bw.E_FCM_In:
-				float temp2 = _CurrentTime/_ClipLength;
+				float inBlend = _CurrentTime/_ClipLength;
                 if (_ChangedColor.a != 1f)
                 {
-                    _ParentTree._Renderer.color.a = _ChangedColor.a + temp2 * (1f - _ChangedColor.a);
+                    _ParentTree._Renderer.color.a = _ChangedColor.a + inBlend * (1f - _ChangedColor.a);
                 }
                 if (_ChangedColor.r != 1f)
                 {
-                    _ParentTree._Renderer.color.r = _ChangedColor.r + temp2 * (1f - _ChangedColor.r);
+                    _ParentTree._Renderer.color.r = _ChangedColor.r + inBlend * (1f - _ChangedColor.r);
                 }
                 if (_ChangedColor.g != 1f)
                 {
-                    _ParentTree._Renderer.color.g = _ChangedColor.g + temp2 * (1f - _ChangedColor.g);
+                    _ParentTree._Renderer.color.g = _ChangedColor.g + inBlend * (1f - _ChangedColor.g);
                 }
                 if (_ChangedColor.b != 1f)
                 {
-                    _ParentTree._Renderer.color.b = _ChangedColor.b + temp2 * (1f - _ChangedColor.b);
+                    _ParentTree._Renderer.color.b = _ChangedColor.b + inBlend * (1f - _ChangedColor.b);
                 }
                 break;
 			case ChangeColorMode_bw.E_FCM_Pingpong:
-				float num = 0f;
-				float num2 = _ClipLength*0.5f;
-				if (_CurrentTime < num2)
+				float pingpongBlend = 0f;
+				float halfLength = _ClipLength*0.5f;
+				if (_CurrentTime < halfLength)
 				{
-					num = 1f - _CurrentTime/num2;
+					pingpongBlend = 1f - _CurrentTime/halfLength;
 				}
 				else
 				{
-					num = _CurrentTime/num2 - 1f;
+					pingpongBlend = _CurrentTime/halfLength - 1f;
 				}
                 if (_ChangedColor.a != 1f)
                 {
-                    _ParentTree._Renderer.color.a = _ChangedColor.a + num * (1f - _ChangedColor.a);
+                    _ParentTree._Renderer.color.a = _ChangedColor.a + pingpongBlend * (1f - _ChangedColor.a);
                 }
                 if (_ChangedColor.r != 1f)
                 {
-                    _ParentTree._Renderer.color.r = _ChangedColor.r + num * (1f - _ChangedColor.r);
+                    _ParentTree._Renderer.color.r = _ChangedColor.r + pingpongBlend * (1f - _ChangedColor.r);
                 }
                 if (_ChangedColor.g != 1f)
                 {
-                    _ParentTree._Renderer.color.g = _ChangedColor.g + num * (1f - _ChangedColor.g);
+                    _ParentTree._Renderer.color.g = _ChangedColor.g + pingpongBlend * (1f - _ChangedColor.g);
                 }
                 if (_ChangedColor.b != 1f)
                 {
-                    _ParentTree._Renderer.color.b = _ChangedColor.b + num * (1f - _ChangedColor.b);
+                    _ParentTree._Renderer.color.b = _ChangedColor.b + pingpongBlend * (1f - _ChangedColor.b);
                 }
 				break;
 			}
