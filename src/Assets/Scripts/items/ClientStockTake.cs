@@ -10,7 +10,7 @@ public class ClientStockTake_bw
         for (int index = 0; index < 24; ++index)
         {
             ClientContainerObj_bw container = new ClientContainerObj_bw();
-            this.ContainerList.Add((object)container);
+            this.ContainerList.Add(container);
         }
         ((ClientContainerObj_bw)this.ContainerList[8]).RaiseCapacity_bw(ExlField_GameEquipSlot.MAX);
         for (int index = 16; index <= 23; ++index)
@@ -58,7 +58,7 @@ public class ClientStockTake_bw
             if (clientItem.GetItemFunc_bw() == 20 || clientItem.GetItemFunc_bw() == 21)
                 return clientItem;
         }
-        return (ClientItem)null;
+        return null;
     }
 
     public string TestGetContainerInfo_bw(int bag)
@@ -71,9 +71,9 @@ public class ClientStockTake_bw
             {
                 ClientItem item = container.GetItemBySlotID_bw(index);
                 if (item != null)
-                    text += string.Format("{0} {1:d}--{2:d}\n", (object)item.GetItemName_bw(), (object)item._SlotID, (object)item._QualityValue);
+                    text += string.Format("{0} {1:d}--{2:d}\n", item.GetItemName_bw(), item._SlotID, item._QualityValue);
             }
-            text += string.Format("Now:{0:d} Total:{1:d}", (object)container.ItemNum, (object)container.GetCapacity_bw());
+            text += string.Format("Now:{0:d} Total:{1:d}", container.ItemNum, container.GetCapacity_bw());
         }
         return text;
     }
@@ -141,7 +141,7 @@ public class ClientStockTake_bw
             if (item != null)
             {
                 if (item._SlotID != ClientContainerObj_bw.INVAILD_SLOT)
-                    this.GetPlayerBagByID_bw(item._SlotID).AddNewItem_bw(StockTakeRule_bw.GetSlotInContainer_bw(item._SlotID), (ClientItem)null);
+                    this.GetPlayerBagByID_bw(item._SlotID).AddNewItem_bw(StockTakeRule_bw.GetSlotInContainer_bw(item._SlotID), null);
                 item._SlotID = slot;
             }
             container.AddNewItem_bw(slotInContainer, item);
@@ -149,12 +149,12 @@ public class ClientStockTake_bw
                 Singleton<Game>.Instance.TimeItemMgr.AddItem(item);
             if (slot >> 12 == 2)
             {
-                GameSendMsg.BagResort_bw((byte)2);
+                GameSendMsg.BagResort_bw(2);
                 return true;
             }
             if (slot >> 12 == 3)
             {
-                GameSendMsg.BagResort_bw((byte)3);
+                GameSendMsg.BagResort_bw(3);
                 return true;
             }
             return true;
@@ -178,7 +178,7 @@ public class ClientStockTake_bw
             int slotInContainer = StockTakeRule_bw.GetSlotInContainer_bw(slot);
             return container.GetItemBySlotID_bw(slotInContainer);
         }
-        return (ClientItem)null;
+        return null;
     }
 
     public void SetPlayerRuneBagSize_bw(int size)
@@ -232,7 +232,7 @@ public class ClientStockTake_bw
             {
                 ClientItem item = container.GetItemBySlotID_bw(slot);
                 if (item != null && (int)item.GetExlRowField(type) == val)
-                    items.Add((object)item);
+                    items.Add(item);
             }
         }
         return items;
@@ -242,16 +242,16 @@ public class ClientStockTake_bw
     {
         if (bag >= 0 && bag < this.ContainerList.Count)
             return (ClientContainerObj_bw)this.ContainerList[bag];
-        return (ClientContainerObj_bw)null;
+        return null;
     }
 
     private ClientContainerObj_bw GetPlayerBagByID_bw(int slot)
     {
         if (slot < 0)
-            return (ClientContainerObj_bw)null;
+            return null;
         int containerIndex = StockTakeRule_bw.GetContainerBySlotId_bw(slot);
         if (containerIndex >= this.ContainerList.Count)
-            return (ClientContainerObj_bw)null;
+            return null;
         return (ClientContainerObj_bw)this.ContainerList[containerIndex];
     }
 
