@@ -20,7 +20,6 @@ public class NewHelperUI : MonoBehaviour
         bool firstTime = false;
         for (int i = 0; i < ExlDataMgr.Strategy.GetRowCount(); i++)
         {
-            Transform transform = m_titleGrid.transform;
             int nType = (int)ExlDataMgr.Strategy.GetFieldByRowAndNum(i, ExlField_Strategy.Type);
             if (nType == titleType)
             {
@@ -64,8 +63,8 @@ public class NewHelperUI : MonoBehaviour
         for (int i = 0; i < ExlDataMgr.StrategyRules.GetRowCount(); i++)
         {
             int nID = (int)ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.ID);
-            int pype = (int)ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.Part);
-            if (pype == ID)
+            int part = (int)ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.Part);
+            if (part == ID)
             {
                 UnityEngine.Object pPrefab = Global.Instance.BundleManagerN.LoadBundleResource(m_itemPrefab, string.Empty, true, typeof(UnityEngine.Object), true);
                 GameObject item = NGUITools.AddChild(m_itemGrid, pPrefab as GameObject);
@@ -78,12 +77,12 @@ public class NewHelperUI : MonoBehaviour
                 string name = ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.Text_1).ToString();
                 string text1 = ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.Text_2).ToString();
                 string text2 = ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.Text_3).ToString();
-                string text3 = ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.IconName).ToString();
+                string iconName = ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.IconName).ToString();
                 string time = ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.OpenTime).ToString();
                 int level = (int)ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.OpenLevel);
-                int num = (int)ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.StarNum);
+                int starNum = (int)ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.StarNum);
                 string rule = ExlDataMgr.StrategyRules.GetFieldByRowAndNum(i, ExlField_StrategyRules.Modify).ToString();
-                script.InitData(name, text3, text1, text2, time, level, num, rule, this.gameObject);
+                script.InitData(name, iconName, text1, text2, time, level, starNum, rule, this.gameObject);
             }            
         }
         m_itemGrid.GetComponent<UIGrid>().Reposition();
