@@ -15,12 +15,12 @@ public class ComposePageMgr_bw : MonoBehaviour
 
 	public void PlayEffectAnimation_bw()
 	{
-		GameObject gameObject = (GameObject)Resources.Load("PrefabN/UI/StrongUI/StrongEffect_bw", typeof(GameObject));
-		Transform transform = gameObject.transform;
-		GameObject gameObject2 = (GameObject)GameObject.Instantiate(gameObject, transform.position, transform.rotation);
-		gameObject2.transform.parent = this._ComposeGemItem.gameObject.transform.parent;
-		gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-		gameObject2.transform.localPosition = this._ComposeGemItem.transform.localPosition;
+		GameObject effectPrefab = (GameObject)Resources.Load("PrefabN/UI/StrongUI/StrongEffect_bw", typeof(GameObject));
+		Transform prefabTransform = effectPrefab.transform;
+		GameObject effect = (GameObject)GameObject.Instantiate(effectPrefab, prefabTransform.position, prefabTransform.rotation);
+		effect.transform.parent = this._ComposeGemItem.gameObject.transform.parent;
+		effect.transform.localScale = new Vector3(1f, 1f, 1f);
+		effect.transform.localPosition = this._ComposeGemItem.transform.localPosition;
 	}
 
 	public void GemCompose_bw(ClientItem item)
@@ -37,23 +37,23 @@ public class ComposePageMgr_bw : MonoBehaviour
 
 	public ClientItem GetComposeGemItem_bw(ClientItem item)
 	{
-		ClientItem clientItem = null;
+		ClientItem composeItem = null;
 		for (int i = 0; i < ExlDataMgr.Stone.GetRowCount(); i++)
 		{
 			ExlRow_bw rowByNum = ExlDataMgr.Stone.GetRowByNum(i);
 			if (rowByNum != null)
 			{
-				int num = (int)rowByNum.GetRowField(ExlField_Stone.FatherId);
-				int num2 = (int)rowByNum.GetRowField(ExlField_Stone.ID);
-				if (num == item.GetItemID_bw())
+				int fatherId = (int)rowByNum.GetRowField(ExlField_Stone.FatherId);
+				int stoneId = (int)rowByNum.GetRowField(ExlField_Stone.ID);
+				if (fatherId == item.GetItemID_bw())
 				{
-					clientItem = new ClientItem();
-					clientItem.Init(num2, 0, 0, string.Empty, true);
+					composeItem = new ClientItem();
+					composeItem.Init(stoneId, 0, 0, string.Empty, true);
 					break;
 				}
 			}
 		}
-		return clientItem;
+		return composeItem;
 	}
 
 	public void OnMergeGem_bw()
@@ -69,14 +69,14 @@ public class ComposePageMgr_bw : MonoBehaviour
 
 	private void OnCompose_bw()
 	{
-		ClientItem composeItem = Game.JewelMgr.ComposeItem1;
-		ClientItem composeItem2 = Game.JewelMgr.ComposeItem2;
-		ClientItem composeItem3 = Game.JewelMgr.ComposeItem3;
-		if (composeItem != null && composeItem2 != null && composeItem3 != null)
+		ClientItem item1 = Game.JewelMgr.ComposeItem1;
+		ClientItem item2 = Game.JewelMgr.ComposeItem2;
+		ClientItem item3 = Game.JewelMgr.ComposeItem3;
+		if (item1 != null && item2 != null && item3 != null)
 		{
-			if (composeItem.GetItemID_bw() == composeItem2.GetItemID_bw() && composeItem2.GetItemID_bw() == composeItem3.GetItemID_bw())
+			if (item1.GetItemID_bw() == item2.GetItemID_bw() && item2.GetItemID_bw() == item3.GetItemID_bw())
 			{
-				if (this.isMaxGemLevel(composeItem.GetItemID_bw()))
+				if (this.isMaxGemLevel(item1.GetItemID_bw()))
 				{
 					Game.ShowSystemText(GCGameText_bw.GC_Text_8021, new object[0]);
 				}
@@ -115,8 +115,8 @@ public class ComposePageMgr_bw : MonoBehaviour
 			ExlRow_bw rowByNum = ExlDataMgr.Stone.GetRowByNum(i);
 			if (rowByNum != null)
 			{
-				int num = (int)rowByNum.GetRowField(ExlField_Stone.FatherId);
-				if (num == id)
+				int fatherId = (int)rowByNum.GetRowField(ExlField_Stone.FatherId);
+				if (fatherId == id)
 				{
 					result = false;
 					break;
@@ -134,22 +134,22 @@ public class ComposePageMgr_bw : MonoBehaviour
 		}
 		if (item.GemConst != null)
 		{
-			int num = (int)item.GemConst.GetExlRowField(ExlField_Stone.Buff[0]);
-			int num2 = ExlField_Stone.BuffParam[0, 0];
+			int buff = (int)item.GemConst.GetExlRowField(ExlField_Stone.Buff[0]);
+			int buffParamField = ExlField_Stone.BuffParam[0, 0];
 		}
 	}
 
 	public void SetCompseMaterialItem(ClientItem item)
 	{
-		ClientItem clientItem = item.Clone_bw();
-		clientItem._QualityValue = 1;
-		clientItem.GemMutable.ToolTipType = Enum_Jewel_ToolTip.Enum_JewelTT_FormJewel;
+		ClientItem materialItem = item.Clone_bw();
+		materialItem._QualityValue = 1;
+		materialItem.GemMutable.ToolTipType = Enum_Jewel_ToolTip.Enum_JewelTT_FormJewel;
 		if (Game.JewelMgr.ComposeItem1 != null && Game.JewelMgr.ComposeItem2 == null && Game.JewelMgr.ComposeItem3 == null && Game.JewelMgr.ComposeItem1._ItemID != item._ItemID && Game.JewelMgr.ComposeItem1.GetItemID_bw() == item.GetItemID_bw())
 		{
-			Game.JewelMgr.ComposeItem2 = clientItem;
-			this._GemItemPlus2.SetItemProtoInfo_bw(clientItem);
-			Game.JewelMgr.ComposeItem3 = clientItem;
-			this._GemItemPlus3.SetItemProtoInfo_bw(clientItem);
+			Game.JewelMgr.ComposeItem2 = materialItem;
+			this._GemItemPlus2.SetItemProtoInfo_bw(materialItem);
+			Game.JewelMgr.ComposeItem3 = materialItem;
+			this._GemItemPlus3.SetItemProtoInfo_bw(materialItem);
 		}
 		else
 		{
@@ -161,24 +161,24 @@ public class ComposePageMgr_bw : MonoBehaviour
 			Game.JewelMgr.ComposeItem3 = null;
 			if (item._QualityValue == 1)
 			{
-				Game.JewelMgr.ComposeItem1 = clientItem;
-				this._GemItemPlus1.SetItemProtoInfo_bw(clientItem);
+				Game.JewelMgr.ComposeItem1 = materialItem;
+				this._GemItemPlus1.SetItemProtoInfo_bw(materialItem);
 			}
 			else if (item._QualityValue == 2)
 			{
-				Game.JewelMgr.ComposeItem1 = clientItem;
-				this._GemItemPlus1.SetItemProtoInfo_bw(clientItem);
-				Game.JewelMgr.ComposeItem2 = clientItem;
-				this._GemItemPlus2.SetItemProtoInfo_bw(clientItem);
+				Game.JewelMgr.ComposeItem1 = materialItem;
+				this._GemItemPlus1.SetItemProtoInfo_bw(materialItem);
+				Game.JewelMgr.ComposeItem2 = materialItem;
+				this._GemItemPlus2.SetItemProtoInfo_bw(materialItem);
 			}
 			else if (item._QualityValue >= 3)
 			{
-				this._GemItemPlus1.SetItemProtoInfo_bw(clientItem);
-				this._GemItemPlus2.SetItemProtoInfo_bw(clientItem);
-				this._GemItemPlus3.SetItemProtoInfo_bw(clientItem);
-				Game.JewelMgr.ComposeItem1 = clientItem;
-				Game.JewelMgr.ComposeItem2 = clientItem;
-				Game.JewelMgr.ComposeItem3 = clientItem;
+				this._GemItemPlus1.SetItemProtoInfo_bw(materialItem);
+				this._GemItemPlus2.SetItemProtoInfo_bw(materialItem);
+				this._GemItemPlus3.SetItemProtoInfo_bw(materialItem);
+				Game.JewelMgr.ComposeItem1 = materialItem;
+				Game.JewelMgr.ComposeItem2 = materialItem;
+				Game.JewelMgr.ComposeItem3 = materialItem;
 			}
 		}
 	}
