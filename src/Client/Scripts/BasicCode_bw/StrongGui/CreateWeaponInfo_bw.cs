@@ -30,51 +30,50 @@ public class CreateWeaponInfo_bw : MonoBehaviour
 		if (item != null && this._WeaponPrefab != null)
 		{
 			int itemId = item.GetItemID_bw();
-			int num = 0;
+			int partType = 0;
 			ExlRow_bw rowByIndex = ExlDataMgr.GameEquip.GetRowByIndex(itemId);
-			int num2 = 0;
 			if (rowByIndex.GetRowField(ExlField_GameEquip.PartType) != null)
 			{
-				num = (int)rowByIndex.GetRowField(ExlField_GameEquip.PartType);
+				partType = (int)rowByIndex.GetRowField(ExlField_GameEquip.PartType);
 			}
-			if (num != 8)
+			if (partType != 8)
 			{
-				Transform transform = this._WeaponPrefab.transform;
-				GameObject gameObject = UnityEngine.Object.Instantiate(this._WeaponPrefab) as GameObject;
+				Transform prefabTransform = this._WeaponPrefab.transform;
+				GameObject weaponObject = UnityEngine.Object.Instantiate(this._WeaponPrefab) as GameObject;
 				this._Index++;
 				if (this._Index == 1)
 				{
-					gameObject.GetComponentInChildren<UIRadioButton>().Startstate = true;
+					weaponObject.GetComponentInChildren<UIRadioButton>().Startstate = true;
 				}
 				if (this._ParentTransform != null)
 				{
-					gameObject.transform.parent = this._ParentTransform;
-					UIDragObject component = gameObject.GetComponent<UIDragObject>();
-					component.target = this._ParentTransform;
+					weaponObject.transform.parent = this._ParentTransform;
+					UIDragObject dragObject = weaponObject.GetComponent<UIDragObject>();
+					dragObject.target = this._ParentTransform;
 				}
-				gameObject.transform.localScale = transform.localScale;
-				gameObject.transform.localRotation = transform.localRotation;
-				gameObject.transform.localPosition = transform.localPosition;
-				Weapon component2 = gameObject.GetComponent<Weapon>();
-				if (component2 != null)
+				weaponObject.transform.localScale = prefabTransform.localScale;
+				weaponObject.transform.localRotation = prefabTransform.localRotation;
+				weaponObject.transform.localPosition = prefabTransform.localPosition;
+				Weapon weapon = weaponObject.GetComponent<Weapon>();
+				if (weapon != null)
 				{
-					component2.SetItem_bw(item);
+					weapon.SetItem_bw(item);
 				}
-				WeaponQuality_bw component3 = gameObject.GetComponent<WeaponQuality_bw>();
-				component3._GemsTopPanel = this._GemsTopPanel;
-				component3._ClickMsgStr = this._ClickMsgStr;
-				component3._AttrLabel = this._AttrLabel;
-				component3._AttrTrans = this._AttrTransform;
+				WeaponQuality_bw weaponQuality = weaponObject.GetComponent<WeaponQuality_bw>();
+				weaponQuality._GemsTopPanel = this._GemsTopPanel;
+				weaponQuality._ClickMsgStr = this._ClickMsgStr;
+				weaponQuality._AttrLabel = this._AttrLabel;
+				weaponQuality._AttrTrans = this._AttrTransform;
 			}
 		}
 	}
 
 	public void InitGridPanel_bw()
 	{
-		ClientContainerObj_bw playerEquipmentBag_bw = Game.StockTake.GetPlayerEquipmentBag_bw();
-		if (playerEquipmentBag_bw != null && playerEquipmentBag_bw.ItemDataList != null)
+		ClientContainerObj_bw equipmentBag = Game.StockTake.GetPlayerEquipmentBag_bw();
+		if (equipmentBag != null && equipmentBag.ItemDataList != null)
 		{
-			foreach (ClientItem item in playerEquipmentBag_bw.ItemDataList)
+			foreach (ClientItem item in equipmentBag.ItemDataList)
 			{
 				this.CreateWeapon_bw(item);
 			}
@@ -94,10 +93,10 @@ public class CreateWeaponInfo_bw : MonoBehaviour
 		if (!this._Init)
 		{
 			this.InitGridPanel_bw();
-			WeaponQuality_bw componentInChildren = base.GetComponentInChildren<WeaponQuality_bw>();
-			if (componentInChildren != null)
+			WeaponQuality_bw weaponQuality = base.GetComponentInChildren<WeaponQuality_bw>();
+			if (weaponQuality != null)
 			{
-				componentInChildren.SetStrongPanel_bw();
+				weaponQuality.SetStrongPanel_bw();
 			}
 			this._Init = true;
 		}
