@@ -99,30 +99,28 @@ public class CreateWeapon_bw : MonoBehaviour
 		if (item != null)
 		{
 			text = item._DataStr;
-			int num = item._EquipVariable.StrLevel;
-			if (num < 0)
+			int strLevel = item._EquipVariable.StrLevel;
+			if (strLevel < 0)
 			{
-				num = 0;
+				strLevel = 0;
 			}
-			string text2 = text.Substring(0, 3);
-			int num2 = text.IndexOf('#');
-			string text3 = text.Substring(num2);
-			text = text2 + num.ToString() + text3;
+			string prefix = text.Substring(0, 3);
+			int hashIndex = text.IndexOf('#');
+			string suffix = text.Substring(hashIndex);
+			text = prefix + strLevel.ToString() + suffix;
 		}
 		return text;
 	}
 
 	public void RefreshMaterial_bw(string name, string CountName, UITexture texture, ExlRow_bw line, UILabel label, Transform stuffTran)
 	{
-		int num = -1;
-		int num2 = 0;
-		if (ExlDataMgr.EquipMake.GetFieldByName(name, out num))
+		int itemField = -1;
+		if (ExlDataMgr.EquipMake.GetFieldByName(name, out itemField))
 		{
-			int num3 = (int)line.GetRowField(num);
-			StuffAttr_bw component = stuffTran.GetComponent<StuffAttr_bw>();
-			component.InitItem_bw(num3);
-			ExlRow_bw rowByIndex = ExlDataMgr.Item.GetRowByIndex(num3);
-			int num4 = 0;
+			int itemId = (int)line.GetRowField(itemField);
+			StuffAttr_bw stuffAttr = stuffTran.GetComponent<StuffAttr_bw>();
+			stuffAttr.InitItem_bw(itemId);
+			ExlRow_bw rowByIndex = ExlDataMgr.Item.GetRowByIndex(itemId);
 			if (rowByIndex == null)
 			{
 				stuffTran.gameObject.SetActiveRecursively(false);
@@ -130,18 +128,14 @@ public class CreateWeapon_bw : MonoBehaviour
 			}
 			if (rowByIndex.GetRowField(ExlField_Item.ItemIcon) != null)
 			{
-				string text = rowByIndex.GetRowField(ExlField_Item.ItemIcon).ToString();
-				texture.material = Singleton<MaterialRenderMgr_bw>.Instance.ObtainTextureMaterial_bw(text, texture, false);
-				int num5 = 0;
-				if (ExlDataMgr.EquipMake.GetFieldByName(CountName, out num5))
+				string iconName = rowByIndex.GetRowField(ExlField_Item.ItemIcon).ToString();
+				texture.material = Singleton<MaterialRenderMgr_bw>.Instance.ObtainTextureMaterial_bw(iconName, texture, false);
+				int countField = 0;
+				if (ExlDataMgr.EquipMake.GetFieldByName(CountName, out countField))
 				{
-                    int num6 = (int)line.GetRowField(num5);
-					int massItemCounter_bw = Game.StockTake.GetMaterialItemNum_bw(num3);
-					int num7 = num6;
-					string text2 = massItemCounter_bw.ToString();
-					string text3 = "/";
-					string text4 = num7.ToString();
-					if (massItemCounter_bw >= num7)
+                    int needCount = (int)line.GetRowField(countField);
+					int ownedCount = Game.StockTake.GetMaterialItemNum_bw(itemId);
+					if (ownedCount >= needCount)
 					{
 						label.color = Color.green;
 					}
@@ -149,7 +143,7 @@ public class CreateWeapon_bw : MonoBehaviour
 					{
 						label.color = Color.red;
 					}
-					label.text = text2 + text3 + text4;
+					label.text = ownedCount.ToString() + "/" + needCount.ToString();
 				}
 			}
 		}
@@ -167,37 +161,37 @@ public class CreateWeapon_bw : MonoBehaviour
 			return;
 		}
 		this.CurWeapon = this._CurWeaponObj.GetComponent<Weapon>();
-		ClientItem clientItem = null;
+		ClientItem weaponItem = null;
 		if (this.CurWeapon != null)
 		{
-			clientItem = this.CurWeapon.GetItem_bw();
-            this.curItemId = clientItem.GetItemID_bw();
+			weaponItem = this.CurWeapon.GetItem_bw();
+            this.curItemId = weaponItem.GetItemID_bw();
 		}
-		if (clientItem != null)
+		if (weaponItem != null)
 		{
 			if (this._MinbackMgr != null)
 			{
-				this._MinbackMgr.SetItem_bw(clientItem);
+				this._MinbackMgr.SetItem_bw(weaponItem);
 			}
 			this.line = null;
 
-            if (ExlDataMgr.EquipDeCraftFinder.GetEquipMakeData_bw(clientItem.GetItemID_bw(), out this.line))
+            if (ExlDataMgr.EquipDeCraftFinder.GetEquipMakeData_bw(weaponItem.GetItemID_bw(), out this.line))
             {
-                int num = (int)this.line.GetRowField(ExlField_EquipMake.ID);
-                ArrayList arrayList = Game.StockTake.LookUpItemByFunction_bw(40);
-                if (arrayList != null)
+                int craftItemId = (int)this.line.GetRowField(ExlField_EquipMake.ID);
+                ArrayList craftItems = Game.StockTake.LookUpItemByFunction_bw(40);
+                if (craftItems != null)
                 {
-                    foreach (ClientItem clientItem2 in arrayList)
+                    foreach (ClientItem craftItem in craftItems)
                     {
-                        if (clientItem2 != null && clientItem2.GetItemID_bw() == num)
+                        if (craftItem != null && craftItem.GetItemID_bw() == craftItemId)
                         {
-                            this._Texture.material = Singleton<MaterialRenderMgr_bw>.Instance.ObtainTextureMaterial_bw(clientItem2.GetItemIconStr_bw(), this._Texture, false);
+                            this._Texture.material = Singleton<MaterialRenderMgr_bw>.Instance.ObtainTextureMaterial_bw(craftItem.GetItemIconStr_bw(), this._Texture, false);
                             this._StuffPanel.gameObject.SetActiveRecursively(true);
-                            this.CurCraftItem = clientItem2;
+                            this.CurCraftItem = craftItem;
                         }
                     }
                 }
-                this.SetWeaponInfo_bw("EquipAfter", this._WeaponTex, this._WeaponStr, this._WeaponName, this.line, this._CurWeaponObj, clientItem);
+                this.SetWeaponInfo_bw("EquipAfter", this._WeaponTex, this._WeaponStr, this._WeaponName, this.line, this._CurWeaponObj, weaponItem);
                 this.RefreshMaterial_bw("Item_1", "Num_1", this._Texture1, this.line, this._Label1, this._STran1);
                 this.RefreshMaterial_bw("Item_2", "Num_2", this._Texture2, this.line, this._Label2, this._STran2);
                 this.RefreshMaterial_bw("Item_3", "Num_3", this._Texture3, this.line, this._Label3, this._STran3);
@@ -220,15 +214,15 @@ public class CreateWeapon_bw : MonoBehaviour
 			Transform child = this.StoneMgr._ParentTrans.GetChild(i);
 			if (child != null)
 			{
-				Weapon component = child.GetComponent<Weapon>();
-				if (!(component == null))
+				Weapon weapon = child.GetComponent<Weapon>();
+				if (!(weapon == null))
 				{
 					if (currWeapon == null && i == 0)
 					{
-						currWeapon = component;
+						currWeapon = weapon;
 					}
-					ClientItem clientItem = component.GetItem_bw();
-                    if (clientItem.GetItemID_bw() == currWeapon.GetItem_bw().GetItemID_bw())
+					ClientItem weaponItem = weapon.GetItem_bw();
+                    if (weaponItem.GetItemID_bw() == currWeapon.GetItem_bw().GetItemID_bw())
 					{
 						this.OnClickWeapon_bw(child.gameObject);
 						break;
@@ -238,8 +232,8 @@ public class CreateWeapon_bw : MonoBehaviour
 		}
 		if (this.CurWeapon != null)
 		{
-			WeaponAttrInfo_bw component2 = this.CurWeapon.GetComponent<WeaponAttrInfo_bw>();
-			component2.SetWeaponAttr_bw();
+			WeaponAttrInfo_bw attrInfo = this.CurWeapon.GetComponent<WeaponAttrInfo_bw>();
+			attrInfo.SetWeaponAttr_bw();
 		}
 		else if (this.StoneMgr != null)
 		{
@@ -250,21 +244,21 @@ public class CreateWeapon_bw : MonoBehaviour
 
 	private void SetWeaponInfo_bw(string name, UITexture texture, UILabel label, UILabel NameLabel, ExlRow_bw line, GameObject obj, ClientItem equipItem)
 	{
-		int num = 0;
-		if (ExlDataMgr.EquipMake.GetFieldByName(name, out num) && line != null)
+		int itemField = 0;
+		if (ExlDataMgr.EquipMake.GetFieldByName(name, out itemField) && line != null)
 		{
-			int itemId = (int)line.GetRowField(num);
+			int itemId = (int)line.GetRowField(itemField);
             string dataStr = this.GetNextWeaponInfo_bw(equipItem);
-			ClientItem clientItem = new ClientItem();
-			clientItem.InitData_bw(itemId);
-			clientItem.UpdateItemData_bw(dataStr);
-			clientItem.GetCraftLvStr_bw();
-			texture.material = Singleton<MaterialRenderMgr_bw>.Instance.ObtainTextureMaterial_bw(clientItem.GetItemIconStr_bw(), texture, false);
+			ClientItem nextItem = new ClientItem();
+			nextItem.InitData_bw(itemId);
+			nextItem.UpdateItemData_bw(dataStr);
+			nextItem.GetCraftLvStr_bw();
+			texture.material = Singleton<MaterialRenderMgr_bw>.Instance.ObtainTextureMaterial_bw(nextItem.GetItemIconStr_bw(), texture, false);
 			texture.depth = this._WeaponDepth;
-			label.text = clientItem.GetCreateWeaponAttr_bw();
-			this._WeaponLvLabel.text = clientItem.Mutable.GetLvStrIntNew_bw();
-			NameLabel.color = clientItem.GetItemQualityValueColor_bw();
-			NameLabel.text = clientItem.GetItemName_bw();
+			label.text = nextItem.GetCreateWeaponAttr_bw();
+			this._WeaponLvLabel.text = nextItem.Mutable.GetLvStrIntNew_bw();
+			NameLabel.color = nextItem.GetItemQualityValueColor_bw();
+			NameLabel.text = nextItem.GetItemName_bw();
 		}
 	}
 
@@ -285,13 +279,13 @@ public class CreateWeapon_bw : MonoBehaviour
 		if (this._CurWeaponObj != null && newItem != null && this.StoneMgr != null && this.StoneMgr._ParentTrans != null)
 		{
 			int childCount = this.StoneMgr._ParentTrans.GetChildCount();
-			Weapon component = this._CurWeaponObj.GetComponent<Weapon>();
-			ClientItem clientItem = null;
-			if (component != null)
+			Weapon curWeapon = this._CurWeaponObj.GetComponent<Weapon>();
+			ClientItem curItem = null;
+			if (curWeapon != null)
 			{
-				clientItem = component.GetItem_bw();
+				curItem = curWeapon.GetItem_bw();
 			}
-			if (clientItem == null)
+			if (curItem == null)
 			{
 				return;
 			}
@@ -300,13 +294,13 @@ public class CreateWeapon_bw : MonoBehaviour
 				Transform child = this.StoneMgr._ParentTrans.GetChild(i);
 				if (child != null)
 				{
-					Weapon component2 = child.GetComponent<Weapon>();
-					if (!(component2 == null))
+					Weapon weapon = child.GetComponent<Weapon>();
+					if (!(weapon == null))
 					{
-						ClientItem clientItem2 = component2.GetItem_bw();
-                        if (clientItem2.GetItemID_bw() == clientItem.GetItemID_bw())
+						ClientItem item = weapon.GetItem_bw();
+                        if (item.GetItemID_bw() == curItem.GetItemID_bw())
 						{
-							component2.SetItem_bw(newItem);
+							weapon.SetItem_bw(newItem);
 							this.OnClickWeapon_bw(this._CurWeaponObj);
 						}
 					}
