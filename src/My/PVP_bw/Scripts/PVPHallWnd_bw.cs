@@ -204,12 +204,12 @@ public class PVPHallWnd_bw : MonoBehaviour
 		string text = string.Empty;
 		for (int i = 0; i <= ExlDataMgr.CompetReward.GetRowCount() - 1; i++)
 		{
-			int num = (int)ExlDataMgr.CompetReward.GetFieldByRowAndNum(i, ExlField_CompetReward.Id);
-			ExlRow_bw rowByIndex = ExlDataMgr.CompetReward.GetRowByIndex(num);
+			int rewardId = (int)ExlDataMgr.CompetReward.GetFieldByRowAndNum(i, ExlField_CompetReward.Id);
+			ExlRow_bw rowByIndex = ExlDataMgr.CompetReward.GetRowByIndex(rewardId);
 			if (rowByIndex != null && (int)rowByIndex.GetRowField(ExlField_CompetReward.CompetType) == 1 && (int)rowByIndex.GetRowField(ExlField_CompetReward.LvMax) == id)
 			{
-				int num2 = int.Parse(rowByIndex.GetRowField(ExlField_CompetReward.Reward_1_1).ToString());
-				text = text + ExlDataMgr.GetText(3005) + "*[cc8c14]" + num2 + "[-]";
+				int rewardNum = int.Parse(rowByIndex.GetRowField(ExlField_CompetReward.Reward_1_1).ToString());
+				text = text + ExlDataMgr.GetText(3005) + "*[cc8c14]" + rewardNum + "[-]";
 			}
 		}
 		return text;
@@ -270,9 +270,8 @@ public class PVPHallWnd_bw : MonoBehaviour
 
 				text = string.Format(bmText, name, RewardList.BuildStrByPBAward(awardtype));
 			}
-			GameObject obj = gameObject;
 			AutoMessageBox autoMessageBox = new AutoMessageBox();
-			autoMessageBox.Show(text, title, obj, obj, -500);
+			autoMessageBox.Show(text, title, gameObject, gameObject, -500);
 		}
 	}
 }
