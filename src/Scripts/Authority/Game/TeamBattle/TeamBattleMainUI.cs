@@ -76,28 +76,28 @@ public class TeamBattleMainUI : MonoBehaviour
         MainTitle.text = "[e10ed0]" + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20050) + ":" + Game.TradeUnionMgr.GetUnionNameById(unionid) + "[-]";//占领方
     }
 
-    public void UpdateNum(int num1, int num2)
+    public void UpdateNum(int leftCount, int rightCount)
     {
-        if (num1 > 0 || !string.IsNullOrEmpty(union1Name))
+        if (leftCount > 0 || !string.IsNullOrEmpty(union1Name))
         {
-            UnionLeft.text = union1Name + "[F86800]" + num1.ToString() + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20051) + "[-]";
+            UnionLeft.text = union1Name + "[F86800]" + leftCount.ToString() + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20051) + "[-]";
         }
 
-        if (num2 > 0 || !string.IsNullOrEmpty(union2Name))
+        if (rightCount > 0 || !string.IsNullOrEmpty(union2Name))
         {
-            UnionRight.text = union2Name + "[F86800]" + num2.ToString() + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20051) + "[-]";
+            UnionRight.text = union2Name + "[F86800]" + rightCount.ToString() + ExlDataMgr.GetText(GCGameText_bw.GC_Text_20051) + "[-]";
         }
     }
 
-    public void UpdateLastLive(int num1, bool left)
+    public void UpdateLastLive(int liveCount, bool left)
     {
         if (left)
         {
-            LastLiveL.text = lastLiveText + "[F86800]" + num1.ToString() + "[-]";
+            LastLiveL.text = lastLiveText + "[F86800]" + liveCount.ToString() + "[-]";
         }
         else
         {
-            LastLiveR.text = lastLiveText + "[F86800]" + num1.ToString() + "[-]";
+            LastLiveR.text = lastLiveText + "[F86800]" + liveCount.ToString() + "[-]";
         }
     }
 
