@@ -48,13 +48,13 @@ public class ExlField_ExchangeRate
 		List<string> list = new List<string>();
 		for (int i = 0; i < ExlDataMgr.ExchangeRate.GetRowCount(); i++)
 		{
-			int num = (int)ExlDataMgr.ExchangeRate.GetFieldByRowAndNum(i, ExlField_ExchangeRate.platform);
-			if (plat == num)
+			int rowPlatform = (int)ExlDataMgr.ExchangeRate.GetFieldByRowAndNum(i, ExlField_ExchangeRate.platform);
+			if (plat == rowPlatform)
 			{
 				for (int j = 0; j < 6; j++)
 				{
-					float num2 = (float)ExlDataMgr.ExchangeRate.GetFieldByRowAndNum(i, ExlField_ExchangeRate.price[j]);
-					if (num2 > 0f)
+					float rowPrice = (float)ExlDataMgr.ExchangeRate.GetFieldByRowAndNum(i, ExlField_ExchangeRate.price[j]);
+					if (rowPrice > 0f)
 					{
 						list.Add((string)ExlDataMgr.ExchangeRate.GetFieldByRowAndNum(i, ExlField_ExchangeRate.moneyAb[j]));
 					}
@@ -70,8 +70,8 @@ public class ExlField_ExchangeRate
 		List<ExlRow_bw> list = new List<ExlRow_bw>();
 		for (int i = 0; i < ExlDataMgr.ExchangeRate.GetRowCount(); i++)
 		{
-			int num = (int)ExlDataMgr.ExchangeRate.GetFieldByRowAndNum(i, ExlField_ExchangeRate.platform);
-			if (plat == num)
+			int rowPlatform = (int)ExlDataMgr.ExchangeRate.GetFieldByRowAndNum(i, ExlField_ExchangeRate.platform);
+			if (plat == rowPlatform)
 			{
 				list.Add(ExlDataMgr.ExchangeRate.GetRowByNum(i));
 			}
