@@ -78,22 +78,22 @@ public class OnlineHangInfoUI : MonoBehaviour
 
         int vipLevel = 0;
         string time = string.Empty;
-        int emptyCount2 = 0;
-        string text4 = string.Empty;
+        int vipEmptyCount = 0;
+        string tipsText = string.Empty;
 
         for (int i = 0; i < ExlDataMgr.HangHint.GetRowCount(); i++)
         {
             vipLevel = int.Parse(ExlDataMgr.HangHint.GetFieldByRowAndNum(i, ExlField_HangHint.HupVip).ToString());
             time = ExlDataMgr.HangHint.GetFieldByRowAndNum(i, ExlField_HangHint.HangTime).ToString();
-            emptyCount2 = int.Parse(ExlDataMgr.HangHint.GetFieldByRowAndNum(i, ExlField_HangHint.Show).ToString());
-            text4 = ExlDataMgr.HangHint.GetFieldByRowAndNum(i, ExlField_HangHint.Text_2).ToString();
+            vipEmptyCount = int.Parse(ExlDataMgr.HangHint.GetFieldByRowAndNum(i, ExlField_HangHint.Show).ToString());
+            tipsText = ExlDataMgr.HangHint.GetFieldByRowAndNum(i, ExlField_HangHint.Text_2).ToString();
 
             if (vipLevel > playerVIP)
             {
                 VIPLabel.text = string.Format("VIP{0}", vipLevel.ToString());
                 VIPInfoLabel.text = string.Format(ExlDataMgr.GetText(GCGameText_bw.GC_Text_3802), time);
-                this.centerTipsLabel.text = text4;
-                for (int j = 0; j < emptyCount2; j++)
+                this.centerTipsLabel.text = tipsText;
+                for (int j = 0; j < vipEmptyCount; j++)
                 {
                     GameObject line = ProcessLine2[j];
                     line.SetActive(true);
@@ -107,9 +107,9 @@ public class OnlineHangInfoUI : MonoBehaviour
         {
             VIPLabel.text = string.Format("VIP{0}", vipLevel.ToString());
             VIPInfoLabel.text = string.Format(ExlDataMgr.GetText(GCGameText_bw.GC_Text_3802), time);
-            this.centerTipsLabel.text = text4;
+            this.centerTipsLabel.text = tipsText;
 
-            for (int j = 0; j < emptyCount2; j++)
+            for (int j = 0; j < vipEmptyCount; j++)
             {
                 GameObject line = ProcessLine2[j];
                 line.SetActive(true);
