@@ -55,33 +55,33 @@ public class ChatWindow : MonoBehaviour
 
 	private void OnGUI()
 	{
-		bool flag = false;
+		bool sent = false;
 		if (!m_bShowInput)
 		{
 			return;
 		}
-		bool flag2 = Event.current.Equals(Event.KeyboardEvent("return"));
+		bool submit = Event.current.Equals(Event.KeyboardEvent("return"));
 		GUILayout.BeginArea(new Rect(10f, 10f, 300f, 300f), GUI.skin.box);
 		GUILayout.BeginVertical();
 		m_scrollPosition = GUILayout.BeginScrollView(m_scrollPosition);
-		float num = m_scrollPosition.y;
-		if (!flag)
+		float scrollY = m_scrollPosition.y;
+		if (!sent)
 		{
-			num = 0f;
-			foreach (GUIContent m_Chat in m_Chats)
+			scrollY = 0f;
+			foreach (GUIContent chat in m_Chats)
 			{
-				GUILayout.Label(m_Chat);
-				num += GUI.skin.label.CalcHeight(m_Chat, 300f);
+				GUILayout.Label(chat);
+				scrollY += GUI.skin.label.CalcHeight(chat, 300f);
 			}
 		}
 		GUILayout.EndScrollView();
-		m_scrollPosition.y = (int)num;
+		m_scrollPosition.y = (int)scrollY;
 		GUI.SetNextControlName("inputbox");
 		m_name = GUILayout.TextField(m_name);
-		flag2 |= GUILayout.Button("Enter");
+		submit |= GUILayout.Button("Enter");
 		GUILayout.EndVertical();
 		GUILayout.EndArea();
-		if (flag2 && GUI.GetNameOfFocusedControl() == "inputbox" && m_name.Length != 0)
+		if (submit && GUI.GetNameOfFocusedControl() == "inputbox" && m_name.Length != 0)
 		{
 			AddChat(0, m_name, 0);
 			if (m_name.StartsWith("!"))
@@ -89,7 +89,7 @@ public class ChatWindow : MonoBehaviour
 				GMCommond_bw.Execute(m_name.Substring(1));
 			}
 			m_name = string.Empty;
-			flag = true;
+			sent = true;
 		}
 	}
 }
