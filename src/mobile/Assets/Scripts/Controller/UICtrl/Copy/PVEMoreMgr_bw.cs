@@ -55,7 +55,7 @@ public class PVEMoreMgr_bw : MonoBehaviour
                 if(row.GetRowField(ExlField_GameCopy.TownsType) != null)
                 {
                     bool matched = false;
-                    int count2 = 0;
+                    int matchedCount = 0;
                     for (int i = 0; i < count; i++)
                     {
                         ExlRow_bw pRow = ExlDataMgr.GameCopy.GetRowByNum(i);
@@ -64,7 +64,7 @@ public class PVEMoreMgr_bw : MonoBehaviour
                         {
                             AddGameScene_bw(pRow);
                             matched = true;
-                            count2++;
+                            matchedCount++;
                         }
                         else
                         {
@@ -310,8 +310,8 @@ public class PVEMoreMgr_bw : MonoBehaviour
                     pDragObject.target = _CopyGrid.transform;
 
                     CopyItemMgr_bw pInfo = pObject.GetComponent<CopyItemMgr_bw>();
-                    int num = System.Convert.ToInt32(pScene.Reward_1_1);
-                    int num2 = System.Convert.ToInt32(pScene.Reward_2_1);
+                    int reward1 = System.Convert.ToInt32(pScene.Reward_1_1);
+                    int reward2 = System.Convert.ToInt32(pScene.Reward_2_1);
 
                     pInfo.InitData_bw(pScene, string.Empty, this);
                 }
@@ -322,8 +322,8 @@ public class PVEMoreMgr_bw : MonoBehaviour
                     pDragObject.target = _CopyGrid.transform;
 
                     CopyItemMgr_bw pInfo = pObject.GetComponent<CopyItemMgr_bw>();
-                    int num = System.Convert.ToInt32(pScene.Reward_1_1);
-                    int num2 = System.Convert.ToInt32(pScene.Reward_2_1);
+                    int reward1 = System.Convert.ToInt32(pScene.Reward_1_1);
+                    int reward2 = System.Convert.ToInt32(pScene.Reward_2_1);
 
                     pInfo.InitData_bw(pScene, string.Empty, this);
                     _lastUnlockScene = pScene;
@@ -336,8 +336,8 @@ public class PVEMoreMgr_bw : MonoBehaviour
                     pDragObject.target = _CopyGrid.transform;
 
                     CopyItemMgr_bw pInfo = pObject.GetComponent<CopyItemMgr_bw>();
-                    int num = System.Convert.ToInt32(pScene.Reward_1_1);
-                    int num2 = System.Convert.ToInt32(pScene.Reward_2_1);
+                    int reward1 = System.Convert.ToInt32(pScene.Reward_1_1);
+                    int reward2 = System.Convert.ToInt32(pScene.Reward_2_1);
 
                     pInfo.InitData_bw(pScene, string.Empty, this);
                     _lastUnlockScene = null;
