@@ -1372,7 +1372,6 @@ public class GameBulletinUI : MonoBehaviour
         int i = 0;   //整形数控制索引(控制新预制件的创建/位置)
         int key = 1; //控制第一页
         Transform t = GBAward_xiangqing.transform; //清除之前存在的
-        Transform tt = GBGifts.transform;
         NGUITools.RemoveChildImmediate(t);
         GetCompenStateOrSnsReward();
 
