@@ -410,11 +410,7 @@ public class CartoonTree_bw
 	private void UnPause()
 	{
 		_PauseTime = 0f;
-		if (_EffectList == null)
-		{
-			return;
-		}
-		for (int i = 0; i < _EffectList.Count; i++)
+		for (int i = 0; _EffectList != null && i < _EffectList.Count; i++)
 		{
 			CartoonEffectNode_bw effectNode = _EffectList[i];
 			effectNode.animation.Resume(effectNode.strAnimationName);
