@@ -50,12 +50,7 @@ public class AssistantManager
         bool first2 = (data2.max - data2.used) == 0 ? true : false;
         if (first1 && first2)
         {
-            if (data1.order < data2.order)
-                return -1;
-            else if (data1.order > data2.order)
-                return 1;
-            else
-                return 0;
+            return data1.order.CompareTo(data2.order);
         }
         else if (first1)
             return 1;
@@ -63,12 +58,7 @@ public class AssistantManager
             return -1;
         else
         {
-            if (data1.order < data2.order)
-                return -1;
-            else if (data1.order > data2.order)
-                return 1;
-            else
-                return 0;
+            return data1.order.CompareTo(data2.order);
         }
     }
 
