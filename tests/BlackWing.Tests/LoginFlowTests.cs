@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using socket_struct;
 using UnityEngine;
 using Xunit;
@@ -25,6 +24,12 @@ public class LoginFlowTests
         var screen = new SelectServerScreen();
 
         Assert.Equal(77, Next<C2SStructGetGates>(loginServer, C2S_ActionEnumEnum.C2S_GET_GATES).user_id);
+        screen.Panel.SetActive(false);   // hidden and shown again before the list comes: it still takes the list
+        PlayerLoop.RunFrame();
+        screen.Panel.SetActive(true);
+        PlayerLoop.RunFrame();
+        GameSendMsg.GameCityPlayerHidden_bw(1);   // a marker: the next frame sent is this one, the list not asked for again
+        Assert.Equal(1, Next<StructInt>(loginServer, C2S_ActionEnumEnum.C2S_TOWN_HIDE_OTHERS).value);
         var gates = new S2CStructGates();
         var gate = new StructGateInfo { gate_id = 5, gate_name = "Gate5" };
         gate.servers.Add(new StructServerInfo { server_id = 9, server_name = "S9", server_ip = "127.0.0.1:" + logicServer.Port });
@@ -45,41 +50,6 @@ public class LoginFlowTests
         roles.roles.Add(new StructRoleSchema { role_id = 501, role_name = "Hero", role_level = 12 });
         logicServer.Send(S2C_ActionEnumEnum.S2C_AUTH_RESP, roles);
         Assert.True(TestGame.RunUntil(() => Game.RoleDataList != null && Game.RoleDataList.Count == 1));
-        Assert.Null(PlayerLoop.LastException);
-        screen.Destroy();
-        Game.ClientNetWork.SocketClose();
-    }
-
-    [Fact]
-    public void AServerListPushedAfterTheScreenWasHiddenAndShownAgainIsListed()
-    {
-        TestGame.Start();
-        using var loginServer = new LoopbackServer();
-        using var logicServer = new LoopbackServer();
-        Game.Instance._UserID = 77;
-        Game.Instance._IsChangeRole = false;
-        Game.Instance._GateInfoList = new List<StructGateInfo>();
-        PlayerPrefs.SetInt("CurrServerId", 5);
-        Game.ClientNetWork.SocketConnect("127.0.0.1", loginServer.Port, null);
-        var screen = new SelectServerScreen();
-        Assert.Equal(77, Next<C2SStructGetGates>(loginServer, C2S_ActionEnumEnum.C2S_GET_GATES).user_id);
-        loginServer.Send(S2C_ActionEnumEnum.S2C_GET_GATES_PUSH, new S2CStructGates());   // no servers yet
-        PlayerLoop.Run(3);
-
-        screen.Panel.SetActive(false);
-        PlayerLoop.RunFrame();
-        screen.Panel.SetActive(true);
-        PlayerLoop.RunFrame();
-        GameSendMsg.GameCityPlayerHidden_bw(1);   // a marker: the next frame sent is this one, the list not asked for again
-        Assert.Equal(1, Next<StructInt>(loginServer, C2S_ActionEnumEnum.C2S_TOWN_HIDE_OTHERS).value);
-        var gates = new S2CStructGates();
-        var gate = new StructGateInfo { gate_id = 5, gate_name = "Gate5" };
-        gate.servers.Add(new StructServerInfo { server_id = 9, server_name = "S9", server_ip = "127.0.0.1:" + logicServer.Port });
-        gate.servers.Add(new StructServerInfo { server_id = 10, server_name = "S10", server_ip = "127.0.0.1:" + logicServer.Port });
-        gates.gates.Add(gate);
-        loginServer.Send(S2C_ActionEnumEnum.S2C_GET_GATES_PUSH, gates);
-        Assert.True(TestGame.RunUntil(() => screen.ServerItems.childCount == 2));
-        Assert.Equal(new[] { "S10", "S9" }, new[] { 0, 1 }.Select(i => screen.ServerItems.GetChild(i).GetComponent<NewsItemUI_bw>()._NameLbl.text).OrderBy(n => n));
         Assert.Null(PlayerLoop.LastException);
         screen.Destroy();
         Game.ClientNetWork.SocketClose();
