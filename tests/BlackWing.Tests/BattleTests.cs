@@ -534,7 +534,7 @@ public class MovieTests
     {
         using var update = new StartTests.UpdateStart();
         Directory.CreateDirectory(Path.Combine(update.ServerResources, "Data/Scenes"));
-        File.WriteAllText(Path.Combine(update.ServerResources, "Data/Scenes/cave.txt"), "{\"CopyTask\":0,\"CopyStructure\":[{\"Monster\":[]}]}");
+        File.WriteAllText(Path.Combine(update.ServerResources, "Data/Scenes/cave.txt"), "{\"CopyTask\":0,\"CopyStructure\":[{\"LineNum\":4,\"ColumnNum\":8,\"Monster\":[]}]}");   // a tile grid; the level has no NearMap
         Directory.CreateDirectory(Path.Combine(update.ServerResources, "Maps"));
         File.WriteAllText(Path.Combine(update.ServerResources, "Maps/cave.prefab.json"), "{\"name\":\"cave\"}");
         update.Server.Publish("1.0.1.1");

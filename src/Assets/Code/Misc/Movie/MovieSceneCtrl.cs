@@ -183,7 +183,7 @@ public class MovieSceneCtrl : MonoBehaviour
 
                 if (jsonTileInfo != null)
                 {
-                    if (jsonTileInfo.ContainsKey("LineNum"))
+                    if (jsonTileInfo.ContainsKey("ColumnNum"))
                     {
                         if (_MoveArea != null)
                         {
@@ -191,7 +191,7 @@ public class MovieSceneCtrl : MonoBehaviour
                         }
                     }
 
-                    if (jsonTileInfo.ContainsKey("ColumnNum"))
+                    if (jsonTileInfo.ContainsKey("LineNum") && _MoveArea != null)
                     {
                         mCellHeight = (_MoveArea.TopMax - _MoveArea.BottomMax) / Convert.ToInt32(jsonTileInfo["LineNum"]);
                     }
@@ -217,7 +217,7 @@ public class MovieSceneCtrl : MonoBehaviour
             {
                 if (mMovieSheets.Count > 0)
                 {
-                     StartCoroutine(DoPlay());
+                     StartCoroutine("DoPlay");
                 }
             }
         }
