@@ -124,6 +124,40 @@ public class BattleTests
         Assert.Null(PlayerLoop.LastException);
     }
 
+    [Fact]
+    public void ABuffPastTheTwentyHeldGoesAgainAndTakesItsBonusWithIt()
+    {
+        TestGame.Start();
+        using var arena = new Arena();
+        arena.Rows(ExlDataMgr.Sk_Buff, new object[] { "ID", 5, "Buff_1", 60, "Buff_1_1", 1, "Level", 1, "Type_Time", 0.2f });
+        var monster = arena.Monster(5000);
+        var defenceUp = new[] { new BufferParamsPo_bw { _effectid = 5 } };
+
+        for (int i = 0; i < 21; i++) monster.BeAttacked_bw(7, PlayerPojo_bw.TypeLongpressAtt, 50, 1, 1, 1, 0, 0, 1, true, defenceUp, false);
+        var buffs = monster.GetComponent<BufferMgr_bw>();
+        Assert.True(TestGame.RunUntil(() => buffs._bufferPojoList.Count == 0));
+        int life = monster.Life;
+        monster.BeAttacked_bw(7, PlayerPojo_bw.TypeLongpressAtt, 50, 1, 1, 1, 0, 0, 1, true, null, false);
+        Assert.Equal(life - 50, monster.Life);
+        Assert.Null(PlayerLoop.LastException);
+    }
+
+    [Fact]
+    public void AStunOfLessThanASecondHoldsTheMonsterForItsTime()
+    {
+        TestGame.Start();
+        using var arena = new Arena();
+        arena.Rows(ExlDataMgr.Sk_Buff, new object[] { "ID", 10000, "Buff_1", 10000, "Buff_1_1", 800, "Buff_1_2", 0, "Level", 1 });
+        var monster = arena.Monster(5000);
+        var move = monster.GetComponent<MoveMgr_bw>();
+
+        monster.BeAttacked_bw(7, PlayerPojo_bw.TypeLongpressAtt, 50, 1, 1, 1, 0, 0, 1, true, new[] { new BufferParamsPo_bw { _effectid = 10000 } }, false);
+        PlayerLoop.Run(3);
+        Assert.False(move.Working);
+        Assert.True(TestGame.RunUntil(() => move.Working));
+        Assert.Null(PlayerLoop.LastException);
+    }
+
     // The copy window as the map's flag opens it (SceneFlag: the shipped window prefab, then Init) for an ordinary copy.
     static BattleMapFlagWindow CopyWindow(int copyId, List<GameObject> made)
     {

@@ -1207,7 +1207,7 @@ public partial class BufferMgr_bw : BaseBattleMgr_bw
         {
             if (po.Buff_1_1 > 0)
             {
-                po.Type_Time = po.Buff_1_1 / 1000;
+                po.Type_Time = po.Buff_1_1 / 1000f;
             }
             if (po.Buff_1_2 > 0)
             {
@@ -1372,7 +1372,7 @@ public partial class BufferMgr_bw : BaseBattleMgr_bw
         }
         if (_bufferPojoList.Count > _maxBufferCount)
         {
-            _bufferPojoList.RemoveAt(_maxBufferCount);
+            _bufferPojoList[_bufferPojoList.Count - 1].Type_Time = 0;   // 超出上限: 即刻到时, 下一帧由其处理撤回加成并移除
         }
     }
 }
