@@ -368,10 +368,12 @@ public class PvpTests
         var master = Place(0, 5, "Ann", EPVEMoreSeatStatus.E_UNREADY);
         master.isMaster = 1;
         enter.room_places.Add(master);
-        enter.room_places.Add(Place(1, 1, "Me", EPVEMoreSeatStatus.E_UNREADY));
         s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_ENTER_ROOM_RESP, enter);
         Assert.True(TestGame.RunUntil(() => s.Seats.gameObject.activeSelf && s.Seats.CurrRoomId == 8));
         Assert.False(s.Seats._IsMaster);
+        s.Seats.OnClickBegin_bw();   // my seat not known yet: nothing to get ready
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_ENTER_ROOM_SEAT_RESP, new S2CStructPveEnterRoomPlace { room_place = Place(1, 1, "Me", EPVEMoreSeatStatus.E_UNREADY) });
+        Assert.True(TestGame.RunUntil(() => s.Seats._RoomSeats[1]._UIName.text == "Me"));
         Assert.Equal(("Ann", "Me"), (s.Seats._RoomSeats[0]._UIName.text, s.Seats._RoomSeats[1]._UIName.text));
 
         s.Seats.OnClickBegin_bw();

@@ -323,9 +323,9 @@ public class RoomSeatsMgr_bw : MonoBehaviour
                 {
                     this._CurrPlayerSeat.Status = EPVEMoreSeatStatus.E_UNREADY;
                 }
+                GameSendMsg.MutiplePveRoomOperate_bw(_RoomId, GetIndexSeat_bw(this._CurrPlayerSeat), this._CurrPlayerSeat.Status);
             }
             SetButtonLabel_bw();
-            GameSendMsg.MutiplePveRoomOperate_bw(_RoomId, GetIndexSeat_bw(this._CurrPlayerSeat), this._CurrPlayerSeat.Status);
         }
     }
 
