@@ -19,12 +19,12 @@ public class FirstChargeMgr : MonoBehaviour
 	
 	void Start ()
 	{	InitData();
-		Singleton<Game>.Instance.UserFirstChargeEvt += InitData;
-		Singleton<Game>.Instance.UserFirstChargeRewardEvt += GetReward;
 	}
 
 	void OnEnable()
 	{
+		Singleton<Game>.Instance.UserFirstChargeEvt += InitData;
+		Singleton<Game>.Instance.UserFirstChargeRewardEvt += GetReward;
 	}
 
 	void OnDisable()

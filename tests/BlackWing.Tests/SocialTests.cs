@@ -738,7 +738,7 @@ public class SocialTests
     public void TheBulletinsFirstChargeTabShowsTheFirstChargeRewardsAndItsButtonGoesToCharge()
     {
         TestGame.Start();
-        SetTexts(new object[] { "ID", 9716, "Text", "First charge", "Priority", 0, "Color", 0 });
+        SetTexts(new object[] { "ID", 9716, "Text", "First charge", "Priority", 0, "Color", 0 }, new object[] { "ID", 3612, "Text", "Take", "Priority", 0, "Color", 0 });
         var rows = new List<object[]>();
         var charge = new List<object> { "ID", 10, "OnlineType", 10, "Lv", "0", "Makeup", "1", "Button", "Charge now" };
         for (int i = 1; i <= 5; i++)
@@ -769,6 +769,11 @@ public class SocialTests
 
             first.GetBtn.SendMessage("OnClick");   // not charged yet: the charge goes to the pay choice (platform 0)
             Assert.NotNull(first.PayControl.GetComponentInChildren<JapanMsgMgr>());
+
+            ui.gameObject.SetActive(false);   // another window over it, then back: the charge made then is shown
+            ui.gameObject.SetActive(true);
+            server.Send(S2C_ActionEnumEnum.S2C_GET_USER_FIRST_CHARGE_REWARD, new StructInt { value = 1 });
+            Assert.True(TestGame.RunUntil(() => first.GetBtn.lable.text == "Take"));
             Assert.Null(PlayerLoop.LastException);
             Game.ClientNetWork.SocketClose();
             Object.DestroyImmediate(ui.transform.root.gameObject);
