@@ -115,6 +115,32 @@ public class CityTests
     }
 
     [Fact]
+    public void TheExperienceBarShowsTheHerosShareOfHisLevelsExperienceAlsoOnceHiddenAndShownAgain()
+    {
+        using var town = new Town();
+        TestGame.SetRows(ExlDataMgr.GameConfig, new object[] { "ID", ConfigType._MaxLevel, "Id", ConfigType._MaxLevel, "P_1", "60" });
+        TestGame.SetRows(ExlDataMgr.Experience, new object[] { "ID", 12, "Id", 12, "Exp", 200 });
+        var hud = NGUITools.AddChild(town.Mgr.gameObject);   // the HUD's experience bar
+        hud.SetActive(false);
+        var bar = hud.AddComponent<ExpInfo_bw>();
+        bar._ExpSlider = hud.AddComponent<UISlider>();
+        bar._Background = NGUITools.AddChild(hud);
+        bar._ExpLabel = NGUITools.AddChild(hud).AddComponent<UILabel>();
+        hud.SetActive(true);
+        try
+        {
+            town.Net.Send(S2C_ActionEnumEnum.S2C_EXP_RESP, new StructLong { value = 50 });
+            Assert.True(TestGame.RunUntil(() => bar._ExpLabel.text == "25.00%"));
+            hud.SetActive(false);   // another window over it, then back
+            hud.SetActive(true);
+            town.Net.Send(S2C_ActionEnumEnum.S2C_EXP_RESP, new StructLong { value = 100 });
+            Assert.True(TestGame.RunUntil(() => bar._ExpLabel.text == "50.00%"));
+            Assert.Null(PlayerLoop.LastException);
+        }
+        finally { TestGame.SetRows(ExlDataMgr.GameConfig); TestGame.SetRows(ExlDataMgr.Experience); }
+    }
+
+    [Fact]
     public void OnlineHangInTownPlaysItsEffectOnTheHeroUntilTheServerEndsIt()
     {
         using var town = new Town();

@@ -14,7 +14,6 @@ public class ExpInfo_bw : MonoBehaviour
     // Use this for initialization    
     void Start()
     {
-        Singleton<Game>.Instance.ChangeRoleLevelExpEvt += ChangeRoleLevelExp;
         _ExpSlider.sliderValue = 0.01f;
         ChangeRoleLevelExp(false);
     }
@@ -33,6 +32,7 @@ public class ExpInfo_bw : MonoBehaviour
 
     void OnEnable()
     {
+        Singleton<Game>.Instance.ChangeRoleLevelExpEvt += ChangeRoleLevelExp;
         long.TryParse(ExlField_GameConfig.GetDataByIndex(ConfigType._MaxLevel), out _MaxLevel);
     }
     
