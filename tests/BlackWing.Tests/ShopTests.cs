@@ -353,6 +353,8 @@ public class ShopTests
         Assert.Equal("shu-1", garden.grand_tudi[1].SpriteZhongzi.spriteName);
         Assert.Equal(-2, garden.grand_tudi[2].Type);
 
+        garden.gameObject.SetActive(false);   // another window over it, then back
+        garden.gameObject.SetActive(true);
         garden.SendMessage("BuySeeds");
         ClickOk(garden.gameObject);
         Assert.Equal(C2S_ActionEnumEnum.C2S_GARDEN_BUY_SEED, shop.Server.Read().action);

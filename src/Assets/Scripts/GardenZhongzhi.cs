@@ -68,9 +68,12 @@ public class GardenZhongzhi : MonoBehaviour
             GardenNDB(Grass);
         }
 
+    }
+
+    private void OnEnable()
+    {
         Singleton<Game>.Instance.GardenLvEvt += GardenNDB;
         Singleton<Game>.Instance.GardenFullLvEvt += GardenFull;
-
     }
 
     private void OnDisable()

@@ -74,6 +74,9 @@ public class GardenUI : MonoBehaviour {
     {
         HuangId = 0;
         GameSendMsg.SendGardenTudiType();
+    }
+    void OnEnable()
+    {
         Singleton<Game>.Instance.GardenCreateEvt += CreatGardenTuDi;
         Singleton<Game>.Instance.GardenUpGodEvt += UpGod;
         Singleton<Game>.Instance.GardenPlantTypeEvt += PlantTypeOk;

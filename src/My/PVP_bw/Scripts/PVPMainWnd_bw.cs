@@ -100,7 +100,6 @@ public class PVPMainWnd_bw : MonoBehaviour
         Game.BattleVSPlayer.ChangeRoomPositon += _Room.OnSeatMoved_bw;
         Game.BattleVSPlayer.PlayerPrepared += _Room.OnPlayerReadyed_bw;
         Game.BattleVSPlayer.RemovePlayer += _Room.OnKickRole_bw;
-        Singleton<Game>.Instance.NetDisconnectEvt += CloseOnDisconnect_bw;
     }
 
     void OnDestroy()
@@ -131,6 +130,10 @@ public class PVPMainWnd_bw : MonoBehaviour
         Game.MonitorEnterBattleVSPlayerScene_bw();
         ShowHallWnd_bw();
     } 
+    void OnEnable()
+    {
+        Singleton<Game>.Instance.NetDisconnectEvt += CloseOnDisconnect_bw;
+    }
     void OnDisable()
     {
 
