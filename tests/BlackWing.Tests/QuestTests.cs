@@ -256,6 +256,17 @@ public class QuestTests
         Assert.True(TestGame.RunUntil(() => skillBtn.activeSelf));
 
         Assert.True(Game.GuideMgr.CheckBtnActived_bw("SkillBtn"));
+        var row = NGUITools.AddChild(hall);   // a row of buttons shown later, laid out at once (its prefab sets _RefreshNow)
+        row.SetActive(false);
+        var simple = row.AddComponent<SimpleBtnMgr_bw>();
+        var unlocked = NGUITools.AddChild(row);
+        unlocked.name = "SkillBtn";
+        var locked = NGUITools.AddChild(row);
+        simple._BtnList = new[] { new SimpleBtnGO_bw { _Btn = unlocked, _Size = 40 }, new SimpleBtnGO_bw { _Btn = locked, _Size = 40 } };
+        simple._RefreshNow = true;
+        row.SetActive(true);
+        Assert.True(unlocked.activeSelf && !locked.activeSelf);
+        Assert.Equal(-40, unlocked.transform.localPosition.x);
         Object.DestroyImmediate(hall);
         TestGame.SetRows(ExlDataMgr.InTurn);
         TestGame.SetRows(ExlDataMgr.Guide);

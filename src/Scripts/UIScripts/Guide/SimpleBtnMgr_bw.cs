@@ -81,18 +81,18 @@ public class SimpleBtnMgr_bw : MonoBehaviour
 
     void OnEnable()
     {
-        if (_RefreshNow)
-        {
-            Reset_bw();
-            _RefreshNow = false;
-        }
-
         foreach (SimpleBtnGO_bw btn in _BtnList)
         {
             if (Game.GuideMgr.CheckBtnActived_bw(btn._Btn.name))
             {
                 btn._Enable = true;
             }
+        }
+
+        if (_RefreshNow)
+        {
+            Reset_bw();
+            _RefreshNow = false;
         }
     }
 
