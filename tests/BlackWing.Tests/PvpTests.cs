@@ -380,6 +380,18 @@ public class PvpTests
         var ready = ReadUntil<C2SStructPveOptRoomPlace>(s.Server, C2S_ActionEnumEnum.C2S_PVE_OPERATE_PLACE);
         Assert.Equal((8, 1, EPVEMoreSeatStatus.E_READY), (ready.room_id, ready.place_id, ready.state));
         Assert.Equal("cancel ready", s.Seats._BtnLabel.text);
+
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_OPERATE_ROOM_PLACE_RESP, new S2CStructPveOperateRoomPlace { room_id = 8, place_id = 1, state = EPVEMoreSeatStatus.E_OPEN });   // put out
+        Assert.True(TestGame.RunUntil(() => s.Pve._RoomStatus == EPVEMoreUIStatus.E_DA_TING));
+        var other = new S2CStructPveRoomEnter { room_id = 9, copy_id = 501 };   // another room, seated third
+        other.room_places.Add(master);
+        other.room_places.Add(new StructPveBattleRoomPlace { order = 1, status = EPVEMoreSeatStatus.E_OPEN });
+        other.room_places.Add(Place(2, 1, "Me", EPVEMoreSeatStatus.E_UNREADY));
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_ENTER_ROOM_RESP, other);
+        Assert.True(TestGame.RunUntil(() => s.Seats.CurrRoomId == 9 && s.Pve._RoomStatus == EPVEMoreUIStatus.E_ROOM));
+        s.Server.Send(S2C_ActionEnumEnum.S2C_PVE_OPERATE_ROOM_PLACE_RESP, new S2CStructPveOperateRoomPlace { room_id = 9, place_id = 1, state = EPVEMoreSeatStatus.E_CLOSE });
+        Assert.True(TestGame.RunUntil(() => s.Seats._RoomSeats[1].Status == EPVEMoreSeatStatus.E_CLOSE));
+        Assert.Equal(EPVEMoreUIStatus.E_ROOM, s.Pve._RoomStatus);   // the seat closed was not mine
         Assert.Null(PlayerLoop.LastException);
     }
 

@@ -39,12 +39,12 @@ public class RoomSeatsMgr_bw : MonoBehaviour
                 if (state == EPVEMoreSeatStatus.E_CLOSE)
                 {
                     //被邀请点：当前角色被房主拒绝
-                    roomSeat.SetClose_bw(true);
-                    roomSeat.Status = state;
-                    if (roomSeat._UIName.text == Game.ClientRoleInfo.role_name)
+                    if (roomSeat.RoleId == Game.ClientRoleInfo.role_id)
                     {
                         bok = true;
                     }
+                    roomSeat.SetClose_bw(true);
+                    roomSeat.Status = state;
                 }
                 else if (state == EPVEMoreSeatStatus.E_OPEN)
                 {
