@@ -911,6 +911,7 @@ public partial class BufferMgr_bw : BaseBattleMgr_bw
                 if (skillPo != null)
                 {
                     skillPo._reduceCd += (po.Buff_1_1 * po.Level);
+                    po.Buff_1_3 = skillPo.Id;   // 到时从同一技能撤回
                     po.BeginTime = Game.GainServerTimeInMills_bw();
                     AddBuffer_bw(po);
                 }
